@@ -1,0 +1,19 @@
+namespace meldanix.helpers.externalinterfaces
+{
+    public interface IAction
+    {
+        void Execute();
+
+        bool CacheAction();
+
+        string HeaderString
+        {
+            get;
+        }
+
+        /// <summary>
+        /// Lets callers test whether the action may run before calling Execute.
+        /// </summary>
+        bool CanExecute();
+    }
+}

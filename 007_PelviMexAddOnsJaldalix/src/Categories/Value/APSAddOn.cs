@@ -1,0 +1,31 @@
+using PelviMex.AddOn;
+using PelviMex.Utilities;
+using PelviMex.AddOns.Templates.Panel;
+using PelviMex.AddOns.Jaldalix.Common;
+using PelviMex.AddOns.Jaldalix.Goal;
+using PelviMex.AddOns.Categories;
+
+
+namespace PelviMex.AddOns.Jaldalix.Categories.Value
+{
+	/// <summary>
+	/// Homepage panel with one button that opens a web page through a proxy identifier.
+	/// </summary>
+	[AddOn.LogicalCategories(typeof(LogicalCategory<ValueCategoryType>))]
+	[AddOn.Singleton]
+	public class APSAddOn : SingletonPanelBase
+	{
+
+		public APSAddOn()
+		{
+			this.Priority = 9.996361226836582;
+			this.OmitFromLayout = false;
+			this.Label = GetLocalizedString("homepage.panel.APS.title");
+			this.Body = GetLocalizedString("homepage.panel.APS.body");
+			this.BackgroundImage = "aps";
+			// The English string and the localized string are passed separately, so the button
+			// label can be translated while the English text stays fixed.
+			this.AddButton(GetFormatedEnglishString("homepage.panel.APS.button.text"), this.GetLocalizedString("homepage.panel.APS.button.text"), Core.Instance.ActionFactory.CreateLaunchWebPage("proxy://a878a200-2a3d-012d-b978-12313d01e201"));
+		}
+	}
+}

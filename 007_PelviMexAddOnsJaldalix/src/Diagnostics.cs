@@ -1,0 +1,41 @@
+using System;
+using PelviMex.AddOns.Categories;
+using PelviMex.Utilities;
+
+namespace PelviMex.AddOns.Jaldalix
+{
+    /// <summary>
+    /// Home screen section that shows diagnostics category content.
+    /// </summary>
+    public class Diagnostics : IViewLogicalCategories, ILabeled
+    {
+        /// <summary>
+        /// The visible string for the control.
+        /// </summary>
+        string ILabeled.Label
+        {
+            get
+            {
+                // The text comes from the localization table, so the key must exist there.
+                return Core.Instance.Localization.GetString("Homebutton.diagntools.title");
+            }
+        }
+
+        readonly Type[] logicalCategoriesTypes = new Type[]
+        {
+            typeof(LogicalCategory<DiagnosticsCategoryType>)
+        };
+        /// <summary>
+        /// Hands out the same array every time, so callers should not change it.
+        /// </summary>
+        System.Collections.IEnumerable IViewLogicalCategories.LogicalCategoryIdsTypesOrInstances
+        {
+            get { return logicalCategoriesTypes; }
+        }
+    }
+
+    [ViewCategory]
+    public class DiagnosticsViewCategory : ViewCategory<Diagnostics>
+    {
+    }
+}

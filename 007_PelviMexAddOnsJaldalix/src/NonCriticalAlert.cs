@@ -1,0 +1,41 @@
+using System;
+using PelviMex.AddOns.Categories;
+using PelviMex.Utilities;
+
+namespace PelviMex.AddOns.Jaldalix
+{
+    /// <summary>
+    /// Section that shows non-critical alert category content.
+    /// </summary>
+    public class NonCriticalAlert : IViewLogicalCategories, ILabeled
+    {
+        /// <summary>
+        /// The visible string for the control.
+        /// </summary>
+        string ILabeled.Label
+        {
+            get
+            {
+                // This key is shared with the value, critical alert and support sections.
+                return Core.Instance.Localization.GetString("homepage.category1");
+            }
+        }
+
+        readonly Type[] logicalCategoriesTypes = new Type[]
+        {
+            typeof(LogicalCategory<NonCriticalAlertCategoryType>)
+        };
+        /// <summary>
+        /// Hands out the same array every time, so callers should not change it.
+        /// </summary>
+        System.Collections.IEnumerable IViewLogicalCategories.LogicalCategoryIdsTypesOrInstances
+        {
+            get { return logicalCategoriesTypes; }
+        }
+    }
+
+    [ViewCategory]
+    public class NonCriticalAlertCategory : ViewCategory<NonCriticalAlert>
+    {
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using Microsoft.Win32;
+using PelviMex.SystemInformation;
+
+namespace PelviMex.Utilities.SystemInformation.OperatingSystem
+{
+	public sealed class OperatingSystem
+	{
+        public static string GetDefaultMailClient()
+        {
+            string key = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_CURRENT_USER\\Software\\Clients\\Mail", "");
+
+            return key;
+        }
+
+        /// <summary>
+        /// Reads the current user's browser first, then falls back to the machine-wide setting.
+        /// Known executable names are mapped to product names.
+        /// </summary>
+        static public string GetDefaultBrowser()
+        {
+            string key = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_CURRENT_USER\\Software\\Clients\\StartMenuInternet", "");
+
+            if (string.IsNullOrEmpty(key))
+            {
+                key = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_LOCAL_MACHINE\\Software\\Clients\\StartMenuInternet", "");
+            }
+
+            // Throws if neither registry read returned a value, because key would be null.
+            key = key.ToLower().Replace(".exe", "");
+
+            Dictionary<String, String> table = new Dictionary<string, string>()
+            {
+                {"chrome", "Google Chrome"},
+                {"iexplore", "Microsoft Internet Explorer"},
+                {"firefox", "Mozilla Firefox"}
+            };
+
+            if (table.ContainsKey(key))
+            {
+                return table[key];
+            }
+
+            // Unknown browsers are returned as the lowercased key with ".exe" removed.
+            return key;
+        }
+
+        public static string GetUserName()
+        {
+        	return Core.Instance.SystemInformation.Devices.GetFirstProperty("OperatingSystem", "UserName", false);
+        }
+	}
+}

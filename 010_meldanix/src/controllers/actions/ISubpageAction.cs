@@ -1,0 +1,30 @@
+using PelviMex;
+using meldanix.controllers;
+
+namespace meldanix.controllers.actions
+{
+	/// <summary>
+	/// How a subpage action changes the set of subpages; SubpageName names the one affected.
+	/// </summary>
+	public enum SubpageUpdates
+	{
+		AddOne,
+		AddAll,
+		RemoveOne,
+		RemoveAll,
+		ChangeToOne,
+	}
+	
+	public interface ISubpageAction : IAction
+	{
+		SubpageUpdates SubpageUpdate
+		{
+			get;
+		}
+
+		string SubpageName
+		{
+			get;
+		}
+	}
+}

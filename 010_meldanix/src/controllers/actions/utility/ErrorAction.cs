@@ -1,0 +1,30 @@
+using PelviMex;
+using meldanix.interfaces;
+using PelviMex.Actions;
+using meldanix.model.procedure_engine;
+
+namespace meldanix.controllers.actions.utility {
+    /// <summary>
+    /// Runs in place of a missing action and only logs; the message may be empty, but the stack
+    /// trace shows which caller ran it.
+    /// </summary>
+    public class ErrorAction : IAction{
+        static readonly MeldanixLog LOG = MeldanixLog.GetLogger(typeof(ErrorAction));
+        
+        readonly string message;
+        public ErrorAction(string message) {
+            this.message = message;
+        }
+        public ErrorAction() : this("") {
+        }
+        public bool CanExecute() {
+            return true;
+        }
+        public void Execute() {
+            LOG.Error("Executing NULL action. "+message+ new System.Diagnostics.StackTrace(true));
+        }
+        public string HeaderString {
+            get { return ""; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace meldanix.controllers.commandline
+{
+    /// <summary>
+    /// Explicit numbers keep each manager type's value fixed.
+    /// </summary>
+    public enum CommandLineManagerType
+    {
+        SytaNix = 0,
+        Toolbox = 1,
+        AppUpdater = 2
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.IO;
+using System.Net;
+
+using meldanix.helpers.externalinterfaces;
+using meldanix.models.properties;
+
+namespace meldanix.helpers.Utilities
+{
+    public class GetWebPage
+    {
+        private static MeldanixLog LOG = MeldanixLog.GetLogger(typeof(GetWebPage));
+
+        // Default timeout so it doesn't hang in case of no connectivity.
+        private static int defaultTimeout = 15000;
+        /// <summary>
+        /// Throws on any network error or an unknown encoding name; unlike Post, nothing is caught
+        /// here.
+        /// </summary>
+        public static string Get(string url)
+        {
+            HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
+            req.Timeout = defaultTimeout;
+            HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+            Stream stream = resp.GetResponseStream();
+            // An empty Content-Encoding falls back to ASCII for decoding.
+            string enc = resp.ContentEncoding.Trim();
+            if (enc.Length == 0)
+            {
+                enc = "us-ascii";
+            }
+            StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc));
+            return sr.ReadToEnd();
+        }
+
+        /// <summary>
+        /// Never throws: any failure is logged and the exception text is returned as if it were the
+        /// response body, so callers cannot tell it from a real reply by type.
+        /// </summary>
+        public static string Post(string url, string data)
+        {            
+            try
+            {
+                ASCIIEncoding encoding = new ASCIIEncoding();
+                // ASCII encoding turns any non-ASCII character in the data into '?'.
+                byte[] postBits = encoding.GetBytes(data);
+                HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
+                req.Timeout = defaultTimeout;
+
+                req.Method = "POST";
+                req.ContentType = "application/x-www-form-urlencoded";
+                req.ContentLength = postBits.Length;
+                Stream post = req.GetRequestStream();
+                post.Write(postBits, 0, postBits.Length);
+                post.Close();
+
+                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+                Stream stream = resp.GetResponseStream();
+                string enc = resp.ContentEncoding.Trim();
+                if (enc.Length == 0)
+                {
+                    enc = "us-ascii";
+                }
+
+                StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc));
+
+                return sr.ReadToEnd();
+            }
+            catch (Exception e)
+            {
+                LOG.Info("Swallowed exception: " + e);
+                return e.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Builds "k1=v1&amp;k2=v2" in dictionary order without URL-encoding keys or values; a
+        /// value holding '&amp;' or '=' would split into extra fields.
+        /// </summary>
+        public static string Post(string url, Dictionary<string, string> postData)
+        {
+            // Attach input data
+            StringBuilder sb = new StringBuilder();
+            foreach (string key in postData.Keys)
+            {
+
+                // Add separator.
+                if (sb.Length > 0)
+                {
+                    sb.Append("&");
+                }
+
+                // Add the current answer.
+                sb.Append(key);
+                sb.Append("=");
+                sb.Append(postData[key] == null ? "n/a" : postData[key]);
+            }
+
+            // Kick off the POST.
+            return Post(url, sb.ToString());
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace meldanix.models.engine
+{
+    /// <summary>
+    /// Declares no members beyond an empty constructor. It is internal to its assembly.
+    /// </summary>
+    class TestScript
+    {
+        public TestScript()
+        {
+        }
+    }
+}

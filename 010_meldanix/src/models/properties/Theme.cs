@@ -1,0 +1,12 @@
+namespace meldanix.models.properties
+{
+    /// <summary>
+    /// classic is 0 and therefore the default theme of an unset field.
+    /// </summary>
+    public enum Theme
+    {
+        classic, 
+        ice
+    }
+
+}

@@ -1,0 +1,21 @@
+using meldanix.models.sysinfo.custom;
+using meldanix.tonopah;
+using meldanix.utility;
+using meldanix.utility.piiscrubbing;
+using asapi;
+using PelviMex.Core;
+using log4net.Appender;
+using log4net;
+using meldanix.utility.contextsettable;
+
+namespace meldanix.models.script {
+    /// <summary>
+    /// Builds the XML appender for a script run and attaches or detaches it from the engine, so
+    /// callers pair Add with Remove.
+    /// </summary>
+    internal interface IScriptAppenderDependencyProvider {
+        IXmlAppenderAdapter Build(string elementFilterFile = null);
+        void AddAppenderToEngine(IXmlAppenderAdapter appenderAdapter);
+        void RemoveAppenderFromEngine(IXmlAppenderAdapter appenderAdapter);
+    }
+}

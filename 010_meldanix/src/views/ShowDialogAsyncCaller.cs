@@ -1,0 +1,10 @@
+using meldanix.views.pages.settings;
+using meldanix.utility;
+
+namespace meldanix.views
+{
+    /// <summary>
+    /// Delegate used to call a method asynchronously with any arguments.
+    /// </summary>
+    public delegate void AsyncInvokeDelegate(params object[] args);
+}

@@ -1,0 +1,4 @@
+namespace meldanix.views.custom.controls
+{
+	
+}
