@@ -1,0 +1,49 @@
+// Stand-in support for the native libraries behind the SWIG proxies (not this program's code):
+// the proxies hold IntPtr handles; here a handle is a key into a table of managed objects.
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.InteropServices;
+using System.Threading;
+
+namespace meldanix
+{
+    internal static class SwigHandles
+    {
+        private static readonly ConcurrentDictionary<IntPtr, object> objects = new ConcurrentDictionary<IntPtr, object>();
+        private static long next;
+
+        /// <summary>Registers an object and returns its handle (IntPtr.Zero for null).</summary>
+        public static IntPtr New(object o)
+        {
+            if (o == null)
+            {
+                return IntPtr.Zero;
+            }
+            IntPtr h = new IntPtr(Interlocked.Increment(ref next));
+            objects[h] = o;
+            return h;
+        }
+
+        public static T Get<T>(IntPtr h) where T : class
+        {
+            object o;
+            return h != IntPtr.Zero && objects.TryGetValue(h, out o) ? o as T : null;
+        }
+
+        public static T Get<T>(HandleRef h) where T : class
+        {
+            return Get<T>(h.Handle);
+        }
+
+        public static void Delete(IntPtr h)
+        {
+            object o;
+            objects.TryRemove(h, out o);
+        }
+
+        public static void Delete(HandleRef h)
+        {
+            Delete(h.Handle);
+        }
+    }
+}
