@@ -1,4 +1,4 @@
-namespace meldanix.helpers.externalinterfaces
+namespace PelviMex.Actions
 {
     public interface IAction
     {

@@ -105,6 +105,15 @@ public class Table : IDisposable {
     return ret;
   }
 
+  public Table() : this(asapicsharpPINVOKE.new_Table__SWIG_1(), true) {
+  }
+
+  public bool diffAgainst(Table oldTable, Table newItems, Table deletedItems, TableList modifiedItems, int headerRows) {
+    bool ret = asapicsharpPINVOKE.Table_diffAgainst(swigCPtr, Table.getCPtr(oldTable), Table.getCPtr(newItems), Table.getCPtr(deletedItems), TableList.getCPtr(modifiedItems), headerRows);
+    if (asapicsharpPINVOKE.SWIGPendingException.Pending) throw asapicsharpPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
 }
 
 }

@@ -147,6 +147,11 @@ public class Resource : IDisposable {
     if (CSharpcommonPINVOKE.SWIGPendingException.Pending) throw CSharpcommonPINVOKE.SWIGPendingException.Retrieve();
   }
 
+  public static LanguageList getDatabaseSupportedLanguages() {
+    LanguageList ret = new LanguageList(CSharpcommonPINVOKE.Resource_getDatabaseSupportedLanguages(), true);
+    return ret;
+  }
+
   public static string getDefaultDatabaseDirectory() {
     // The returned native string is owned by the helper and released once converted.
     string ret = MeldanixStringHelper.newMeldanixStringHelper(CSharpcommonPINVOKE.Resource_getDefaultDatabaseDirectory(), true).ToString();

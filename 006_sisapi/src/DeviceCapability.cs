@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace sisapi {
+namespace asapi {
 
 /// <summary>
 /// Wraps one native DeviceCapability object and owns it only when constructed with cMemoryOwn true.

@@ -1,4 +1,4 @@
-namespace sisapi {
+namespace asapi {
 
 using System;
 using System.Runtime.InteropServices;

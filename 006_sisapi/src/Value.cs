@@ -1,4 +1,4 @@
-namespace sisapi {
+namespace asapi {
 
 using System;
 using System.Runtime.InteropServices;
@@ -170,6 +170,16 @@ public class Value : IDisposable {
   public Value operatorAssign(Value arg0) {
     Value ret = new Value(sisapicsharpPINVOKE.Value_operatorAssign(swigCPtr, Value.getCPtr(arg0)), false);
     if (sisapicsharpPINVOKE.SWIGPendingException.Pending) throw sisapicsharpPINVOKE.SWIGPendingException.Retrieve();
+    return ret;
+  }
+
+  public DataType getType() {
+    DataType ret = new DataType((DataType.DataType_ENUM)sisapicsharpPINVOKE.Value_getType(swigCPtr));
+    return ret;
+  }
+
+  public Table toTable() {
+    Table ret = new Table(sisapicsharpPINVOKE.Value_toTable(swigCPtr), true);
     return ret;
   }
 

@@ -13,6 +13,23 @@ namespace PelviMex.Utilities
         private IViewLogicalCategories logicalCategories = null;
         private List<IProcessUniqueIdentification> logicalCategoriesIds = null;
 
+        /// <summary>
+        /// Built once by the base's static constructor: registers this category with the core's view
+        /// categories and loads its logical categories when its Loading goal completes.
+        /// </summary>
+        public ViewCategory()
+        {
+            logicalCategories = new T();
+            logicalCategoriesIds = new List<IProcessUniqueIdentification>();
+            foreach (object lc in logicalCategories.LogicalCategoryIdsTypesOrInstances)
+            {
+                logicalCategoriesIds.Add(new StringToIProcessUniqueIdentification(LogicalCategories.IdOf(lc)));
+            }
+            Initialize(Loading.CreateInstanceForCategory(this), Loaded.CreateInstanceForCategory(this),
+                Core.Instance.ViewCategories.AddCategory);
+            loadingInstance.Completed += delegate { BeginLoadingLogicalCategories(); };
+        }
+
         private void BeginLoadingLogicalCategories()
         {
             // Throws if logicalCategoriesIds has not been assigned, because the field starts as

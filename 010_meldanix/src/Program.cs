@@ -8,7 +8,7 @@ namespace meldanix
     using meldanix.controllers;
     using meldanix.controllers.actions.utility;
     using meldanix.helpers.externalinterfaces;
-    using meldanix.helpers.supportdata;
+    using meldanix.interfaces;
     using meldanix.models.properties;
     using meldanix.views.custom.utilities;
 

@@ -27,6 +27,11 @@ namespace meldanix
             return r == null ? new HandleRef(null, IntPtr.Zero) : new HandleRef(r, r.handle);
         }
 
+        public void setString(string s)
+        {
+            Value = s;
+        }
+
         public string toString()
         {
             return Value ?? string.Empty;

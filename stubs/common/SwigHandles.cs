@@ -35,6 +35,12 @@ namespace meldanix
             return Get<T>(h.Handle);
         }
 
+        /// <summary>A path of the code (with '\\', maybe relative to the program folder) as a full local path.</summary>
+        public static string LocalPath(string path)
+        {
+            return System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+        }
+
         public static void Delete(IntPtr h)
         {
             object o;

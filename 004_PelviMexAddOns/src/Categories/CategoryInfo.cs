@@ -1,4 +1,3 @@
-using PelviMex.Core.Interfaces;
 
 namespace PelviMex.AddOns.Categories
 {

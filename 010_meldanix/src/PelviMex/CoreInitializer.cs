@@ -78,7 +78,7 @@ namespace PelviMex
                     typeof(VersionInformation.VersionInformation).GetConstructor(new Type[0])),
                 new KeyValuePair<PropertyInfo, object>(
                     typeof(ICore).GetProperty("Application"),
-                    typeof(meldanix.Core.Application.Application).GetConstructor(new Type[0])),
+                    typeof(meldanix.core.application.Application).GetConstructor(new Type[0])),
                 new KeyValuePair<PropertyInfo, object>(
                     typeof(ICore).GetProperty("DataStore"),
                     typeof(DataStore.DataStore).GetConstructor(new Type[0])),
@@ -104,7 +104,7 @@ namespace PelviMex
             get { throw new NotImplementedException(); }
         }
 
-        public meldanix.interfaces.ILog GetLogger(Type type)
+        public ILog GetLogger(Type type)
         {
             return meldanix.interfaces.MeldanixLog.GetNewLogger(type);
         }

@@ -13,7 +13,6 @@ using meldanix.models.properties;
 using System.IO;
 using PelviMex.Internet;
 using meldanix.interfaces;
-using PelviMex.Core;
 using PelviMex;
 using PelviMex.View;
 
@@ -100,7 +99,7 @@ namespace meldanix.controllers
       }
 
       SetCursor(Cursors.WaitCursor);
-      string updateInfo = MainControllerPATH.Instance.DownloadUtility.DownloadText(AppSetting.APPLICATION_UPGRADE_URL.StringValue, OnDownloadException, true);
+      string updateInfo = MainController.Instance.DownloadUtility.DownloadText(AppSetting.APPLICATION_UPGRADE_URL.StringValue, OnDownloadException, true);
       SetCursor(Cursors.Default);
 
       if ( string.IsNullOrEmpty(updateInfo))

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using PelviMex;
+using PelviMex.Actions;
 namespace meldanix.interfaces
 {
    public interface IActionFactory
@@ -7,6 +7,14 @@ namespace meldanix.interfaces
       /// <summary>
       /// Builds the action that shows the home page.
       /// </summary>
-      IAction ShowHomePage();
+      IAction CreateShowHomePage();
+
+      IAction CreateShowScriptRunningPage(string scriptName);
+
+      IAction CreateLaunchWebPage(string url);
+
+      IAction CreateLaunchWebPage(string url, bool suppressDialogs);
+
+      IAction CreateRebootComputer();
    }
 }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using PelviMex.Actions;
 using meldanix.interfaces;
+using meldanix.controllers.actions;
 using meldanix.models.engine;
 using PelviMex.View;
 using PelviMex.AddOn;

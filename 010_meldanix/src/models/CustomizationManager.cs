@@ -78,6 +78,25 @@ namespace meldanix.models
                 /// hardware.
                 /// </summary>
                 public bool Is64Bit => OperatingSystem.getCurrentOperatingSystem().getArchitecture().operatorEquals(OperatingSystemArchitecture.X86_64());
+
+                public bool IsHP => asapicsharp.locale().customer() == "hp";
+
+                public bool IsDell => asapicsharp.locale().customer() == "dell";
+
+                public bool IsSolvorix => asapicsharp.locale().customer() == "solvorix";
+
+                public bool IsEvritra => asapicsharp.locale().customer() == "evritra";
+
+                /// <summary>
+                /// Netbook screens are 600 pixels high; -netbookresolution simulates one.
+                /// </summary>
+                public bool IsRunningAtNetbookResolution =>
+                    meldanix.controllers.MainController.Instance.CommandLineManager.HasGivenOption("netbookresolution")
+                    || System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height <= 600;
+
+                public bool IsHelpAndSupport => meldanix.controllers.MainController.Instance.CommandLineManager.HasGivenOption("helpandsupport");
+
+                public bool CanUseInternet => InternetAccess.IsAllowed;
             }
         }
 }

@@ -3,7 +3,6 @@ using meldanix.controllers;
 using System.IO;
 using System;
 using Meldanix.DataStore;
-using meldanix.native;
 
     namespace meldanix.models
     {

@@ -1734,7 +1734,7 @@ namespace meldanix.tonopah
                     if (dllPath.EndsWith("dll"))
                     {
                         fileFound = true;
-                        if (!m_tonopah.checkAgainstStore(dllPath))
+                        if (!m_tonopah.check(dllPath))
                         {
                             LOG.Error("The assembly failed the certificate check: " + dllPath);
                             success = false;

@@ -1,4 +1,3 @@
-using meldanix.views.pages.settings;
 using meldanix.utility;
 
 namespace meldanix.views

@@ -7,10 +7,10 @@ using System.Net;
 using PelviMex.SystemInformation;
 using PelviMex;
 using meldanix.helpers.externalinterfaces;
-using meldanix.interfaces.splat;
+using meldanix.interfaces;
+using meldanix.controllers.tonopah;
 using meldanix.models.scriptlet.actions;
 using meldanix.models.scriptlet.external;
-using meldanix.models.scriptlet.supportobjects;
 
 namespace meldanix.models.scriptlet.customproperties
 {
@@ -38,7 +38,7 @@ internal class Geolocation
 	
 	public static string CountryFromSettings(ExecuteOperationDelegate onReload)
 	{
-		TonopahSettingsInterface tsi = TonopahSettingsStorage.Get;
+		TonopahSettings tsi = TonopahSettings.Get;
 		tsi.RegisterCountryChangedObserver(onReload);
 		return tsi.CountryString;
 	}
@@ -46,7 +46,7 @@ internal class Geolocation
 	
 	public static string LocalizedCountryFromSettings(ExecuteOperationDelegate onReload)
 	{
-		TonopahSettingsInterface tsi = TonopahSettingsStorage.Get;
+		TonopahSettings tsi = TonopahSettings.Get;
 		tsi.RegisterCountryChangedObserver(onReload);
 		return tsi.LocalizedCountryString;
 	}

@@ -4,10 +4,10 @@ using System.Text;
 using PelviMex;
 using PelviMex.Actions;
 using meldanix.helpers.externalinterfaces;
-using meldanix.interfaces.splat;
+using meldanix.interfaces;
+using meldanix.models.messages;
 using meldanix.models.scriptlet.external;
 using meldanix.models.scriptlet.actions;
-using meldanix.models.scriptlet.supportobjects;
 
 namespace meldanix.models.scriptlet.customproperties
 {
@@ -15,7 +15,7 @@ public class MessageSummary
 {
 	public static string SupportMessageSummary(ExecuteOperationDelegate onReload)
 	{
-		MessageCollectionInterface messageCollection = MessageCollectionStorage.Get;
+		MessageCollectionInterface messageCollection = MessageCollection.Instance;
 		if (messageCollection == null)
 			return "[]";
 
@@ -31,9 +31,9 @@ public class MessageSummary
 		return code.ToString();
 	}
 
-    internal static PelviMex.Actions.IAction GetPagenavActionForMessage(string messageName)
+    internal static IAction GetPagenavActionForMessage(string messageName)
     {
-        MessageCollectionInterface messageCollection = MessageCollectionStorage.Get;
+        MessageCollectionInterface messageCollection = MessageCollection.Instance;
         List<ISummarizableMessage> supportMessages = messageCollection.GetAllSupportMessages(null);
 
         foreach (ISummarizableMessage message in supportMessages)

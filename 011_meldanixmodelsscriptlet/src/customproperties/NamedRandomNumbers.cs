@@ -1,10 +1,9 @@
 using System;
 using PelviMex;
 using asapi;
-using meldanix.interfaces.splat;
+using meldanix.interfaces;
 using meldanix.models.scriptlet.controller;
 using meldanix.models.scriptlet.external;
-using meldanix.models.scriptlet.library;
 using meldanix.models.scriptlet.loader;
 
 namespace meldanix.models.scriptlet.customproperties

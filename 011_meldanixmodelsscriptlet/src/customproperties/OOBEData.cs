@@ -6,7 +6,7 @@ namespace meldanix.models.scriptlet.customproperties
 {
 	internal class OOBEData
 	{
-		public static string Date(meldanix.helpers.externalinterfaces.ExecuteOperationDelegate onReload)
+		public static string Date(PelviMex.ExecuteOperationDelegate onReload)
 		{
 			string oobePath = GetOOBEPath();
 			if (File.Exists(oobePath))

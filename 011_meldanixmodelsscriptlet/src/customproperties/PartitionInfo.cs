@@ -6,9 +6,9 @@ using System.Timers;
 using PelviMex;
 using asapi;
 using meldanix.helpers.externalinterfaces;
-using meldanix.interfaces.splat;
+using meldanix.interfaces;
+using meldanix.models.properties;
 using meldanix.models.scriptlet.external;
-using meldanix.models.scriptlet.library;
 
 namespace meldanix.models.scriptlet.customproperties
 {
@@ -79,7 +79,7 @@ namespace meldanix.models.scriptlet.customproperties
 					string key = "Scriptlets.Sysinfo.PartitionInfo.recheck.delay";
 					try
 					{
-						string rawTimeInterval = ((PelviMex.DataStore.ILocalization)LocalizationStorage.Instance).GetAlternateString("cui", key);
+						string rawTimeInterval = MeldanixLocalization.GetAlternateString("cui", key);
 						double timeInterval = Convert.ToDouble(rawTimeInterval);
 						
 						rerunTimer_ = new Timer(timeInterval * 1000);

@@ -8,7 +8,7 @@ namespace meldanix.models.scriptlet.customproperties
 internal class ScriptletCounter
 {
 	//- - - - Functions - - - -
-	public static string ScriptletCount(Category cat, meldanix.helpers.externalinterfaces.ExecuteOperationDelegate onReload)
+	public static string ScriptletCount(Category cat, PelviMex.ExecuteOperationDelegate onReload)
 	{
 		ScriptletCategoryObserver.ObserveCategory("This doesn't work perfectly",
 		                                          cat, onReload);

@@ -1,15 +1,7 @@
-using meldanix.helpers.communication;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.diagnostic;
-using meldanix.helpers.logging;
-using meldanix.config;
-using libTonopahClientCSharp.LicensingProperties;
-using LiveConfig;
 
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.actions;
-using meldanix.models.scriptlet.model;
-using meldanix.models.scriptlet.view;
 
 namespace meldanix.models.scriptlet.external
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using PelviMex.AddOn;
 using PelviMex.AddOn.Text;
-using PelviMex.Core.Interfaces;
 using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;

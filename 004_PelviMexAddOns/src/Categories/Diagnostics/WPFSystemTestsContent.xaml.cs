@@ -9,7 +9,6 @@ using System.Windows.Media;
 using PelviMex.Actions;
 using PelviMex.AddOn;
 using PelviMex.AddOns.Templates.ActionItem;
-using PelviMex.Core.Interfaces;
 using PelviMex.Utilities.Ui.Presentation;
 using Text = PelviMex.AddOn.Text;
 using AddOnText = PelviMex.Utilities.AddOn.Text;

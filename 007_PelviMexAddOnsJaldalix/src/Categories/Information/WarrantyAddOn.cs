@@ -4,7 +4,6 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Information
     using System.Collections.Generic;
     using System.Globalization;
     using PelviMex.AddOn;
-    using PelviMex.Core.Interfaces;
     using PelviMex.Utilities;
     using PelviMex.Utilities.AddOn;
     using PelviMex.Utilities.AddOn.Navigation;

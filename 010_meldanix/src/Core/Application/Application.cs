@@ -15,7 +15,7 @@ using meldanix.controllers;
 using meldanix.tonopah.tracking;
 using meldanix.models.version;
 
-namespace meldanix.Core.Application
+namespace meldanix.core.application
 {
     internal sealed class Application : IApplication
     {

@@ -277,7 +277,7 @@ namespace meldanix.apps.networkapp
 			// with a null target and run as an action.
 			System.Reflection.PropertyInfo prop = typeof(ExternalToolsUtility).GetProperty(ntd.KeyExternalTool);
 
-			MainController.Instance.ActionManager.Execute((PelviMex.IAction)prop.GetValue(null, null));
+			MainController.Instance.ActionManager.Execute((IAction)prop.GetValue(null, null));
 		}
 
 		#endregion
@@ -1024,7 +1024,7 @@ this.tlpNetworkDetails.CellPaint += new System.Windows.Forms.TableLayoutCellPain
 
         private void btnRepairConnections_Click(object sender, EventArgs e)
         {
-            PelviMex.IAction action = new RunExternalToolAction("applauncher.exe", "Resources\\networkapp\\networkrepair.bat");
+            IAction action = new RunExternalToolAction("applauncher.exe", "Resources\\networkapp\\networkrepair.bat");
             MainController.Instance.ActionManager.Execute(action);
         }
 

@@ -1,38 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using meldanix.controllers.actions.PCOptimizeTile;
-using meldanix.controllers.actions.device;
 using meldanix.controllers.actions.addon;
-using meldanix.controllers.actions.panel;
-using meldanix.controllers.actions.pcdcheckup;
-using meldanix.controllers.actions.registryprinter;
-using meldanix.controllers.actions.settings;
-using meldanix.controllers.actions.subpage;
-using meldanix.controllers.actions.subpageextender;
 using meldanix.controllers.actions.systemmodification;
-using meldanix.controllers.actions.troubleshooter;
+using meldanix.views.pages.advancedtools;
 using meldanix.controllers.actions.utility;
-using meldanix.models.addon.panelitem;
+using meldanix.controllers.actions.testing;
 using meldanix.models.externaltools;
-using meldanix.viewmodels;
-using meldanix.controllers.actions.secureosdiag;
-using meldanix.controllers.actions.secureemptylink;
 using meldanix.interfaces;
 using PelviMex;
 using PelviMex.AddOn;
-using PelviMex.Modals;
 using PelviMex.View;
 using meldanix.controllers.actions.pagenav;
-using meldanix.controllers.actions.support;
 using PelviMex.Actions;
 using meldanix.controllers.actions.tracking;
-using meldanix.controllers.actions.driver;
 using meldanix.models.script;
-using meldanix.view.modalDialogs.fullscreen.windowsos;
-using meldanix.models.externaltools.theft;
-using meldanix.controllers.actions.productexpert;
-using meldanix.viewmodels.diagnose;
 
 
 namespace meldanix.controllers.actions
@@ -333,9 +315,7 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowDiskUtilityAppPage( string driveToSelect)
         {
-            // This base build has no disk utility screen, so an error action is returned. Override
-            // in a subclass to supply the page.
-            return new ErrorAction();
+            return new ShowDiskUtilityAppPage();
         }
 
         public IAction CreateDiskCleanup()
@@ -355,12 +335,12 @@ namespace meldanix.controllers.actions
 
         public IAction CreateUpdateEvritraWarrantyInfoAction()
         {
-            return new ErrorAction( "CreateUpdateEvritraWarrantyInfoAction" );
+            return new UpdateEvritraWarrantyInfoAction();
         }
 
         public IAction CreateUpdateEvritraWarrantyInfoAction( ExecuteOperationDelegate onReload )
         {
-            return new ErrorAction( "CreateUpdateEvritraWarrantyInfoAction" );
+            return new UpdateEvritraWarrantyInfoAction( onReload );
         }
 
         public IAction CreatePrintersAndFaxesFolder()
@@ -406,12 +386,12 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowScriptConfirmationPage()
         {
-            return new ErrorAction( "CreateShowScriptConfirmationPage" );
+            return new ShowScriptConfirmationPage();
         }
 
         public virtual IAction CreateShowScriptEditorConfirmationPage()
         {
-            return new ErrorAction( "CreateShowScriptEditorConfirmationPage" );
+            return new ShowScriptEditorPage();
         }
 
         public IAction CreateShowPageAddOn( IProcessUniqueIdentification pageId, string linkPanelButton, string subLinkPanelButton )
@@ -438,7 +418,7 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowApplicationSettingsPage()
         {
-            return new ErrorAction( "CreateShowApplicationSettingsPage" );
+            return new ShowApplicationSettingsPage();
         }
 
         public virtual IAction CreateShowApplicationSettingsPageAtIMS()
@@ -448,17 +428,17 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowDiskUtilityAppPage()
         {
-            return new ErrorAction( "CreateShowDiskUtilityAppPage" );
+            return new ShowDiskUtilityAppPage();
         }
 
         public virtual IAction CreateShowPerformanceAndConfigurationHistoryPage()
         {
-            return new ErrorAction( "CreateShowPerformanceAndConfigurationHistoryPage" );
+            return new ShowPerformanceAndConfigurationHistoryPage();
         }
 
         public virtual IAction CreateShowPerformanceAndConfigurationHistoryPage( bool goToRecentHardwareScan )
         {
-            return new ErrorAction( "CreateShowPerformanceAndConfigurationHistoryPage" );
+            return new ShowPerformanceAndConfigurationHistoryPage( goToRecentHardwareScan ? ScanHistoryReportPage.EntryPoint.TestHistory : ScanHistoryReportPage.EntryPoint.PerformanceAndConfiguration );
         }
 
         public virtual IAction CreateShowPerformanceAndConfigurationHistoryPage( DateTime timeStamp )
@@ -470,7 +450,7 @@ namespace meldanix.controllers.actions
         {
             // showAll is appended with no separator, giving for example
             // "CreateShowAlertsPageTrue".
-            return new ErrorAction( "CreateShowAlertsPage" + showAll.ToString() );
+            return new ShowAlertsPage( showAll );
         }
 
         public virtual IAction CreateShowCategoryAddOnPage( IProcessUniqueIdentification addOnId )
@@ -532,12 +512,12 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowSystemInformationPage()
         {
-            return new ErrorAction( "CreateShowSystemInformationPage" );
+            return new ShowSystemInformationPage();
         }
 
         public virtual IAction CreateShowSystemInformationPage( string section )
         {
-            return new ErrorAction( "CreateShowSystemInformationPage" );
+            return new ShowSystemInformationPage();
         }
 
         public virtual IAction CreateShowScriptRunningPageFromDeviceGuid( string deviceGuid )
@@ -547,12 +527,12 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowScanHistoryReportPage()
         {
-            return new ErrorAction( "CreateShowScanHistoryReportPage" );
+            return new ShowScanHistoryReportPage();
         }
 
         public virtual IAction CreateShowHomePage()
         {
-            return new ErrorAction( "CreateShowHomePage" );
+            return new ShowHomePage();
         }
 
         public IAction CreateShowPageAddOn( IProcessUniqueIdentification pageId )
@@ -579,7 +559,7 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowDiagnosticPage()
         {
-            return new ErrorAction( "CreateShowDiagnosticPage" );
+            return new ShowDiagnosticPage();
         }
 
         public IAction CreateLaunchAccessConnections()
@@ -589,7 +569,7 @@ namespace meldanix.controllers.actions
 
         public IAction CreateLaunchMobileBroadbandConnect()
         {
-            return new ErrorAction( "CreateLaunchMobileBroadbandConnect" );
+            return new LaunchMobileBroadbandConnect();
         }
 
         public virtual IAction CreateShowSettingsDialog( IProcessUniqueIdentification opentoTab, string scrollToSection )
@@ -619,12 +599,12 @@ namespace meldanix.controllers.actions
 
         public IAction CreateShowRMAAction( string hardwareGuid, string scriptletName )
         {
-            return new ErrorAction( "CreateShowRMAAction" );
+            return new ShowRMAAction( hardwareGuid, scriptletName );
         }
 
         public virtual IAction CreateShowScriptRunningPage( string scriptName )
         {
-            return new ErrorAction( "CreateShowScriptRunningPage " + scriptName );
+            return new ShowScriptRunningPage( scriptName, null );
         }
 
         public IAction CreateShowEvritraFingerprintSoftware( string path )
@@ -634,7 +614,7 @@ namespace meldanix.controllers.actions
 
         public IAction CreateShowEvritraPowerManager()
         {
-            return new ErrorAction( "CreateShowEvritraPowerManager" );
+            return new LaunchEvritraPowerManager();
         }
 
         public IAction CreateShowActiveProtectionControlPanel()
@@ -645,7 +625,7 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowAboutDialog()
         {
-            return new ErrorAction( "CreateShowAboutDialog" );
+            return new ShowAboutDialog();
         }
 
         public virtual IAction CreateShowPrivacyDialog( bool enableInternetAccess )
@@ -690,6 +670,16 @@ namespace meldanix.controllers.actions
             return new SetIsIgnored( ignoreable, value );
         }
 
+        public IAction CreateSetAddOnIgnoreProperty( IProcessUniqueIdentification id, bool value )
+        {
+            return new SetIsIgnored( id, value );
+        }
+
+        public IAction CreateIgnoreActionItem( IActionItem actionItem, bool doIgnore )
+        {
+            return new IgnoreActionItem( actionItem, doIgnore );
+        }
+
         public virtual IAction CreateShowPCCheckupWithAction( IPageAction pageAction )
         {
             return new ErrorAction();
@@ -727,7 +717,7 @@ namespace meldanix.controllers.actions
 
         public virtual IAction CreateShowSupportPage()
         {
-            return new ErrorAction();
+            return new ShowSupportPage();
         }
 
         public IAction CreateSubPageSimple( string name, SubpageUpdates update, string header )

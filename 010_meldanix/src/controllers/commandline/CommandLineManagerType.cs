@@ -5,7 +5,7 @@ namespace meldanix.controllers.commandline
     /// </summary>
     public enum CommandLineManagerType
     {
-        SytaNix = 0,
+        MyTorritix = 0,
         Toolbox = 1,
         AppUpdater = 2
     }

@@ -22,7 +22,7 @@ namespace meldanix.helpers.Utilities {
         private readonly string prevFooter = "";
 
         public WebPagePrintingUtility() {
-            RegistryWriter rw = RegistryWriter.Open(Registry.Hive.CurrentUser, regPageSetupKey);
+            var rw = appupdatercommon.utilities.RegistryWriter.Open(Registry.Hive.CurrentUser, regPageSetupKey);
 
             if (rw == null) {
                 LOG.Warn(@"Failed to access registry: " + regPageSetupKey);
@@ -41,7 +41,7 @@ namespace meldanix.helpers.Utilities {
         }
 
         private static string SavePreviousValue(string key) {
-            RegistryReader rr = RegistryReader.Open(Registry.Hive.CurrentUser, regPageSetupKey);
+            var rr = appupdatercommon.utilities.RegistryReader.Open(Registry.Hive.CurrentUser, regPageSetupKey);
             if (rr == null) {
                 return null;
             }
@@ -51,7 +51,7 @@ namespace meldanix.helpers.Utilities {
 
         public void Dispose() {
 
-            RegistryWriter rw = RegistryWriter.Open(Registry.Hive.CurrentUser, regPageSetupKey);
+            var rw = appupdatercommon.utilities.RegistryWriter.Open(Registry.Hive.CurrentUser, regPageSetupKey);
             if (rw == null) {
                 return;
             }

@@ -17,12 +17,9 @@ using System.Threading;
 using meldanix.controllers.diagnostics.enumeration;
 
 
-using PelviMex.Core.Settings;
 
 using meldanix.models.managedinstaller;
 using meldanix.models.alerts;
-using PelviMex.Core.action;
-using PelviMex.Core.action.pagenavigation;
 
 namespace meldanix.models.alerts
 {

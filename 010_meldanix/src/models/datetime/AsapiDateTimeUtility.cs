@@ -8,7 +8,7 @@ namespace meldanix.models.datetime {
         /// Converts to UTC and takes whole seconds since the Unix epoch, truncating sub-second
         /// ticks.
         /// </summary>
-        public static asapi.DateTime ToAsapiDateTime(DateTime systemDateTime) {
+        public static asapi.DateTime ToAsapiDateTime(this DateTime systemDateTime) {
             systemDateTime = systemDateTime.ToUniversalTime();
             var libDateTime = systemDateTime.Ticks / TimeSpan.TicksPerSecond;
             var adjustedDateTime = libDateTime - (DateTimeUtility.UnixEpoch.Ticks / TimeSpan.TicksPerSecond);

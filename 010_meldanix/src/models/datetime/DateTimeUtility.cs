@@ -6,6 +6,19 @@ namespace meldanix.models.datetime {
     /// This class offers utility operations to convert between system and asapi date-time values.
     /// </summary>
     public class DateTimeUtility {
+        public static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        /// <summary>
+        /// The smallest date, in UTC; it stands for "no date".
+        /// </summary>
+        public static DateTime GetMinUtcDateTime() {
+            return DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc);
+        }
+
+        public static bool IsMinDateTime(DateTime dateTime) {
+            return dateTime.Ticks == DateTime.MinValue.Ticks;
+        }
+
         /// <summary>
         /// Returns a system date and time value based on the value of the given asapi date-time.
         /// </summary>

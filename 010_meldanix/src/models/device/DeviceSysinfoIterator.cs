@@ -219,16 +219,4 @@ namespace meldanix.models.device {
             }
         }
     }
-
-    public interface IDeviceSysinfoHandler {
-        void OnDevice(string name, string guid, string iconName);
-
-        void OnExitDevice();
-
-        void OnStringProperty(string key, string value);
-
-        void OnTableProperty(string key, asapi.PropertyTable value);
-
-        void OnExitProperty();
-    }
 }

@@ -56,15 +56,15 @@ namespace meldanix.models.eventdatastore
         {
             if (changeType == MeldanixLocalization.GetString("profilerlog.device.removed"))
             {
-                return ChangeType.DeviceRemoved;
+                return ChangeType.Removed;
             }
             else if (changeType == MeldanixLocalization.GetString("profilerlog.device.added"))
             {
-                return ChangeType.DeviceAdded;
+                return ChangeType.Added;
             }
             else if (changeType == MeldanixLocalization.GetString("profilerlog.device.changed"))
             {
-                return ChangeType.DevicePropertyChanged;
+                return ChangeType.Changed;
             }
             return default(ChangeType);
         }
@@ -145,15 +145,15 @@ namespace meldanix.models.eventdatastore
                 for (ushort i = 1; i < newItems.getRows(); i++)
                 {
                     string name = newItems.getCell(i, 0).getValue().toString();
-                    Change c = new Change(ChangeType.DeviceAdded, "Service", name);
-                    ServicesChanges[ChangeType.DeviceAdded].Add(c);
+                    Change c = new Change(ChangeType.Added, "Service", name);
+                    ServicesChanges[ChangeType.Added].Add(c);
                 }
 
                 for (ushort i = 1; i < deletedItems.getRows(); i++)
                 {
                     string name = deletedItems.getCell(i, 0).getValue().toString();
-                    Change c = new Change(ChangeType.DeviceRemoved, "Service", name);
-                    ServicesChanges[ChangeType.DeviceRemoved].Add(c);
+                    Change c = new Change(ChangeType.Removed, "Service", name);
+                    ServicesChanges[ChangeType.Removed].Add(c);
                 }
 
                 for (ushort i = 0; i < modItemsList.size(); i++)
@@ -161,8 +161,8 @@ namespace meldanix.models.eventdatastore
                     // Each modified-item table has header row 0, old values in row 1 and new
                     // values in row 2; the name is read from the old row.
                     string name = modItemsList.getIndex(i).getCell(1, 0).getValue().toString();
-                    Change c = new Change(ChangeType.DevicePropertyChanged, "Service", name);
-                    ServicesChanges[ChangeType.DevicePropertyChanged].Add(c);
+                    Change c = new Change(ChangeType.Changed, "Service", name);
+                    ServicesChanges[ChangeType.Changed].Add(c);
 
                     for (ushort j = 1; j < modItemsList.getIndex(i).getCols(); j++)
                     {
@@ -186,10 +186,10 @@ namespace meldanix.models.eventdatastore
             // change is dropped.
             if (!ignoreNextPropertyChange)
             {
-                int numChanges = Changes[ChangeType.DevicePropertyChanged].Count;
+                int numChanges = Changes[ChangeType.Changed].Count;
                 if (numChanges > 0)
                 {
-                    Changes[ChangeType.DevicePropertyChanged][numChanges - 1].PropertyChanges.Add(
+                    Changes[ChangeType.Changed][numChanges - 1].PropertyChanges.Add(
                         new PropertyChange(propertyKey, propertyName, oldProperty, newProperty));
                 }
             }
@@ -223,7 +223,7 @@ namespace meldanix.models.eventdatastore
             foreach (Change c in toRemove)
             {
                 Changes[c.ChangeType].Remove(c);
-                if (c.ChangeType == ChangeType.DevicePropertyChanged)
+                if (c.ChangeType == ChangeType.Changed)
                 {
                     foreach (PropertyChange pc in c.PropertyChanges)
                     {
@@ -252,19 +252,19 @@ namespace meldanix.models.eventdatastore
                                 }
                                 else
                                 {
-                                    StartupProcessChanges[ChangeType.DeviceAdded].Add(new Change(ChangeType.DeviceAdded, "StartupProcess", processName));
+                                    StartupProcessChanges[ChangeType.Added].Add(new Change(ChangeType.Added, "StartupProcess", processName));
                                 }
                             }
 
                             foreach (string processName in oldProcessList)
                             {
-                                StartupProcessChanges[ChangeType.DeviceRemoved].Add(new Change(ChangeType.DeviceRemoved, "StartupProcess", processName));
+                                StartupProcessChanges[ChangeType.Removed].Add(new Change(ChangeType.Removed, "StartupProcess", processName));
                             }
                         }
                     }
 
                 }
-                else if (c.ChangeType == ChangeType.DeviceRemoved)
+                else if (c.ChangeType == ChangeType.Removed)
                 {
                     foreach (KeyValuePair<string, PropertyNameValuePair> p in c.Properties)
                     {
@@ -279,13 +279,13 @@ namespace meldanix.models.eventdatastore
                                 string[] processProps = s.Split(':');
                                 if (processProps.Length >= 2)
                                 {
-                                    StartupProcessChanges[ChangeType.DeviceRemoved].Add(new Change(ChangeType.DeviceRemoved, "StartupProcess", processProps[0].Replace(".lnk","").Trim()));
+                                    StartupProcessChanges[ChangeType.Removed].Add(new Change(ChangeType.Removed, "StartupProcess", processProps[0].Replace(".lnk","").Trim()));
                                 }
                             }
                         }
                     }
                 }
-                else if (c.ChangeType == ChangeType.DeviceAdded)
+                else if (c.ChangeType == ChangeType.Added)
                 {
                     foreach (KeyValuePair<string, PropertyNameValuePair> p in c.Properties)
                     {
@@ -297,7 +297,7 @@ namespace meldanix.models.eventdatastore
                                 string[] processProps = s.Split(':');
                                 if (processProps.Length >= 2)
                                 {
-                                    StartupProcessChanges[ChangeType.DeviceAdded].Add(new Change(ChangeType.DeviceAdded, "StartupProcess", processProps[0].Replace(".lnk", "").Trim()));
+                                    StartupProcessChanges[ChangeType.Added].Add(new Change(ChangeType.Added, "StartupProcess", processProps[0].Replace(".lnk", "").Trim()));
                                 }
                             }
                         }

@@ -5,7 +5,7 @@ using appupdatercommon;
 using meldanix.controllers;
 using meldanix.controllers.actions.utility;
 using meldanix.interfaces;
-using OperatingSystem = appupdatercommon.utilities.OperatingSystem;
+using OperatingSystem = meldanix.OperatingSystem;
 
 namespace meldanix.models.externaltools
 {
@@ -45,7 +45,7 @@ namespace meldanix.models.externaltools
             if (script == null)
             {
                 LOG.Debug("Oops in initial location: " + searchKey);
-                DisplaySearchError(toolName, appupdatercommon.utilities.OperatingSystem.getCurrentOperatingSystem());
+                DisplaySearchError(toolName, OperatingSystem.getCurrentOperatingSystem());
                 return null;
             }
 
@@ -258,7 +258,7 @@ namespace meldanix.models.externaltools
         #endregion Static Methods
         #region Private methods
 
-        private static void DisplaySearchError(String toolName, appupdatercommon.utilities.OperatingSystem os)
+        private static void DisplaySearchError(String toolName, OperatingSystem os)
         {
             MainController.Instance.ViewController.ShowMessageBox("The external tool \"" + toolName + "\" could not be found for os \"" + os.toString() + "\".");
         }
@@ -315,7 +315,7 @@ namespace meldanix.models.externaltools
       
         private static ExternalTool FindExternalToolScript(String key)
         {
-            OperatingSystem os = appupdatercommon.utilities.OperatingSystem.getCurrentOperatingSystem();
+            OperatingSystem os = OperatingSystem.getCurrentOperatingSystem();
             var script = dset.Search(key, os.getPlatform().toString() + " " + os.getMajor().toString() + " " + os.getArchitecture().toString());
 
             // Logs the exact OS string used for matching, which helps when an entry in the XML

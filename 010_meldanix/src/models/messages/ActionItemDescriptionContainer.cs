@@ -41,10 +41,10 @@ namespace meldanix.models.messages
         /// Sets Description now and returns the redraw method so the caller can refresh it when the
         /// template data changes.
         /// </summary>
-        public Action<IViewTemplateData> SetTemplate(IViewTemplateData templateData)
+        public RedrawTemplateDelegate SetTemplate(IViewTemplateData templateData)
         {
             RedrawTemplate(templateData);
-            return RedrawTemplate;
+            return () => RedrawTemplate(templateData);
         }
 
         private void RedrawTemplate(IViewTemplateData templateData)

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using util;
 
-using meldanix.controls.alert;
 using PelviMex;
 using PelviMex.Utilities;
 

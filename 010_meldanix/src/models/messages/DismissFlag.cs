@@ -5,7 +5,6 @@ using PelviMex;
 using PelviMex.DataStore;
 using PelviMex.Utilities.Numeric;
 
-using PCDCSharpCommon;
 
 using meldanix.controllers;
 using meldanix.interfaces;

@@ -4,8 +4,6 @@ using System.Threading;
 using System.Xml;
 using meldanix.controllers;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.languages;
-using meldanix.helpers.maintenance;
 using meldanix.models.properties;
 using System.IO;
 using log4net;

@@ -7,6 +7,7 @@ using meldanix.models.scriptlet.controller;
 using meldanix.models.scriptlet.actions;
 
 using meldanix.helpers.externalinterfaces;
+using meldanix.interfaces;
 
 namespace meldanix.models.messages
 {

@@ -7,6 +7,7 @@ using log4net;
 
 using meldanix.controllers.tonopah;
 using meldanix.helpers.externalinterfaces;
+using meldanix.interfaces;
 using meldanix.models.messages;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;

@@ -5,6 +5,7 @@ using log4net;
 
 using meldanix.controllers.tonopah;
 using meldanix.helpers.externalinterfaces;
+using meldanix.interfaces;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.actions;
 using meldanix.models.scriptlet.controller;

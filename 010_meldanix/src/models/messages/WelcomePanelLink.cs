@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-using addon.welcome;
 
 using PelviMex.Actions;
 
 using meldanix.controllers;
 using meldanix.interfaces;
-using PCDCSharpCommon;
-using StringClass = PCDCSharpCommon.MeldanixStringReference;
 
 using meldanix.models.properties;
 

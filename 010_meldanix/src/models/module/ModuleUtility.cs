@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using meldanix.models.properties;
-using PelviMex.Core.Interfaces;
 
 namespace meldanix.models.module
 {

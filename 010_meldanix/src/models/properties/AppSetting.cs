@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using meldanix.controllers;
 using meldanix.interfaces;
-using beltetia.extensions;
 using PelviMex;
 using appupdatercommon.CoreLanguage.Data;
 
@@ -552,6 +551,178 @@ namespace meldanix.models.properties
         public static AppSetting WRITE_LAUNCH_PRODUCT_STRING_ON_REGISTRY { get { return new AppSetting("write.launch.product.string.on.registry"); } }
 
         public static AppSetting PIPE_OPEN_PCDISRUNNING { get { return new AppSetting("pipe.open.pcdisrunning"); } }
+
+        public static AppSetting ACTION_ITEMS_ARE_MESSAGES { get { return new AppSetting("action.items.are.messages"); } }
+
+        public static AppSetting AERO_CHECK_CHIPSETS { get { return new AppSetting("aero.check.chipsets"); } }
+
+        public static AppSetting ALERTS_BLINK_COUNT { get { return new AppSetting("alerts.blink.count"); } }
+
+        public static AppSetting ALERT_HOMEPAGE_ANIMATION_COUNT { get { return new AppSetting("alert.homepage.animation.count"); } }
+
+        public static AppSetting ALERT_HOMEPAGE_ANIMATION_ENABLED { get { return new AppSetting("alert.homepage.animation.enabled"); } }
+
+        public static AppSetting APPLICATION_OVERLAY_ICON { get { return new AppSetting("application.overlay.icon"); } }
+
+        public static AppSetting BANNER_IMAGE_TYPE { get { return new AppSetting("banner.image.type"); } }
+
+        public static AppSetting COLOR_ALERTSHEADER_LINK { get { return new AppSetting("color.alertsheader.link"); } }
+
+        public static AppSetting COLOR_CPANEL_BODY_BACKCOLOR { get { return new AppSetting("color.cpanel.body.backcolor"); } }
+
+        public static AppSetting COLOR_CPANEL_BODY_FORECOLOR { get { return new AppSetting("color.cpanel.body.forecolor"); } }
+
+        public static AppSetting COLOR_CPANEL_BODY_LINKCOLOR { get { return new AppSetting("color.cpanel.body.linkcolor"); } }
+
+        public static AppSetting COLOR_HEADER_BACKCOLOR { get { return new AppSetting("color.header.backcolor"); } }
+
+        public static AppSetting COLOR_HEADER_FADE_BACKCOLOR { get { return new AppSetting("color.header.fade.backcolor"); } }
+
+        public static AppSetting COLOR_SCANREPORTTIMELINE_ALTERNATE { get { return new AppSetting("color.scanreporttimeline.alternate"); } }
+
+        public static AppSetting COLOR_SCANREPORTTIMELINE_OUTLINE { get { return new AppSetting("color.scanreporttimeline.outline"); } }
+
+        public static AppSetting COLOR_SCANREPORTTIMELINE_REGULAR { get { return new AppSetting("color.scanreporttimeline.regular"); } }
+
+        public static AppSetting COLOR_SCANREPORTTIMELINE_SELECTED { get { return new AppSetting("color.scanreporttimeline.selected"); } }
+
+        public static AppSetting COLOR_SYSTEM_SUMMARY { get { return new AppSetting("color.system.summary"); } }
+
+        public static AppSetting COLOR_TESTROW_FORECOLOR_TEXT { get { return new AppSetting("color.testrow.forecolor.text"); } }
+
+        public static AppSetting COLOR_TESTROW_FORECOLOR_TEXT_ALT { get { return new AppSetting("color.testrow.forecolor.text.alt"); } }
+
+        public static AppSetting COLOR_TESTROW_PROGRESSBAR_FORECOLOR { get { return new AppSetting("color.testrow.progressbar.forecolor"); } }
+
+        public static AppSetting COLOR_TESTROW_PROGRESS_FORECOLOR { get { return new AppSetting("color.testrow.progress.forecolor"); } }
+
+        public static AppSetting CONTROL_BREADCRUMB_STYLE { get { return new AppSetting("control.breadcrumb.style"); } }
+
+        public static AppSetting CREATE_BOOTABLE_MEDIA_LINK { get { return new AppSetting("create.bootable.media.link"); } }
+
+        public static AppSetting DISABLE_AERO_CHECKS { get { return new AppSetting("disable.aero.checks"); } }
+
+        public static AppSetting DRAW_HORIZON_ON_BUTTON_LINKPANEL { get { return new AppSetting("draw.horizon.on.button.linkpanel"); } }
+
+        public static AppSetting ENABLE_WARRANTY_CHECK { get { return new AppSetting("enable.warranty.check"); } }
+
+        public static AppSetting FIRST_RUN_COVERFLOW_SLIDE { get { return new AppSetting("first.run.coverflow.slide"); } }
+
+        public static AppSetting HEADER_SYSINFO_SPECIFICATION { get { return new AppSetting("header.sysinfo.specification"); } }
+
+        public static AppSetting HELP_CONTACTUS_URL { get { return new AppSetting("help.contactus.url"); } }
+
+        public static AppSetting HOMEPAGE_ELEMENT_HEIGHT { get { return new AppSetting("homepage.element.height"); } }
+
+        public static AppSetting HOMEPAGE_ELEMENT_WIDTH { get { return new AppSetting("homepage.element.width"); } }
+
+        public static AppSetting HOMEPAGE_ENABLED_MESSAGES { get { return new AppSetting("homepage.enabled.messages"); } }
+
+        public static AppSetting HOMEPAGE_WELCOME_LINKS { get { return new AppSetting("homepage.welcome.links"); } }
+
+        public static AppSetting HOMEPAGE_WELCOME_LINK_TIMER_INTERVAL { get { return new AppSetting("homepage.welcome.link.timer.interval"); } }
+
+        public static AppSetting IMAGES_HEADER_LEFTBANNER { get { return new AppSetting("images.header.leftbanner"); } }
+
+        public static AppSetting IMAGES_HEADER_RIGHTBANNER { get { return new AppSetting("images.header.rightbanner"); } }
+
+        public static AppSetting IMAGES_HEADER_RIGHTBANNER_RTL { get { return new AppSetting("images.header.rightbanner.rtl"); } }
+
+        public static AppSetting IMAGES_HOMEPAGE_CORNER { get { return new AppSetting("images.homepage.corner"); } }
+
+        public static AppSetting IMAGES_POWEREDBY_LOGO { get { return new AppSetting("images.poweredby.logo"); } }
+
+        public static AppSetting IMAGES_SUPPORT_AND_UTILITIES_ICON { get { return new AppSetting("images.support.and.utilities.icon"); } }
+
+        public static AppSetting IMAGES_TESTROW_HELP_FOCUSED { get { return new AppSetting("images.testrow.help.focused"); } }
+
+        public static AppSetting IS_ZALVOLOR { get { return new AppSetting("is.zalvolor"); } }
+
+        public static AppSetting LAYOUT_ADD_FIRST_ROWSTYLE { get { return new AppSetting("layout.add.first.rowstyle"); } }
+
+        public static AppSetting LINKPANEL_SCRIPTACTION { get { return new AppSetting("linkpanel.scriptaction"); } }
+
+        public static AppSetting MESSAGE_VIEWED_INTERVAL { get { return new AppSetting("message.viewed.interval"); } }
+
+        public static AppSetting PAGE_THEME { get { return new AppSetting("page.theme"); } }
+
+        public static AppSetting PERFANDCONF_INCLUDE_SYSTEMHEALTH { get { return new AppSetting("perfandconf.include.systemhealth"); } }
+
+        public static AppSetting PERFANDCONF_INCLUDE_SYSTEMSECURITY { get { return new AppSetting("perfandconf.include.systemsecurity"); } }
+
+        public static AppSetting REFRESH_BUTTON_VISIBLE { get { return new AppSetting("refresh.button.visible"); } }
+
+        public static AppSetting SHOW_CUSTOMER_INTEGRATION_UPLOAD { get { return new AppSetting("show.customer.integration.upload"); } }
+
+        public static AppSetting SHOW_ERF_FOR_REMOTE_ASSISTANCE { get { return new AppSetting("show.erf.for.remote.assistance"); } }
+
+        public static AppSetting SHOW_EVENTS_LINK_FOR_TEST_RESULTS { get { return new AppSetting("show.events.link.for.test.results"); } }
+
+        public static AppSetting SHOW_HEADER_VERSION { get { return new AppSetting("show.header.version"); } }
+
+        public static AppSetting SHOW_HELPANDSUPPORT_TIPS { get { return new AppSetting("show.helpandsupport.tips"); } }
+
+        public static AppSetting SHOW_HELP_CONTACTUS { get { return new AppSetting("show.help.contactus"); } }
+
+        public static AppSetting SHOW_HELP_VERSIONINFORMATION { get { return new AppSetting("show.help.versioninformation"); } }
+
+        public static AppSetting SHOW_PRODUCT_SERIAL_NUMBER { get { return new AppSetting("show.product.serial.number"); } }
+
+        public static AppSetting SHOW_SCRIPTRESULT_SENDFEEDBACK { get { return new AppSetting("show.scriptresult.sendfeedback"); } }
+
+        public static AppSetting SHOW_SYSINFO_DETAILED_TREE { get { return new AppSetting("show.sysinfo.detailed.tree"); } }
+
+        public static AppSetting SHOW_SYSTEM_TEST_LINK { get { return new AppSetting("show.system.test.link"); } }
+
+        public static AppSetting SUPPORT_URL { get { return new AppSetting("support.url"); } }
+
+        public static AppSetting SYSINFO_SHOW_FEEDBACK_ON_HEADER { get { return new AppSetting("sysinfo.show.feedback.on.header"); } }
+
+        public static AppSetting SYSTEM_SUMMARY_STYLE_ADDPADDING { get { return new AppSetting("system.summary.style.addpadding"); } }
+
+        public static AppSetting SYSTEM_TRAY_EXIT_ON_POP { get { return new AppSetting("system.tray.exit.on.pop"); } }
+
+        public static AppSetting SYSTEM_TRAY_SHOW_ICON { get { return new AppSetting("system.tray.show.icon"); } }
+
+        public static AppSetting TABBEDLINKPANEL_BACK_COLOR { get { return new AppSetting("tabbedlinkpanel.back.color"); } }
+
+        public static AppSetting THEME_COLOR_BACKGROUND { get { return new AppSetting("theme.color.background"); } }
+
+        public static AppSetting TONOPAH_SERVER_POLL_INTERVAL { get { return new AppSetting("tonopah.server.poll.interval"); } }
+
+        public static AppSetting TONOPAH_WARRANTY { get { return new AppSetting("tonopah.warranty"); } }
+
+        public static AppSetting TOOLBAR_POPUP_BALLOOONS { get { return new AppSetting("toolbar.popup.ballooons"); } }
+
+        public static AppSetting UPDATE_EXTERNAL_SUMMARY_FILE { get { return new AppSetting("update.external.summary.file"); } }
+
+        public static AppSetting UPDATE_SCRIPTLET_SUMMARY_FILE { get { return new AppSetting("update.scriptlet.summary.file"); } }
+
+        public static AppSetting UPGRADE_WARRANTY_LINK { get { return new AppSetting("upgrade.warranty.link"); } }
+
+        public static AppSetting URL_CHECK_INTERNET_IS_CONNECTED { get { return new AppSetting("url.check.internet.is.connected"); } }
+
+        public static AppSetting URL_POWERBY_LOGO { get { return new AppSetting("url.powerby.logo"); } }
+
+        public static AppSetting URL_SUPPORT_AND_DOWNLOADS { get { return new AppSetting("url.support.and.downloads"); } }
+
+        public static AppSetting URL_TRACKING_DB { get { return new AppSetting("url.tracking.db"); } }
+
+        public static AppSetting URL_WEB_SUPPORT { get { return new AppSetting("url.web.support"); } }
+
+        public static AppSetting USE_BLACK_GLOWING_BUTTON { get { return new AppSetting("use.black.glowing.button"); } }
+
+        public static bool USE_TONOPAH { get { return new AppSetting("use.tonopah").BoolValue; } }
+
+        public static AppSetting WINDOW_SKINNABLE_STYLE_SPECIAL { get { return new AppSetting("window.skinnable.style.special"); } }
+
+        public static AppSetting WRITE_RESULTS_IN_REAL_TIME { get { return new AppSetting("write.results.in.real.time"); } }
+
+        public static Color ColorsHomePageTab { get { return new AppSetting("colors.homepage.tab").ColorValue; } }
+
+        public static string HighPriorityScriptletList { get { return new AppSetting("highpriority.scriptlet.list").StringValue; } }
+
+        public static System.Collections.Generic.List<meldanix.models.scriptlet.Category> RunModeScriptletTesting { get { return new AppSetting("runmode.scriptlet.testing").StringValue.Split(',').Select(name => meldanix.models.scriptlet.Category.Lookup(name.Trim())).ToList(); } }
 
         public static AppSetting DUMP_STRING_REQUESTS { get { return new AppSetting("dump.string.requests"); } }
 

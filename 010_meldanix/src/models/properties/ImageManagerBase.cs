@@ -23,11 +23,10 @@ namespace meldanix.models.properties
 
         #region Static variables and functions
         /// <summary>
-        /// Appended to every image name in the GetImageNN helpers. Nothing shown assigns it, so
-        /// while it is null the concatenation adds nothing and names must already carry their
-        /// extension.
+        /// Appended to every image name in the GetImageNN helpers, so names are given without
+        /// their extension.
         /// </summary>
-        protected static string imageFormat;
+        protected static string imageFormat = ".png";
         protected static MeldanixLog LOG = MeldanixLog.GetLogger(typeof(ImageManagerBase<ImageType, DerivedFactory>));
         // Image object cache. This maps the full path of the image with appropriate ImageManager.
         protected static Dictionary<string, IImageManager<ImageType>> cachedImages = new Dictionary<string, IImageManager<ImageType>>();

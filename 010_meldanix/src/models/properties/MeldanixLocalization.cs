@@ -17,7 +17,7 @@ namespace meldanix.models.properties
     public class MeldanixLocalization
     {
         private static readonly MeldanixLog LOG = MeldanixLog.GetLogger(typeof(MeldanixLocalization));
-        private static readonly ILog StringRequestLog = LogManager.GetLogger("STRINGREQUESTLOG");
+        private static readonly log4net.ILog StringRequestLog = LogManager.GetLogger("STRINGREQUESTLOG");
         /// <summary>
         /// Target of GetString, GetStringInLang and StringExists. Nothing shown assigns it, so
         /// those methods use "cui".
@@ -213,6 +213,15 @@ namespace meldanix.models.properties
             return value.Trim();
         }
 
+        /// <summary>
+        /// Gets a string in the current language before the engine is authenticated: the
+        /// customer/variant is not checked and tokens are not replaced.
+        /// </summary>
+        public static string GetStringPreAuth(string key)
+        {
+            return ResourceGetStringInternal(baseName, key).Trim();
+        }
+
         public static string GetHardcodedString(string value)
         {
             LOG.Error("Hard Coded String Requested: " + value);
@@ -295,14 +304,14 @@ namespace meldanix.models.properties
         {
             // Throws when the code is not a known language constant, instead of falling back to
             // the current language.
-            var language = meldanix.interfaces.Language.getConstantByString(lang);
-            if (language.operatorEquals(meldanix.interfaces.Language.nil()))
+            var language = meldanix.Language.getConstantByString(lang);
+            if (language.operatorEquals(meldanix.Language.nil()))
             {
                 throw new Exception("Error getting language constant.");
             }
 
             // Only the language changes; customer and variant are taken from the global locale.
-            var localeToUse = new meldanix.interfaces.MELDANIXLocale(language, MELDANIXLocale.getGlobalLocale().getCustomer(), MELDANIXLocale.getGlobalLocale().getVariant());
+            var localeToUse = new meldanix.MELDANIXLocale(language, MELDANIXLocale.getGlobalLocale().getCustomer(), MELDANIXLocale.getGlobalLocale().getVariant());
             MainController.Instance.EnsureProperCustomerVariant();
             string value = ResourceGetStringInternal(resourceName, key, localeToUse);
             return TokenReplace(value).Trim();

@@ -5,8 +5,6 @@ using System.IO;
 
 using System.Runtime.Serialization.Formatters.Soap;
 
-using PCDCSharpCommon;
-
 using meldanix.controllers;
 using meldanix.interfaces;
 

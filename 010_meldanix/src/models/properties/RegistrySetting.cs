@@ -1,5 +1,5 @@
 using appupdatercommon.utilities;
-using appupdatercommon.utilities.Registry;
+using static appupdatercommon.utilities.Registry;
 using meldanix.interfaces;
 using Microsoft.Win32;
 
@@ -139,6 +139,46 @@ namespace meldanix.models.properties
         /// <summary>
         /// Gets the string of the version of this program
         /// </summary>
+        public static RegistrySetting DOWNLOAD_SPEED
+        {
+            get { return new RegistrySetting("download_speed"); }
+        }
+
+        public static RegistrySetting LAST_TEST_DATE
+        {
+            get { return new RegistrySetting("last_test_date"); }
+        }
+
+        public static RegistrySetting LATENCY_VALUE
+        {
+            get { return new RegistrySetting("latency_value"); }
+        }
+
+        public static RegistrySetting SYSTEM_SUMMARY_WARRANTY_BIOS
+        {
+            get { return new RegistrySetting("system_summary_warranty_bios"); }
+        }
+
+        public static RegistrySetting SYSTEM_SUMMARY_WARRANTY_PRODUCT
+        {
+            get { return new RegistrySetting("system_summary_warranty_product"); }
+        }
+
+        public static RegistrySetting SYSTEM_SUMMARY_WARRANTY_SERIAL
+        {
+            get { return new RegistrySetting("system_summary_warranty_serial"); }
+        }
+
+        public static RegistrySetting WARRANTY_END_DATE
+        {
+            get { return new RegistrySetting("warranty_end_date"); }
+        }
+
+        public static RegistrySetting WARRANTY_START_DATE
+        {
+            get { return new RegistrySetting("warranty_start_date"); }
+        }
+
         public static string PRODUCT_VERSION
         {
             // Returns null if the key or the value is missing.
@@ -151,7 +191,7 @@ namespace meldanix.models.properties
         private readonly string _key;
         private readonly string _keyPath;
         private readonly Hive _hive;
-        private RegistryReader _reader;
+        private appupdatercommon.utilities.RegistryReader _reader;
         private RegistryWriter _writer;
 
         #endregion Members
@@ -231,13 +271,13 @@ namespace meldanix.models.properties
         {
             // Accessors are set up once, at construction; a key created later is not seen by this
             // instance.
-            if (!RegistryReader.Exists(_hive, _keyPath))
+            if (!appupdatercommon.utilities.RegistryReader.Exists(_hive, _keyPath))
             {
                 LOG.Warn("Trying to access a non-existent registry key: " + _hive + "\\" + _keyPath);
                 return;
             }
 
-            _reader = RegistryReader.Open(_hive, _keyPath);
+            _reader = appupdatercommon.utilities.RegistryReader.Open(_hive, _keyPath);
             if (_reader == null)
             {
                 LOG.Error("Failed to open reader: " + _hive + "\\" + _keyPath);

@@ -6,7 +6,13 @@ namespace meldanix.models.properties
     public enum Theme
     {
         classic, 
-        ice
+        ice,
+        icebank,
+        Default,
+        Dark,
+        DARK,
+        BLACK,
+        GREEN_YELLOW
     }
 
 }

@@ -3,7 +3,6 @@ using meldanix.tonopah;
 using meldanix.utility;
 using meldanix.utility.piiscrubbing;
 using asapi;
-using PelviMex.Core;
 using log4net.Appender;
 using log4net;
 using meldanix.utility.contextsettable;

@@ -5,7 +5,6 @@ using meldanix.interfaces;
 using meldanix.controllers;
 using meldanix.models.properties;
 using ValueDataType =  PelviMex.SystemInformation.ValueDataType;
-using ExecuteOperationDelegate = PelviMex.ExecuteOperationDelegate;
 using Device = asapi.Device;
 using EnumerationObserver = asapi.EnumerationObserver;
 using Value = asapi.Value;

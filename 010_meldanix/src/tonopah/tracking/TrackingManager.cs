@@ -29,7 +29,7 @@ using meldanix.models.version;
 using PelviMex.Data;
 using PelviMex.Utilities.Numeric;
 using PelviMex.Utilities.Ui;
-using appupdatercommon.utilities.Registry;
+using static appupdatercommon.utilities.Registry;
 using PelviMex.Utilities;
 
 namespace meldanix.tonopah.tracking

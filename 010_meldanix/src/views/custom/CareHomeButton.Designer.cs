@@ -1,5 +1,5 @@
-namespace meldanix.views.custom  {
-    partial class CareHomeButton {
+namespace meldanix.views.custom.controls  {
+    partial class HomeImageButton {
         /// <summary> 
         /// Required designer variable.
         /// </summary>
@@ -185,7 +185,7 @@ namespace meldanix.views.custom  {
             this.buttonLink.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.buttonLink.Click += new System.EventHandler(this.buttonLink_Click);
             // 
-            // CareHomeButton
+            // HomeImageButton
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.AutoSize = true;
@@ -194,7 +194,7 @@ namespace meldanix.views.custom  {
             this.Controls.Add(this.upperContainer);
             this.Cursor = System.Windows.Forms.Cursors.Hand;
             this.Margin = new System.Windows.Forms.Padding(0);
-            this.Name = "CareHomeButton";
+            this.Name = "HomeImageButton";
             this.Size = new System.Drawing.Size(250, 150);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -2,11 +2,13 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using meldanix.views.custom.controls;
+using meldanix.controllers;
+using meldanix.helpers.externalinterfaces;
+using meldanix.views.helpers;
 using meldanix.views.custom.utilities;
 
-namespace meldanix.views.custom {
-    public partial class CareHomeButton : UserControl {
+namespace meldanix.views.custom.controls {
+    public partial class HomeImageButton : UserControl, ISingleActionContainer {
         public Image ButtonImage {
             get {
                 return db.Image;
@@ -37,10 +39,36 @@ namespace meldanix.views.custom {
             }
         }
 
-        public CareHomeButton()
+        /// <summary>
+        /// Text of the fix link under the message.
+        /// </summary>
+        public string LinkLabel {
+            get {
+                return buttonLink.Text;
+            }
+            set {
+                buttonLink.Text = value;
+            }
+        }
+
+        public bool ShowFixLink {
+            get {
+                return buttonLink.Visible;
+            }
+            set {
+                buttonLink.Visible = value;
+            }
+        }
+
+        /// <summary>
+        /// Run when the tile is clicked.
+        /// </summary>
+        public IAction Action { get; set; }
+
+        public HomeImageButton()
             : this(1) {
         }
-        public CareHomeButton(int rowCount) {
+        public HomeImageButton(int rowCount) {
             //
             // Required for Windows Form Designer support
             //
@@ -51,6 +79,11 @@ namespace meldanix.views.custom {
             //
             AddContainerTables();
             buttonLabel.SmartFont = new SmartFont(SmartFontStyle.Bold);
+            Click += delegate {
+                if (Action != null) {
+                    MainController.Instance.ActionManager.Execute(Action);
+                }
+            };
         }
 
         /// <summary>

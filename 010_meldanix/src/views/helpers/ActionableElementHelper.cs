@@ -6,7 +6,7 @@ namespace meldanix.views.helpers
 
     using meldanix.controllers;
     using meldanix.helpers.externalinterfaces;
-    using meldanix.helpers.externalinterfaces.gapi;
+    using meldanix.interfaces;
     using meldanix.views.pages.actionitemview;
     using meldanix.views.panels;
 
@@ -47,7 +47,7 @@ namespace meldanix.views.helpers
             else if (actionableElement is ScriptletElementHolder)
             {
                 ScriptletElementHolder scriptletHolder = actionableElement as ScriptletElementHolder;
-                GapiDataInterface scriptletElement = scriptletHolder.ScriptletElement;
+                IGapiData scriptletElement = scriptletHolder.ScriptletElement;
                 // The holder's Parent is assumed to be a ScriptletExpander; any other parent
                 // leaves se null and PointToScreen throws.
                 ScriptletExpander se = scriptletHolder.Parent as ScriptletExpander;

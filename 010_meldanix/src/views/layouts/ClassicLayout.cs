@@ -10,14 +10,9 @@ using log4net;
 
 using meldanix.controllers;
 using meldanix.controllers.actions;
-using meldanix.controllers.actions.settings;
 using meldanix.controllers.actions.utility;
 using meldanix.models;
-using meldanix.models.fonts;
-using meldanix.models.settings;
-using meldanix.views.actions;
 using meldanix.views.pages;
-using meldanix.views.dialogs.advanced;
 using meldanix.views.custom.controls;
 
 #endregion

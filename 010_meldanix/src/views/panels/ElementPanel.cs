@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using PelviMex.GAPI;
-using PelviMex.GAPI.Forms;
-using meldanix.common.utilities;
+using meldanix.views.helpers;
+using meldanix.controllers;
 using meldanix.interfaces;
 
 namespace meldanix.views.panels

@@ -1,11 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PelviMex.Core.Interfaces.Model;
-using PelviMex.Core.Interfaces.Model.UI;
-using meldanix.models.parsers;
-using meldanix.framework;
-using meldanix.models.business;
 using meldanix.views.custom.controls;
 
 namespace meldanix.views.panels

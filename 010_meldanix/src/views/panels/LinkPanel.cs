@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using log4net;
 
 using asapi;
-using asapi.asapicsharp;
 
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;

@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Forms;
-using PelviMex.GAPI;
+using meldanix.controllers;
 using PelviMex.View;
 using meldanix.views.panels;
-using PelviMex.Core;
 
 namespace meldanix.views.windows
 {
@@ -92,10 +91,10 @@ namespace meldanix.views.windows
         }
 
         /// <summary>
-        /// Adds the given IUIElementInfo2 to the list of elements managed by this element container
+        /// Adds the given UIElementInfo to the list of elements managed by this element container
         /// </summary>
         /// <param name="elemInfo">The element info to add</param>
-        protected void AddElementInfo(IUIElementInfo2 elemInfo)
+        protected void AddElementInfo(GAPIProvider.UIElementInfo elemInfo)
         {
             this.elementContainer.AddElementInfo(elemInfo);
         }

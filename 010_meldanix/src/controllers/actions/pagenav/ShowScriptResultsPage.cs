@@ -159,7 +159,7 @@ namespace meldanix.controllers.actions.pagenav
                     if (script.result().operatorEquals(asapi.TestResult.FAIL()))
                     {
                         string customer = asapi.asapicsharp.locale().customer().ToUpper();
-                        List<helpers.externalinterfaces.IAction> actions1 = new List<helpers.externalinterfaces.IAction>();
+                        List<IAction> actions1 = new List<IAction>();
                         actions1.Add(new meldanix.controllers.actions.utility.LaunchUINoMultipleInstanceCheckAction());
                         actions1.Add(new meldanix.controllers.actions.utility.ExitAction(false));
 
@@ -205,8 +205,8 @@ namespace meldanix.controllers.actions.pagenav
             {
                 string customer = asapi.asapicsharp.locale().customer().ToUpper();
 
-                List<helpers.externalinterfaces.IAction> actions1 = new List<helpers.externalinterfaces.IAction>();
-                List<helpers.externalinterfaces.IAction> actions2 = new List<helpers.externalinterfaces.IAction>();
+                List<IAction> actions1 = new List<IAction>();
+                List<IAction> actions2 = new List<IAction>();
                 // The Run button relaunches the UI without the multiple-instance check, then exits
                 // this instance.
                 actions1.Add(new meldanix.controllers.actions.utility.LaunchUINoMultipleInstanceCheckAction());

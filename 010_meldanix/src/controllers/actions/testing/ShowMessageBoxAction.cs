@@ -1,57 +1,38 @@
 using System;
-using System.Management;
+using System.Windows.Forms;
 
-using PelviMex;
+using PelviMex.Actions;
 
-using meldanix.helpers.comparator;
-using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.tonopah;
-using meldanix.helpers.process;
-using meldanix.helpers.file;
-
-using meldanix.models;
-using meldanix.models.alerts;
-using meldanix.models.cleaner;
-using meldanix.models.graph;
-using meldanix.models.datetime;
-using meldanix.models.directory;
-using meldanix.models.performance;
-using meldanix.models.performance.caching.benchmarks;
-using meldanix.models.performance.caching.diskinfo;
-using meldanix.models.properties;
-using meldanix.models.properties.states;
-using meldanix.models.scriptlet;
-
-using meldanix.models.scriptlet.customproperties;
-using meldanix.models.scriptlet.loader;
-
-using meldanix.controllers;
-using meldanix.controllers.mode;
-using meldanix.controllers.actions.data;
-using meldanix.controllers.actions.pagenav;
-using meldanix.controllers.actions.utility;
-using meldanix.controllers.actions.systemmodification;
-using meldanix.controllers.actions.scriptlet;
-using meldanix.controllers.actions.startscan;
-using meldanix.controllers.actions.tonopah;
-using meldanix.controllers.actions.webloader;
-
-using meldanix.views.dialogs;
-using meldanix.views.dialogs.tonopah;
-
-using meldanix.views.controls;
-using meldanix.views.modules;
-using meldanix.views.modules.graphs;
-using meldanix.views.pages;
-using meldanix.views.titlebars;
+using meldanix.models.script;
 
 namespace meldanix.controllers.actions.testing
 {
+    /// <summary>
+    /// Shows the message box a running test asks for; the box itself waits for the answer and
+    /// hands it back to the engine.
+    /// </summary>
     public class ShowMessageBoxAction : IAction
     {
-        [Obsolete]
-        public ShowMessageBoxAction()
+        public enum MessageBoxStyle
         {
+            Default,
+            Custom
+        }
+
+        private readonly asapi.MessageBox messageBox;
+        private readonly IWin32Window owner;
+        private readonly MessageBoxStyle style;
+
+        public ShowMessageBoxAction(asapi.MessageBox messageBox)
+            : this(messageBox, null, MessageBoxStyle.Default)
+        {
+        }
+
+        public ShowMessageBoxAction(asapi.MessageBox messageBox, IWin32Window owner, MessageBoxStyle style)
+        {
+            this.messageBox = messageBox;
+            this.owner = owner;
+            this.style = style;
         }
         //---------------------------------------------//
         //---- START OF THE ACTION INTERFACE CODE -----//
@@ -60,6 +41,11 @@ namespace meldanix.controllers.actions.testing
 
         public void Execute()
         {
+            ManagedMessageBox2 managed = messageBox as ManagedMessageBox2;
+            if (managed != null)
+            {
+                managed.ShowMessageBox(owner, style);
+            }
         }
         /// <summary>
         /// This fuction returns a boolean if this Mode action is appropriate to be executed when caching actions.

@@ -8,7 +8,7 @@ namespace meldanix.controllers.actions.tonopah
     /// Registers an update package with the Tonopah client store using values captured at
     /// construction.
     /// </summary>
-    class RegisterPayloadAction : PelviMex.IAction
+    class RegisterPayloadAction : IAction
     {
         private string name_;
         private string url_;

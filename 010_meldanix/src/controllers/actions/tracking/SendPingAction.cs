@@ -17,13 +17,13 @@ namespace meldanix.controllers.actions.tracking
     /// Action that posts an anonymous usage ping to the tracking address on a background worker, so
     /// the caller never blocks on the network.
     /// </summary>
-    public class SendPingAction : PelviMex.IAction  
+    public class SendPingAction : IAction  
     {          
         private static MeldanixLog LOG = MeldanixLog.GetLogger(typeof(SendPingAction));
 
         public SendPingAction() {}
 
-        void PelviMex.IAction.Execute()
+        void IAction.Execute()
                 
         {
             // When internet use is not allowed by customization, nothing is sent and no worker is
@@ -40,7 +40,7 @@ namespace meldanix.controllers.actions.tracking
         /// <summary>
         /// Returning false means this action is never kept for later replay.
         /// </summary>
-        bool PelviMex.IAction.CacheAction() { return false; }
+        bool IAction.CacheAction() { return false; }
 
         public string HeaderString
         {
@@ -50,7 +50,7 @@ namespace meldanix.controllers.actions.tracking
             }
         }
 
-        bool PelviMex.IAction.CanExecute() { return true; }
+        bool IAction.CanExecute() { return true; }
 
         #region Private Helper Functions 
         private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -6,7 +6,7 @@ namespace meldanix.controllers.actions.utility
     /// <summary>
     /// Action that hands its URL to UrlExecutor when executed; it is never cached.
     /// </summary>
-    public class LaunchScriptletUrl : PelviMex.IAction
+    public class LaunchScriptletUrl : IAction
     {
         private string url_;
 

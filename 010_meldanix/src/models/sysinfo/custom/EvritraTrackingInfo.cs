@@ -72,7 +72,7 @@ namespace meldanix.models.sysinfo.custom
         {
             get
             {
-                return GetVersionUtility().GetVersion();
+                return VersionUtility.GetVersion();
             }
         }
 

@@ -294,13 +294,13 @@ namespace meldanix.models.sysinfo.page
 		{
 			switch (changeType)
 			{
-				case ChangeType.ADDITIONAL:
+				case ChangeType.Added:
 					return isSoftware ? MeldanixLocalization.GetString("profilerlog.programsAdded") : MeldanixLocalization.GetString("profilerlog.hardwareAdded");
 					
-				case ChangeType.MISSING:
+				case ChangeType.Removed:
 					return isSoftware ? MeldanixLocalization.GetString("profilerlog.programsRemoved") : MeldanixLocalization.GetString("profilerlog.hardwareRemoved");
 					
-				case ChangeType.CHANGED:
+				case ChangeType.Changed:
 					return isSoftware ? MeldanixLocalization.GetString("profilerlog.programsChanged") 
 									: MeldanixLocalization.GetString("profilerlog.hardwareChanges");
 			}

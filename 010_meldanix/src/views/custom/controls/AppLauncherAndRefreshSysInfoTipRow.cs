@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using TonopahClientCSharp;
-using asapi = AsapiCSharpBinding;
-using MF;
 using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using meldanix.views.custom.utilities;
 using PelviMex.Actions;
-using PelviMex.GAPI;
+using meldanix.views.helpers;
 
 #endregion
 

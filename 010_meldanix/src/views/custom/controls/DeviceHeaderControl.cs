@@ -1,27 +1,11 @@
 using System;
 using System.Windows.Forms;
 using meldanix.models.device;
-using meldanix.models.history.archive;
-using meldanix.models.product;
 using meldanix.models.properties;
-using meldanix.models.third_party.jetbrains;
-using meldanix.models.third_party.rtf_v1_9_4;
-using meldanix.reports;
-using meldanix.sysinfoexporter;
-using meldanix.utilities.helper;
-using meldanix.views.custom.form;
-using meldanix.views.custom.popup_menu;
-using meldanix.views.custom.serverpage;
 using meldanix.views.custom.utilities;
-using meldanix.views.names;
-using meldanix.views.base_classes.forms;
-using meldanix.views.custom.controls.wpf;
 using Win32Exception = System.ComponentModel.Win32Exception;
 using asapi;
-using meldanix.views.models.helper;
 using meldanix.views.pages.sysinfo;
-using meldanix.views.shared.utilities;
-using meldanix.views.shared.winforms;
 using meldanix.models;
 
 

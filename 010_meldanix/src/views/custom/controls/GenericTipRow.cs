@@ -1,11 +1,8 @@
 using System.Windows.Forms;
 
-using asapi = AsapiCSharpBinding;
-using TonopahClientCSharp;
 using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
-using MF;
 
 namespace meldanix.views.custom.controls
 {

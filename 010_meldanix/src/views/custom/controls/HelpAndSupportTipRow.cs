@@ -2,13 +2,10 @@ using System;
 using System.Windows.Forms;
 
                                  
-using asapi = AsapiCSharpBinding;
-using TonopahClientCSharp;
 using log4net;
 using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
-using MF;
 
 namespace meldanix.views.custom.controls
 {

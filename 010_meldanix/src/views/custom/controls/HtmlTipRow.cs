@@ -4,9 +4,6 @@ using System.Xml;
 using System.IO;
 using System.Text.RegularExpressions;
 
-using TonopahClientCSharp;
-using MF;
-using asapi = AsapiCSharpBinding;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
 

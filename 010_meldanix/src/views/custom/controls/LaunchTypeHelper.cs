@@ -4,7 +4,6 @@ namespace meldanix.views.custom.controls
 	using System.Windows.Forms;
 	using IO = System.IO;
 	using models = meldanix.models;
-	using run = runable;
 	using os = OperatingSystem;
 	using sys = System;	
 	

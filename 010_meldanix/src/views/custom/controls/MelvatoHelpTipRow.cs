@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using asapi = AsapiCSharpBinding;
-using TonopahClientCSharp;
 using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
-using MF;
 
 namespace meldanix.views.custom.controls
 {

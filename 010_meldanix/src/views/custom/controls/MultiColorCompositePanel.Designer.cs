@@ -89,7 +89,7 @@ namespace meldanix.views.custom.controls
             customBrushValues.AngleRotation = m_angleLeftBar;
             customBrushValues.list = theBrush;
             leftBarPanel.CustomBrush = customBrushValues;
-            leftBarPanel.Curve = CurvedContainerPanel.CurveType.TopLeft;
+            leftBarPanel.Curve = GraphicsUtility.CurveType.TopLeft;
 
             leftBarPanel.BrushType = CurvedContainerPanel.BRUSH_TYPE.CUSTOM_BRUSH;       
         }
@@ -97,13 +97,13 @@ namespace meldanix.views.custom.controls
         private void InitBody()
         {
             bodyPanel.BorderWidth = 0;
-            bodyPanel.Curve = CurvedContainerPanel.CurveType.None;
+            bodyPanel.Curve = GraphicsUtility.CurveType.None;
             bodyPanel.BackgroundColor = AppSetting.COLOR_BACKCOLOR.ColorValue;
         }
 
         private void InitHeader()
         {
-            headerPanel.Curve = CurvedContainerPanel.CurveType.TopRight;
+            headerPanel.Curve = GraphicsUtility.CurveType.TopRight;
             headerPanel.BorderWidth = 0;
             headerPanel.GradientAngle = 90;
             headerPanel.GradientBackgroundColorStart = m_colorHeaderTopGradient;

@@ -1,5 +1,4 @@
 using meldanix.helpers.Utilities;
-using meldanix.models.errorcode;
 
 namespace meldanix.views.custom.controls
 {

@@ -16,7 +16,7 @@ namespace meldanix.views.custom.controls
     /// It can grow its height to fit wrapped text or scale its font to fill its bounds, and it
     /// shows an owner-drawn tooltip.
     /// </summary>
-    public class SmartLabel: Label, DialogStyle.IDialogStyleSupported
+    public class SmartLabel: Label, utilities.DialogStyle.IDialogStyleSupported
     {
         private static readonly MeldanixLog LOG = MeldanixLog.GetLogger(typeof(SmartLabel));
         private readonly ToolTip toolTip = new ToolTip();

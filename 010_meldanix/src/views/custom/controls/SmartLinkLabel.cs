@@ -1,4 +1,4 @@
-using PelviMex.GAPI;
+using meldanix.views.helpers;
 using PelviMex.Actions;
 using System;
 using System.ComponentModel;

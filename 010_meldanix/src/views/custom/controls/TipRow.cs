@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using asapi;
 using log4net;
-using meldanix.models.preferences;
 
 namespace meldanix.views.custom.controls
 {

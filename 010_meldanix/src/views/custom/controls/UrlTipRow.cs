@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-using asapi = AsapiCSharpBinding;
-using MF;
 using meldanix.models.properties;
 using meldanix.models.script;
 using meldanix.controllers.actions.pagenav;

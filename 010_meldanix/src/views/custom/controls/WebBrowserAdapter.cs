@@ -3,7 +3,6 @@ using log4net;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using meldanix.helpers.ComInterop;
 
 namespace meldanix.views.custom.controls {
 public class WebBrowserAdapaterFactory

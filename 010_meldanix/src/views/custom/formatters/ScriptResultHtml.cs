@@ -12,7 +12,6 @@ using meldanix.models.test;
 using meldanix.models.version;
 using meldanix.views.pages.sysinfo.webbrowsercontent;
 using meldanix.views.custom.utilities;
-using MELDANIXLocalizationAPI;
 using PelviMex.Utilities.Numeric;
 using System.Globalization;
 using Meldanix.TemplateProcessor;

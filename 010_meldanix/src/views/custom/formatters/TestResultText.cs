@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.models.script;
 using meldanix.models.script.scriptresult;
 using meldanix.models.test;

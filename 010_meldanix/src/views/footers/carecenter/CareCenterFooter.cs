@@ -4,19 +4,12 @@ using System.ComponentModel;
 using meldanix.controllers.actions;
 using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.utility;
-using meldanix.models.card;
 using meldanix.models.properties;
-using meldanix.models.settings;
-using meldanix.models.system;
-using meldanix.views.adapters;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
-using meldanix.models.system.window.devicecheck;
 using System.Drawing;
 
-using meldanix.views.dialogs;
 using meldanix.controllers;
-using meldanix.controllers.actions.devices;
 
 namespace meldanix.views.footers.carecenter
 {

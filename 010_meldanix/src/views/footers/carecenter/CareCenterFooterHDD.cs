@@ -6,7 +6,6 @@ using System.Drawing;
 using meldanix.models.properties;
 using meldanix.controllers;
 using meldanix.controllers.actions;
-using meldanix.controllers.actions.settings;
 using System.Windows.Forms;
 using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.utility;

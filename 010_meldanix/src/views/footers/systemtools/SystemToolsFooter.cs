@@ -1,7 +1,6 @@
 using meldanix.controllers;
 using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
-using meldanix.views.base_views;
 using meldanix.views.contextmenu;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;

@@ -3,7 +3,6 @@ using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.utility;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.properties;
-using meldanix.views.base_views;
 using meldanix.views.contextmenu;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;

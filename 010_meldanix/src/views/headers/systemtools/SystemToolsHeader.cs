@@ -1,10 +1,8 @@
 using log4net;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
-using meldanix.helpers.utilities;
 using meldanix.models.alerts;
 using meldanix.models.properties;
-using meldanix.models.properties.settings;
 using meldanix.models.scriptlet;
 using meldanix.views.contextmenu;
 using meldanix.views.custom.controls;
@@ -14,7 +12,6 @@ using meldanix.views.windows.main;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using libCSharpCommonCS.Logging;
 namespace meldanix.views.headers.systemtools {
     public partial class SystemToolsHeader : UserControl {
         /// <summary>
@@ -266,7 +263,7 @@ namespace meldanix.views.headers.systemtools {
         /// </summary>
         private void OnHeaderIconClicked (object sender, CyclicSlidingIconEventArgs e) {
             var icon = (CyclicSlidingIcon)sender;
-            MainController.Instance.ActionManager.Execute (icon.Tag as meldanix.helpers.externalinterfaces.IAction);
+            MainController.Instance.ActionManager.Execute (icon.Tag as IAction);
         }
         private void OnAllScriptletLoadingComplete () {
             LOG.Debug ("Called(OnAllScriptletLoadingComplete)");

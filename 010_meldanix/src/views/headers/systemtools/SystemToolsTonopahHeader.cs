@@ -12,8 +12,6 @@ using meldanix.controllers.actions;
 using meldanix.controllers.actions.pagenav;
 using meldanix.views.custom.controls;
 using System.Drawing.Drawing2D;
-using meldanix.models.ecap;
-using meldanix.controllers.actions.ecap;
 
 using meldanix.views.custom.controls.iconslider;
 using meldanix.views.windows.main;

@@ -15,8 +15,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using meldanix.controllers.gapi;
-using meldanix.controllers.gapi.requests.beltetia;
 using System;
 
 namespace meldanix.views.pages.actionitemview {

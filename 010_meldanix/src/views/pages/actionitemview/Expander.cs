@@ -9,9 +9,7 @@ using meldanix.models.properties;
 using meldanix.views.custom.utilities;
 using meldanix.views.panels;
 using PelviMex.Actions;
-using PelviMex.GAPI;
-using PelviMex.GAPI.Forms;
-using PelviMex.View;
+using meldanix.views.helpers;
 
 namespace meldanix.views.pages.actionitemview
 {
@@ -181,7 +179,7 @@ namespace meldanix.views.pages.actionitemview
 						// provider is enabled.
 						if (GAPIProvider.IsEnabled && base.IsHandleCreated && this.ElementPanel.ElementInfosAreRegistered)
 						{
-							GAPIProvider.UpdateRegisteredElements(new List<IUIElementInfo2>
+							GAPIProvider.UpdateRegisteredElements(new List<GAPIProvider.UIElementInfo>
 							{
 								GAPIProviderHelper.CreateUIElementInfo(this, null, new List<List<IAction>>())
 							});
@@ -607,7 +605,7 @@ namespace meldanix.views.pages.actionitemview
 						// A null sequence list marks an expandable header reachable as it is; a
 						// non-expandable one gets an empty list.
 						List<List<IAction>> actionSequencesToBringIntoView = this.isExpandable ? null : new List<List<IAction>>();
-						GAPIProvider.UpdateRegisteredElements(new List<IUIElementInfo2>
+						GAPIProvider.UpdateRegisteredElements(new List<GAPIProvider.UIElementInfo>
 						{
 							GAPIProviderHelper.CreateUIElementInfo(this.header, actionSequencesToBringIntoView, new List<List<IAction>>())
 						});
@@ -753,7 +751,7 @@ namespace meldanix.views.pages.actionitemview
 			table.Controls.Remove(expander.content);
 			table.RowCount--;
 		}
-		public IUIElementInfo2 GetGAPIProviderElementInfo(List<List<IAction>> actionSequencesToBringIntoView)
+		public GAPIProvider.UIElementInfo GetGAPIProviderElementInfo(List<List<IAction>> actionSequencesToBringIntoView)
 		{
 			List<List<IAction>> actionSequencesToBringIntoView2 = this.IsExpandable ? null : new List<List<IAction>>();
 			return GAPIProviderHelper.CreateUIElementInfo(this.header, actionSequencesToBringIntoView2, actionSequencesToBringIntoView);

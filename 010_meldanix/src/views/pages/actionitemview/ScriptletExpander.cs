@@ -11,7 +11,6 @@ namespace meldanix.views.pages.actionitemview
     using meldanix.controllers;
 
 	using meldanix.helpers.externalinterfaces;
-	using meldanix.helpers.externalinterfaces.gapi;
 
 	using meldanix.models.scriptlet;
     using meldanix.models.scriptlet.loader;
@@ -24,6 +23,7 @@ namespace meldanix.views.pages.actionitemview
     using PelviMex.AddOn;
 
 	using meldanix.views.helpers;
+	using meldanix.interfaces;
 
 	/// <summary>
 	/// Class that adds the necessary extensions to an Expander to act as an ActionItem

@@ -42,7 +42,7 @@ namespace meldanix.views.pages.advancedtools
         {
             if (AppSetting.CONTROL_BREADCRUMB_STYLE.BoolValue)
             {
-                this.BackgroundImage = (AppSetting.PAGE_THEME.EnumValue<Theme>() == Theme.Default) ? SmartImageManager.GetImage("systemtools\\breadcrumb") : SmartImageManager.GetImage("systemtools\\breadcrumb_ice");
+                this.BackgroundImage = (AppSetting.PAGE_THEME.EnumValue<Theme>() == Theme.Default) ? ImageManager.GetImage("systemtools\\breadcrumb") : ImageManager.GetImage("systemtools\\breadcrumb_ice");
                 this.BackgroundImageLayout = ImageLayout.Stretch;
                 this.BackColor = System.Drawing.Color.Transparent;
                 // A zero height means no height limit; only the width is capped so the links wrap

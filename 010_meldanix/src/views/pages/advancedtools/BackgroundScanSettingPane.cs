@@ -7,7 +7,6 @@ using log4net;
 using meldanix.controllers;
 using meldanix.models.properties;
 using meldanix.models.taskscheduler;
-using meldanix.models.taskscheduler.wrappers;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 

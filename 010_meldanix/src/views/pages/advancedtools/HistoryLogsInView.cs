@@ -12,8 +12,6 @@ using meldanix.helpers.Utilities;
 using meldanix.models.properties;
 using meldanix.models.sysinfo.custom;
 using meldanix.views.custom.controls.carecenter;
-using meldanix.views.factory;
-using meldanix.views.pages.advancedtools.factory;
 using meldanix.views.pages.historyreports;
 using meldanix.views.htmltemplate;
 

@@ -4,7 +4,6 @@ using meldanix.controllers.actions.pagenav;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.properties;
 using meldanix.views.custom.controls;
-using meldanix.views.custom.controls.advancedtools;
 using meldanix.views.custom.controls.carecenter;
 using meldanix.views.custom.utilities;
 using meldanix.views.helpers;

@@ -1,11 +1,8 @@
 using meldanix.models.alerts;
 using System.Windows.Forms;
 using meldanix.helpers.externalinterfaces;
-using TwistedPair.Text;
-using meldanix.tools;
-using meldanix.localization;
-using meldanix.models.diagnostics;
 using meldanix.views.custom.controls;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.alerts {
     /// <summary>

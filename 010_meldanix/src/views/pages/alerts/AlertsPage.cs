@@ -12,7 +12,6 @@ using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using System.Collections.Generic;
 using System.ComponentModel;
-using meldanix.views.custom.extensions;
 
 namespace meldanix.views.pages.alerts
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using meldanix.controllers;
-using meldanix.controllers.managers;
 using meldanix.models.alerts;
 using meldanix.models.externaltools;
 using meldanix.models.properties;

@@ -5,18 +5,14 @@ using System.Drawing;
 
 using meldanix.controllers;
 using meldanix.controllers.actions.utility;
-using meldanix.models.product;
 using meldanix.models.properties;
-using meldanix.models.visualflow;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.externaltools;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.views;
 
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using meldanix.models.externaltools;
-using meldanix.models.lenovoold.scriptlet;
 using meldanix.controllers.actions.pagenav;
 
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using meldanix.views.custom.controls;
 using asapi;
 using meldanix.controllers;
-using meldanix.views.dialogs;
 using meldanix.helpers.Utilities;
 using System.IO;
 using System.Drawing;

@@ -10,10 +10,7 @@ using meldanix.controllers;
 using meldanix.controllers.actions;
 using meldanix.controllers.actions.utility;
 using meldanix.models;
-using meldanix.models.reports;
 using meldanix.models.properties;
-using meldanix.views.pages.utility;
-using meldanix.models.settings;
 
 
 

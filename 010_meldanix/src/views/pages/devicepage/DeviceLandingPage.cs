@@ -13,14 +13,9 @@ using System.Windows.Forms;
 using meldanix.Properties;
 using meldanix.models;
 using meldanix.models.device;
-using meldanix.models.utilities;
 using meldanix.models.categorizer;
-using meldanix.models.categorizer.tray;
-using meldanix.models.categorizer.dcp;
 using meldanix.models.properties;
-using meldanix.models.properties.input;
 
-using meldanix.views.meldanixBaseUIClasses;
 using meldanix.views.custom.utilities;
 
 using meldanix.views.custom.controls;

@@ -95,7 +95,7 @@ namespace meldanix.views.pages.devicepage
             var link = (SmartLinkLabel)sender;
             if (link != null)
             {
-                var nextPage = (meldanix.helpers.externalinterfaces.IAction)link.Tag;
+                var nextPage = (IAction)link.Tag;
                 if (nextPage != null)
                 {
                     meldanix.controllers.MainController.Instance.ActionManager.Execute(nextPage);

@@ -8,7 +8,6 @@ using meldanix.views.custom.controls;
 using meldanix.views.custom.controls.systemtools;
 using System.Windows.Forms;
 using meldanix.controllers.actions.utility;
-using meldanix.controllers.actions.tests;
 using meldanix.views.pages.advancedtools;
 
 using meldanix.views.custom.utilities;

@@ -3,13 +3,11 @@ using System;
 using meldanix.helpers.Utilities;
 using meldanix.models.eventdatastore;
 using meldanix.models.properties;
-using meldanix.helpers.properties;
 using meldanix.views.htmltemplate;
 
 using asapi;
 using meldanix.interfaces;
 using meldanix.controllers;
-using meldanix.services;
 
 namespace meldanix.views.pages.historyreports
 {

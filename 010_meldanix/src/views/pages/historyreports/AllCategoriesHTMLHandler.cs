@@ -9,7 +9,6 @@ using meldanix.views.htmltemplate;
 using asapi;
 using meldanix.interfaces;
 using meldanix.controllers;
-using meldanix.services;
 
 namespace meldanix.views.pages.historyreports
 {

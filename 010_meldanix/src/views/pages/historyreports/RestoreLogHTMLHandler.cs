@@ -5,18 +5,11 @@ using System.Windows.Forms;
 using System.Text;
 using asapi;
 using log4net;
-using meldanix.models.datamanager;
 using meldanix.models.eventdatastore;
-using meldanix.models.history;
-using meldanix.models.history.verboselog;
 using meldanix.models.properties;
 using meldanix.models.sysinfo.page;
-using meldanix.models.twain;
-using meldanix.util;
 using meldanix.views.custom.utilities;
-using meldanix.views.exceptions;
 using meldanix.views.htmltemplate;
-using meldanix.views.image;
 
 
 namespace meldanix.views.pages.historyreports

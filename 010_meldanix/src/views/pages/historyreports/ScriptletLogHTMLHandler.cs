@@ -2,7 +2,6 @@ namespace meldanix.views.pages.historyreports
 {
     using meldanix.models.eventdatastore;
     using meldanix.models.properties;
-    using meldanix.models.supportdata;
     using meldanix.views.htmltemplate;
 
     internal class ScriptletLogHTMLHandler : IScriptletLogHandler

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using meldanix.models.scriptlet;
-using meldanix.constants;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers;
 using meldanix.models.scriptlet.loader;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.views;
-using meldanix.constants;
 using meldanix.models.scriptlet.controller;
 using meldanix.controllers;
 using meldanix.models.scriptlet.views.solution;

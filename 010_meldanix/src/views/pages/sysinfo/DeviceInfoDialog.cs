@@ -1,5 +1,4 @@
 using asapi;
-using PelviMex.GAPI;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
 using meldanix.helpers.Utilities;
@@ -12,7 +11,6 @@ using meldanix.views.pages;
 using PelviMex.Actions;
 using PelviMex.Utilities.IO;
 using PelviMex.View;
-using PelviMex.Core.Logging;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -6,7 +6,6 @@ using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
 
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.events;
 
 using meldanix.models.alerts;
 using meldanix.models.properties;

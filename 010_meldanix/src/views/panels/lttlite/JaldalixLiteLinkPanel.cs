@@ -3,11 +3,10 @@ namespace meldanix.views.panels.lttlite
     using meldanix.controllers;
     using meldanix.controllers.actions.pagenav;
     using meldanix.helpers.externalinterfaces;
-    using meldanix.helpers.gapilib.PCDUIdotnet;
+    using meldanix.interfaces;
     using meldanix.models.alerts;
     using meldanix.models.messages;
     using meldanix.models.properties;
-    using meldanix.models.properties.commandline;
     using meldanix.models.scriptlet;
     using meldanix.models.scriptlet.loader;
     using meldanix.views.custom.controls;

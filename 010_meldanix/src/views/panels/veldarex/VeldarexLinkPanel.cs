@@ -9,7 +9,6 @@ using meldanix.views.custom.utilities;
 using asapi;
 using meldanix.controllers;
 using meldanix.views.custom.controls;
-using meldanix.controllers.actions.diagnosisscripts;
 using meldanix.models.alerts;
 using meldanix.helpers.externalinterfaces;
 using log4net;

@@ -5,7 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using PelviMex.Actions;
-using PelviMex.GAPI;
+using meldanix.views.helpers;
 using PelviMex.View;
 using meldanix.controllers;
 using meldanix.controllers.actions;

@@ -3,17 +3,11 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using meldanix.controllers;
-using meldanix.controllers.actions.display;
-using meldanix.controllers.actions.rma;
 using meldanix.controllers.actions.utility;
 using meldanix.helpers.tonopah;
 using meldanix.interfaces;
-using meldanix.models.core;
 using meldanix.models.properties;
-using meldanix.views.core;
 using meldanix.views.custom.controls;
-using meldanix.views.custom.interfaces;
-using pcdcsharpcommoncs.custom.forms;
 
 namespace meldanix.views.windows.dialogs
 {

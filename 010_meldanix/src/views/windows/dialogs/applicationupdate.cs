@@ -105,7 +105,7 @@ namespace meldanix.views.windows.dialogs
             {
                 displayTimeoutMessageOneTime = false;
                 var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), MeldanixLocalization.GetString("Lost.Connectivity"),
-                    PelviMex.View.MELDANIXMessageBoxLook.Error, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 mbf.StartPosition = FormStartPosition.CenterParent;
                 mbf.ShowDialog();
 
@@ -152,7 +152,7 @@ namespace meldanix.views.windows.dialogs
             if (0 == xmlString.Length)
             {
                 var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_noUpdateFound,
-                    PelviMex.View.MELDANIXMessageBoxLook.Information, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.INFO, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 mbf.StartPosition = FormStartPosition.CenterParent;
                 mbf.ShowDialog();
 
@@ -175,7 +175,7 @@ namespace meldanix.views.windows.dialogs
                 }
 
                 var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_noUpdateFound,
-                    PelviMex.View.MELDANIXMessageBoxLook.Information, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.INFO, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 mbf.StartPosition = FormStartPosition.CenterParent;
                 mbf.ShowDialog();
 
@@ -184,7 +184,7 @@ namespace meldanix.views.windows.dialogs
             }
 
             var mbf1 = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_noUpdateFound,
-                PelviMex.View.MELDANIXMessageBoxLook.Information, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                PelviMex.View.MELDANIXMessageBoxLook.INFO, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             mbf1.StartPosition = FormStartPosition.CenterParent;
             mbf1.ShowDialog();
 
@@ -196,7 +196,7 @@ namespace meldanix.views.windows.dialogs
             if (0 == ad.Patches.Count)
             {
                 var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_noUpdateFound,
-                    PelviMex.View.MELDANIXMessageBoxLook.Information, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.INFO, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 mbf.StartPosition = FormStartPosition.CenterParent;
                 mbf.ShowDialog();
 
@@ -206,11 +206,11 @@ namespace meldanix.views.windows.dialogs
             }
 
             var msg = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_updateFound,
-                PelviMex.View.MELDANIXMessageBoxLook.Information, PelviMex.View.MELDANIXMessageBoxOption.OkCancel, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                PelviMex.View.MELDANIXMessageBoxLook.INFO, PelviMex.View.MELDANIXMessageBoxOption.OK_CANCEL, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             msg.StartPosition = FormStartPosition.CenterParent;
             msg.ShowDialog();
 
-            if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.Ok)
+            if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.OK)
             {
                 m_SaveDisplayMessage = displayMessage.Text;
                 displayMessage.Text = MeldanixLocalization.GetString("Download.Now");
@@ -257,7 +257,7 @@ namespace meldanix.views.windows.dialogs
                 {
                     m_bDisplayMessageOneTime = false;
                     var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
-                        PelviMex.View.MELDANIXMessageBoxLook.Error, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                        PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                     mbf.StartPosition = FormStartPosition.CenterParent;
                     mbf.ShowDialog();
                 }
@@ -295,8 +295,8 @@ namespace meldanix.views.windows.dialogs
             var msg = new meldanix.views.windows.messagebox.MessageBoxForm(
                 MeldanixLocalization.GetString("check.update"),
                 m_updateFound,
-                PelviMex.View.MELDANIXMessageBoxLook.Information,
-                PelviMex.View.MELDANIXMessageBoxOption.OkCancel, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                PelviMex.View.MELDANIXMessageBoxLook.INFO,
+                PelviMex.View.MELDANIXMessageBoxOption.OK_CANCEL, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             msg.StartPosition = FormStartPosition.CenterParent;
 
             var label = new SmartLinkLabel();
@@ -307,7 +307,7 @@ namespace meldanix.views.windows.dialogs
             msg.Table.Controls.Add(label, 0, msg.Table.RowCount);
             msg.ShowDialog();
 
-            if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.Ok)
+            if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.OK)
             {
                 m_SaveDisplayMessage = displayMessage.Text;
                 displayMessage.Text = MeldanixLocalization.GetString("Download.Now");
@@ -368,7 +368,7 @@ namespace meldanix.views.windows.dialogs
         {
             LOG.Info("Swallowed exception: " + e); 
             var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), MeldanixLocalization.GetString("display.connection.error"),
-                                                                      PelviMex.View.MELDANIXMessageBoxLook.Error, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                                                                      PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             mbf.StartPosition = FormStartPosition.CenterParent;
             mbf.ShowDialog();
         }
@@ -448,7 +448,7 @@ namespace meldanix.views.windows.dialogs
                 LOG.Info("Swallowed exception: " + ex);
                 exePath = "";
                 var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
-                    PelviMex.View.MELDANIXMessageBoxLook.Error, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 mbf.StartPosition = FormStartPosition.CenterParent;
                 mbf.ShowDialog();
             }
@@ -498,7 +498,7 @@ namespace meldanix.views.windows.dialogs
                 {
                     m_bDisplayMessageOneTime = false;
                     var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
-                        PelviMex.View.MELDANIXMessageBoxLook.Error, PelviMex.View.MELDANIXMessageBoxOption.Ok, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                        PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                     mbf.StartPosition = FormStartPosition.CenterParent;
                     mbf.ShowDialog();
                 }
@@ -522,11 +522,11 @@ namespace meldanix.views.windows.dialogs
             if (m_bShowAreYouSureMessage)
             {
                 var msg = new meldanix.views.windows.messagebox.MessageBoxForm(m_checkForUpdates, m_cancelMessage, 
-                    PelviMex.View.MELDANIXMessageBoxLook.Question, PelviMex.View.MELDANIXMessageBoxOption.YesNo, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                    PelviMex.View.MELDANIXMessageBoxLook.QUESTION, PelviMex.View.MELDANIXMessageBoxOption.YES_NO, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
                 msg.StartPosition = FormStartPosition.CenterParent;
                 msg.ShowDialog();
 
-                if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.Yes)
+                if (msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.YES)
                 {
                     CloseMe();
                 }
@@ -551,11 +551,11 @@ namespace meldanix.views.windows.dialogs
         private void CancelUpdate(bool showUIElements)
         {
             var msg = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), MeldanixLocalization.GetString("are.you.sure"),
-                PelviMex.View.MELDANIXMessageBoxLook.Question, PelviMex.View.MELDANIXMessageBoxOption.YesNo, PelviMex.View.MELDANIXMessageBoxType.NoHelp);
+                PelviMex.View.MELDANIXMessageBoxLook.QUESTION, PelviMex.View.MELDANIXMessageBoxOption.YES_NO, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             msg.StartPosition = FormStartPosition.CenterParent;
             msg.ShowDialog();
 
-            if ( msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.Yes )
+            if ( msg.ReturnValue == PelviMex.View.MELDANIXMessageBoxReturn.YES )
             {
                 m_timer.Enabled = false;
                 if (multiWebClients.Count == 0)

@@ -1,7 +1,6 @@
 using asapi;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
-using meldanix.controllers.categorizer;
 using meldanix.helpers;
 using meldanix.helpers.Utilities;
 using meldanix.interfaces;
@@ -361,7 +360,7 @@ namespace meldanix.views.windows.help
             return SelectNode(node.Nodes);
         }
 
-        private TreeNode CreateNode(string text, string name, string imageKey, IHelpContentAccessor accessor, Action addHelpImages)
+        private TreeNode CreateNode(string text, string name, string imageKey, IHelpContentAccessor accessor, System.Action addHelpImages)
         {
             var node = new TreeNode(text)
             {

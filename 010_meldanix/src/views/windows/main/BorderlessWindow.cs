@@ -683,9 +683,10 @@ namespace meldanix.views.windows.main
             }
         }
 
-        void IMainWindow.set_Bounds(Rectangle value)
+        Rectangle IMainWindow.Bounds
         {
-            this.Bounds = value;
+            get { return this.Bounds; }
+            set { this.Bounds = value; }
         }
 
         #endregion

@@ -278,9 +278,10 @@ namespace meldanix.views.windows.main
 			}
 		}
 
-		void IMainWindow.set_Bounds(Rectangle bounds)
+		Rectangle IMainWindow.Bounds
 		{
-			this.Bounds = bounds;
+			get { return this.Bounds; }
+			set { this.Bounds = value; }
 		}
 
 		#endregion

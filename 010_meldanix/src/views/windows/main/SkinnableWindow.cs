@@ -11,18 +11,13 @@ using meldanix.controllers.actions.utility;
 using meldanix.controllers.keyboard;
 using meldanix.controllers.logocompliance;
 using meldanix.helpers;
-using belteTia.Properties;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 
-using meldanix.launcher;
 using meldanix.models.properties;
 using meldanix.models.version;
 using meldanix.views.windows;
-using meldanix.views.windows.machineinformation;
-using meldanix.windowevents;
 using meldanix.views.windows.main;
-using meldanix.controls.interfaces;
 
 namespace meldanix.views.windows.main
 {

@@ -1,4 +1,4 @@
-namespace meldanix.views.windows.messagebox
+namespace PelviMex.View
 {
 	public enum MELDANIXMessageBoxLook
 	{
@@ -40,6 +40,11 @@ namespace meldanix.views.windows.messagebox
 		YES,
 		TIMEOUT,
 	}
+}
+
+namespace meldanix.views.windows.messagebox
+{
+	using PelviMex.View;
 
 	/// <summary>
 	/// The input value is used according to the box type.
@@ -49,12 +54,12 @@ namespace meldanix.views.windows.messagebox
 		/// <summary>
 		/// Returns the button response from the messagebox.
 		/// </summary>
-		MELDANIXMessageBoxReturn GetReturnValue();
+		MELDANIXMessageBoxReturn ReturnValue { get; }
 
 		/// <summary>
 		/// Returns the user-input value. The use of this value depends on the 
 		/// message box type.
 		/// </summary>
-		string GetInputValue();
+		string InputValue { get; }
 	}
 }

@@ -51,6 +51,7 @@ namespace meldanix.views.windows.messagebox
         {
             InitializeComponent();
             this.Font = SmartFont.DefaultFont;
+            ReturnValue = MELDANIXMessageBoxReturn.NOT_SET;
         }
 
         /// <summary>
@@ -89,7 +90,7 @@ namespace meldanix.views.windows.messagebox
             messageLabel.HighContrastAccessible = true;
 
             // no input text box
-            if (type == MELDANIXMessageBoxType.PCDEMB_TYPE_YESNO)
+            if (type == MELDANIXMessageBoxType.CONFIRM)
             {
                 inputTextBox.Visible = false;
             }
@@ -97,19 +98,19 @@ namespace meldanix.views.windows.messagebox
             // Setting the right image accordingly to the selected look.
             switch (look)
             {
-                case MELDANIXMessageBoxLook.PCDEMB_LOOK_ERROR:
+                case MELDANIXMessageBoxLook.ERROR:
                     dynamicPictureBox1.Image = meldanix.models.properties.ImageManager.GetImage64("error_1");
                     break;
-                case MELDANIXMessageBoxLook.PCDEMB_LOOK_INFORMATION:
+                case MELDANIXMessageBoxLook.INFO:
                     dynamicPictureBox1.Image = ImageManager.GetImage64("system_information_2");
                     break;
-                case MELDANIXMessageBoxLook.PCDEMB_LOOK_INFORMATION2:
+                case MELDANIXMessageBoxLook.QUESTION:
                     dynamicPictureBox1.Image = ImageManager.GetImage64("system_information");
                     break;
-                case MELDANIXMessageBoxLook.PCDEMB_LOOK_WARNING:
+                case MELDANIXMessageBoxLook.WARNING:
                     dynamicPictureBox1.Image = ImageManager.GetImage64("warning");
                     break;
-                case MELDANIXMessageBoxLook.PCDEMB_LOOK_PLAIN:
+                case MELDANIXMessageBoxLook.PLAIN:
                 default:
                     break;
             }
@@ -120,7 +121,7 @@ namespace meldanix.views.windows.messagebox
             okButton.AutoSize = true;
             okButton.Text = MeldanixLocalization.GetString("MessageBox.OK");
             List<object> tags = new List<object>();
-            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.PCDEMB_RET_OK));
+            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.OK));
             tags.Add(new ElementTagWithAction(new MessageBoxButtonIdAction(MessageBoxButtonIdAction.ButtonType.OK)));
             okButton.Tag = new ElementTagHelper(tags);
             okButton.Click += new System.EventHandler(ButtonClicked);
@@ -130,7 +131,7 @@ namespace meldanix.views.windows.messagebox
             cancelButton.AutoSize = true;
             cancelButton.Text = MeldanixLocalization.GetString("cancel");
             tags = new List<object>();
-            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.PCDEMB_RET_CANCEL));
+            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.CANCEL));
             tags.Add(new ElementTagWithAction(new MessageBoxButtonIdAction(MessageBoxButtonIdAction.ButtonType.CANCEL)));
             cancelButton.Tag = new ElementTagHelper(tags);
             cancelButton.Click += new System.EventHandler(ButtonClicked);
@@ -140,7 +141,7 @@ namespace meldanix.views.windows.messagebox
             retryButton.AutoSize = true;
             retryButton.Text = MeldanixLocalization.GetString("MessageBox.RETRY");
             tags = new List<object>();
-            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.PCDEMB_RET_RETRY));
+            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.RETRY));
             tags.Add(new ElementTagWithAction(new MessageBoxButtonIdAction(MessageBoxButtonIdAction.ButtonType.RETRY)));
             retryButton.Tag = new ElementTagHelper(tags);
             retryButton.Click += new System.EventHandler(ButtonClicked);
@@ -150,7 +151,7 @@ namespace meldanix.views.windows.messagebox
             yesButton.AutoSize = true;
             yesButton.Text = MeldanixLocalization.GetString("MessageBox.YES");
             tags = new List<object>();
-            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.PCDEMB_RET_YES));
+            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.YES));
             tags.Add(new ElementTagWithAction(new MessageBoxButtonIdAction(MessageBoxButtonIdAction.ButtonType.YES)));
             yesButton.Tag = new ElementTagHelper(tags);
             yesButton.Click += new System.EventHandler(ButtonClicked);
@@ -160,34 +161,34 @@ namespace meldanix.views.windows.messagebox
             noButton.AutoSize = true;
             noButton.Text = MeldanixLocalization.GetString("MessageBox.NO");
             tags = new List<object>();
-            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.PCDEMB_RET_NO));
+            tags.Add(new ResultContainer(MELDANIXMessageBoxReturn.NO));
             tags.Add(new ElementTagWithAction(new MessageBoxButtonIdAction(MessageBoxButtonIdAction.ButtonType.NO)));
             noButton.Tag = new ElementTagHelper(tags);
             noButton.Click += new System.EventHandler(ButtonClicked);
 
             switch (option)
             {
-                case MELDANIXMessageBoxOption.PCDEMB_OPTION_OK:
+                case MELDANIXMessageBoxOption.OK:
                     buttonsPanel.Controls.Add(okButton);
                     break;
-                case MELDANIXMessageBoxOption.PCDEMB_CANCEL_OK:
+                case MELDANIXMessageBoxOption.OK_CANCEL:
                     buttonsPanel.Controls.Add(cancelButton);
                     buttonsPanel.Controls.Add(okButton);
                     break;
-                case MELDANIXMessageBoxOption.PCDEMB_OPTION_RETRY:
+                case MELDANIXMessageBoxOption.RETRY_CANCEL:
                     buttonsPanel.Controls.Add(cancelButton);
                     buttonsPanel.Controls.Add(retryButton);
                     break;
-                case MELDANIXMessageBoxOption.PCDEMB_OPTION_YESNO:
+                case MELDANIXMessageBoxOption.YES_NO:
                     buttonsPanel.Controls.Add(noButton);
                     buttonsPanel.Controls.Add(yesButton);
                     break;
-                case MELDANIXMessageBoxOption.PCDEMB_OPTION_YESNOCANCEL:
+                case MELDANIXMessageBoxOption.YES_NO_CANCEL:
                     buttonsPanel.Controls.Add(cancelButton);
                     buttonsPanel.Controls.Add(noButton);
                     buttonsPanel.Controls.Add(yesButton);
                     break;
-                case MELDANIXMessageBoxOption.PCDEMB_OPTION_CANCELRETRYNO:
+                case MELDANIXMessageBoxOption.YES_NO_RETRY_CANCEL:
                     buttonsPanel.Controls.Add(cancelButton);
                     buttonsPanel.Controls.Add(retryButton);
                     buttonsPanel.Controls.Add(noButton);
@@ -270,9 +271,9 @@ namespace meldanix.views.windows.messagebox
         {
             // This Switch is necessary in case the user closes the message box by pressing the red X
             // also in case the user presses esc
-            if (ReturnValue == MELDANIXMessageBoxReturn.PCDEMB_RET_UNINITIALIZED)
+            if (ReturnValue == MELDANIXMessageBoxReturn.NOT_SET)
             {
-                ReturnValue = MELDANIXMessageBoxReturn.PCDEMB_RET_INVALID;
+                ReturnValue = MELDANIXMessageBoxReturn.CLOSE;
             }
 
             messageBoxClosed = true;
@@ -443,8 +444,8 @@ namespace meldanix.views.windows.messagebox
         public static MELDANIXMessageBoxType MessageBox2toUIType(asapi.MessageBox2_Types type)
         {
             Dictionary<asapi.MessageBox2_Types, MELDANIXMessageBoxType> dict = new Dictionary<asapi.MessageBox2_Types, MELDANIXMessageBoxType>();
-            dict[asapi.MessageBox2_Types.EMB_TYPE_OK] = MELDANIXMessageBoxType.PCDEMB_TYPE_OK;
-            dict[asapi.MessageBox2_Types.EMB_TYPE_YESNO ] = MELDANIXMessageBoxType.PCDEMB_TYPE_YESNO;
+            dict[asapi.MessageBox2_Types.EMB_TYPE_OK] = MELDANIXMessageBoxType.INPUT;
+            dict[asapi.MessageBox2_Types.EMB_TYPE_YESNO ] = MELDANIXMessageBoxType.CONFIRM;
             return dict[type];
         }
 
@@ -456,12 +457,12 @@ namespace meldanix.views.windows.messagebox
         public static MELDANIXMessageBoxOption MessageBox2toUIOptions(asapi.MessageBox2_Options option)
         {
             Dictionary<asapi.MessageBox2_Options, MELDANIXMessageBoxOption> dict = new Dictionary<asapi.MessageBox2_Options, MELDANIXMessageBoxOption>();
-            dict[asapi.MessageBox2_Options.EMB_OPTION_OK] = MELDANIXMessageBoxOption.PCDEMB_OPTION_OK;
-            dict[asapi.MessageBox2_Options.EMB_OPTION_CANCEL_OK] = MELDANIXMessageBoxOption.PCDEMB_CANCEL_OK;
-            dict[asapi.MessageBox2_Options.EMB_OPTION_RETRY] = MELDANIXMessageBoxOption.PCDEMB_OPTION_RETRY;
-            dict[asapi.MessageBox2_Options.EMB_OPTION_YESNO] = MELDANIXMessageBoxOption.PCDEMB_OPTION_YESNO;
-            dict[asapi.MessageBox2_Options.EMB_OPTION_YESNOCANCEL] = MELDANIXMessageBoxOption.PCDEMB_OPTION_YESNOCANCEL;
-            dict[asapi.MessageBox2_Options.EMB_OPTION_CANCELRETRYNO] = MELDANIXMessageBoxOption.PCDEMB_OPTION_CANCELRETRYNO;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_OK] = MELDANIXMessageBoxOption.OK;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_CANCEL_OK] = MELDANIXMessageBoxOption.OK_CANCEL;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_RETRY] = MELDANIXMessageBoxOption.RETRY_CANCEL;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_YESNO] = MELDANIXMessageBoxOption.YES_NO;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_YESNOCANCEL] = MELDANIXMessageBoxOption.YES_NO_CANCEL;
+            dict[asapi.MessageBox2_Options.EMB_OPTION_CANCELRETRYNO] = MELDANIXMessageBoxOption.YES_NO_RETRY_CANCEL;
             return dict[option];
         }
 
@@ -473,11 +474,11 @@ namespace meldanix.views.windows.messagebox
         public static MELDANIXMessageBoxLook MessageBox2toUILook(asapi.MessageBox2_Looks look)
         {
             Dictionary<asapi.MessageBox2_Looks, MELDANIXMessageBoxLook> dict = new Dictionary<asapi.MessageBox2_Looks, MELDANIXMessageBoxLook>();
-            dict[asapi.MessageBox2_Looks.EMB_LOOK_DEFAULT] = MELDANIXMessageBoxLook.PCDEMB_LOOK_PLAIN;
-            dict[asapi.MessageBox2_Looks.EMB_LOOK_ERROR] = MELDANIXMessageBoxLook.PCDEMB_LOOK_ERROR;
-            dict[asapi.MessageBox2_Looks.EMB_LOOK_INFORMATION] = MELDANIXMessageBoxLook.PCDEMB_LOOK_INFORMATION;
-            dict[asapi.MessageBox2_Looks.EMB_LOOK_INFORMATION2] = MELDANIXMessageBoxLook.PCDEMB_LOOK_INFORMATION2;
-            dict[asapi.MessageBox2_Looks.EMB_LOOK_WARNING] = MELDANIXMessageBoxLook.PCDEMB_LOOK_WARNING;
+            dict[asapi.MessageBox2_Looks.EMB_LOOK_DEFAULT] = MELDANIXMessageBoxLook.PLAIN;
+            dict[asapi.MessageBox2_Looks.EMB_LOOK_ERROR] = MELDANIXMessageBoxLook.ERROR;
+            dict[asapi.MessageBox2_Looks.EMB_LOOK_INFORMATION] = MELDANIXMessageBoxLook.INFO;
+            dict[asapi.MessageBox2_Looks.EMB_LOOK_INFORMATION2] = MELDANIXMessageBoxLook.QUESTION;
+            dict[asapi.MessageBox2_Looks.EMB_LOOK_WARNING] = MELDANIXMessageBoxLook.WARNING;
             return dict[look];
         }
 
@@ -489,14 +490,13 @@ namespace meldanix.views.windows.messagebox
         public static asapi.MessageBox2_Returns UIReturntoMessageBox2(MELDANIXMessageBoxReturn returnValue)
         {
             Dictionary<MELDANIXMessageBoxReturn, asapi.MessageBox2_Returns> dict = new Dictionary<MELDANIXMessageBoxReturn, asapi.MessageBox2_Returns>();
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_CANCEL] = asapi.MessageBox2_Returns.EMB_RET_CANCEL;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_RETRY] = asapi.MessageBox2_Returns.EMB_RET_RETRY;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_NO] = asapi.MessageBox2_Returns.EMB_RET_NO;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_YES] = asapi.MessageBox2_Returns.EMB_RET_YES;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_INVALID] = asapi.MessageBox2_Returns.EMB_RET_INVALID;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_OK] = asapi.MessageBox2_Returns.EMB_RET_OK;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_UNINITIALIZED] = asapi.MessageBox2_Returns.EMB_RET_UNINITIALIZED;
-            dict[MELDANIXMessageBoxReturn.PCDEMB_RET_VALID] = asapi.MessageBox2_Returns.EMB_RET_VALID;
+            dict[MELDANIXMessageBoxReturn.CANCEL] = asapi.MessageBox2_Returns.EMB_RET_CANCEL;
+            dict[MELDANIXMessageBoxReturn.RETRY] = asapi.MessageBox2_Returns.EMB_RET_RETRY;
+            dict[MELDANIXMessageBoxReturn.NO] = asapi.MessageBox2_Returns.EMB_RET_NO;
+            dict[MELDANIXMessageBoxReturn.YES] = asapi.MessageBox2_Returns.EMB_RET_YES;
+            dict[MELDANIXMessageBoxReturn.CLOSE] = asapi.MessageBox2_Returns.EMB_RET_INVALID;
+            dict[MELDANIXMessageBoxReturn.OK] = asapi.MessageBox2_Returns.EMB_RET_OK;
+            dict[MELDANIXMessageBoxReturn.NOT_SET] = asapi.MessageBox2_Returns.EMB_RET_UNINITIALIZED;
             return dict[returnValue];
         }
     }

@@ -1,7 +1,6 @@
 using meldanix.models.simulator;
 using meldanix.views.custom.controls;
 using System.Windows.Forms;
-using meldanix.helpers.propertybinding;
 using System.Drawing;
 using meldanix.models.scriptlet;
 

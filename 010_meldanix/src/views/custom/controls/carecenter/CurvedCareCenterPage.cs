@@ -6,8 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using meldanix.controllers;
-using meldanix.models.pcdinfo;
-using meldanix.models.pcdinfo.displaymodels;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
 

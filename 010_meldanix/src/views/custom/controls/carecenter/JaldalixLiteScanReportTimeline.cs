@@ -6,6 +6,7 @@ using System.Drawing;
 using meldanix.models.eventdatastore;
 using meldanix.views.custom.utilities;
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.models.properties;
 using meldanix.controllers;
 using meldanix.models.datetime;

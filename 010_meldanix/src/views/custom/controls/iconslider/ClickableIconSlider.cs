@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using meldanix.useraccess;
 using meldanix.interfaces;
 
 namespace meldanix.views.custom.controls.iconslider

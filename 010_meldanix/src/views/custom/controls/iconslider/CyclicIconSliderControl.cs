@@ -9,15 +9,12 @@ using meldanix.interfaces;
 using meldanix.models;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
-using meldanix.views.frames.controls;
 using meldanix.views.panels;
 using PelviMex;
 using PelviMex.Actions;
-using PelviMex.GAPI;
-using PelviMex.GAPI.Forms;
+using meldanix.views.helpers;
 using PelviMex.Utilities;
 using PelviMex.View;
-using pelvimex.views.custom.utilities.layouts;
 
 
 namespace meldanix.views.custom.controls.iconslider

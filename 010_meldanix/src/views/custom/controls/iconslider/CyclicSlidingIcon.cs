@@ -4,8 +4,6 @@ using meldanix.models.alerts;
 
 namespace meldanix.views.custom.controls.iconslider
 {
-    public delegate void CyclicSlidingIconMaximizedHandler(object CyclicIcon, EventArgs e);
-    public delegate void CyclicSlidingIconClicked(object CyclicIcon, EventArgs e);
 	/// <summary>
 	/// Holds a status color and one image per color, with hover variants; callers set the images
 	/// and the color, and the Image property picks which to draw.

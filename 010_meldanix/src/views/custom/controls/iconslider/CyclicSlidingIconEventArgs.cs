@@ -1,5 +1,7 @@
 namespace meldanix.views.custom.controls.iconslider
 {
+    public class CyclicSlidingIconEventArgs : System.EventArgs { }
+
     /// <summary>
     /// Both delegates share one signature with CyclicSlidingIconEventArgs.
     /// </summary>

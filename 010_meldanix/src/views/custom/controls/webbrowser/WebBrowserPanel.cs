@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using meldanix.interfaces;
-using meldanix.views.interfaces;
 
 namespace meldanix.views.custom.controls.webbrowser
 {

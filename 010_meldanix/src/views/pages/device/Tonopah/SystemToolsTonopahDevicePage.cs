@@ -1,13 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using meldanix.graphics;
 using meldanix.models;
 using meldanix.models.categorizer;
-using meldanix.models.navigation;
 using meldanix.tonopah.UI.controls;
 using meldanix.views.custom.controls;
-using meldanix.views.linkers.device;
 using asapi;
 
 namespace meldanix.views.pages.device.Tonopah {

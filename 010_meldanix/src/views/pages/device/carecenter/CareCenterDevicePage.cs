@@ -11,7 +11,6 @@ using meldanix.controllers.actions.utility;
 using meldanix.interfaces;
 using meldanix.models.categorizer;
 using meldanix.models.device;
-using meldanix.models.device.devicedetector;
 using meldanix.models.properties;
 using meldanix.models.script;
 using meldanix.models.script.conditionalscripts;

@@ -10,8 +10,6 @@ using meldanix.models.properties;
 using meldanix.models.script.conditionalscripts;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers.actions.pagenav;
-using meldanix.models.launch;
-using meldanix.controllers.category;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using meldanix.controllers;

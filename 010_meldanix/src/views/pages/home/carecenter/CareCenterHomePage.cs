@@ -18,7 +18,6 @@ using meldanix.models.scriptlet.external;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.controls.carecenter;
 using meldanix.views.helpers;
-using meldanix.views.pages.diagsandtools;
 using meldanix.views.panels;
 using log4net;
 

@@ -7,21 +7,15 @@ using System.Drawing.Imaging;
 using System.Timers;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
-using Hawkeye.ActionAdapter;
 using meldanix.controllers;
 using meldanix.helpers;
-using meldanix.externalinterfaces;
-using meldanix.helpers.ComInterop;
 using meldanix.helpers.Utilities;
-using meldanix.helpers.legacyinterfaces;
 using meldanix.models.properties;
 using meldanix.models.messages;
 using meldanix.models.scriptlet.actions;
 using meldanix.models.scriptlet.controller;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
-using meldanix.views.pages.scriptlet.definition;
-using meldanix.views.pages.scriptlet.definition.JaldalixLite;
 
 namespace meldanix.views.pages.home.lttlite
 {

@@ -18,6 +18,7 @@ using meldanix.models.scriptlet.controller;
 using meldanix.models.scriptlet.loader;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.home.lttlite
 {

@@ -8,7 +8,6 @@ using log4net;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers;
 using meldanix.models.properties;
-using meldanix.models.info;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.views;
 using meldanix.controllers.actions;

@@ -16,10 +16,8 @@ using meldanix.models.properties;
 
 using meldanix.views.custom.controls;
 using meldanix.views.custom.controls.carecenter;
-using meldanix.views.custom.containers;
 
 using meldanix.views.custom.utilities;
-using meldanix.views.custom.containers;
 
 using meldanix.views.pages;
 using meldanix.views.pages.diagnosticsandtools;

@@ -270,7 +270,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             content.Append("</table>\n");
         }
 
-        public void HandleScript(DateTime time, string title, TestResult result)
+        public void HandleScript(System.DateTime time, string title, TestResult result)
         {
             content.Append(@"<tr>");
             content.Append(@"<td style=""padding:5px 5px 5px 5px;"">" + System.Security.SecurityElement.Escape(time.ToString(@"g")) + @"</td>");
@@ -320,7 +320,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             content.Append("</table>\n");
         }
 
-        public void HandleSystemEvent(DateTime time, string type, string message)
+        public void HandleSystemEvent(System.DateTime time, string type, string message)
         {
             content.Append(@"<tr bgcolor=""" + propertyBackColors[propertyBackColorsIdx++] + @""" ><td width=""200"" style=""padding:5px 5px 5px 5px;"">" + System.Security.SecurityElement.Escape(time.ToString(@"g")) + @"</td><td style=""padding:5px 5px 5px 5px;""><b>" + System.Security.SecurityElement.Escape(type) + ":</b> " + System.Security.SecurityElement.Escape(message) + "</td></tr>\n");
 

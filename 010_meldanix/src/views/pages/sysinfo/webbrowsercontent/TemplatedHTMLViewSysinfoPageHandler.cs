@@ -274,7 +274,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             Sections.add(category);
         }
 
-        public void HandleScript(DateTime time, string title, TestResult result)
+        public void HandleScript(System.DateTime time, string title, TestResult result)
         {
             colorAlt = 0;
             ContextDictionary script = ContextFactory.buildDictionary();
@@ -341,7 +341,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             Sections.add(category);
         }
 
-        public void HandleSystemEvent(DateTime time, string type, string message)
+        public void HandleSystemEvent(System.DateTime time, string type, string message)
         {
             // colorAlt is reset on every event, so every event row gets colorAlt "0" and the
             // history rows are never striped.

@@ -14,7 +14,6 @@ using meldanix.models;
 using meldanix.models.properties;
 using meldanix.models.script;
 using meldanix.models.script.scriptresult;
-using meldanix.models.script.scriptresult.htmlpresenter;
 using meldanix.models.test;
 using meldanix.models.version;
 using meldanix.views.custom.controls;

@@ -17,6 +17,7 @@ using meldanix.models.script;
 using meldanix.models.test;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.testing.scriptrunning
 {
@@ -114,7 +115,7 @@ namespace meldanix.views.pages.testing.scriptrunning
             cancelPrompt.SmartFont = new SmartFont(SmartFontSize.Header_2);
             progressMessageLabel.SmartFont = new SmartFont(SmartFontStyle.Bold);
 
-            cancelImage.Image = MeldanixImageManager.GetImage48("quick-test");
+            cancelImage.Image = ImageManager.GetImage48("quick-test");
 
             // set up localized strings
             cancelPrompt.Text = MeldanixLocalization.GetString("TestRunningPage.stopDescription");
@@ -266,7 +267,7 @@ namespace meldanix.views.pages.testing.scriptrunning
             progressPercentLabel.ForeColor = TestResultUtility.GetColorFromTestResult(script.result());
         }
 
-        private void HandleTestChangedEvent(object source, TestStateArgsInterface args)
+        private void HandleTestChangedEvent(object source, ITestStateArgs args)
         {
             if ((args.Type == TestRunEventType.STARTED) ||
                 (args.Type == TestRunEventType.COMPLETED))
@@ -287,7 +288,7 @@ namespace meldanix.views.pages.testing.scriptrunning
 
             MainController.Instance.AssertIsMainUIThread();
             // args[0] is the event argument that HandleTestChangedEvent wrapped. The "as" cast
-            // yields null for any other implementation of TestStateArgsInterface, and the next
+            // yields null for any other implementation of ITestStateArgs, and the next
             // line then throws.
             TestStateChangeArgs testChangeArgs = args[0] as TestStateChangeArgs;
             deviceNameLabel.Text = testChangeArgs.TestRunInfo.device().name(); ;

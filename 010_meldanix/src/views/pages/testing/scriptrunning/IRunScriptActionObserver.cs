@@ -1,5 +1,4 @@
 using asapi;
-using meldanix.models.action;
 using System.Windows.Forms;
 
 namespace meldanix.views.pages.testing.scriptrunning {

@@ -14,6 +14,7 @@ using meldanix.models.test;
 using meldanix.views.custom.utilities;
 using meldanix.views.custom.controls;
 using asapi;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.testing.scriptrunning {
 	/// <summary>
@@ -214,7 +215,7 @@ namespace meldanix.views.pages.testing.scriptrunning {
 				throw new ApplicationException(msg);
 			}
 		}
-		private void HandleTestStartEvent(object source, TestStateArgsInterface args) {
+		private void HandleTestStartEvent(object source, ITestStateArgs args) {
 			if(args.Type == TestRunEventType.EventStart ||
 				args.Type == TestRunEventType.EventResume ) {
 				object[] obj = new object[1];

@@ -10,21 +10,16 @@ using asapi;
 using meldanix;
 using meldanix.controllers;
 using meldanix.controllers.actions.testing;
-using meldanix.controllers.views;
 using meldanix.models;
 using meldanix.models.engine;
 using meldanix.models.properties;
-using meldanix.models.preferences;
 using meldanix.models.scriptlet.external;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.test;
 using meldanix.models.script;
-using meldanix.views.core;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
-using meldanix.views.custom.utilities.extensions;
-using meldanix.views.custom.utilities.forms;
-using meldanix.views.dialogs.completetest;
+using meldanix.interfaces;
 
 
 namespace meldanix.views.pages.testing.scriptrunning {
@@ -174,7 +169,7 @@ namespace meldanix.views.pages.testing.scriptrunning {
         /// <summary>
         /// Each event carries one type, so at most one branch runs.
         /// </summary>
-        public void HandleTestChange(object source, TestStateArgsInterface args) {
+        public void HandleTestChange(object source, ITestStateArgs args) {
             LOG.Info("On HandleTestChange from TestRunRow");
 
             TestRunInfo info = args.TestRunInfo;

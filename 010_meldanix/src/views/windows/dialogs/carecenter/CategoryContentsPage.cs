@@ -194,7 +194,7 @@ namespace meldanix.views.windows.dialogs.carecenter
                 // the text box is still cleared.
                 MELDANIXMessageBoxReturn messageResponse = MainController.Instance.ViewController.ShowMessageBox(messageText,
                     MeldanixLocalization.GetString("title"),
-                    MELDANIXMessageBoxOption.YES | MELDANIXMessageBoxOption.NO | MELDANIXMessageBoxOption.OK);
+                    MELDANIXMessageBoxOption.YES_NO);
 
                 // Move the extension from the old category if user chooses "YES"
                 if (messageResponse == MELDANIXMessageBoxReturn.YES && onMoveExtensionHandler != null)

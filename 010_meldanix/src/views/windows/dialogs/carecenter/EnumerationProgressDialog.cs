@@ -1,16 +1,7 @@
 using meldanix.models.properties;
-using meldanix.models.utilities.binding;
-using meldanix.models.utilities.verification;
-using meldanix.models.utilities.verification.regex;
-using meldanix.views.custom.components;
-using meldanix.views.custom.components.BindingFactories;
-using meldanix.views.custom.components.Wizard;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
-using meldanix.views.interfaces;
-using meldanix.views.windows.componets.Dictionaries.DataProviders;
 using meldanix.views.windows.dialogs.carecenter;
-using meldanix.views.windows.widgets.settings.config;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

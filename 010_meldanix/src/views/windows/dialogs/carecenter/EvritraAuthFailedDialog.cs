@@ -11,7 +11,6 @@ using meldanix.controllers;
 using meldanix.controllers.actions.utility;
 using meldanix.interfaces;
 using meldanix.models.properties;
-using meldanix.views.custom.interfaces;
 
 namespace meldanix.views.windows.dialogs.carecenter
 {

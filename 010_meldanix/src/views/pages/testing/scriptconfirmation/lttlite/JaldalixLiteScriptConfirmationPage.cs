@@ -11,7 +11,6 @@ using meldanix.controllers.actions.testing;
 using meldanix.controllers.actions.utility;
 using meldanix.helpers.externalinterfaces;
 using meldanix.helpers.Utilities;
-using meldanix.helpers.wrappers;
 using meldanix.interfaces;
 using meldanix.models.categorizer;
 using meldanix.models.device;

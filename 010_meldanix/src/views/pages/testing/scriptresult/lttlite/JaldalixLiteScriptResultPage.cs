@@ -14,7 +14,6 @@ using asapi;
 using meldanix.helpers.Utilities;
 using meldanix.models.script.scriptresult;
 using meldanix.models.test;
-using meldanix.controllers.test;
 using meldanix.views.custom.utilities;
 using meldanix.views.pages.testing.scriptrunning;
 

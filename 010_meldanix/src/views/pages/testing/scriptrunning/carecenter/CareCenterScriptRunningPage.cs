@@ -7,22 +7,20 @@ using meldanix.controllers;
 using meldanix.controllers.actions;
 using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.testing;
-using meldanix.controllers.reporting;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.engine;
 using meldanix.models.properties;
-using meldanix.models.reporting;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.external;
 using meldanix.models.script;
 using meldanix.models.test;
 using meldanix.models.version;
-using meldanix.models.user;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.controls.carecenter;
 using meldanix.views.custom.utilities;
 using meldanix.views.pages.advancedtools;
 using asapi;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.testing.scriptrunning.carecenter
 {
@@ -403,7 +401,7 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
         }
 
 
-        private void HandleTestStartEvent(object source, TestStateArgsInterface args)
+        private void HandleTestStartEvent(object source, ITestStateArgs args)
         {
             // Only test start and new-pass events update the label. Other state changes leave the
             // last text in place.

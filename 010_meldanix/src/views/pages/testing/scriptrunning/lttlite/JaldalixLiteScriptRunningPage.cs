@@ -19,6 +19,7 @@ using meldanix.helpers.externalinterfaces;
 using meldanix.helpers.Utilities;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.testing.scriptrunning.lttlite
 {
@@ -194,7 +195,7 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
             }
         }
 
-        private void HandleTestStartEvent(object source, TestStateArgsInterface args)
+        private void HandleTestStartEvent(object source, ITestStateArgs args)
         {
             // Only queued and init events update the label; later test states leave the last text
             // in place.

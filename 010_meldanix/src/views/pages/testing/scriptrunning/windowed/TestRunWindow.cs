@@ -11,10 +11,10 @@ using meldanix.controllers.actions.testing;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.script;
 using meldanix.models.properties;
-using meldanix.models.system;
 using meldanix.models.scriptlet.external;
 using meldanix.models.engine;
 using meldanix.views.custom.utilities;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.testing.scriptrunning.windowed
 {
@@ -63,7 +63,7 @@ namespace meldanix.views.pages.testing.scriptrunning.windowed
 
         }
 
-        private void OnTestStateChanged(object source, TestStateArgsInterface args)
+        private void OnTestStateChanged(object source, ITestStateArgs args)
         {
             TestRunInfo testRunInfo = args.TestRunInfo;
             // The stored colour is read by the panel's Paint handler, so it is set before the

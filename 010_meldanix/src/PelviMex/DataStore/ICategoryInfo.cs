@@ -1,0 +1,20 @@
+namespace PelviMex.DataStore
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The stored state of a category.
+    /// </summary>
+    public interface ICategoryInfo
+    {
+        String Name { get; set; }
+        Color Color { get; set; }
+        List<String> Extensions { get; set; }
+        Boolean IsCustom { get; set; }
+        Boolean IsVisible { get; set; }
+        String GetXml();
+        Boolean IsSavable { get; }
+        int GetHashCode();
+    }
+}

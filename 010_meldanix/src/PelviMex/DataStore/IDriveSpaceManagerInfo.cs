@@ -1,0 +1,21 @@
+namespace PelviMex.DataStore
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Stored drive space information.
+    /// </summary>
+    public interface IDriveSpaceManagerInfo
+    {
+        List<ICategoryInfo> Categories { get; set; }
+        List<ICategoryInfo> DefaultCategories { get; }
+        string GetLocalizedCategoryName(string key);
+        string GetCategoryNameKey(string value);
+        void RegisterForVisualChange(ExecuteOperationDelegate onChanged);
+        void UnregisterForVisualChange(ExecuteOperationDelegate onChanged);
+        void RegisterForCategoryChange(ExecuteOperationDelegate onChanged);
+        void UnregisterForCategoryChange(ExecuteOperationDelegate onChanged);
+        bool CategoriesChanged(List<ICategoryInfo> categories);
+    }
+}

@@ -1,0 +1,25 @@
+namespace PelviMex.DataStore
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// A generic log record.
+    /// </summary>
+    public interface IGenericLog
+    {
+        string TypeUuid { get; }
+        string Category { get; }
+        string SubCategory { get; }
+        string Guid { get; }
+        DateTime CreationTime { get; }
+        DateTime UpdateTime { get; }
+        uint Flags { get; set; }
+        bool Tracked { get; }
+        Dictionary<string, ILogKeyValue> KeyValues { get; }
+        void SetTracked();
+        void SetTracked(bool tagKeys);
+        void SetCategories(string category);
+        void SetCategories(string category, string subCategory);
+    }
+}

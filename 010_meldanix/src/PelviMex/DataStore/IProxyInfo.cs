@@ -1,0 +1,18 @@
+namespace PelviMex.DataStore
+{
+    using System;
+
+    /// <summary>
+    /// The smart proxy's stored information.
+    /// </summary>
+    public interface IProxyInfo
+    {
+        void RegisterForChange(ExecuteOperationDelegate onChanged);
+        void SettingsChanged();
+        bool DirectConnection { get; set; }
+        String Server { get; set; }
+        int Port { get; set; }
+        String Username { get; set; }
+        String EncryptedPassword { get; set; }
+    }
+}

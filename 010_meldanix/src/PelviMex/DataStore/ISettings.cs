@@ -1,0 +1,25 @@
+namespace PelviMex.DataStore
+{
+    using System;
+
+    /// <summary>
+    /// The user's settings.
+    /// </summary>
+    public interface ISettings
+    {
+        void RegisterForDisabledCategoriesChanged(ExecuteOperationDelegate onChanged);
+        bool DriveSpaceManagerPieView { get; set; }
+        void RegisterForDriveSpaceManagerViewChanged(ExecuteOperationDelegate onChanged);
+        void UnregisterForDriveSpaceManagerViewChanged(ExecuteOperationDelegate onChanged);
+        IProxyInfo ProxyInfo { get; }
+        List<ActionItemStatus> EnabledNotificationAlertLevels { get; set; }
+        bool SystemTrayEnabled { get; set; }
+        bool PlaySoundOnNewContent { get; set; }
+        bool ShowToolbarOnLaunch { get; set; }
+        IDriveSpaceManagerInfo DriveSpaceManagerInfo { get; }
+        IMeldanixTask ScheduledTask { get; }
+        Nullable<bool> TrackUsageData { get; set; }
+        void RegisterForTrackUsageDataChanged(ExecuteOperationDelegate onChanged);
+        bool ToolbarEnabled { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace PelviMex.DataStore
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Stores three-string records.
+    /// </summary>
+    public interface IThreeStringDataRepository
+    {
+        string GetValueByIdAndKey(string id, string key);
+        void AddOrUpdateRecord(IThreeStringDataRecord record);
+        void DeleteRecord(string id, string key);
+    }
+}

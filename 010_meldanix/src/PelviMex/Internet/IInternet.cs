@@ -1,0 +1,20 @@
+namespace PelviMex.Internet
+{
+    using System.Collections;
+
+    /// <summary>
+    /// Internet access for the add-ons: proxy urls, downloads, access levels.
+    /// </summary>
+    public interface IInternet
+    {
+        string GetExecutableUrl(string mayBeAProxyUrl);
+        string GetExecutableUrl(string mayBeAProxyUrl, Hashtable uiSubstitutions);
+        string GetExecutableUrl(string mayBeAProxyUrl, Hashtable uiSubstitutions, out UrlResult result);
+        string DownloadText(string url);
+        string DownloadText(string url, int timeout);
+        IAccess Access { get; }
+        IBackgroundDownloader BackgroundDownloader { get; }
+        bool ValidateXml(string xml);
+        bool ValidateTargeting(string xml);
+    }
+}

@@ -1,0 +1,22 @@
+namespace PelviMex.SystemInformation
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// The machine's system information: devices, hardware scans, alerts, blue screens, operating system.
+    /// </summary>
+    public interface ISystemInformation
+    {
+        IDevices Devices { get; }
+        IHardware Hardware { get; }
+        IAlerts Alerts { get; }
+        IBlueScreens Bsod { get; }
+        OperatingSystem.IOperatingSystem OS { get; }
+        string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved, bool throwOnNotAvailable);
+        string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved, bool throwOnNotAvailable);
+        void RegisterForUpdatesToProperties(ICollection<string> properties, PropertyUpdateDelegate onUpdate);
+        void RegisterForUpdatesToCustomProperties(ICollection<string> properties, ExecuteOperationDelegate onUpdate);
+        void RequestRefreshOfDevices(string deviceCapabilities);
+    }
+}

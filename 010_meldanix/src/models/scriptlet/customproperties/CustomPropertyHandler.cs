@@ -1,0 +1,55 @@
+using System;
+using System.Reflection;
+
+namespace meldanix.models.scriptlet.customproperties
+{
+    /// <summary>
+    /// Reaches a custom property by name: the public static method of that name, taking the
+    /// reload delegate last, of a class of the custom property namespaces. "Name:argument" passes
+    /// the argument first (a Category by its name, or a string).
+    /// </summary>
+    public static class CustomPropertyHandler
+    {
+        private static readonly string[] namespaces_ = { "meldanix.models.scriptlet.customproperties", "meldanix.models.sysinfo.custom", "meldanix.models.test" };
+
+        /// <summary>
+        /// The property's value as text; onReload is run when it changes. Throws
+        /// PropertyNotAvailableException when there is no such property or no value yet.
+        /// </summary>
+        public static string HandleCustomProperty(string property, PelviMex.ExecuteOperationDelegate onReload)
+        {
+            string[] parts = property.Split(new char[] { ':' }, 2);
+            foreach (Type type in typeof(CustomPropertyHandler).Assembly.GetTypes())
+            {
+                if (Array.IndexOf(namespaces_, type.Namespace) < 0)
+                {
+                    continue;
+                }
+                foreach (MethodInfo method in type.GetMethods(BindingFlags.Public | BindingFlags.Static))
+                {
+                    ParameterInfo[] parameters = method.GetParameters();
+                    if (method.Name != parts[0] || parameters.Length != parts.Length || parameters[parameters.Length - 1].ParameterType != typeof(PelviMex.ExecuteOperationDelegate))
+                    {
+                        continue;
+                    }
+                    object[] arguments = parts.Length == 1 ? new object[] { onReload }
+                        : new object[] { parameters[0].ParameterType == typeof(Category) ? (object)Category.Lookup(parts[1]) : parts[1], onReload };
+                    try
+                    {
+                        object value = method.Invoke(null, arguments);
+                        return value == null ? null : value.ToString();
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        if (e.InnerException is PropertyNotAvailableException)
+                        {
+                            throw e.InnerException;
+                        }
+                        throw;
+                    }
+                }
+            }
+            throw new PropertyNotAvailableException();
+        }
+    }
+}

@@ -1,0 +1,142 @@
+// Stand-in for the native library "libDataStoreCSharp"'s application state store (not this program's
+// code): key/value items in appstate.xml of the directory set by DataStoreSettings.setAppStateDataStorePath.
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace Meldanix.DataStore
+{
+    public class AppStateDataStore
+    {
+        private const string FileName = "appstate.xml";
+
+        private static IEnumerable<XElement> Items(XElement root, string key)
+        {
+            return root.Elements("item").Where(e => (string)e.Attribute("key") == key);
+        }
+
+        public bool contains(string key)
+        {
+            return StoreFile.Use(DataStoreSettings.AppStateDataStorePath, FileName, false, root => Items(root, key).Any());
+        }
+
+        public string data(string key)
+        {
+            return StoreFile.Use(DataStoreSettings.AppStateDataStorePath, FileName, false, root => Items(root, key).Select(e => (string)e.Attribute("value")).FirstOrDefault() ?? "");
+        }
+
+        public void insert(string key, string value)
+        {
+            StoreFile.Use(DataStoreSettings.AppStateDataStorePath, FileName, true, root =>
+            {
+                Items(root, key).Remove();
+                root.Add(new XElement("item", new XAttribute("key", key), new XAttribute("value", value ?? "")));
+                return true;
+            });
+        }
+
+        public void remove(string key)
+        {
+            StoreFile.Use(DataStoreSettings.AppStateDataStorePath, FileName, true, root =>
+            {
+                Items(root, key).Remove();
+                return true;
+            });
+        }
+
+        internal List<KeyValuePair<string, string>> items()
+        {
+            return StoreFile.Use(DataStoreSettings.AppStateDataStorePath, FileName, false, root => root.Elements("item")
+                .Select(e => new KeyValuePair<string, string>((string)e.Attribute("key"), (string)e.Attribute("value"))).ToList());
+        }
+    }
+
+    public class AppStateDataStoreAccessor
+    {
+        private readonly AppStateDataStore store = new AppStateDataStore();
+
+        public bool Contains(string key)
+        {
+            return store.contains(key);
+        }
+
+        public string Data(string key)
+        {
+            return store.data(key);
+        }
+
+        public void Insert(string key, string value)
+        {
+            store.insert(key, value);
+        }
+
+        public void Remove(string key)
+        {
+            store.remove(key);
+        }
+
+        public List<KeyValuePair<string, string>> GetItems()
+        {
+            return store.items();
+        }
+    }
+
+    /// <summary>Values per add-on id and key, in addondata.xml of the given directory.</summary>
+    public class AddOnDataStore
+    {
+        private const string FileName = "addondata.xml";
+        private readonly string directory;
+
+        public AddOnDataStore(string directory)
+        {
+            this.directory = directory;
+        }
+
+        private static IEnumerable<XElement> Items(XElement root, string id, string key)
+        {
+            return root.Elements("value").Where(e => (string)e.Attribute("id") == id && (string)e.Attribute("key") == key);
+        }
+
+        public bool contains(string id, string key)
+        {
+            return StoreFile.Use(directory, FileName, false, root => Items(root, id, key).Any());
+        }
+
+        public string getValue(string id, string key)
+        {
+            return StoreFile.Use(directory, FileName, false, root => Items(root, id, key).Select(e => (string)e.Attribute("value")).FirstOrDefault() ?? "");
+        }
+
+        public void setValue(string id, string key, string value)
+        {
+            StoreFile.Use(directory, FileName, true, root =>
+            {
+                Items(root, id, key).Remove();
+                root.Add(new XElement("value", new XAttribute("id", id), new XAttribute("key", key), new XAttribute("value", value ?? "")));
+                return true;
+            });
+        }
+
+        /// <summary>Sets key to value for every add-on that has it.</summary>
+        public void setValues(string key, string value)
+        {
+            StoreFile.Use(directory, FileName, true, root =>
+            {
+                foreach (XElement e in root.Elements("value").Where(e => (string)e.Attribute("key") == key))
+                {
+                    e.SetAttributeValue("value", value ?? "");
+                }
+                return true;
+            });
+        }
+
+        public void remove(string id, string key)
+        {
+            StoreFile.Use(directory, FileName, true, root =>
+            {
+                Items(root, id, key).Remove();
+                return true;
+            });
+        }
+    }
+}
