@@ -14,6 +14,7 @@ namespace meldanix.helpers.externalinterfaces
         DateTime ReceivedDate { get; }
         bool IsNew { get; }
         MessageAlertType AlertType { get; }
+        double Marketing { get; }
         string SummaryBackgroundImage { get; }
         string SummaryOverlayImage { get; }
         IAction ClickAction { get; }

@@ -8,7 +8,8 @@ namespace meldanix.helpers.externalinterfaces {
     public enum MessageAlertType {
         None,
         Alert,
-        Critical
+        Critical,
+        Optional, Warning, Important, TemplateDefault
     };
     /// A warning/routine message such as new offers and also offers where support allows them to reload
     public interface MessageCollectionInterface {

@@ -29,9 +29,9 @@ namespace Toaster {
 		private PictureBox infoImage;
 
 		// privates for writing to registry
-		private const string userRoot = "HKEY_CURRENT_USER";
-		private const string subkey = @"Software\PelviMex\PelviMex for Windows";
-		private const string keyName = @"HKEY_CURRENT_USER\Software\PelviMex\PelviMex for Windows";
+		private const string userRoot = "HKEY_LOCAL_MACHINE";
+		private const string subkey = @"SOFTWARE\PelviMex\PelviMex for Windows";
+		private const string keyName = @"HKEY_LOCAL_MACHINE\SOFTWARE\PelviMex\PelviMex for Windows";
 
         public Form1()
 		{

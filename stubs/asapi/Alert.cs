@@ -10,38 +10,60 @@ namespace asapi
 {
     public class AlertType
     {
-        private static readonly string[] Names = { "ALL", "APPLICATION_CRASH", "CRITICAL", "DRIVER_ISSUE", "HARDWARE_ISSUE", "MESSAGE", "OS_CRASH", "OS_ISSUE", "OS_STARTUP_TIME", "OS_UNEXPECTED_SHUTDOWN", "SOFTWARE_ISSUE" };
-        private readonly string name;
-
-        private AlertType(string name)
+        public enum AlertType_ENUM
         {
-            this.name = name;
+            ALL_VAL,
+            APPLICATION_CRASH_VAL,
+            CRITICAL_VAL,
+            DRIVER_ISSUE_VAL,
+            HARDWARE_ISSUE_VAL,
+            MESSAGE_VAL,
+            OS_CRASH_VAL,
+            OS_ISSUE_VAL,
+            OS_STARTUP_TIME_VAL,
+            OS_UNEXPECTED_SHUTDOWN_VAL,
+            SOFTWARE_ISSUE_VAL
+        }
+
+        private readonly AlertType_ENUM value;
+
+        public AlertType(AlertType_ENUM value)
+        {
+            this.value = value;
         }
 
         public static AlertType getConstantByString(string s)
         {
-            return new AlertType(Names.FirstOrDefault(n => n.Equals(s, StringComparison.OrdinalIgnoreCase)) ?? "MESSAGE");
+            AlertType_ENUM e;
+            return new AlertType(Enum.TryParse((s ?? string.Empty) + "_VAL", true, out e) ? e : AlertType_ENUM.MESSAGE_VAL);
         }
 
-        public static AlertType ALL() { return new AlertType("ALL"); }
-        public static AlertType APPLICATION_CRASH() { return new AlertType("APPLICATION_CRASH"); }
-        public static AlertType CRITICAL() { return new AlertType("CRITICAL"); }
-        public static AlertType DRIVER_ISSUE() { return new AlertType("DRIVER_ISSUE"); }
-        public static AlertType HARDWARE_ISSUE() { return new AlertType("HARDWARE_ISSUE"); }
-        public static AlertType MESSAGE() { return new AlertType("MESSAGE"); }
-        public static AlertType OS_CRASH() { return new AlertType("OS_CRASH"); }
-        public static AlertType OS_ISSUE() { return new AlertType("OS_ISSUE"); }
-        public static AlertType OS_STARTUP_TIME() { return new AlertType("OS_STARTUP_TIME"); }
-        public static AlertType OS_UNEXPECTED_SHUTDOWN() { return new AlertType("OS_UNEXPECTED_SHUTDOWN"); }
-        public static AlertType SOFTWARE_ISSUE() { return new AlertType("SOFTWARE_ISSUE"); }
-        public bool operatorEquals(AlertType rhs) { return rhs != null && rhs.name == name; }
+        public static AlertType ALL() { return new AlertType(AlertType_ENUM.ALL_VAL); }
+        public static AlertType APPLICATION_CRASH() { return new AlertType(AlertType_ENUM.APPLICATION_CRASH_VAL); }
+        public static AlertType CRITICAL() { return new AlertType(AlertType_ENUM.CRITICAL_VAL); }
+        public static AlertType DRIVER_ISSUE() { return new AlertType(AlertType_ENUM.DRIVER_ISSUE_VAL); }
+        public static AlertType HARDWARE_ISSUE() { return new AlertType(AlertType_ENUM.HARDWARE_ISSUE_VAL); }
+        public static AlertType MESSAGE() { return new AlertType(AlertType_ENUM.MESSAGE_VAL); }
+        public static AlertType OS_CRASH() { return new AlertType(AlertType_ENUM.OS_CRASH_VAL); }
+        public static AlertType OS_ISSUE() { return new AlertType(AlertType_ENUM.OS_ISSUE_VAL); }
+        public static AlertType OS_STARTUP_TIME() { return new AlertType(AlertType_ENUM.OS_STARTUP_TIME_VAL); }
+        public static AlertType OS_UNEXPECTED_SHUTDOWN() { return new AlertType(AlertType_ENUM.OS_UNEXPECTED_SHUTDOWN_VAL); }
+        public static AlertType SOFTWARE_ISSUE() { return new AlertType(AlertType_ENUM.SOFTWARE_ISSUE_VAL); }
+        public AlertType_ENUM enumValue() { return value; }
+        public bool operatorEquals(AlertType rhs) { return rhs != null && rhs.value == value; }
         public bool operatorNotEquals(AlertType rhs) { return !operatorEquals(rhs); }
-        public string stringValue() { return name; }
-        public string toString() { return name; }
+
+        public string stringValue()
+        {
+            string s = value.ToString();
+            return s.Substring(0, s.Length - 4);
+        }
+
+        public string toString() { return stringValue(); }
 
         internal bool Includes(string type)
         {
-            return name == "ALL" || name == type;
+            return value == AlertType_ENUM.ALL_VAL || stringValue() == type;
         }
     }
 

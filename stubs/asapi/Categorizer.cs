@@ -141,6 +141,7 @@ namespace asapi
 
         public string guid() { return (string)e.Attribute("guid") ?? string.Empty; }
         public string localizedName() { return (string)e.Attribute("name") ?? guid(); }
+        public Version version() { return new Version((string)e.Attribute("version") ?? string.Empty); }
         public string helpConcept() { return (string)e.Attribute("help") ?? string.Empty; }
         public DeviceCapability supportedCapabilities() { return new DeviceCapability((string)e.Attribute("capabilities") ?? "ALL"); }
 
@@ -175,6 +176,8 @@ namespace asapi
         {
             return new CategoryNode(top);
         }
+
+        public void Dispose() {}
     }
 
     public class HelpNode

@@ -116,6 +116,23 @@ namespace asapi
             Parent = parent;
         }
 
+        /// <summary>Another proxy of the same device.</summary>
+        public Device(Device other)
+        {
+            guidText = other.guidText;
+            nameText = other.nameText;
+            descriptionText = other.descriptionText;
+            locator = other.locator;
+            type = other.type;
+            caps = other.caps;
+            state = other.state;
+            Parent = other.Parent;
+            Properties = other.Properties;
+            Tests = other.Tests;
+            Children = other.Children;
+            observers = other.observers;
+        }
+
         internal static Device Read(XElement e, Device parent, List<Device> all)
         {
             Device d = new Device(e, parent);

@@ -183,6 +183,7 @@ namespace asapi
             E = e;
         }
 
+        public string key() { return (string)E.Attribute("key"); }
         public string name() { return (string)E.Attribute("name"); }
         public string title() { return (string)E.Attribute("title"); }
         public TestResult result() { return TestResult.Parse((string)E.Attribute("result")); }

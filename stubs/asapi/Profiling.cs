@@ -32,8 +32,8 @@ namespace asapi
             XElement now = XElement.Parse(xml);
             if (File.Exists(SnapshotPath))
             {
-                var before = XElement.Load(SnapshotPath).Descendants("device").ToDictionary(d => (string)d.Attribute("guid"));
-                var after = now.Descendants("device").ToDictionary(d => (string)d.Attribute("guid"));
+                var before = XElement.Load(SnapshotPath).Elements("device").DescendantsAndSelf("device").ToDictionary(d => (string)d.Attribute("guid"));
+                var after = now.Elements("device").DescendantsAndSelf("device").ToDictionary(d => (string)d.Attribute("guid"));
                 var changes = new List<XElement>();
                 changes.AddRange(after.Where(a => !before.ContainsKey(a.Key)).Select(a => new XElement("deviceAdded", Strip(a.Value))));
                 changes.AddRange(before.Where(b => !after.ContainsKey(b.Key)).Select(b => new XElement("deviceRemoved", Strip(b.Value))));
@@ -51,7 +51,9 @@ namespace asapi
                 }
                 if (changes.Count > 0)
                 {
-                    EventDataStore.Record(new XElement("profilerdiff", new XAttribute("time", DateTime.Now.getUnixTimeStamp()), new XAttribute("filter", "hardware"), changes));
+                    AsapiLocale l = asapicsharp.locale();
+                    EventDataStore.Record(new XElement("profilerdiff", new XAttribute("time", DateTime.Now.getUnixTimeStamp()), new XAttribute("filter", "hardware"),
+                        new XAttribute("customer", l.customer()), new XAttribute("variant", l.variant()), new XAttribute("language", l.language()), changes));
                 }
             }
             Directory.CreateDirectory(EventDataStore.StoreDirectory);
@@ -72,6 +74,12 @@ namespace asapi
         internal ProfilerDiff(XElement e)
         {
             this.e = e;
+        }
+
+        /// <summary>The locale the changes were recorded in.</summary>
+        public AsapiLocale locale()
+        {
+            return new AsapiLocale((string)e.Attribute("customer") ?? string.Empty, (string)e.Attribute("variant") ?? string.Empty, (string)e.Attribute("language") ?? string.Empty);
         }
 
         public void visit(IProfilingChangeVisitor visitor)
@@ -131,7 +139,15 @@ namespace asapi
 
     public class DeviceMoved : DeviceChange
     {
-        internal DeviceMoved(Device d) : base(d) {}
+        private readonly Device old;
+
+        internal DeviceMoved(Device old, Device d) : base(d)
+        {
+            this.old = old;
+        }
+
+        public Device oldDevice() { return old; }
+        public Device newDevice() { return device(); }
     }
 
     public class GenericDeviceAdded : DeviceChange

@@ -284,10 +284,17 @@ namespace asapi
 
         internal void Notify(Action<TestRunObserver> call)
         {
-            TestRunObserver[] list;
+            List<TestRunObserver> list;
             lock (spec.Observers)
             {
-                list = spec.Observers.ToArray();
+                list = spec.Observers.ToList();
+            }
+            if (spec.Owner != null)
+            {
+                lock (spec.Owner.RunObservers)
+                {
+                    list.AddRange(spec.Owner.RunObservers);
+                }
             }
             foreach (TestRunObserver o in list)
             {
@@ -305,6 +312,19 @@ namespace asapi
         public string toString() { return spec.test().localizedName() + " - " + spec.device().name() + ": " + Result.toString(); }
     }
 
+    public class Prompting
+    {
+        internal readonly bool Enabled;
+
+        private Prompting(bool enabled)
+        {
+            Enabled = enabled;
+        }
+
+        public static Prompting ENABLED() { return new Prompting(true); }
+        public static Prompting DISABLED() { return new Prompting(false); }
+    }
+
     public class Script
     {
         internal readonly List<TestRunSpec> Specs = new List<TestRunSpec>();
@@ -317,6 +337,9 @@ namespace asapi
         internal TestResult Result = TestResult.TESTNOTSTARTED();
         internal uint PercentDone;
         internal bool Scheduled;
+        internal readonly List<ScriptObserver> ScriptObservers = new List<ScriptObserver>();
+        internal readonly List<TestRunObserver> RunObservers = new List<TestRunObserver>();
+        internal bool PromptingDisabled;
         private IntPtr handle;
 
         public Script() {}
@@ -378,6 +401,54 @@ namespace asapi
         public MultiPassTestRun multiPassTestRunAtIndex(uint i)
         {
             return Specs.Where(s => s.Run != null).Select(s => s.Run).ElementAt((int)i);
+        }
+
+        public void registerScriptObserver(ScriptObserver observer)
+        {
+            lock (ScriptObservers)
+            {
+                ScriptObservers.Add(observer);
+            }
+        }
+
+        public void unregisterScriptObserver(ScriptObserver observer)
+        {
+            lock (ScriptObservers)
+            {
+                ScriptObservers.Remove(observer);
+            }
+        }
+
+        /// <summary>The observer is told about every test run of this script.</summary>
+        public void registerTestRunObserver(TestRunObserver observer)
+        {
+            lock (RunObservers)
+            {
+                RunObservers.Add(observer);
+            }
+        }
+
+        public bool referenceEquals(Script other)
+        {
+            return ReferenceEquals(this, other);
+        }
+
+        /// <summary>Aborts this script when it is the one running.</summary>
+        public void abort()
+        {
+            if (ReferenceEquals(ScriptRunner.instance().currentScript(), this))
+            {
+                ScriptRunner.instance().abort();
+            }
+        }
+
+        public void setPrompting(Prompting prompting) { PromptingDisabled = !prompting.Enabled; }
+        public void remove(uint index) { Specs.RemoveAt((int)index); }
+
+        /// <summary>Runs the script on the calling thread through the script and test run observers.</summary>
+        public void run()
+        {
+            ScriptRunner.instance().RunHere(this);
         }
 
         public void append(TestRunSpec spec)

@@ -33,7 +33,7 @@ namespace asapi
     {
         private readonly string text;
 
-        private Version(string text)
+        internal Version(string text)
         {
             this.text = text;
         }
@@ -103,6 +103,7 @@ namespace asapi
         internal static int StepMilliseconds = 100;
         private readonly object sync = new object();
         private Script current;
+        private Script running;
         private volatile bool aborting;
 
         public static ScriptRunner instance() { return Instance; }
@@ -125,6 +126,20 @@ namespace asapi
 
         public void runScript(Script script)
         {
+            Claim(script);
+            Thread worker = new Thread(() => Run(script)) { IsBackground = true, Name = "asapi script runner" };
+            worker.Start();
+        }
+
+        /// <summary>Runs the script on the calling thread (Script.run).</summary>
+        internal void RunHere(Script script)
+        {
+            Claim(script);
+            Run(script);
+        }
+
+        private void Claim(Script script)
+        {
             lock (sync)
             {
                 if (current != null)
@@ -132,10 +147,9 @@ namespace asapi
                     throw new InvalidOperationException("A script is already running: " + current.name());
                 }
                 current = script;
+                running = script;
                 aborting = false;
             }
-            Thread worker = new Thread(() => Run(script)) { IsBackground = true, Name = "asapi script runner" };
-            worker.Start();
         }
 
         public void abort()
@@ -148,12 +162,17 @@ namespace asapi
             }
         }
 
-        private static void Notify(Action<ScriptObserver> call)
+        private void Notify(Action<ScriptObserver> call)
         {
-            ScriptObserver[] list;
+            List<ScriptObserver> list;
             lock (Observers)
             {
-                list = Observers.ToArray();
+                list = Observers.ToList();
+            }
+            Script script = running;
+            lock (script.ScriptObservers)
+            {
+                list.AddRange(script.ScriptObservers);
             }
             foreach (ScriptObserver o in list)
             {
@@ -248,7 +267,7 @@ namespace asapi
             TestResult result = TestResult.Parse(test.Outcome);
             if (!aborting && test.Prompt != null)
             {
-                MessageBox2Result answer = MessageBox2Observer.Ask(new MessageBox2Request(test.localizedName(), test.Prompt, MessageBox2_Types.EMB_TYPE_YESNO, MessageBox2_Options.EMB_OPTION_YESNO, MessageBox2_Looks.EMB_LOOK_DEFAULT), info);
+                MessageBox2Result answer = script.PromptingDisabled ? null : MessageBox2Observer.Ask(new MessageBox2Request(test.localizedName(), test.Prompt, MessageBox2_Types.EMB_TYPE_YESNO, MessageBox2_Options.EMB_OPTION_YESNO, MessageBox2_Looks.EMB_LOOK_DEFAULT), info);
                 result = answer == null ? TestResult.CANNOTRUN() : answer.returnValue == MessageBox2_Returns.EMB_RET_YES ? TestResult.PASS() : answer.returnValue == MessageBox2_Returns.EMB_RET_NO ? TestResult.FAIL() : TestResult.USERABORTED();
             }
             if (aborting)
@@ -317,6 +336,22 @@ namespace asapi
                 o.handleAuthenticationProcessComplete();
             }
             throw new AuthenticationFailed("Licence authentication failed");
+        }
+
+        /// <summary>The engine's licence notice; the licence never validates, so it is always due.</summary>
+        public static void GetSplashText(MeldanixStringReference text)
+        {
+            text.Value = "The diagnostic engine licence could not be authenticated.";
+        }
+
+        public static bool IsSplashRequired(bool checkLicence)
+        {
+            return true;
+        }
+
+        public static bool areTestsRunning()
+        {
+            return ScriptRunner.instance().areTestsRunning();
         }
 
         public static void openConnection()
@@ -463,7 +498,7 @@ namespace asapi
             {
                 return;
             }
-            XElement e = XElement.Load(Machine.DescriptionPath()).Descendants("device").FirstOrDefault(d => (string)d.Attribute("guid") == device.guid());
+            XElement e = XElement.Load(Machine.DescriptionPath()).Elements("device").DescendantsAndSelf("device").FirstOrDefault(d => (string)d.Attribute("guid") == device.guid());
             if (e == null)
             {
                 return;

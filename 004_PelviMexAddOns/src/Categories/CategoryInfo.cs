@@ -15,6 +15,11 @@ namespace PelviMex.AddOns.Categories
 
 	}
 
+	public class SecurityCategoryType
+	{
+
+	}
+
 
 
 	public class InformationCategoryType

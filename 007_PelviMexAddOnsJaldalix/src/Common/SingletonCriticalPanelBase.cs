@@ -5,11 +5,9 @@ using PelviMex;
 using PelviMex.AddOn;
 using PelviMex.AddOn.Text;
 using PelviMex.Actions;
-using PelviMex.ContentView;
 using PelviMex.Utilities;
 using PelviMex.AddOns.Templates.Panel;
 using PelviMex.AddOns.Jaldalix.Goal;
-using PelviMex.Utilities.Content;
 using PelviMex.Utilities.AddOn;
 using PelviMex.AddOns.Jaldalix.Categories;
 

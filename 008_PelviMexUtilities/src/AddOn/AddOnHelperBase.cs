@@ -2,12 +2,9 @@ using System;
 using PelviMex.AddOn;
 using PelviMex.AddOn.Text;
 using PelviMex.Actions;
-using PelviMex.AddOn.AddOnData;
-using PelviMex.Abstractions;
 using System.Text.RegularExpressions;
 using PelviMex.Utilities.AddOn;
 using System.Text;
-using PelviMex.AddOn.Configuration;
 namespace PelviMex.Utilities.AddOn
 {
     /// <summary>

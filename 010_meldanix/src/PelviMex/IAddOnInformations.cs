@@ -1,3 +1,9 @@
+using System;
+using PelviMex.AddOn;
+using PelviMex.DataStore;
+using PelviMex.View;
+using meldanix.controllers.tonopah;
+
 namespace PelviMex
 {
     /// <summary>

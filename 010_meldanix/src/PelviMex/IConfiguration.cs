@@ -1,3 +1,6 @@
+using PelviMex.DataStore;
+using System;
+
 namespace PelviMex
 {
     /// <summary>

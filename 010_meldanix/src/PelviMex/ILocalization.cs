@@ -1,7 +1,9 @@
+using System.Collections.Generic;
+using PelviMex.DataStore;
+using PelviMex;
+
 namespace PelviMex
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// Localized strings of the program's string database.
     /// </summary>

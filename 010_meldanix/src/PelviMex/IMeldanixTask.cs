@@ -1,6 +1,8 @@
 namespace PelviMex
 {
     using System;
+    using TaskFrequency = meldanix.models.taskscheduler.MeldanixTask.TaskFrequency;
+    using TaskFeatures = meldanix.models.taskscheduler.MeldanixTask.TaskFeatures;
 
     /// <summary>
     /// A scheduled task of the program.

@@ -1,3 +1,6 @@
+using PelviMex;
+using PelviMex.DataStore;
+
 namespace PelviMex
 {
     /// <summary>

@@ -1,3 +1,6 @@
+using meldanix.controllers;
+using PelviMex.View;
+
 namespace PelviMex
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using meldanix.controllers.actions;
 using System;
 using PelviMex.Actions;
 using PelviMex.View;
@@ -5,7 +6,6 @@ using PelviMex.View.Controller;
 using meldanix.controllers.actions.utility;
 using meldanix.interfaces;
 using meldanix.models.properties;
-using meldanix.models.report;
 
 namespace meldanix.controllers
 {

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using PelviMex;
-using GAPIProvider;
+using static meldanix.controllers.GAPIProvider;
 
 namespace meldanix.controllers
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GAPIProvider;
+using static meldanix.controllers.GAPIProvider;
 
 namespace meldanix.controllers
 {

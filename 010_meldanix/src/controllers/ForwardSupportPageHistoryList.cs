@@ -1,3 +1,4 @@
+using meldanix.controllers.actions;
 using System.Collections.Generic;
 using PelviMex.Actions;
 

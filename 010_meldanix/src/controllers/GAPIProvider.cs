@@ -1,3 +1,4 @@
+using meldanix.interfaces;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -8,7 +9,6 @@ using PelviMex;
 using meldanix.gapi;
 using meldanix.controllers.actions;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.gapi;
 using meldanix.models.scriptlet.actions;
 using meldanix.views.helpers;
 
@@ -58,7 +58,7 @@ namespace meldanix.controllers
         {
             public readonly string Id;
             public readonly List<IAction> Actions;
-            public readonly GapiDataInterface ScriptletElement;
+            public readonly IGapiData ScriptletElement;
 
             public readonly PositionedRectangle Bounds;
             public readonly List<Description> Descriptions;
@@ -102,7 +102,7 @@ namespace meldanix.controllers
             }
 
             public UIElementInfo(string id,
-                                 GapiDataInterface scriptletElement,
+                                 IGapiData scriptletElement,
                                  PositionedRectangle bounds,
                                  List<Description> descriptions,
                                  List<List<IAction>> actionSequencesToEnable,
@@ -135,14 +135,14 @@ namespace meldanix.controllers
 
         public class ScriptletElementHolder
         {
-            public readonly GapiDataInterface ScriptletElement;
+            public readonly IGapiData ScriptletElement;
 
             public readonly object Parent;
             public readonly string Id;
 
             public readonly bool HasValidType;
 
-            public ScriptletElementHolder(GapiDataInterface scriptletElement, object parent)
+            public ScriptletElementHolder(IGapiData scriptletElement, object parent)
             {
                 ScriptletElement = scriptletElement;
                 Parent = parent;
@@ -188,7 +188,7 @@ namespace meldanix.controllers
                                                         List<List<IAction>> actionSequencesToEnable,
                                                         List<List<IAction>> actionSequencesToBringIntoView)
         {
-            GapiDataInterface data = scriptletElementHolder.ScriptletElement;
+            IGapiData data = scriptletElementHolder.ScriptletElement;
             List<Description> descriptions = new List<Description> { new Description(Description.Types.DisplayedText, data.Text) };
 
             if (scriptletElementHolder.HasValidType)
@@ -483,7 +483,7 @@ namespace meldanix.controllers
 
             private readonly string constructorArgs;
 
-            private readonly GapiDataInterface scriptletElement;
+            private readonly IGapiData scriptletElement;
 
             private static MeldanixLog LOG = MeldanixLog.GetLogger(typeof(ActionStrings));
 
@@ -542,7 +542,7 @@ namespace meldanix.controllers
                 }
             }
 
-            public ActionStrings(GapiDataInterface scriptletElement)
+            public ActionStrings(IGapiData scriptletElement)
             {
                 actionHeaderString = "Unknown: displayed by a GAPI client is a bug.";
 

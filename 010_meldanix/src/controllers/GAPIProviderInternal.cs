@@ -4,7 +4,6 @@ using PelviMex.Actions;
 using PelviMex.GAPI;
 using meldanix.gapi;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.gapi;
 using meldanix.models.scriptlet.actions;
 using System.Web.Services.Description;
 
@@ -68,7 +67,7 @@ namespace meldanix.controllers
             List< List<IAction> > actionSequencesToEnable, 
             List< List<IAction> > actionSequencesToBringIntoView)
         {
-            GapiDataInterface scriptletElement = scriptletElementHolder.ScriptletElement;
+            IGapiData scriptletElement = scriptletElementHolder.ScriptletElement;
             List<GAPIProvider.Description> descriptions = new List<GAPIProvider.Description>();
 
             // The plain text description is always first; the element type is added only when the

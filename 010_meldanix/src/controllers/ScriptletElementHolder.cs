@@ -1,5 +1,4 @@
 using PelviMex.GAPI;
-using meldanix.helpers.externalinterfaces.gapi;
 
 namespace meldanix.controllers
 {
@@ -9,12 +8,12 @@ namespace meldanix.controllers
     /// </summary>
     public class ScriptletElementHolder
     {
-        public readonly GapiDataInterface ScriptletElement;
+        public readonly IGapiData ScriptletElement;
         public readonly object Parent;
         public readonly string Id;
         public readonly bool HasValidType;
 
-        public ScriptletElementHolder(GapiDataInterface scriptletElement, object parent)
+        public ScriptletElementHolder(IGapiData scriptletElement, object parent)
         {
             this.ScriptletElement = scriptletElement;
             this.Parent = parent;

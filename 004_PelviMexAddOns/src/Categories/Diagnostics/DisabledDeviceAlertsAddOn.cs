@@ -12,7 +12,6 @@ namespace PelviMex.AddOns.Categories.Diagnostics
     using PelviMex.Utilities.AddOn.Navigation;
     using PelviMex.View;
 
-    using PelviMex.Utilities.LogicalCategories;
 
     /// <summary>
     /// Diagnostics panel listing disabled devices. Any disabled device turns the status into a

@@ -6,7 +6,6 @@ using PelviMex.AddOn;
 using PelviMex.AddOn.Text;
 using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.Utilities;
-using PelviMex.Utilities.LogicalCategories;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;
 using PelviMex.Utilities.AddOn.Text;

@@ -11,7 +11,6 @@ using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Text;
 using PelviMex.Utilities.AddOn.Navigation;
-using PelviMex.Utilities.LogicalCategories;
 using PelviMex.View;
 
 namespace PelviMex.AddOns.Categories.Health

@@ -4,9 +4,7 @@ using System.Windows;
 using PelviMex.AddOn;
 using PelviMex.Loader;
 using PelviMex.Utilities;
-using PelviMex.AddOn.Prefabricated;
 using PelviMex.Utilities.AddOn;
-using PelviMex.Utilities.Analytics;
 using PelviMex.Utilities.Ui.Presentation;
 
 namespace PelviMex.AddOns.Categories.Information

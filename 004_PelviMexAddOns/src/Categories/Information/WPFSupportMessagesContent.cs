@@ -8,7 +8,6 @@ using PelviMex.AddOn;
 using PelviMex.SystemInformation;
 using PelviMex.Utilities;
 using PelviMex.Utilities.Ui.Presentation;
-using PelviMex.Utilities.Ui.Presentation.Framework;
 using PelviMex.View;
 using System;
 

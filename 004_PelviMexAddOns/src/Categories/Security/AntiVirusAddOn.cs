@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using PelviMex.AddOn;
 using PelviMex.AddOns.Templates.ActionItem;
-using PelviMex.Status;
 using PelviMex.SystemInformation;
 using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Microsoft.Win32;
 using PelviMex.AddOn;
-using PelviMex.AddOn.Navigation;
-using PelviMex.AddOn.Template;
 using PelviMex.AddOn.Text;
 using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.SystemInformation;
@@ -14,7 +12,6 @@ using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.SystemInformation;
 using PelviMex.Utilities.SystemInformation.OperatingSystem;
-using PelviMex.Utilities.SystemInformation.Proxy;
 using Paragraph = PelviMex.Utilities.AddOn.Text.Paragraph;
 using Application = System.Windows.Forms.Application;
 

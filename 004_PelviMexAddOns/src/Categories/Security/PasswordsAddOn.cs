@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PelviMex.AddOn;
-using PelviMex.AddOn.Navigation;
-using PelviMex.AddOn.Template;
 using PelviMex.AddOn.Text;
 using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.SystemInformation;
@@ -11,7 +9,6 @@ using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;
 using Paragraph = PelviMex.Utilities.AddOn.Text.Paragraph;
-using PelviMex.Utilities.SystemInformation.Proxy;
 using Application = System.Windows.Forms.Application;
 
 namespace PelviMex.AddOns.Categories.Security

@@ -1,7 +1,5 @@
 using System;
 using PelviMex.AddOn;
-using PelviMex.AddOn.Navigation;
-using PelviMex.AddOn.Template;
 using PelviMex.AddOn.Text;
 using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.SystemInformation;
@@ -9,7 +7,6 @@ using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;
 using PelviMex.Utilities.AddOn.Text;
-using PelviMex.Utilities.LayoutEngine;
 using PelviMex.Utilities.SystemInformation.OperatingSystem;
 
 namespace PelviMex.AddOns.Categories.Security

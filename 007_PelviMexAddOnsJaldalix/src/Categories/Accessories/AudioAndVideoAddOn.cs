@@ -3,7 +3,7 @@ using Core = PelviMex.Core;
 
 namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 {
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	[Singleton]
 	[ProxyRequirements(true)]
 	public class AudioAndVideoAddOn : Common.SingletonPanelBase{

@@ -7,7 +7,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 	/// Background name has no ".png", so it resolves under \jaldalix\home\.
 	/// </summary>
 	[Singleton]
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	public class CarryingCasesAddOn : Common.SingletonPanelBase{
 		public CarryingCasesAddOn ()
 		{

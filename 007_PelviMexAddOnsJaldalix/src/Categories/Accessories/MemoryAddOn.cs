@@ -6,7 +6,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 	/// <summary>
 	/// Background name has no ".png", so it resolves under \jaldalix\home\.
 	/// </summary>
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	[Singleton]
 	public class MemoryAddOn : Common.SingletonPanelBase{
 		public MemoryAddOn ()

@@ -7,7 +7,7 @@ using Core = PelviMex.Core;
 namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 {
 	[Singleton]
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	public class Office2007ActivationAddOn : Common.SingletonPanelBase{
 		public Office2007ActivationAddOn ()
 		{

@@ -5,7 +5,7 @@ using Core = PelviMex.Core;
 namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 {
 	[Singleton]
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	public class PrintersAddOn : Common.SingletonPanelBase{
 		public PrintersAddOn ()
 		{

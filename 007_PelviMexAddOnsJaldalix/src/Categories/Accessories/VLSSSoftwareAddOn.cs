@@ -4,7 +4,7 @@ using Core = PelviMex.Core;
 
 namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 {
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.AccessoriesCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.AccessoriesCategoryType>))]
 	[Singleton]
 	public class VLSSSoftwareAddOn : Common.SingletonPanelBase{
 		public VLSSSoftwareAddOn ()

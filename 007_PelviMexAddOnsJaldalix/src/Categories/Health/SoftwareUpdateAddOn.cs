@@ -13,7 +13,7 @@ using SoftwareUpdate = PelviMex.Utilities.SystemInformation.OperatingSystem.Micr
 namespace PelviMex.AddOns.Jaldalix.Categories.Health
 {
 	[Singleton]
-	[LogicalCategories (typeof (Utilities.LogicalCategory<Categories.HealthCategoryType>))]
+	[LogicalCategories (typeof (Utilities.LogicalCategory<AddOns.Categories.HealthCategoryType>))]
 	[ProxyRequirements(false)]
 	public class SoftwareUpdateAddOn : SingletonActionItemBaseWithTemplate, IPriority{
 		

@@ -11,7 +11,6 @@ using PelviMex.AddOns.Templates.Panel;
 using PelviMex.AddOns.Jaldalix.Goal;
 using PelviMex.AddOns.Categories;
 using System.Windows.Forms;
-using PelviMex.AddOns.Jaldalix.Goal.Windows;
 using PelviMex.Actions;
 using PelviMex.View;
 using PelviMex.AddOns.Templates.ActionItem;

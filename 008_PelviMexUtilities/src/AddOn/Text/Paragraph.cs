@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PelviMex.AddOn.Text;
-using PelviMex.Abstractions;
 using PelviMex.Actions;
 using PelviMex.View;
 using System.Text.RegularExpressions;

@@ -156,9 +156,12 @@ namespace PelviMex.AddOn
         RedrawTemplateDelegate SetTemplate(IViewTemplateData templateData);
     }
 
+    /// <summary>
+    /// A view that can ask its container to close it.
+    /// </summary>
     public interface IViewCloseable
     {
-        void Close();
+        event EventHandler Close;
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
 using meldanix.models.properties;
-using meldanix.native;
 using PelviMex;
 using PelviMex.Utilities.IO;
 using PelviMex.View;

@@ -1,4 +1,3 @@
-using PelviMex.Notifications;
 
 namespace PelviMex.DataStore
 {

@@ -1,5 +1,4 @@
 using System;
-using PelviMex.Notifications;
 
 namespace PelviMex.DataStore
 {

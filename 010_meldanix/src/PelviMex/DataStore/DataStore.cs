@@ -10,7 +10,6 @@ using meldanix.models.properties;
 using appupdatercommon.utilities;
 using meldanix.controllers;
 using System.Collections.Generic;
-using meldanix.native;
 using System.Linq;
 
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Meldanix.DataStore;
 using PelviMex.Utilities.Numeric;
 using meldanix.models.datetime;
+using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
 
 namespace PelviMex.DataStore
 {

@@ -1,8 +1,15 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using appupdatercommon.CoreLanguage.Data;
+using PelviMex;
+using PelviMex.Utilities.Numeric;
+using meldanix.interfaces;
+using tonopahclient;
+
 namespace PelviMex.DataStore
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// The stored data of the add-ons.
     /// </summary>

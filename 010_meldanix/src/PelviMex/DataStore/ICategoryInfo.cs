@@ -1,8 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using PelviMex.View;
+
 namespace PelviMex.DataStore
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// The stored state of a category.
     /// </summary>

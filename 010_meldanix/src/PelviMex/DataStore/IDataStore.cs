@@ -1,8 +1,17 @@
+using System;
+using System.Collections.Generic;
+using meldanix.helpers.Utilities;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using PelviMex;
+using PelviMex.Utilities.Numeric;
+using meldanix.models.properties;
+using appupdatercommon.utilities;
+using meldanix.controllers;
+using System.Linq;
+
 namespace PelviMex.DataStore
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// The program's stored data and settings.
     /// </summary>

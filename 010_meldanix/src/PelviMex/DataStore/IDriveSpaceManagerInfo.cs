@@ -1,8 +1,11 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml;
+using meldanix.models.properties;
+
 namespace PelviMex.DataStore
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// Stored drive space information.
     /// </summary>

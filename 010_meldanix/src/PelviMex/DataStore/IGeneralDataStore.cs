@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Meldanix.DataStore;
+using PelviMex.Utilities.Numeric;
+using meldanix.models.datetime;
+using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
+
 namespace PelviMex.DataStore
 {
-    using System;
-
     /// <summary>
     /// General key/value data.
     /// </summary>

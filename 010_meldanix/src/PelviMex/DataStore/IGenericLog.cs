@@ -1,8 +1,12 @@
+using System;
+using System.Collections.Generic;
+using Meldanix.DataStore;
+using PelviMex.Utilities.Numeric;
+using meldanix.models.datetime;
+using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
+
 namespace PelviMex.DataStore
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// A generic log record.
     /// </summary>

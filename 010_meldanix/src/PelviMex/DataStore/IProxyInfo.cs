@@ -1,7 +1,11 @@
+using System;
+using System.Globalization;
+using appupdatercommon.utilities;
+using PelviMex;
+using PelviMex.Utilities;
+
 namespace PelviMex.DataStore
 {
-    using System;
-
     /// <summary>
     /// The smart proxy's stored information.
     /// </summary>

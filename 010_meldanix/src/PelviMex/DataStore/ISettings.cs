@@ -1,7 +1,16 @@
+using System;
+using System.Collections.Generic;
+using PelviMex;
+using PelviMex.AddOn;
+using PelviMex.Utilities;
+using meldanix.controllers;
+using meldanix.helpers.Utilities;
+using meldanix.models.properties;
+using meldanix.models.taskscheduler;
+using tonopahclient;
+
 namespace PelviMex.DataStore
 {
-    using System;
-
     /// <summary>
     /// The user's settings.
     /// </summary>

@@ -1,3 +1,4 @@
+
 namespace PelviMex.DataStore
 {
     /// <summary>

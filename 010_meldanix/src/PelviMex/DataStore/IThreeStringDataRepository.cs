@@ -1,7 +1,8 @@
+using System.Collections.Generic;
+using System;
+
 namespace PelviMex.DataStore
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// Stores three-string records.
     /// </summary>

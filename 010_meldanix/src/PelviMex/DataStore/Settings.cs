@@ -6,7 +6,6 @@ using PelviMex.AddOn;
 using PelviMex.Utilities;
 
 using meldanix.controllers;
-using meldanix.enums.DriveSpaceManager;
 using meldanix.helpers.Utilities;
 using meldanix.models.properties;
 using meldanix.models.taskscheduler;

@@ -1,3 +1,6 @@
+using System;
+using meldanix.interfaces;
+
 namespace PelviMex.Internet
 {
     /// <summary>

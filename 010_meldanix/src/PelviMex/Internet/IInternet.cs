@@ -1,7 +1,17 @@
+using System.Collections;
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Web;
+using PelviMex.Actions;
+using meldanix.controllers;
+using meldanix.interfaces;
+using appupdatercommon.utilities;
+using log4net;
+using UuidToUrlResult = meldanix.controllers.TonopahController.UuidToUrlResult;
+
 namespace PelviMex.Internet
 {
-    using System.Collections;
-
     /// <summary>
     /// Internet access for the add-ons: proxy urls, downloads, access levels.
     /// </summary>

@@ -1,8 +1,18 @@
+using System;
+using System.Collections.Generic;
+using meldanix.controllers;
+using meldanix.models.alerts;
+using meldanix.models.datetime;
+using meldanix.models.device;
+using meldanix.models.script;
+using meldanix.models.sysinfo;
+using meldanix.models.sysinfo.custom;
+using meldanix.models.test;
+using asapi;
+using DateTime = System.DateTime;
+
 namespace PelviMex.SystemInformation
 {
-    using System;
-    using System.Collections.Generic;
-
     /// <summary>
     /// Results of the hardware scans.
     /// </summary>

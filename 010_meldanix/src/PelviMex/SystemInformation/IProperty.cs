@@ -1,7 +1,16 @@
+using System.Collections.Generic;
+using System;
+using PelviMex;
+using PelviMex.SystemInformation;
+using asapi;
+using meldanix.controllers;
+using meldanix.models.engine;
+using meldanix.models.properties;
+using meldanix.models.sysinfo;
+using System.Drawing;
+
 namespace PelviMex.SystemInformation
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// One property of a device.
     /// </summary>

@@ -1,7 +1,20 @@
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using asapi;
+using DateTime = System.DateTime;
+using meldanix.controllers;
+using meldanix.interfaces;
+using meldanix.models.datetime;
+using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
+using meldanix.models.properties;
+using meldanix.models.script;
+using PelviMex;
+using PelviMex.SystemInformation;
+using PelviMex.Utilities.Numeric;
+
 namespace PelviMex.SystemInformation
 {
-    using System;
-
     /// <summary>
     /// An event of a test run.
     /// </summary>

@@ -408,6 +408,14 @@ namespace PelviMex.SystemInformation
         }
 
         /// <summary>
+        /// Registers for updates to properties, as the add-ons call it (no add-on key to unregister).
+        /// </summary>
+        public void RegisterForUpdatesToProperties(string capability, ICollection<string> properties, PropertyUpdateDelegate onUpdate)
+        {
+            RegisterForUpdatesToProperties(capability, properties, new ExecuteOperationDelegate(onUpdate), null);
+        }
+
+        /// <summary>
         /// Unregister for updates for the specified add on.
         /// </summary>
         /// <param name="capability">The capability to get informed about updates for.</param>

@@ -1,3 +1,10 @@
+using System;
+using PelviMex.Utilities.Ui.Presentation;
+using meldanix.controllers;
+using System.Windows.Media;
+using System.Threading;
+using PelviMex.Utilities;
+
 namespace PelviMex.View
 {
     /// <summary>

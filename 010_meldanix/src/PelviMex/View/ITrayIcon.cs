@@ -1,7 +1,9 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
 namespace PelviMex.View
 {
-    using System;
-
     /// <summary>
     /// The program's tray icon.
     /// </summary>

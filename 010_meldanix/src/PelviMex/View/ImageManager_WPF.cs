@@ -2,7 +2,6 @@ namespace PelviMex.View
 {
     using System;
     using PelviMex.Utilities.Ui.Presentation;
-    using meldanix.view.guiframework;
     using meldanix.controllers;
     using System.Windows.Media;
     using System.Threading;

@@ -6,7 +6,6 @@ using log4net;
 
 namespace PelviMex.View
 {
-    using Utilities.Ui.Presentation.Helpers;
 
     /// <summary>
     /// Implementation of the <see cref="IUIFrameworkPresentation"/> interface.

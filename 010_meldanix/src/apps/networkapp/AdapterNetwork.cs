@@ -1,10 +1,5 @@
 using System;
 using log4net;
-using meldanix.applet;
-using meldanix.eventlogging;
-using meldanix.OSWindows;
-using meldanix.support;
-using meldanix.AsapiCSharp;
 using System.Windows.Forms;
 
 namespace meldanix.apps.networkapp

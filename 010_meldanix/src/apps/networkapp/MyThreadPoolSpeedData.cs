@@ -1,4 +1,3 @@
-using meldanix.applet;
 
 namespace meldanix.apps.networkapp
 {

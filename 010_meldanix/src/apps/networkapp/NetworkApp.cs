@@ -1,22 +1,19 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using meldanix.views.custom.notification;
 using meldanix.controllers;
-using Gui.Custom.Utility;
 using meldanix.models;
 
-using meldanix.models.dashboard;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.externaltools;
 using meldanix.views.custom.controls;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
 using meldanix.controllers.actions.utility;
-using meldanix.views.web; 
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
 using meldanix.apps.networkapp;
+using meldanix.interfaces;
 
 namespace meldanix.apps.networkapp
 {

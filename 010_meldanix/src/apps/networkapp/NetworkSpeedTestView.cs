@@ -10,6 +10,7 @@ using meldanix.models.properties;
 using meldanix.helpers;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers;
+using meldanix.interfaces;
 
 
 namespace meldanix.apps.networkapp
@@ -188,7 +189,7 @@ namespace meldanix.apps.networkapp
             }
 
             // nothing to test: no address entered and no comparison site chosen
-            if ((tbURL.Text == null || tbURL.Text.Length == 0) && m_urlControlValues.eValue == URLControlValues.eUrlControl.None)
+            if ((tbURL.Text == null || tbURL.Text.Length == 0) && m_urlControlValues.eValue == URLControlValues.URLControlGroup.none)
             {
                 return;
             }
@@ -221,7 +222,7 @@ namespace meldanix.apps.networkapp
 
         private void StartControlURLThread()
         {
-            if (m_urlControlValues.eValue == URLControlValues.eUrlControl.None)
+            if (m_urlControlValues.eValue == URLControlValues.URLControlGroup.none)
             {
                 return;
             }

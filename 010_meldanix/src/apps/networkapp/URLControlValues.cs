@@ -5,12 +5,6 @@ using System;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using log4net;
-using meldanix.applet;
-using meldanix.eventlogging;
-using meldanix.OSWindows;
-using meldanix.resourcemgr;
-using meldanix.resourcemgr;
-using meldanix.AsapiCSharp;
 
 namespace meldanix.apps.networkapp
 {

@@ -557,6 +557,10 @@ namespace meldanix.controllers.actions
             return new ShowPageAddOn( pageId, headerContentId, headerOverlayImage, hideHeaderButtons, linkPanelButton );
         }
 
+        public virtual IAction CreateShowScriptlet( meldanix.models.scriptlet.Category category, string scriptletName ) { return new ShowScriptletOnPage( category, scriptletName ); }
+
+        public virtual IAction CreateExecuteScriptletUrl( string url ) { return new LaunchScriptletUrl( url ); }
+
         public virtual IAction CreateShowDiagnosticPage()
         {
             return new ShowDiagnosticPage();

@@ -6,6 +6,7 @@ using System.Net;
 
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.properties;
+using meldanix.interfaces;
 
 namespace meldanix.helpers.Utilities
 {

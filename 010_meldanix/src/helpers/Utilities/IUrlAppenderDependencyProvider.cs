@@ -1,20 +1,14 @@
 using System.Windows.Forms;
 using appupdatercommon.utilities;
-using PelviMex.Utilities.Logging;
 using PelviMex.Utilities;
 using meldanix.models.engine;
 using PelviMex.AddOn;
-using PelviMex.Models.Device;
-using PelviMex.Models.Device.Motherboard;
 using asapi;
-using libTonopahClientCSharp.toolboxgatekeeper;
 using meldanix.models;
 using meldanix.models.properties;
 using meldanix.models.externalhelp;
-using resx = meldanix.models.properties.PropertyResources;
 using System.Security.Cryptography;
 using Microsoft.Win32;
-using meldanix.controllers.persistence;
 using System.Management;
 using appupdatercommon.utilities.encryption;
 

@@ -4,7 +4,6 @@ namespace meldanix.helpers.Utilities
 	using System.Diagnostics;
 	using System.Diagnostics.CodeAnalysis;
 
-	using PelviMex.ExceptionHandling;
 	using PelviMex.Utilities;
 
 	using meldanix.interfaces;

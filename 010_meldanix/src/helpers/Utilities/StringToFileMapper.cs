@@ -5,17 +5,11 @@ namespace meldanix.helpers.Utilities
     using Microsoft.Win32;
     using PelviMex;
     using PelviMex.AddOn;
-    using PelviMex.ExceptionHandling;
-    using PelviMex.Jaldalix;
     using PelviMex.Loader;
-    using PelviMex.Security.WebVerifier;
     using PelviMex.Utilities;
     using PelviMex.Utilities.IO;
-    using Win32Api;
     using meldanix.controllers;
-    using meldanix.models.aml;
     using meldanix.models.properties;
-    using meldanix.osal.DllImports;
     using Utility = PelviMex.Utilities.Utility;
 
     public class StringToFileMapper

@@ -11,7 +11,6 @@ using meldanix.models.scriptlet.controller;
 using meldanix.models.properties;
 using meldanix.controllers.tonopah;
 using meldanix.helpers.externalinterfaces;
-using meldanix.models.tonopah;
 using meldanix.helpers.Utilities;
 using meldanix.models.messages;
 using meldanix.models.alerts;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using meldanix.models.properties;
-using meldanix.views.properties;
 using PelviMex;
 using PelviMex.Internet;
 using meldanix.controllers.tonopah;

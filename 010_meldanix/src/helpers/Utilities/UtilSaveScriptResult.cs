@@ -1,6 +1,5 @@
 using asapi;
 using meldanix.controllers;
-using meldanix.controllers.framework;
 using meldanix.interfaces;
 using meldanix.models.properties;
 using meldanix.models.script;
@@ -8,8 +7,6 @@ using meldanix.models.sysinfo.custom;
 using meldanix.models.sysinfo.log;
 using meldanix.views.custom.formatters;
 using PelviMex;
-using meldanix.AddOn;
-using meldanix.oem.asap.server.scriptholders;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -8,10 +8,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using PelviMex;
 using PelviMex.Actions;
-using PelviMex.View.Controller;
 using appupdatercommon.utilities;
 using meldanix.controllers;
 using meldanix.models.properties;
+using meldanix.interfaces;
 using System.Threading;
 
 namespace meldanix.helpers.Utilities

@@ -5,7 +5,6 @@ namespace meldanix.helpers.Utilities
 	using System.Linq;
 	using PelviMex;
 	using PelviMex.AddOn;
-	using PelviMex.Jaldalix;
 	using PelviMex.Loader;
 	using meldanix.controllers;
 	using meldanix.models.properties;

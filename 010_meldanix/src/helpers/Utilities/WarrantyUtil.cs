@@ -7,7 +7,6 @@ using System.Xml.Xsl;
 using System.Xml.Serialization;
 
 using meldanix.models.properties;
-using meldanix.models.stringhelpers;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using meldanix.interfaces;

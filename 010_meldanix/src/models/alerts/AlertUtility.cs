@@ -6,6 +6,7 @@ using PelviMex.SystemInformation;
 using PelviMex.Utilities;
 
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.controllers;
 using meldanix.interfaces;
 using meldanix.models.properties;

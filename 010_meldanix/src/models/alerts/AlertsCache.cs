@@ -4,8 +4,6 @@ using System.Linq;
 using System.Text;
 using meldanix.views;
 
-using meldanix.models.diagnostics;
-using meldanix.controllers.diagnostics;
 using meldanix.models.properties;
 using meldanix.interfaces;
 using meldanix.controllers;
@@ -14,11 +12,9 @@ using PelviMex.View;
 
 
 using System.Threading;
-using meldanix.controllers.diagnostics.enumeration;
 
 
 
-using meldanix.models.managedinstaller;
 using meldanix.models.alerts;
 
 namespace meldanix.models.alerts

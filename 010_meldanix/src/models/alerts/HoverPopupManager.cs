@@ -6,6 +6,7 @@ using meldanix.tonopah;
 
 using meldanix.models.scriptlet;
 using meldanix.controllers;
+using meldanix.interfaces;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers.tonopah;
 using meldanix.models.scriptlet.controller;

@@ -1,5 +1,4 @@
 using System;
-using PelviMex.Bootstrap.format;
 using meldanix.interfaces;
 
 using asapi;

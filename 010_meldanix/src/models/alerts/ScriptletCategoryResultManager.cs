@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using asapi;
-using meldanix.models.stringhelpers;
 
-using meldanix.models.scripting;
 using meldanix.controllers;
-using meldanix.controls.alert;
 using PelviMex.AddOn;
-using PelviMex.Bootstrap.format;
 using PelviMex.SystemInformation;
 
 namespace meldanix.models.alerts

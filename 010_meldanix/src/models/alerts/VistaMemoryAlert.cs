@@ -1,6 +1,7 @@
 using System;
 
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.interfaces;
 using meldanix.models.properties;
 

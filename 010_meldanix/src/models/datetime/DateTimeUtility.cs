@@ -20,6 +20,17 @@ namespace meldanix.models.datetime {
         }
 
         /// <summary>
+        /// Whole seconds from the Unix epoch to the time, taken in UTC.
+        /// </summary>
+        public static long ToUnixTimestamp(DateTime dateTime) {
+            return (long)(dateTime.ToUniversalTime() - UnixEpoch).TotalSeconds;
+        }
+
+        public static long CurrentUnixTimestampSeconds() {
+            return ToUnixTimestamp(DateTime.UtcNow);
+        }
+
+        /// <summary>
         /// Returns a system date and time value based on the value of the given asapi date-time.
         /// </summary>
         /// <param name="asapiDateTime">The asapi date-time value</param>

@@ -1,7 +1,5 @@
 using System;
 using System.Xml;
-using PelviMex.Bootstrap.format;
-using meldanix.util;
 using System.Diagnostics;
 using meldanix.controllers;
 using asapi;

@@ -3,10 +3,8 @@ using meldanix.models;
 using meldanix.interfaces;
 
 
-using PelviMex.Models.Device;
 using PelviMex.Utilities;
 using meldanix.models.properties;
-using meldanix.helpers.sytanix;
 using asapi;
 using PelviMex;
 namespace meldanix.models.device

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Xml.Linq;
 using appupdatercommon.CoreLanguage.TypeExtensions;
 using appupdatercommon.utilities;
-using libCommonCSharp.utilities;
 using meldanix.controllers;
 using meldanix.interfaces;
 using meldanix.models.datetime;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using asapi;
-using libDataStoreCSharp;
 using log4net;
-using meldanix.controllers.tasks.main;
 using meldanix.models.datetime;
 using System.ComponentModel;
 using meldanix.views.custom.controls.carecenter;

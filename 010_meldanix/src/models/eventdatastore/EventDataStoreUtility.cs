@@ -8,6 +8,7 @@ using meldanix.models.datetime;
 using meldanix.models.properties;
 using meldanix.models.test;
 using DateTime = asapi.DateTime;
+using AlertType = asapi.AlertType;
 
 namespace meldanix.models.eventdatastore
 {

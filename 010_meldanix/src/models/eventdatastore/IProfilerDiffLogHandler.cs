@@ -7,11 +7,8 @@ using meldanix.views;
 using PelviMex.AddOn;
 using meldanix.controllers.simplerequest;
 using meldanix.interfaces;
-using PelviMex.DiagDevice;
 using PelviMex;
-using meldanix.views.dialogs;
 using PelviMex.View;
-using PelviMex.Models;
 using PelviMex.Utilities;
 
 namespace meldanix.models.eventdatastore

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using asapi;
 using meldanix.controllers;
-using meldanix.helpers.maintenance;
 using meldanix.models.scriptlet;
 using meldanix.tonopah;
 using meldanix.views.custom.controls.carecenter;

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using system;
 using appupdatercommon;
 using meldanix.controllers;
 using meldanix.controllers.actions.utility;

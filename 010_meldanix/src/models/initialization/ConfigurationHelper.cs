@@ -1,29 +1,15 @@
-using PelviMex.Language;
-using meldanix.helpers.backup;
-using meldanix.helpers.restore;
-using meldanix.models.upgradation;
-using meldanix.models.nessus;
 using meldanix.models.properties;
 using PelviMex.Actions;
-using meldanix.controllers.persistence;
 using PelviMex.AddOn;
-using PelviMex.Models;
 using meldanix.views;
 using log4net;
 using appupdatercommon.utilities;
 using meldanix.models;
-using meldanix.models.json;
-using meldanix.models.launchpoint;
-using PelviMex.DiagDevice;
 using Ionic.Zip;
-using resx = meldanix.models.properties.PropertyResources;
-using meldanix.WebHelper;
 using System.Xml.Schema;
 using System.Xml.XPath;
 using meldanix.helpers;
 using appupdatercommon.utilities.encryption;
-using meldanix.models.simplerequest;
-using meldanix.models.supportAssistCA;
 using appupdatercommon.CoreLanguage;
 
 namespace meldanix.models.initialization

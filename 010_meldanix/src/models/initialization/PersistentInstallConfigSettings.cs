@@ -210,7 +210,7 @@ namespace meldanix.models.initialization
             set
             {
                 // Invalid is never persisted, so the getter can never return it.
-                if (value == InstallConfigScheduledScanType.Invalid)
+                if (value == InstallConfigScheduledScanType.NotSet)
                 {
                     return;
                 }

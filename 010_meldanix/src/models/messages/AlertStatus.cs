@@ -2,6 +2,7 @@ using System.Windows.Forms;
 
 using PelviMex;
 using PelviMex.Utilities;
+using meldanix.helpers.externalinterfaces;
 
 namespace meldanix.models.messages
 {

@@ -28,6 +28,47 @@ namespace meldanix.models.messages
             return (Core.Instance.DataStore.GetValue(MessageDismissedKey + scriptletName).ToLowerInvariant() == "true");
         }
 
+        public static bool Get(string scriptletName)
+        {
+            return Get(scriptletName, null);
+        }
+
+        /// <summary>
+        ///  Like Get(scriptletName, onChange), but the delegate is registered for the given domain
+        ///  (the list showing the message): a later call for the same domain replaces it.
+        /// </summary>
+        public static bool Get(string scriptletName, string domainId, ExecuteOperationDelegate onChange)
+        {
+            RemoveOnChangeRegistration(scriptletName, domainId);
+            if (onChange != null)
+            {
+                lock (onChangeFuncs_)
+                {
+                    domainFuncs_[scriptletName + "|" + domainId] = onChange;
+                }
+            }
+            return Get(scriptletName, onChange);
+        }
+
+        /// <summary>
+        ///  Removes the delegate registered for the given domain.
+        /// </summary>
+        public static void RemoveOnChangeRegistration(string scriptletName, string domainId)
+        {
+            lock (onChangeFuncs_)
+            {
+                ExecuteOperationDelegate onChange;
+                if (domainFuncs_.TryGetValue(scriptletName + "|" + domainId, out onChange))
+                {
+                    domainFuncs_.Remove(scriptletName + "|" + domainId);
+                    if (onChangeFuncs_.ContainsKey(scriptletName))
+                    {
+                        onChangeFuncs_[scriptletName].Remove(onChange);
+                    }
+                }
+            }
+        }
+
         /// <summary>
         ///  Sets the dismissed flag for the specified message to the specified state.
         /// </summary>
@@ -237,6 +278,9 @@ namespace meldanix.models.messages
                                         
         static private Dictionary<string, List<ExecuteOperationDelegate>> onChangeFuncs_ = 
             new Dictionary<string, List<ExecuteOperationDelegate>>();
+
+        static private Dictionary<string, ExecuteOperationDelegate> domainFuncs_ =
+            new Dictionary<string, ExecuteOperationDelegate>();
 
         static private List<ExecuteOperationDelegate> onAnyDismissedChangeFuncs = 
             new List<ExecuteOperationDelegate>();

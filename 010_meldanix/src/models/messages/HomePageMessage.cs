@@ -13,13 +13,8 @@ using meldanix.helpers.externalinterfaces;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.actions;
-using meldanix.models.scriptlet.parser;
 using meldanix.models.scriptlet.controller;
-using meldanix.models.crimson.screens;
-using meldanix.models.crimson;
-using meldanix.models.crimson.controllers;
 using meldanix.controllers.tonopah;
-using meldanix.models.crimson.controllers.perfassist;
 
 
 namespace meldanix.models.messages
@@ -73,6 +68,11 @@ namespace meldanix.models.messages
         public bool IsCritical { get; private set; }
         public bool IsImportant { get; private set; }
         public double Marketing { get; private set; }
+
+        public MessageAlertType AlertType
+        {
+            get { return IsCritical ? MessageAlertType.Critical : IsImportant ? MessageAlertType.Important : MessageAlertType.None; }
+        }
 
         public event System.EventHandler NewMessageViewed;
         public event System.EventHandler NavigateToMessage;
@@ -137,7 +137,7 @@ namespace meldanix.models.messages
                         if (int.TryParse(child.InnerText, out formFactor) == true)
                         {
                             if (formFactor != (int)FormFactorType.Any && formFactor != CurrentFormFactor)
-                                break;
+                                throw new FormFactorNotSupportedException(CurrentFormFactor);
                         }
 
                         break;

@@ -82,7 +82,7 @@ namespace meldanix.models.messages
         {
             // Don't show critical messages
 
-            if (ism.IsCritical)
+            if (ism.AlertType == MessageAlertType.Critical)
                 return false;
 
             // Don't show marketing messages 

@@ -5,13 +5,9 @@ using meldanix.models.device;
 using asapi;
 
 using PelviMex.Utilities;
-using PelviMex.Models.Device;
-using PelviMex.Models.Device.Processor;
 using meldanix.models.properties;
 using log4net;
-using meldanix.WebHelper;
 using PelviMex;
-using PelviMex.Models;
 using meldanix.controllers;
 using meldanix.controllers.simplerequest;
 using meldanix.interfaces;

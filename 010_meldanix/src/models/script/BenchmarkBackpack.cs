@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.interfaces;
 
 

@@ -1,11 +1,9 @@
 using meldanix.models.sysinfo.custom;
 using meldanix.tonopah;
 using meldanix.utility;
-using meldanix.utility.piiscrubbing;
 using asapi;
 using log4net.Appender;
 using log4net;
-using meldanix.utility.contextsettable;
 
 namespace meldanix.models.script {
     /// <summary>

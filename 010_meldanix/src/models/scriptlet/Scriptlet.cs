@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 using meldanix.helpers.Utilities;
@@ -21,6 +22,7 @@ namespace meldanix.models.scriptlet
     public class Scriptlet
     {
         private XmlElement element_;
+        private readonly Dictionary<string, string> values_ = new Dictionary<string, string>();
 
         public Scriptlet(XmlElement element, Category category)
         {
@@ -58,11 +60,18 @@ namespace meldanix.models.scriptlet
         }
 
         /// <summary>
-        /// The value of the given name: an &lt;attribute name="..."&gt; element, else the child
-        /// element of that name; "" when there is neither.
+        /// The value of the given name: one set by setValue, else an &lt;attribute name="..."&gt;
+        /// element, else the child element of that name; "" when there is none.
         /// </summary>
         public string Value(string name)
         {
+            lock (values_)
+            {
+                if (values_.ContainsKey(name))
+                {
+                    return values_[name];
+                }
+            }
             foreach (XmlNode node in element_.ChildNodes)
             {
                 XmlElement attribute = node as XmlElement;
@@ -73,6 +82,17 @@ namespace meldanix.models.scriptlet
             }
             XmlElement child = element_[name];
             return child == null ? "" : child.InnerText;
+        }
+
+        /// <summary>
+        /// Sets the value of the given name for the views showing the scriptlet.
+        /// </summary>
+        public void setValue(string name, string value)
+        {
+            lock (values_)
+            {
+                values_[name] = value;
+            }
         }
 
         /// <summary>

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using asapi;
+using DateTime = System.DateTime;
+using AlertType = PelviMex.SystemInformation.AlertType;
 using meldanix.controllers;
 using meldanix.models.datetime;
+using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
 using PelviMex;
 using PelviMex.SystemInformation;
 using PelviMex.Utilities.Numeric;

@@ -20,6 +20,43 @@ namespace meldanix.models.taskscheduler
     {
         private static readonly MeldanixLog LOG = MeldanixLog.GetLogger(typeof(MeldanixTask));
 
+        /// <summary>
+        /// How often a task runs. The names this scheduler and the XML (schtasks) one use for the
+        /// same schedule stand for one value.
+        /// </summary>
+        public enum TaskFrequency
+        {
+            Daily,
+            Weekly,
+            Monthly,
+            QuarterlyFebruary,
+            EveryThreeMonths = QuarterlyFebruary,
+            EveryNMonths = QuarterlyFebruary,
+            On28th30thAnd31st,
+            LastDayMonthly = On28th30thAnd31st,
+            DailyCorrelatingRunAtLogin = On28th30thAnd31st,
+            RunOnce,
+            Once = RunOnce,
+            MisConfigured,
+            WithinLastWeek = MisConfigured
+        }
+
+        /// <summary>
+        /// Conditions of a task's runs; the names each scheduler uses for the same condition stand
+        /// for one flag.
+        /// </summary>
+        [Flags]
+        public enum TaskFeatures
+        {
+            None = 0,
+            Disabled = 1,
+            OnlyIfIdle = 2,
+            RunOnlyIfIdle = OnlyIfIdle,
+            OnlyIfNotOnBatteries = 4,
+            RunOnAC = OnlyIfNotOnBatteries,
+            StopIfMachineIsOnBattery = OnlyIfNotOnBatteries
+        }
+
         private TaskScheduler.ScheduledTasks _scheduledTasks;
         /// <summary>
         /// Static, so every instance shares one observer list. A change on any task notifies all

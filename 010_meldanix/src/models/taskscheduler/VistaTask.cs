@@ -16,6 +16,8 @@ namespace meldanix.models.taskscheduler
     using PelviMex.Utilities.SystemInformation.OperatingSystem;
     using utility;
     using utility.encryption;
+    using TaskFrequency = MeldanixTask.TaskFrequency;
+    using TaskFeatures = MeldanixTask.TaskFeatures;
 
     /// <summary>
     /// Wraps one Windows scheduled task reached through schtasks by name. Name, Command, Arguments

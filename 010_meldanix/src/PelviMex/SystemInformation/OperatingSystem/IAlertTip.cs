@@ -1,3 +1,11 @@
+using asapi;
+using meldanix.helpers.externalinterfaces;
+using meldanix.models.alerts;
+using PelviMex.SystemInformation;
+using PelviMex.SystemInformation.OperatingSystem;
+using System.Collections.Generic;
+using System;
+
 namespace PelviMex.SystemInformation.OperatingSystem
 {
     /// <summary>

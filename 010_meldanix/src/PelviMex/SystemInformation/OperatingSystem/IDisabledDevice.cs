@@ -1,7 +1,13 @@
+using System.Collections.Generic;
+using asapi;
+using meldanix.helpers.externalinterfaces;
+using meldanix.models.alerts;
+using PelviMex.SystemInformation;
+using PelviMex.SystemInformation.OperatingSystem;
+using System;
+
 namespace PelviMex.SystemInformation.OperatingSystem
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// A device Windows has disabled.
     /// </summary>

@@ -1,7 +1,20 @@
+using System.Collections.Generic;
+using System;
+using System.Globalization;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using asapi;
+using meldanix.controllers;
+using meldanix.helpers;
+using meldanix.interfaces;
+using meldanix.models.datetime;
+using meldanix;
+using IAlertLog = PelviMex.SystemInformation.IAlertLog;
+
 namespace PelviMex.SystemInformation.OperatingSystem
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// Facts of the operating system.
     /// </summary>

@@ -1,28 +1,19 @@
+using meldanix.helpers.externalinterfaces.tonopah;
 using System;
 
 using PelviMex;
 
-using meldanix.helpers.comparator;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.tonopah;
-using meldanix.helpers.process;
 
 using meldanix.models;
 using meldanix.models.alerts;
-using meldanix.models.cachedleveldelegates;
 using meldanix.models.datetime;
-using meldanix.models.directory;
-using meldanix.models.performance;
-using meldanix.models.performance.caching.benchmarks;
-using meldanix.models.performance.caching.diskinfo;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.views;
 
-using meldanix.controllers.actions.startscan;
 
 using meldanix.views.pages;
 using meldanix.views.pages.tonopah;
-using meldanix.views.modules;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -5,7 +5,6 @@ using asapi;
 using meldanix.models.properties;
 using meldanix.views.pages.device.carecenter;
 using meldanix.views.pages.device.touch;
-using meldanix.controllers.actions.main;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -7,7 +7,6 @@ using meldanix.views.pages.actionitemview;
 using meldanix.models.scriptlet;
 using System.Windows.Forms;
 using asapi;
-using meldanix.views.pages.soloScriptMultiCategoryPages;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -2,11 +2,10 @@ namespace meldanix.controllers.actions.pagenav
 {
     using log4net;
     using meldanix.models.properties;
-    using meldanix.models.properties.commandline;
+    using appupdatercommon.utilities;
     using meldanix.models.scriptlet;
     using meldanix.models.scriptlet.controller;
     using meldanix.models.scriptlet.loader;
-    using meldanix.util;
     using meldanix.views.custom.controls.carecenter;
     using meldanix.views.pages.device;
     using meldanix.views.pages.harddrive;

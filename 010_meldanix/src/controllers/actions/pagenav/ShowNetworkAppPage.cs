@@ -3,7 +3,6 @@ using meldanix.views.pages.home.touch;
 using meldanix.apps.networkapp;
 using meldanix.models.properties;
 using meldanix.views.custom.controls.carecenter;
-using meldanix.views.carecenter.controls;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using meldanix.models.properties;
 using meldanix.views.custom.controls.carecenter;
 using meldanix.views.pages.advancedtools;
-using meldanix.views.pages.advancedtools.tonopah;
 using Color = System.Drawing.Color;
 using Point = System.Drawing.Point;
 

@@ -7,8 +7,6 @@ using System.Xml.Serialization;
 using meldanix.interfaces;
 using meldanix.models.sysinfo;
 using meldanix.models.properties;
-using meldanix.models.preferences;
-using meldanix.models.utility;
 using meldanix.controllers.actions.utility;
 
 using asapi;

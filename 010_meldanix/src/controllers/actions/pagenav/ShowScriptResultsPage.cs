@@ -1,7 +1,7 @@
 using meldanix.helpers.Utilities;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.properties;
-using meldanix.models.properties.commandline;
+using appupdatercommon.utilities;
 using meldanix.models.script;
 using meldanix.views.pages.testing.scriptresult;
 using meldanix.views.pages.testing.scriptresult.carecenter;

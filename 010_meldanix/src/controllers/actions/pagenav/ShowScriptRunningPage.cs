@@ -19,7 +19,7 @@ using meldanix.views.pages.testing.scriptrunning;
 using meldanix.views.pages.testing.scriptrunning.carecenter;
 using meldanix.views.pages.testing.scriptrunning.lttlite;
 using meldanix.views.pages.testing.scriptrunning.windowed;
-using meldanix.models.properties.commandline;
+using appupdatercommon.utilities;
 using meldanix.models;
 
 namespace meldanix.controllers.actions.pagenav

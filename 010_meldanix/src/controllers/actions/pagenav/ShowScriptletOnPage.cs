@@ -1,8 +1,6 @@
 using meldanix.views.custom.controls.carecenter;
-using meldanix.views.pages.newsandinformationview;
 using meldanix.views.pages.testing;
 using meldanix.helpers.externalinterfaces;
-using meldanix.controllers.actions.events;
 using System.Windows.Forms;
 using System;
 using meldanix.views.pages.actionitemview;
@@ -11,10 +9,7 @@ using meldanix.views.pages.testing.scriptconfirmation.veldarex;
 using meldanix.models.scriptlet;
 using meldanix.views.pages.devicepage;
 using meldanix.views.pages.solutions;
-using meldanix.views.pages.supporttraining;
-using meldanix.views.pages.supporttraining.downloads;
 using meldanix.views.pages.diagnosticsandtools;
-using meldanix.views.pages.settings;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -1,28 +1,17 @@
 using System.Text;
-using meldanix.views.pages.systemprofiles;
-using libCSharpCommonCS;
-using libDataStoreCSharp;
 using asapi;
 using System.Windows.Forms;
 using meldanix.models.eventdatastore;
-using meldanix.models.eventdatastore.loggers;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
-using meldanix.views.pages.eventlog;
 using meldanix.models.datetime;
 using meldanix.models.profiler;
 using meldanix.views.pages.profiler;
 using meldanix.views.pages.actionitemview;
-using meldanix.views.pages.security;
-using meldanix.controllers.tasks.historyview;
-using meldanix.controllers.tasks.main;
-using meldanix.external.po;
 using meldanix.views.pages.systemhealth;
 using meldanix.views.pages;
-using Sisapi;
 using meldanix.views.pages.sysinfo;
 using meldanix.views.custom.controls.carecenter;
-using meldanix.helpers.sysinfo;
 
 namespace meldanix.controllers.actions.pagenav
 {

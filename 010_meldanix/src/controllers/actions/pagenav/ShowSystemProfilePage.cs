@@ -1,14 +1,9 @@
 using System.Text;
-using meldanix.views.pages.systemprofiles;
-using libCSharpCommonCS;
-using libDataStoreCSharp;
 using asapi;
 using System.Windows.Forms;
 using meldanix.models.eventdatastore;
-using meldanix.models.eventdatastore.loggers;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
-using meldanix.views.pages.eventlog;
 using meldanix.models.datetime;
 using meldanix.models.profiler;
 using meldanix.views.pages.profiler;

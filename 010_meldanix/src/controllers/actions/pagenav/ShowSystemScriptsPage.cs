@@ -1,18 +1,12 @@
 using System.Text;
-using libDataStoreCSharp;
 using meldanix.models.scriptlet;
-using libCSharpCommonCS;
 using asapi;
 using log4net;
 using System.Windows.Forms;
 using meldanix.views.pages.systemscripts;
 using meldanix.models.properties;
-using meldanix.models.scriptlet.forms;
-using meldanix.controllers.tasks.main;
 using meldanix.views;
 using meldanix.views.pages;
-using meldanix.cui.screens;
-using meldanix.tests.unittests;
 using meldanix.helpers.externalinterfaces;
 using meldanix.views.pages.systemscripts.touch;
 

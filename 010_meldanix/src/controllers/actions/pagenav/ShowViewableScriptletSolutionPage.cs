@@ -1,5 +1,3 @@
-using meldanix.views.pages.jobAidUrl;
-using libCSharpCommonCS;
 using System.Windows.Forms;
 using meldanix.models.scriptlet.views;
 using meldanix.views.pages.viewablescriptlets;

@@ -1,9 +1,6 @@
-using libCSharpCommonCS;
-using meldanix.tests.assetsshoulddl;
 using System.Windows.Forms;
 using meldanix.views.pages.profiler;
 using meldanix.models.profiler;
-using meldanix.views.pages.optimizer;
 using meldanix.views.pages.web;
 using meldanix.models.properties;
 using meldanix.views.custom.controls.carecenter;

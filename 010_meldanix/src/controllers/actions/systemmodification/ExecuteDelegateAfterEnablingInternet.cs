@@ -1,5 +1,4 @@
 using System;
-using meldanix.controllers.administration;
 using meldanix.views.windows.dialogs.carecenter;
 using meldanix.models.properties;
 using PelviMex.View.Wpf;

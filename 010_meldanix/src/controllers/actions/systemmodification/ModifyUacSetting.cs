@@ -1,16 +1,10 @@
 using System.Windows.Forms;
 using PelviMex;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.externalinterfaces.tonopah;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.customproperties;
-using meldanix.views.modules;
-using meldanix.views.modules.scriptlet.communication;
 
-using Win32;
-using meldanix.helpers.process;
-using meldanix.helpers.windows.uac;
 using Microsoft.Win32;
 
 namespace meldanix.controllers.actions.systemmodification

@@ -1,4 +1,3 @@
-using appupdatercommon.interfaces;
 using appupdatercommon.utilities;
 
 using meldanix.controllers;

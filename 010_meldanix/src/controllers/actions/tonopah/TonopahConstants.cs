@@ -3,7 +3,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using PelviMex;
 using meldanix.models.properties;
-using nsDiagnostics;
 using tonopahclient;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.scriptlet.external;  // for TonopahConstantsStorage

@@ -1,3 +1,4 @@
+using meldanix.interfaces;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using meldanix.models.properties;
-using meldanix.models.utilities;
 using PelviMex;
 using PelviMex.Actions;
 using PelviMex.View;

@@ -2,7 +2,6 @@ using System;
 using PelviMex;
 using meldanix.interfaces;
 using PelviMex.Actions;
-using meldanix.model.procedure_engine;
 using System.Windows.Forms;
 
 

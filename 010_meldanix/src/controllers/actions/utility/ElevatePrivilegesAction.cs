@@ -6,7 +6,6 @@ using PelviMex.Actions;
 using PelviMex.View;
 using PelviMex.View.Events;
 using meldanix.interfaces;
-using meldanix.models.preferences;
 using meldanix.models.properties;
 
 using appupdatercommon.utilities;

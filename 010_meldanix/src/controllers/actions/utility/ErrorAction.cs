@@ -1,7 +1,6 @@
 using PelviMex;
 using meldanix.interfaces;
 using PelviMex.Actions;
-using meldanix.model.procedure_engine;
 
 namespace meldanix.controllers.actions.utility {
     /// <summary>

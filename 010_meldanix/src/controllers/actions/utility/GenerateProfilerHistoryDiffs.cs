@@ -1,3 +1,4 @@
+using meldanix.interfaces;
 using System;
 
 namespace meldanix.controllers.actions.utility

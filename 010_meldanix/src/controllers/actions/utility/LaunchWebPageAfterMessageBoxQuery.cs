@@ -7,7 +7,6 @@ using meldanix.interfaces;
 using appupdatercommon.utilities;
 using System.Security;
 using meldanix.models.properties;
-using meldanix.models.branding;
 using meldanix.views.windows.dialogs;
 
 

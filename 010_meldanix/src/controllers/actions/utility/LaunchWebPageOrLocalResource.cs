@@ -1,5 +1,4 @@
 using System;
-using meldanix.controllers.actions.raw_action_proxy;
 using meldanix.interfaces;
 using meldanix.models.properties;
 using PelviMex;

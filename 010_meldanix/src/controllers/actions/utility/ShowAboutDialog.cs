@@ -1,4 +1,3 @@
-using libCSharpCommonCS;
 using meldanix.helpers.externalinterfaces;
 using meldanix.views.windows.about;
 using System.Windows.Forms;

@@ -1,17 +1,11 @@
-using libCSharpCommonCS;
 using meldanix.controllers.actions.pagenav;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.windows;
 using meldanix.models.datetime;
 using meldanix.models.eventdatastore;
-using meldanix.models.eventdatastore.loggers;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
 using meldanix.views.custom.controls.carecenter;
-using meldanix.views.pages.eventlog;
-using meldanix.views.pages.security;
 using meldanix.views.pages.systemhealth;
-using meldanix.views.pages.systemprofiles;
 using meldanix.views.windows.errorreportform;
 
 namespace meldanix.controllers.actions.utility

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
-using meldanix.helpers.menu;
 using meldanix.views.custom.utilities;
-using meldanix.views.pages.softwarediagnostics.gui;
 using meldanix.views.windows.help;
 using asapi;
 using PelviMex.SystemInformation;

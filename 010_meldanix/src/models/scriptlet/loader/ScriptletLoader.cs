@@ -81,6 +81,14 @@ namespace meldanix.models.scriptlet.loader
             Complete(category, onComplete);
         }
 
+        /// <summary>
+        /// A category is loaded within LoadCategory, so no callback is ever left waiting for it and
+        /// there is nothing to remove.
+        /// </summary>
+        public void UnregisterLoadCallback(Category category, OnCompleteDelegate onComplete)
+        {
+        }
+
         public bool IsCategoryComplete(Category category)
         {
             lock (categories_)

@@ -4,37 +4,41 @@ using meldanix.views.custom.controls;
 namespace meldanix.models.scriptlet.views
 {
     /// <summary>
-    /// A control showing one scriptlet in the given style through the given template.
+    /// A control showing the scriptlets handed to it in the given style through the given template.
     /// </summary>
     public class HtmlView : UserControl, ScriptletDisplayer
     {
-        private readonly DisplayStyle style_;
-        private readonly string pageName_;
-        private readonly string templateName_;
-        private readonly IWebBrowser browser_;
-        private string html_ = "";
-        protected string arguments_ = "";
+        private readonly ScriptletContainer container_;
 
         public HtmlView(DisplayStyle style, string pageName, string templateName)
         {
-            style_ = style;
-            pageName_ = pageName;
-            templateName_ = templateName;
-            browser_ = WebBrowserAdapaterFactory.CreateInstance();
-            browser_.Dock = DockStyle.Fill;
-            browser_.ObjectForScripting = new ComBridge(this);
-            Controls.Add(browser_.GetControl());
+            IWebBrowser browser = WebBrowserAdapaterFactory.CreateInstance();
+            browser.Dock = DockStyle.Fill;
+            container_ = new ScriptletContainer(pageName, templateName, style, true, browser);
+            Controls.Add(container_.WebBrowser);
+        }
+
+        /// <summary>
+        /// The arguments handed to the template with the scriptlets.
+        /// </summary>
+        protected string Arguments
+        {
+            set { container_.Arguments = value; }
         }
 
         public void DisplayScriptlet(ViewableScriptlet scriptlet)
         {
+            container_.DisplayScriptlet(scriptlet);
             scriptlet.SetView(this);
-            html_ = HtmlGenerator.Render(pageName_, templateName_, scriptlet.Scriptlet.Value("title"), scriptlet.Scriptlet.BodyHtml(style_), arguments_, "");
-            browser_.DocumentText = html_;
+        }
+
+        public void RemoveScriptlet(string name)
+        {
+            container_.RemoveScriptlet(name);
         }
 
         /// <summary>
-        /// The view keeps showing the scriptlet its page chose.
+        /// The view keeps showing the scriptlets its page chose.
         /// </summary>
         public void ScriptletTriggerValueChanged(object scriptlet, bool newValue)
         {
@@ -42,7 +46,7 @@ namespace meldanix.models.scriptlet.views
 
         public string GetWebPageContentsForDebugging()
         {
-            return html_;
+            return container_.GetWebPageContentsForDebugging();
         }
     }
 }

@@ -111,20 +111,41 @@ namespace meldanix.models.scriptlet.views
             return html_;
         }
 
+        internal string Arguments { get; set; }
+
+        internal void RemoveScriptlet(string name)
+        {
+            lock (shown_)
+            {
+                shown_.RemoveAll(s => s.Key.Name == name);
+            }
+            Render();
+        }
+
         private void Show(ViewableScriptlet scriptlet, DisplayStyle style)
         {
             scriptlet.SetView(this);
-            StringBuilder body = new StringBuilder();
             lock (shown_)
             {
                 shown_.RemoveAll(s => s.Key.Name == scriptlet.Name);
                 shown_.Add(new KeyValuePair<ViewableScriptlet, DisplayStyle>(scriptlet, style));
+            }
+            Render();
+        }
+
+        private void Render()
+        {
+            StringBuilder body = new StringBuilder();
+            string title = "";
+            lock (shown_)
+            {
                 foreach (KeyValuePair<ViewableScriptlet, DisplayStyle> shown in shown_)
                 {
                     body.Append("<div class=\"scriptlet\" id=\"" + shown.Key.Name + "\">" + shown.Key.Scriptlet.BodyHtml(shown.Value) + "</div>");
+                    title = shown.Key.Scriptlet.Value("title");
                 }
             }
-            html_ = HtmlGenerator.Render(name_, templateName_, scriptlet.Scriptlet.Value("title"), body.ToString(), "", queue_.GetJavaScriptToExecute());
+            html_ = HtmlGenerator.Render(name_, templateName_, title, body.ToString(), Arguments ?? "", queue_.GetJavaScriptToExecute());
             browser_.DocumentText = html_;
         }
     }

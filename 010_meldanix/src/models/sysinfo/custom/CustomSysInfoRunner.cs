@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Xml;
 
-using PCDCSharpCommon;
 
 using meldanix.controllers;
 using meldanix.interfaces;

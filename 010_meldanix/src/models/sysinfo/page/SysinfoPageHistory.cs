@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.models.datetime;
 using meldanix.models.eventdatastore;
 using meldanix.models.properties;

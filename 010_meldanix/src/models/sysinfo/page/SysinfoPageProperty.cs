@@ -8,7 +8,6 @@ using meldanix.interfaces;
 using meldanix.models.properties;
 using asapi;
 using meldanix.models.sysinfo.page.items;
-using meldanix.models.asset;
 
 namespace meldanix.models.sysinfo.page {
     /// <summary>

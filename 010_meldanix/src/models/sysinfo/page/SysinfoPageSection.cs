@@ -7,7 +7,6 @@ using asapi;
 using meldanix.models.properties;
 using meldanix.models.sysinfo.page.items;
 using meldanix.interfaces;
-using meldanix.models.asset;
 
 namespace meldanix.models.sysinfo.page {
     /// <summary>

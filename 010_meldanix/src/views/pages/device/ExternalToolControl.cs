@@ -14,7 +14,7 @@ using meldanix.models.properties;
 
 
 
-using WiseDevice = Device;
+using WiseDevice = asapi.Device;
 
 namespace meldanix.views.pages.device
 {

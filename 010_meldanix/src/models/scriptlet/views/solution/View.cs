@@ -14,7 +14,7 @@ namespace meldanix.models.scriptlet.views.solution
         public View(ViewableScriptlet scriptlet, string pageName, string templateName, string arguments)
             : this(pageName, templateName)
         {
-            arguments_ = arguments;
+            Arguments = arguments;
             DisplayScriptlet(scriptlet);
         }
     }

@@ -224,7 +224,7 @@ namespace meldanix.views.pages.testing.scriptresult
             return true;
         }
 
-        public bool OnEvent(string Event, string Message, DateTime Timestamp, uint passNumber, asapi.TestResult passTestResult, UIEventType UIEventType)
+        public bool OnEvent(string Event, string Message, System.DateTime Timestamp, uint passNumber, asapi.TestResult passTestResult, UIEventType UIEventType)
         {
             bool writePassHeader = false;
             // A pass header goes before the first event of each pass, marked by either a started

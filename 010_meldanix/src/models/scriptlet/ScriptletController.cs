@@ -2,7 +2,7 @@ using System.Xml;
 using meldanix.controllers;
 using meldanix.models.scriptlet.actions;
 
-namespace meldanix.models.scriptlet.controller
+namespace meldanix.models.scriptlet
 {
     /// <summary>
     /// What a view showing a scriptlet works through: the scriptlet's values, its view, the urls

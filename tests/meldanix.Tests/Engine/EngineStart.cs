@@ -1,0 +1,42 @@
+using System.IO;
+using meldanix.controllers;
+
+namespace meldanix.Tests.Engine
+{
+    /// <summary>
+    /// Builds the program's objects as MainController.Start does after its licence check (which always
+    /// fails), with a two-device machine description given as the cached sysinfo to load.
+    /// </summary>
+    internal static class EngineStart
+    {
+        public const string DiskGuid = "{E0000000-0000-4000-8000-000000000002}";
+
+        public static readonly string Description = Path.Combine(Path.GetTempPath(), "engine-tests-machine.xml");
+
+        private static bool started;
+
+        public static MainController BehindLicenceCheck()
+        {
+            MainController c = MainController.Instance;
+            if (started)
+            {
+                return c;
+            }
+            started = true;
+            File.WriteAllText(Description,
+                "<machine><device guid='{E0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" +
+                "<property key='SystemName' name='System name'>TESTPC</property>" +
+                "<device guid='" + DiskGuid + "' name='Test disk' type='HardDrive'>" +
+                "<property key='Partitions' name='Partitions' type='table'><row header='true'><cell>Drive</cell></row><row><cell>C:</cell></row></property>" +
+                "<test key='DiskQuick' name='Disk quick test' result='PASS' steps='1'/>" +
+                "<test key='DiskSmart' name='Disk SMART check' result='FAIL' errorCode='17' steps='1'/>" +
+                "</device></device></machine>");
+            typeof(MainController).GetProperty("StopWatchLogger").SetValue(c, new StopWatchLogger());
+            c.InitializeCommandLine(new[] { "-loadcachedsysinfo", Description });
+            c.InitializeActionsAndViews();
+            c.InitializeCore();
+            c.InitializeManagers();
+            return c;
+        }
+    }
+}
