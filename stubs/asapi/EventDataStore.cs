@@ -303,6 +303,18 @@ namespace asapi
             }
         }
 
+        /// <summary>An alert is recorded when it is first raised, not again at each enumeration.</summary>
+        internal static void RecordAlert(AlertLog log)
+        {
+            lock (FileLock)
+            {
+                if (!Read().Elements("alert").Any(e => (string)e.Attribute("key") == log.key() && (string)e.Attribute("message") == log.message()))
+                {
+                    Record(log);
+                }
+            }
+        }
+
         private static IEnumerable<XElement> Query(string kind, DateTime from, DateTime to)
         {
             lock (FileLock)

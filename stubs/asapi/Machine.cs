@@ -64,12 +64,24 @@ namespace asapi
         public static void Load(string path, DeviceCapability only)
         {
             System.DateTime start = System.DateTime.Now;
-            string xml = File.ReadAllText(SwigHandles.LocalPath(path));
-            XElement root = XElement.Parse(xml);
+            string module = Path.GetFileName(path), xml;
+            XElement root;
             var devices = new List<Device>();
-            foreach (XElement d in root.Elements("device"))
+            try
             {
-                Device.Read(d, null, devices);
+                xml = File.ReadAllText(SwigHandles.LocalPath(path));
+                root = XElement.Parse(xml);
+                foreach (XElement d in root.Elements("device"))
+                {
+                    Device.Read(d, null, devices);
+                }
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is System.Xml.XmlException || e is FormatException || e is ArgumentException)
+            {
+                Close();
+                Notify(o => o.handleDeviceEnumerationFailed(module, e.Message, (System.DateTime.Now - start).TotalSeconds));
+                Notify(o => o.handleEnumerationComplete(false));
+                return;
             }
             if (only != null && !only.isCapable(DeviceCapability.ALL()))
             {
@@ -93,12 +105,12 @@ namespace asapi
                     Notify(o => o.handleNewProperty(d, p));
                 }
             }
-            Notify(o => o.handleDeviceEnumerationCompleted("devices", (uint)devices.Count, seconds));
-            Notify(o => o.handleTestEnumerationCompleted("tests", (uint)devices.Sum(d => d.Tests.Count), seconds));
+            Notify(o => o.handleDeviceEnumerationCompleted(module, (uint)devices.Count, seconds));
+            Notify(o => o.handleTestEnumerationCompleted(module, (uint)devices.Sum(d => d.Tests.Count), seconds));
             foreach (Alert a in alerts)
             {
                 Notify(o => o.handleAlert(a));
-                EventDataStore.Record(new AlertLog(a));
+                EventDataStore.RecordAlert(new AlertLog(a));
             }
             Notify(o => o.handleEnumerationComplete(true));
         }

@@ -75,10 +75,10 @@ namespace asapi
 
         public string stringValue() { return toString(); }
 
-        /// <summary>The text of "TestResult.N" in the strings database, else the result's name.</summary>
+        /// <summary>The text of "TestResult.N" in the engine's strings (module asapi), else the result's name.</summary>
         public string localizedName()
         {
-            string s = Resource.getString("cui", "TestResult." + ((int)value).ToString(CultureInfo.InvariantCulture));
+            string s = Resource.getString("asapi", "TestResult." + ((int)value).ToString(CultureInfo.InvariantCulture));
             return string.IsNullOrEmpty(s) || s.StartsWith("TestResult.") ? toString() : s;
         }
 
