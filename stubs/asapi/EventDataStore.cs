@@ -126,10 +126,11 @@ namespace asapi
             E = e;
         }
 
+        /// <summary>A run is a scheduled one when the program was started as the scheduled task.</summary>
         internal ScriptLog(Script script)
         {
             E = new XElement("script", new XAttribute("name", script.name()), new XAttribute("description", script.description()),
-                new XAttribute("result", script.Result.toString()), new XAttribute("runType", script.Scheduled ? "Scheduled" : "Manual"),
+                new XAttribute("result", script.Result.toString()), new XAttribute("runType", Environment.GetCommandLineArgs().Contains("-scheduled-task") ? "Scheduled" : "Manual"),
                 new XAttribute("time", script.Began.getUnixTimeStamp()),
                 script.Specs.Where(s => s.Run != null).SelectMany(s => s.Run.Runs).Select(TestRunLog.Write));
         }

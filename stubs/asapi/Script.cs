@@ -38,7 +38,7 @@ namespace asapi
         internal static TestResult Parse(string name)
         {
             TestResult_ENUM e;
-            return new TestResult(Enum.TryParse((name ?? "UNKNOWNERROR") + "_VAL", true, out e) ? e : TestResult_ENUM.UNKNOWNERROR_VAL);
+            return new TestResult(Enum.TryParse((name ?? "UNKNOWNERROR").Replace(" ", string.Empty) + "_VAL", true, out e) ? e : TestResult_ENUM.UNKNOWNERROR_VAL);
         }
 
         internal static HandleRef getCPtr(TestResult obj)
@@ -67,10 +67,12 @@ namespace asapi
         public bool operatorEquals(TestResult rhs) { return rhs != null && rhs.value == value; }
         public bool operatorNotEquals(TestResult rhs) { return !operatorEquals(rhs); }
 
+        /// <summary>The result's name, with its words apart ("USER ABORTED").</summary>
         public string toString()
         {
             string s = value.ToString();
-            return s.Substring(0, s.Length - 4);
+            return s.Substring(0, s.Length - 4).Replace("USER", "USER ").Replace("CANNOT", "CANNOT ").Replace("TESTING", "TESTING ").Replace("INPROGRESS", "IN PROGRESS")
+                .Replace("TESTNOT", "TEST NOT ").Replace("UNKNOWN", "UNKNOWN ");
         }
 
         public string stringValue() { return toString(); }
@@ -336,7 +338,6 @@ namespace asapi
         internal DateTime Began = new DateTime();
         internal TestResult Result = TestResult.TESTNOTSTARTED();
         internal uint PercentDone;
-        internal bool Scheduled;
         internal readonly List<ScriptObserver> ScriptObservers = new List<ScriptObserver>();
         internal readonly List<TestRunObserver> RunObservers = new List<TestRunObserver>();
         internal bool PromptingDisabled;

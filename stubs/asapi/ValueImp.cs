@@ -237,7 +237,7 @@ namespace asapi
             Set.UnionWith(caps);
         }
 
-        /// <summary>Reads names such as "HardDrive" or "HardDrive|SMART" (also with ',' or ';').</summary>
+        /// <summary>Reads names such as "HardDrive" or "HardDrive|SMART" (also with ',' or ';'); unknown or no names give INVALID.</summary>
         public static CapabilityImp Parse(string text, bool caseMatters)
         {
             var caps = new List<DeviceCapability.DeviceCapability_ENUM>();
@@ -246,7 +246,7 @@ namespace asapi
                 DeviceCapability.DeviceCapability_ENUM e;
                 caps.Add(Enum.TryParse(name + "_VAL", !caseMatters, out e) ? e : DeviceCapability.DeviceCapability_ENUM.INVALID_VAL);
             }
-            return new CapabilityImp(caps);
+            return new CapabilityImp(caps.Count > 0 ? caps : new List<DeviceCapability.DeviceCapability_ENUM> { DeviceCapability.DeviceCapability_ENUM.INVALID_VAL });
         }
 
         public IEnumerable<DeviceCapability.DeviceCapability_ENUM> Primitives

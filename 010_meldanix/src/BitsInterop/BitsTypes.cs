@@ -74,3 +74,22 @@ namespace PelviMex.Internet
         void OnDownloadError();
     }
 }
+
+namespace BitsInterop
+{
+    /// <summary>
+    /// The BITS service's manager as created with new (coclass BackgroundCopyManager).
+    /// </summary>
+    [ComImport]
+    [Guid("5CE34C0D-0DC9-4C1F-897C-DAA1B78CEE7C")]
+    [CoClass(typeof(BackgroundCopyManagerClass))]
+    internal interface BackgroundCopyManager : IBackgroundCopyManager
+    {
+    }
+
+    [ComImport]
+    [Guid("4991D34B-80A1-4291-83B6-3328366B9097")]
+    internal class BackgroundCopyManagerClass
+    {
+    }
+}

@@ -62,3 +62,37 @@ namespace PelviMex
         void Update(ExecuteOperationDelegate onComplete);
     }
 }
+
+namespace PelviMex
+{
+    /// <summary>
+    /// Told whether an action succeeded.
+    /// </summary>
+    public delegate void ActionResultDelegate(bool success);
+
+    /// <summary>
+    /// Whether a script runs.
+    /// </summary>
+    public enum ScriptManagerState
+    {
+        SCRIPT_NOT_RUNNING,
+        SCRIPT_RUNNING,
+        SCRIPT_ABORTING
+    }
+
+    /// <summary>
+    /// Runs and aborts the engine's scripts.
+    /// </summary>
+    public interface IScriptManager
+    {
+        ScriptManagerState State { get; }
+
+        object CurrentScript { get; }
+
+        bool RunScript(object script);
+
+        void AbortCurrentScript();
+
+        event ExecuteOperationDelegate OnStateChanged;
+    }
+}

@@ -2,7 +2,6 @@ using meldanix.controllers.actions;
 using System;
 using PelviMex.Actions;
 using PelviMex.View;
-using PelviMex.View.Controller;
 using meldanix.controllers.actions.utility;
 using meldanix.interfaces;
 using meldanix.models.properties;

@@ -23,6 +23,7 @@ using meldanix.models.initialization;
 using meldanix.models.taskscheduler;
 using meldanix.models.properties;
 using meldanix.models.script;
+using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.loader;
 using meldanix.tonopah;
 using meldanix.views;
@@ -74,7 +75,7 @@ namespace meldanix.controllers
 
         public ActionManager ActionManager { get; private set; }
         public ActionRegistry ActionRegistry { get; private set; }
-        public IViewController ViewController { get; set; }
+        public ViewController ViewController { get; private set; }
         public CommandLineManager CommandLineManager { get; private set; }
         public CustomizationManager CustomizationManager { get; private set; }
         public IEnumerationManager EnumerationManager { get; private set; }
@@ -182,7 +183,7 @@ namespace meldanix.controllers
 
         public void BeginInvoke(AsyncInvokeDelegate method, object[] args)
         {
-            ((view.ViewController)ViewController).BeginInvoke(method, args);
+            ViewController.BeginInvoke(method, args);
         }
 
         public void QueueAsynchronousProcess(ExecuteOperationDelegate eod)
@@ -278,6 +279,19 @@ namespace meldanix.controllers
             }
         }
 
+        /// <summary>
+        /// Loads the scriptlet categories the program ships, then tells those waiting for all of
+        /// them.
+        /// </summary>
+        public void LoadAllScriptlets()
+        {
+            foreach (Category category in new[] { Category.Information, Category.HealthActionItem, Category.SecurityActionItem, Category.Diagnostics, Category.NewsAndInformation })
+            {
+                ScriptletLoader.LoadCategory(category, null);
+            }
+            FireAllScriptletsFinishedLoading();
+        }
+
         private void FireAllScriptletsFinishedLoading()
         {
             List<AllScriptletsFinishedLoadingEvent> handlers;
@@ -313,13 +327,13 @@ namespace meldanix.controllers
             {
                 UtilSingleInstanceApplication.CloseAllRunningInstances();
             }
+            InitializeActionsAndViews();
+            InitializeCore();
+            ConnectToEngine();
             if (!EnforceSingleInstance())
             {
                 Environment.Exit((int)MeldanixExitCode.EXIT_FAILURE);
             }
-            InitializeActionsAndViews();
-            InitializeCore();
-            ConnectToEngine();
 
             HandleRunAndExitOptions();
             InitializeManagers();
@@ -384,7 +398,7 @@ namespace meldanix.controllers
         {
             ActionManager = new ActionManager();
             ActionRegistry = new ActionRegistry();
-            ViewController = new view.ViewController(new ActionFactory());
+            ViewController = new ViewController(new ActionFactory());
             EnumerationManager = new EnumerationManagerStandIn();
             InitializationManager = new InitializationManager();
             StopWatchLogger.AddTimeMark("Action manager and view controller created");
@@ -416,15 +430,10 @@ namespace meldanix.controllers
         /// </summary>
         public void HandleRunAndExitOptions()
         {
-            if (CommandLineManager.HasGivenOption("get"))
+            string answer = HandleSimpleRequest();
+            if (answer != null)
             {
-                Console.Out.Write(SimpleRequestHandler.GetValue(CommandLineManager.GetGivenOptionFromString("get").Argument));
-                Environment.Exit((int)MeldanixExitCode.EXIT_SUCCESS);
-            }
-            if (CommandLineManager.HasGivenOption("configuresetting"))
-            {
-                string value = CommandLineManager.HasGivenOption("value") ? CommandLineManager.GetGivenOptionFromString("value").Argument : null;
-                Console.Out.Write(SimpleRequestHandler.ConfigureSetting(Core, CommandLineManager.GetGivenOptionFromString("configuresetting").Argument, value));
+                Console.Out.Write(answer);
                 Environment.Exit((int)MeldanixExitCode.EXIT_SUCCESS);
             }
             if (CommandLineManager.HasGivenOption("answerfilepath"))
@@ -454,6 +463,24 @@ namespace meldanix.controllers
                 object nothing = null;
                 nothing.ToString();
             }
+        }
+
+        /// <summary>
+        /// The answer to -get (a setting's value) or -configuresetting with -value (the result of
+        /// changing it); null when neither was given.
+        /// </summary>
+        public string HandleSimpleRequest()
+        {
+            if (CommandLineManager.HasGivenOption("get"))
+            {
+                return SimpleRequestHandler.GetValue(CommandLineManager.GetGivenOptionFromString("get").Argument);
+            }
+            if (CommandLineManager.HasGivenOption("configuresetting"))
+            {
+                string value = CommandLineManager.HasGivenOption("value") ? CommandLineManager.GetGivenOptionFromString("value").Argument : null;
+                return SimpleRequestHandler.ConfigureSetting(Core, CommandLineManager.GetGivenOptionFromString("configuresetting").Argument, value);
+            }
+            return null;
         }
 
         /// <summary>
@@ -560,6 +587,8 @@ namespace meldanix.controllers
         /// </summary>
         public void LaunchUI()
         {
+            // The splash follows the real enumeration manager's progress.
+            PreEnumerate();
             SplashScreen.ShowForm();
             CreateUI();
             ShowStartPage();
@@ -628,6 +657,7 @@ namespace meldanix.controllers
                 return;
             }
             deferredStarted = true;
+            EnumerationManager.OnEnumerationFinished += delegate(object source, EnumerationFinishedEventArgs args) { LoadAllScriptlets(); };
             ActionManager.ExecuteAsBackgroundWork(new EnumerateHardwareAction(false, false));
             TonopahController.Start();
             AddOnDownloadManager.Start();

@@ -1,4 +1,5 @@
 using PelviMex.GAPI;
+using meldanix.interfaces;
 
 namespace meldanix.controllers
 {

@@ -351,7 +351,7 @@ namespace meldanix.controllers
       // the check anyway.
       if (!MainController.Instance.Core.Internet.Access.IsConnected & showDialogOnNoUpdates)
       {
-        MainController.Instance.ViewController.ShowMessageBox(Localization.GetString("update.internet.required.message"), Localization.GetString("update.internet.required.caption"), MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.Exclamation, MELDANIXMessageBoxType.OneButton);
+        MainController.Instance.ViewController.ShowMessageBox(Localization.GetString("update.internet.required.message"), Localization.GetString("update.internet.required.caption"), MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.WARNING, MELDANIXMessageBoxType.CONFIRM);
         return;
       }
       string clSwitch = "-c " + Version.GetMajorMinorBuildIDRevisionNumberOnly();
@@ -373,7 +373,7 @@ namespace meldanix.controllers
       }
       else if (showDialogOnNoUpdates)
       {
-        MainController.Instance.ViewController.ShowMessageBox(Localization.GetString("no.update.found"), Localization.GetString("check.update"), MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.Exclamation, MELDANIXMessageBoxType.OneButton);
+        MainController.Instance.ViewController.ShowMessageBox(Localization.GetString("no.update.found"), Localization.GetString("check.update"), MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.WARNING, MELDANIXMessageBoxType.CONFIRM);
       }
     }
 

@@ -16,5 +16,13 @@ namespace meldanix.interfaces
       IAction CreateLaunchWebPage(string url, bool suppressDialogs);
 
       IAction CreateRebootComputer();
+
+      IAction CreateShowAboutDialog();
+
+      IAction CreateShowPrivacyDialog(bool enableInternetAccess);
+
+      IAction CreateShowScriptlet(meldanix.models.scriptlet.Category category, string scriptletName);
+
+      IAction CreateExecuteScriptletUrl(string url);
    }
 }

@@ -41,12 +41,12 @@ namespace meldanix.interfaces
 
         PelviMex.View.MELDANIXMessageBoxReturn ShowMessageBox(string message);
         /// <summary>
-        /// By default this shows an OK button with the ObnoLix look as a User message box.
+        /// By default this shows an OK button with the plain look as a confirmation message box.
         /// </summary>
         PelviMex.View.MELDANIXMessageBoxReturn ShowMessageBox(string message, string title,
-            PelviMex.View.MELDANIXMessageBoxOption option = MELDANIXMessageBoxOption.MessageBoxOK,
-            PelviMex.View.MELDANIXMessageBoxLook look = MELDANIXMessageBoxLook.ObnoLix,
-            PelviMex.View.MELDANIXMessageBoxType type = MELDANIXMessageBoxType.User);
+            PelviMex.View.MELDANIXMessageBoxOption option = MELDANIXMessageBoxOption.OK,
+            PelviMex.View.MELDANIXMessageBoxLook look = MELDANIXMessageBoxLook.PLAIN,
+            PelviMex.View.MELDANIXMessageBoxType type = MELDANIXMessageBoxType.CONFIRM);
 
         void CreateUI();
 

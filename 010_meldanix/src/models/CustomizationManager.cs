@@ -1,6 +1,5 @@
 using System.Security.Principal;
 using asapi;
-using meldanix.native;
 
 namespace meldanix.models
 {

@@ -12,7 +12,6 @@ using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.Utilities.Ui.Presentation;
 using Text = PelviMex.AddOn.Text;
 using AddOnText = PelviMex.Utilities.AddOn.Text;
-using PelviMex.Utilities.Ui.Presentation.Framework.Get;
 
 namespace PelviMex.AddOns.Categories.Diagnostics
 {

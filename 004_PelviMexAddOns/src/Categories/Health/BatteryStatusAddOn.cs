@@ -196,7 +196,7 @@ namespace PelviMex.AddOns.Categories.Health
             // The test setting forces the return button onto the panel for the primary battery, or
             // the secondary if there is no primary. If neither slot resolves, CreateRunRMADialog
             // receives null and yields an error action.
-            if (Configuration.GetSettingAsBoolean("test.rma.button") && GetBatteryCount() > 0)
+            if (Utilities.Configuration.GetSettingAsBoolean("test.rma.button") && GetBatteryCount() > 0)
             {
                 BatteryInfo battery = GetBatteryInfo(true);
                 if (battery == null)
@@ -256,7 +256,7 @@ namespace PelviMex.AddOns.Categories.Health
         /// </summary>
         public override bool SetHost(IHost host)
         {
-            if (GetBatteryCount() == 0 && !Configuration.ForceShow)
+            if (GetBatteryCount() == 0 && !Utilities.Configuration.ForceShow)
                 return false;
 
             return base.SetHost(host);

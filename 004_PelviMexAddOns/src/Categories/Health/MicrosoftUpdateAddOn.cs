@@ -10,6 +10,7 @@ using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;
 using PelviMex.Utilities.AddOn.Text;
 using PelviMex.Utilities.SystemInformation;
+using PelviMex.Utilities.SystemInformation.OperatingSystem;
 using PelviMex.View;
 using Button = PelviMex.Utilities.AddOn.Navigation.Button;
 

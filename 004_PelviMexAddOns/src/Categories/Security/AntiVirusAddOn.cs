@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using PelviMex.AddOn;
+using PelviMex.AddOn.Text;
 using PelviMex.AddOns.Templates.ActionItem;
 using PelviMex.SystemInformation;
 using PelviMex.Utilities;
@@ -196,7 +197,7 @@ namespace PelviMex.AddOns.Categories.Security
       var configString = Core.Instance.Configuration.GetAlternateSetting("pcdrsysinfosoftware", "EnumerateSecurityInfo.value");
       // The check is skipped when the setting is anything other than "true" (in any letter case)
       // and ForceShow is off. Returning false keeps the add-on out of the host.
-      if (configString.ToLower() != "true" && !Configuration.ForceShow)
+      if (configString.ToLower() != "true" && !Utilities.Configuration.ForceShow)
       {
         return false;
       }

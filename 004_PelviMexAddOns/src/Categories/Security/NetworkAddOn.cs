@@ -13,6 +13,7 @@ using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.SystemInformation;
 using PelviMex.Utilities.SystemInformation.OperatingSystem;
 using Paragraph = PelviMex.Utilities.AddOn.Text.Paragraph;
+using TextBlock = PelviMex.Utilities.AddOn.Text.TextBlock;
 using Application = System.Windows.Forms.Application;
 
 
@@ -49,7 +50,7 @@ namespace PelviMex.AddOns.Categories.Security
             bool retVal = false;
 
             // ForceShow overrides the desktop check, so the panel can still be shown on a desktop.
-            if (DeviceDetails.IsDesktop && !Configuration.ForceShow)
+            if (DeviceDetails.IsDesktop && !Utilities.Configuration.ForceShow)
             {
                 return false;
             }

@@ -9,6 +9,7 @@ using PelviMex.Utilities;
 using PelviMex.Utilities.AddOn;
 using PelviMex.Utilities.AddOn.Navigation;
 using Paragraph = PelviMex.Utilities.AddOn.Text.Paragraph;
+using TextBlock = PelviMex.Utilities.AddOn.Text.TextBlock;
 using Application = System.Windows.Forms.Application;
 
 namespace PelviMex.AddOns.Categories.Security
@@ -42,7 +43,7 @@ namespace PelviMex.AddOns.Categories.Security
             bool retVal = false;
             string securityInfo = Core.Instance.Configuration.GetAlternateSetting("pcdrsysinfosoftware", "EnumerateSecurityInfo.value");
 
-            if (securityInfo.ToLower() != "true" && !Configuration.ForceShow)
+            if (securityInfo.ToLower() != "true" && !Utilities.Configuration.ForceShow)
             {
                 return false;
             }

@@ -76,7 +76,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 		{
 			base.SetHost (host);
 
-			if (Configuration.ForceShow) return true;
+			if (Utilities.Configuration.ForceShow) return true;
 			
 			if ( File.Exists(ActivationAppPathOffice2010()))
 			{

@@ -23,7 +23,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Accessories
 		public override bool SetHost (IHost host)
 		{
 			// Only English is supported unless the panel is forced to show.
-			if (host.Core.Localization.Language != "en" && !Configuration.ForceShow)
+			if (host.Core.Localization.Language != "en" && !Utilities.Configuration.ForceShow)
 			{
 				return false;
 			}

@@ -8,6 +8,7 @@ using PelviMex.Utilities.AddOn.Navigation;
 using PelviMex.Utilities.AddOn.Text;
 using Core = PelviMex.Core;
 using Color = PelviMex.View.Color;
+using Button = PelviMex.Utilities.AddOn.Navigation.Button;
 using SoftwareUpdate = PelviMex.Utilities.SystemInformation.OperatingSystem.MicrosoftUpdate;
 
 namespace PelviMex.AddOns.Jaldalix.Categories.Health

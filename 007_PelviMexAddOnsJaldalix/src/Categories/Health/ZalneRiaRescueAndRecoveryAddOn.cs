@@ -14,6 +14,8 @@ using PelviMex.View;
 
 namespace PelviMex.AddOns.Jaldalix.Categories.Health
 {
+    using SystemInformation = PelviMex.Utilities.SystemInformation;
+
     [Singleton]
 	[ProxyRequirements(false)]
 	[LogicalCategories(typeof(LogicalCategory<HealthCategoryType>))]

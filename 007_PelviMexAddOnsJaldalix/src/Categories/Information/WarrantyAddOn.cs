@@ -7,6 +7,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Information
     using PelviMex.Utilities;
     using PelviMex.Utilities.AddOn;
     using PelviMex.Utilities.AddOn.Navigation;
+    using PelviMex.Utilities.AddOn.Text;
     using Win32 = Microsoft.Win32;
 
     /// <summary>
@@ -169,7 +170,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Information
                 // update action calls back into the same redraw path that property updates use.
                 liveLinks.Add(new PelviMex.Utilities.AddOn.Navigation.Button(GetFormatedEnglishString("WarrantyStatus.text.updatebutton")) { 
                     Label = GetLocalizedString("WarrantyStatus.text.updatebutton"), 
-                    Action = Core.Instance.ActionFactory.CreateUpdateEvritraWarrantyInfoAction(new SystemInformation.PropertyUpdateDelegate(UpdateTemplateAndCallRedrawDelegates)) });
+                    Action = Core.Instance.ActionFactory.CreateUpdateEvritraWarrantyInfoAction(new ExecuteOperationDelegate(UpdateTemplateAndCallRedrawDelegates)) });
             }
 
             templateData.NavigationLinks = GetModifiedNavigationLinksAndUpdateStatus(

@@ -7,6 +7,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Security
     using PelviMex.Utilities.AddOn;
     using PelviMex.View;
     using PelviMex.Utilities.AddOn.Navigation;
+    using PelviMex.Utilities.AddOn.Text;
     using PelviMex.Utilities.SystemInformation.OperatingSystem;
     using System.IO;
 

@@ -75,7 +75,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Security
 		{
 			// The reader check is skipped when ForceShow is true, so the item appears even on
 			// machines without a reader.
-			if (Configuration.ForceShow == false && !this.HasReader())
+			if (Utilities.Configuration.ForceShow == false && !this.HasReader())
 			{
 				return false;
 			}
@@ -237,7 +237,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Security
 			navigationLinks.Add(new Button(GetFormatedEnglishString("FingerprintReader.refresh.information"))
 			                  	{
 			                  		Label = GetLocalizedString("FingerprintReader.refresh.information"),
-			                  		Action = Core.Instance.ActionFactory.CreateRequestFingerprintInfoUpdate(update)
+			                  		Action = Core.Instance.ActionFactory.CreateRequestFingerprintInfoUpdate(new ExecuteOperationDelegate(update))
 			                  	});
 			
 			templateData.NavigationLinks = new List<IViewNavigationLink[]>()

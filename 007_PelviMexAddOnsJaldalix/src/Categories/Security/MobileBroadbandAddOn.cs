@@ -43,7 +43,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Security
 
 		public override bool SetHost(AddOn.IHost host)
 		{
-			if (!HasWWANCard() && Configuration.ForceShow == false)
+			if (!HasWWANCard() && Utilities.Configuration.ForceShow == false)
 			{
 				return false;
 			}

@@ -29,7 +29,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Value
 		{
 			// Hidden when the host language is "ru", unless ForceShow is set; the comparison is
 			// exact, so a regional code such as "ru-RU" does not match.
-			if (host.Core.Localization.Language == "ru" && Configuration.ForceShow == false)
+			if (host.Core.Localization.Language == "ru" && Utilities.Configuration.ForceShow == false)
 			{
 				return false;
 			}

@@ -93,11 +93,13 @@ namespace PelviMex.AddOn
     }
 
     /// <summary>
-    /// What the loader hands each add-on: the add-on as the rest of the program sees it.
+    /// What the loader hands each add-on: the add-on as the rest of the program sees it, and the core.
     /// </summary>
     public interface IHost
     {
         ITypeProvider InstanceExternal { get; }
+
+        ICore Core { get; }
     }
 
     public interface IView
@@ -328,5 +330,51 @@ namespace PelviMex
         bool IsIgnored { get; set; }
 
         IEnumerable<ITypeProvider> GetLoadedAndSubscribeToNotLoadedAddons(AddOnLoadedEventHandler addOnLoadedHandler);
+    }
+}
+
+namespace PelviMex.AddOn
+{
+    /// <summary>
+    /// An add-on's view as a UI element the program's pages can show.
+    /// </summary>
+    public interface IViewElement
+    {
+        object UIElement { get; }
+    }
+
+    /// <summary>
+    /// A view that shows one of several items, chosen by its index.
+    /// </summary>
+    public interface IIndexed<TIndex>
+    {
+        TIndex CurrentIndex { get; set; }
+    }
+}
+
+namespace PelviMex.Jaldalix
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// An add-on that groups child add-ons.
+    /// </summary>
+    public interface IParent<TChild>
+    {
+        IEnumerable<TChild> Children { get; }
+
+        event EventHandler ChildrenChanged;
+    }
+}
+
+namespace PelviMex.AddOn
+{
+    /// <summary>
+    /// A container of the presentation (WPF) framework, which shows an add-on's own control.
+    /// </summary>
+    public interface IViewContainerPresentation : IViewContainer
+    {
+        void SetContentControl(object content);
     }
 }

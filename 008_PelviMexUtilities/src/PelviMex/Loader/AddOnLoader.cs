@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using PelviMex.AddOn;
+using PelviMex.Utilities;
 
 namespace PelviMex.Loader
 {
@@ -108,21 +109,22 @@ namespace PelviMex.Loader
 
         private void LoadAddOn(Type type)
         {
-            object instance;
+            AddOnHost host;
+            ISingleton singleton;
             try
             {
-                instance = Activator.CreateInstance(type, true);
+                host = new AddOnHost(Activator.CreateInstance(type, true));
+                singleton = host.Instance as ISingleton;
+                // An add-on that refuses its host (nothing for it on this machine) stays out.
+                if (singleton != null && !singleton.SetHost(host))
+                {
+                    return;
+                }
             }
             catch (Exception e)
             {
-                Core.Instance.GetLogger(typeof(AddOnLoader)).Error("Add-on " + type.FullName + " could not be created", e);
+                Core.Instance.GetLogger(typeof(AddOnLoader)).Error("Add-on " + type.FullName + " could not be loaded", e);
                 return;
-            }
-            AddOnHost host = new AddOnHost(instance);
-            ISingleton singleton = instance as ISingleton;
-            if (singleton != null)
-            {
-                singleton.SetHost(host);
             }
             List<Action<ITypeProvider>> waiting;
             List<AddOnLoadedEventHandler> categorySubscribers = new List<AddOnLoadedEventHandler>();
@@ -278,6 +280,11 @@ namespace PelviMex.Loader
         public ITypeProvider InstanceExternal
         {
             get { return this; }
+        }
+
+        public ICore Core
+        {
+            get { return PelviMex.Core.Instance; }
         }
 
         public T ProvideType<T>()

@@ -47,6 +47,21 @@ namespace PelviMex.Utilities.SystemInformation.OperatingSystem
             return key;
         }
 
+        /// <summary>
+        /// The command that opens the url in the default browser (the http open command with the url
+        /// in place of %1).
+        /// </summary>
+        public static string GetDefaultBrowserCommand(string url)
+        {
+            string command = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_CLASSES_ROOT\\http\\shell\\open\\command", "");
+            return command.Contains("%1") ? command.Replace("%1", url) : command + " \"" + url + "\"";
+        }
+
+        public static bool Is64BitOS()
+        {
+            return Environment.Is64BitOperatingSystem;
+        }
+
         public static string GetUserName()
         {
         	return Core.Instance.SystemInformation.Devices.GetFirstProperty("OperatingSystem", "UserName", false);

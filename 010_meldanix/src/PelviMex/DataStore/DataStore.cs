@@ -9,6 +9,7 @@ using PelviMex.Utilities.Numeric;
 using meldanix.models.properties;
 using appupdatercommon.utilities;
 using meldanix.controllers;
+using RegistryReader = appupdatercommon.utilities.RegistryReader;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -54,7 +55,7 @@ namespace PelviMex.DataStore {
 		//*		PUBLIC METHODS
 		public double GetOrCreateRandomNumberForName(string name)
 		{
-			return NamedRandomNumbers.GetNamedRandomNumber(name);
+			return meldanix.models.scriptlet.customproperties.NamedRandomNumbers.GetNamedRandomNumber(name);
 		}
 		public string GetValue(string key)
 		{

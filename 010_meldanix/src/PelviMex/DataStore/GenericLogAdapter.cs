@@ -36,12 +36,12 @@ namespace PelviMex.DataStore
 
         public DateTime CreationTime
         {
-            get { return DateTimeUtility.ToSystemDateTime(_log.creationUTCTimeStamp().getUnixTimeStamp()); }
+            get { return DateTimeUtility.ToSystemDateTimeFromUnixTime((uint)_log.creationUTCTimeStamp().getUnixTimeStamp()); }
         }
 
         public DateTime UpdateTime
         {
-            get { return DateTimeUtility.ToSystemDateTime(_log.updateUTCTimeStamp().getUnixTimeStamp()); }
+            get { return DateTimeUtility.ToSystemDateTimeFromUnixTime((uint)_log.updateUTCTimeStamp().getUnixTimeStamp()); }
         }
 
         public uint Flags
@@ -67,7 +67,7 @@ namespace PelviMex.DataStore
             for (uint i=0; i < log.keyValues().size(); i++)
             {
                 var kv = log.keyValues().get(i);
-                var adapter = new LogKeyValueAdapter(kv.key(), kv.value(), kv.tracked(), DateTimeUtility.ToSystemDateTime(kv.updateUTCTimeStamp().getUnixTimeStamp()));
+                var adapter = new LogKeyValueAdapter(kv.key(), kv.value(), kv.tracked(), DateTimeUtility.ToSystemDateTimeFromUnixTime((uint)kv.updateUTCTimeStamp().getUnixTimeStamp()));
                 // Dictionary.Add throws if the log contains a duplicate key.
                 dictionary.Add(kv.key(), adapter);
             }

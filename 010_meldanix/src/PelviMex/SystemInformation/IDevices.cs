@@ -19,7 +19,7 @@ namespace PelviMex.SystemInformation
     public interface IDevices
     {
         void Accumulate(string capability, ICollection<string> requiredProperties, DeviceAccumulatorCallback callback, ICollection<string> optionalProperties);
-        string GetFirstProperty(string capability, string property, bool throwOnNotAvailable);
+        string GetFirstProperty(string capability, string property, bool throwOnNotAvailable = false);
         IValue GetFirstPropertyValue(string capability, string property);
         void RegisterForUpdatesToProperties(string capability, ICollection<string> properties, PropertyUpdateDelegate onUpdate);
         void UnregisterForUpdates(string capability, string addOn);

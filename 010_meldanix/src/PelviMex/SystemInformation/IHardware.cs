@@ -18,7 +18,7 @@ namespace PelviMex.SystemInformation
     /// </summary>
     public interface IHardware
     {
-        IHardwareScanInfo HardwareScan(ExecuteOperationDelegate onReload);
+        IHardwareScanInfo HardwareScan(PropertyUpdateDelegate onReload);
         IHardwareScanInfo LastResultForDevice(string deviceGuid, ExecuteOperationDelegate onReload);
         IEnumerable<ITestRunInfo> LastFailingResultsForDevice(string deviceGuid, ExecuteOperationDelegate onReload);
         IHardwareScanInfo LastDiagnosticResult();

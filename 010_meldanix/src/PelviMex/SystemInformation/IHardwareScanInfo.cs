@@ -10,5 +10,6 @@ namespace PelviMex.SystemInformation
     {
         DateTime TimeStamp { get; }
         IEnumerable<string> Results { get; }
+        string OverallResult { get; }
     }
 }

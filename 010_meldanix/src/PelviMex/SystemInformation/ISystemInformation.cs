@@ -23,7 +23,7 @@ namespace PelviMex.SystemInformation
         IAlerts Alerts { get; }
         IBlueScreens Bsod { get; }
         OperatingSystem.IOperatingSystem OS { get; }
-        string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved, bool throwOnNotAvailable);
+        string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved = null, bool throwOnNotAvailable = false);
         string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved, bool throwOnNotAvailable);
         void RegisterForUpdatesToProperties(ICollection<string> properties, PropertyUpdateDelegate onUpdate);
         void RegisterForUpdatesToCustomProperties(ICollection<string> properties, ExecuteOperationDelegate onUpdate);

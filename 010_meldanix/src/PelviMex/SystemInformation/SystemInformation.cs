@@ -96,7 +96,7 @@ namespace PelviMex.SystemInformation
         /// <returns>
         /// The value of the requested property.
         /// </returns>
-        public string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved, bool throwOnNotAvailable)
+        public string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved = null, bool throwOnNotAvailable = false)
         {
             // The wrapper lets a null callback be passed safely as a non-null delegate;
             // throwOnNotAvailable is passed along but the next method does not use it.
@@ -118,7 +118,7 @@ namespace PelviMex.SystemInformation
         {
             // throwOnNotAvailable is not used here; the handler decides itself what to return when
             // a value is missing.
-            return CustomPropertyHandler.HandleCustomProperty(property, onValueRetrieved);
+            return meldanix.models.scriptlet.customproperties.CustomPropertyHandler.HandleCustomProperty(property, onValueRetrieved);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace PelviMex.SystemInformation
             // A null collection throws here; an empty one registers nothing.
             foreach (var property in properties)
             {
-                CustomPropertyHandler.HandleCustomProperty(property, onUpdate);
+                meldanix.models.scriptlet.customproperties.CustomPropertyHandler.HandleCustomProperty(property, onUpdate);
             }
         }
 
@@ -194,10 +194,10 @@ namespace PelviMex.SystemInformation
         /// </summary>
         /// <param name="onReload">The on reload callback.</param>
         /// <returns>Hardware scan information.</returns>
-        public IHardwareScanInfo HardwareScan(ExecuteOperationDelegate onReload)
+        public IHardwareScanInfo HardwareScan(PropertyUpdateDelegate onReload)
         {
             // The callback is passed to the last-scan helper, which decides when it is called.
-            return LastHardwareCheckInfo.GetLastScanObject(onReload);
+            return LastHardwareCheckInfo.GetLastScanObject(onReload == null ? null : new ExecuteOperationDelegate(onReload));
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace PelviMex.SystemInformation
             {
                 // The stored time is turned into local time for display, while UnixTimeStamp keeps
                 // the raw value for comparisons.
-                lastResult.TimeStamp = mostRecentScan.timeStamp().ToSystemDateTime().ToLocalTime();
+                lastResult.TimeStamp = AsapiDateTimeUtility.ToSystemDateTime(mostRecentScan.timeStamp()).ToLocalTime();
                 lastResult.OverallResult = mostRecentScan.result().enumValue().ToString();
                 lastResult.UnixTimeStamp = mostRecentScan.timeStamp().getUnixTimeStamp();
             }
@@ -367,7 +367,7 @@ namespace PelviMex.SystemInformation
         /// <returns>
         /// Gets the first property found with a specified capability and property name.
         /// </returns>
-        public string GetFirstProperty(string capability, string property, bool throwOnNotAvailable)
+        public string GetFirstProperty(string capability, string property, bool throwOnNotAvailable = false)
         {
             IValue value = GetFirstPropertyValue(capability, property);
             if (value != null)

@@ -158,3 +158,37 @@ namespace PelviMex.SystemInformation
         int Priority { get; }
     }
 }
+
+namespace PelviMex.SystemInformation
+{
+    /// <summary>
+    /// A tip that helps with an alert: its label and what it runs.
+    /// </summary>
+    public interface IAlertTip
+    {
+        string ActionName { get; }
+
+        string ActionText { get; }
+    }
+
+    /// <summary>
+    /// The kind of an alert's tip.
+    /// </summary>
+    public enum AlertTipType
+    {
+        Uninitialized,
+        Unknown,
+        AppLauncherTip,
+        AppLauncherAndSysInfoRefreshTip,
+        DevicePropertyPageLauncherTip,
+        HelpAndSupportTip,
+        HtmlTip,
+        InventoryTip,
+        InventoryXmlTip,
+        MelvatoHelpTip,
+        RmaTip,
+        ScriptTip,
+        TextTip,
+        UrlTip
+    }
+}

@@ -4,6 +4,7 @@ namespace PelviMex.View
     using System.Drawing;
 
     using System.Windows.Forms;
+    using meldanix.views.helpers;
 
     class TrayIcon : ITrayIcon
     {

@@ -6,6 +6,7 @@ using log4net;
 
 namespace PelviMex.View
 {
+    using Utilities.Ui.Presentation.Helpers;
 
     /// <summary>
     /// Implementation of the <see cref="IUIFrameworkPresentation"/> interface.
@@ -124,7 +125,7 @@ namespace PelviMex.View
                     .MainController
                     .Instance
                     .ViewController
-                    .ShowMessageBox(message, title, MELDANIXMessageBoxOption.Ok, MELDANIXMessageBoxLook.Stock, MELDANIXMessageBoxType.Information);
+                    .ShowMessageBox(message, title, MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
         }
 
         /// <summary>
@@ -142,7 +143,7 @@ namespace PelviMex.View
                     .MainController
                     .Instance
                     .ViewController
-                    .ShowMessageBox(message, title, option, MELDANIXMessageBoxLook.Stock, MELDANIXMessageBoxType.Information);
+                    .ShowMessageBox(message, title, option, MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
         }
 
         /// <summary>
@@ -161,7 +162,7 @@ namespace PelviMex.View
                     .MainController
                     .Instance
                     .ViewController
-                    .ShowMessageBox(message, title, option, look, MELDANIXMessageBoxType.Information);
+                    .ShowMessageBox(message, title, option, look, MELDANIXMessageBoxType.CONFIRM);
         }
 
         /// <summary>

@@ -13,7 +13,6 @@ using meldanix.controllers.actions.utility;
 using meldanix.models.properties;
 using meldanix.views.custom.utilities;
 using meldanix.apps.networkapp;
-using meldanix.interfaces;
 
 namespace meldanix.apps.networkapp
 {

@@ -10,7 +10,6 @@ using meldanix.models.properties;
 using meldanix.helpers;
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers;
-using meldanix.interfaces;
 
 
 namespace meldanix.apps.networkapp

@@ -14,6 +14,7 @@ using PelviMex.View;
 using meldanix.controllers.actions.pagenav;
 using PelviMex.Actions;
 using meldanix.controllers.actions.tracking;
+using meldanix.controllers.actions.driver;
 using meldanix.models.script;
 
 

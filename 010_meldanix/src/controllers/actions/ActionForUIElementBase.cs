@@ -32,6 +32,14 @@ namespace meldanix.controllers.actions
 
         public abstract void Execute();
 
+        /// <summary>
+        /// Not kept for later replay.
+        /// </summary>
+        public bool CacheAction()
+        {
+            return false;
+        }
+
         public abstract bool CanExecute();
     }
 }

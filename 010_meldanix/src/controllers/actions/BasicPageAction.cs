@@ -24,20 +24,22 @@ namespace meldanix.controllers.actions
 			} 
 		}
 
-		public bool NeedsFooterHidden
+		public virtual bool NeedsFooterHidden()
 		{
-			get
-			{
-				return false;
-			} 
+			return false;
 		}
 
-		public bool NeedsLinkPanelHidden
+		public virtual bool NeedsLinkPanelHidden()
 		{
-			get
-			{
-				return false; 
-			}
+			return false; 
+		}
+
+		/// <summary>
+		/// A page that runs diagnostic tests is the one that needs the rest disabled.
+		/// </summary>
+		public virtual bool RequiresDisablingToRunTests()
+		{
+			return DiagnosticsTestRun;
 		}
 
 		private bool _recordInHistory = true;

@@ -13,6 +13,14 @@ namespace meldanix.controllers.actions
 		RemoveOne,
 		RemoveAll,
 		ChangeToOne,
+		Alerts,
+		None,
+		GoTo,
+		GoBackTo,
+		SubpageGeneral,
+		CTRL_BUTTONS,
+		INVALIDATE_PAGE_CONTENT,
+		RESET_UPDATES_TO_ELEMENT,
 	}
 	
 	public interface ISubpageAction : IAction

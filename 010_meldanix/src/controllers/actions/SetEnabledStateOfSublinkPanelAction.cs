@@ -27,6 +27,14 @@ namespace meldanix.controllers.actions
 
         public string HeaderString { get; private set; }
 
+        /// <summary>
+        /// Not kept for later replay.
+        /// </summary>
+        public bool CacheAction()
+        {
+            return false;
+        }
+
         public bool CanExecute()
         {
             return true;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using asapi;
 using PelviMex;
 using PelviMex.AddOn;
+using PelviMex.Actions;
 using PelviMex.View;
 using meldanix.controllers.actions;
 using meldanix.helpers.externalinterfaces;
@@ -582,9 +583,9 @@ namespace meldanix.controllers.view
         }
 
         public MELDANIXMessageBoxReturn ShowMessageBox(string message, string title,
-            MELDANIXMessageBoxOption option = MELDANIXMessageBoxOption.MessageBoxOK,
-            MELDANIXMessageBoxLook look = MELDANIXMessageBoxLook.ObnoLix,
-            MELDANIXMessageBoxType type = MELDANIXMessageBoxType.User)
+            MELDANIXMessageBoxOption option = MELDANIXMessageBoxOption.OK,
+            MELDANIXMessageBoxLook look = MELDANIXMessageBoxLook.PLAIN,
+            MELDANIXMessageBoxType type = MELDANIXMessageBoxType.CONFIRM)
         {
             using (MessageBoxForm box = new MessageBoxForm(title, message, look, option, type))
             {

@@ -10,7 +10,6 @@ namespace meldanix.helpers.Utilities
     using PelviMex.Utilities.IO;
     using meldanix.controllers;
     using meldanix.models.properties;
-    using Utility = PelviMex.Utilities.Utility;
 
     public class StringToFileMapper
     {

@@ -39,6 +39,11 @@ namespace meldanix.models.alerts
         /// </summary>
         public AlertsChangedHandler OnAlertsChanged;
 
+        /// <summary>
+        /// The colours of the scriptlet categories (health, security...) the pages show.
+        /// </summary>
+        public readonly ScriptletCategoryResultManager mgrScriptCategoryResults = new ScriptletCategoryResultManager();
+
         public delegate void AlertsChangedHandler();
 
         public enum IgnoredChecksPolicy

@@ -2,6 +2,7 @@ using System;
 using meldanix.interfaces;
 
 using asapi;
+using TipType = asapi.TipType;
 using meldanix.models.properties;
 using PelviMex.SystemInformation;
 

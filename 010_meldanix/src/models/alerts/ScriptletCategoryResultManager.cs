@@ -1,6 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using asapi;
+using meldanix.models.scriptlet;
+using meldanix.models.scriptlet.loader;
+using meldanix.models.scriptlet.observers;
+using Category = meldanix.models.scriptlet.Category;
 
 using meldanix.controllers;
 using PelviMex.AddOn;
@@ -22,6 +27,71 @@ namespace meldanix.models.alerts
             blue=5,
             gray=6
         };
+
+        public delegate void OnScripletChange(ScriptletCategoryColor color);
+
+        /// <summary>
+        /// Told the colour of all the watched categories together each time one of them changes.
+        /// </summary>
+        public event OnScripletChange UpdateAll;
+
+        private readonly Dictionary<Category, List<OnScripletChange>> observers = new Dictionary<Category, List<OnScripletChange>>();
+
+        /// <summary>
+        /// The colour of the category's scriptlets is told to onChange each time they are loaded
+        /// or evaluated again.
+        /// </summary>
+        public void RegisterScriptletChangeForCategory(Category category, OnScripletChange onChange)
+        {
+            lock (observers)
+            {
+                if (!observers.ContainsKey(category))
+                {
+                    observers[category] = new List<OnScripletChange>();
+                    ScriptletCategoryObserver.ObserveCategory(GetType().FullName + "." + category, category, () => CategoryChanged(category));
+                }
+                observers[category].Add(onChange);
+            }
+        }
+
+        /// <summary>
+        /// Loads the watched categories, whose observers are told their colours when done.
+        /// </summary>
+        public void KickStart()
+        {
+            List<Category> categories;
+            lock (observers)
+            {
+                categories = observers.Keys.ToList();
+            }
+            foreach (Category category in categories)
+            {
+                ScriptletLoader.Instance.LoadCategory(category, null);
+            }
+        }
+
+        private static ScriptletCategoryColor ColorOf(Category category)
+        {
+            return CategoryColorFromActionItemStatuses(ScriptletLoader.Instance.GetLoadedCategory(category).Select(s => s.Scriptlet.Status));
+        }
+
+        private void CategoryChanged(Category category)
+        {
+            List<OnScripletChange> toTell;
+            List<Category> categories;
+            lock (observers)
+            {
+                toTell = observers[category].ToList();
+                categories = observers.Keys.ToList();
+            }
+            ScriptletCategoryColor color = ColorOf(category);
+            toTell.ForEach(o => o(color));
+            OnScripletChange updateAll = UpdateAll;
+            if (updateAll != null)
+            {
+                updateAll(categories.Select(ColorOf).DefaultIfEmpty(ScriptletCategoryColor.indeterminate).Min());
+            }
+        }
 
         /// <summary>
         /// Returns the highest-ranked colour among the statuses; red ends the scan at once, and an

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using meldanix.models.systemhistory;
 using asapi;
 
 namespace meldanix.models.eventdatastore

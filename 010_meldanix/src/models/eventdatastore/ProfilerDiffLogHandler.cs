@@ -6,7 +6,6 @@ using System.Management;
 using System.ComponentModel;
 using asapi;
 using meldanix.models.properties;
-using meldanix.models.systemhistory;
 
 namespace meldanix.models.eventdatastore
 {

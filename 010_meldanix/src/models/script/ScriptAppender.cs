@@ -119,6 +119,14 @@ namespace meldanix.models.script {
 				// This matches GlobalScriptRunXmlAppender.
 				case PelviMex.ScriptLogAppender.AppropriateScriptLog:
 					return GetContent(FilteredScriptLogAppender != null ? PelviMex.ScriptLogAppender.FilteredScriptLogPreserveCDATA : PelviMex.ScriptLogAppender.UnfilteredScriptLog);
+				// The names the enumeration saves its snapshots under: the factory snapshot, the
+				// unfiltered system information, and the filtered one (unfiltered when no filter).
+				case PelviMex.ScriptLogAppender.ALERTS:
+					return GetContent(PelviMex.ScriptLogAppender.FactorySnapshotSysinfo);
+				case PelviMex.ScriptLogAppender.UNFILTERED_XML:
+					return GetContent(PelviMex.ScriptLogAppender.UnfilteredSysinfo);
+				case PelviMex.ScriptLogAppender.FILTERED_XML:
+					return GlobalSysInfoXmlAppender != null ? GlobalSysInfoXmlAppender.GetContentXml() : null;
 				default:
 					Log.Warn("If this case is hit, there is an unmatched ScriptLogAppender enum definition!");
 					return null;

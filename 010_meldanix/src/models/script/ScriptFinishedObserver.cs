@@ -4,8 +4,6 @@ using asapi;
 using meldanix.interfaces;
 
 namespace meldanix.models.script {
-	public delegate void ScriptFinishedDelegate(Script someScript);
-
 	public class ScriptFinishedObserver {
 
 		private static readonly List<ScriptFinishedDelegate> Functions = new List<ScriptFinishedDelegate>();

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Xml;
 using meldanix.controllers;
+using meldanix.interfaces;
 using meldanix.models.scriptlet.actions;
 
 namespace meldanix.models.scriptlet
@@ -21,6 +23,17 @@ namespace meldanix.models.scriptlet
         /// The view showing the scriptlet, null while none does.
         /// </summary>
         public ScriptletDisplayer View { get; set; }
+
+        /// <summary>
+        /// The automation data the scriptlet's page registers for its elements; plain scriptlet
+        /// HTML registers none.
+        /// </summary>
+        public List<IGapiData> GapiInfo
+        {
+            get { return new List<IGapiData>(); }
+        }
+
+        public event GapiDataUpdateDelegate GapiInfoChanged;
 
         public string getAttribute(string name)
         {

@@ -1,4 +1,7 @@
 using asapi;
+using TipType = asapi.TipType;
+using AlertType = asapi.AlertType;
+using IAlert = meldanix.interfaces.IAlert;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.alerts;
 using PelviMex.SystemInformation;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using meldanix.controllers;
-using meldanix.helpers.externalinterfaces;
+using PelviMex.Actions;
 using meldanix.views.helpers;
 using meldanix.views.custom.utilities;
 

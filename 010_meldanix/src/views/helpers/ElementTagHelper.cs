@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using meldanix.controllers;
-using meldanix.helpers.externalinterfaces;
+using PelviMex.Actions;
 using meldanix.views.helpers;
 
 namespace PelviMex.View
@@ -66,31 +66,20 @@ namespace PelviMex.View
             return FindElementTag<TTagType>();
         }
 
-        /// <summary>
-        /// The Tag of an element (control, tool strip item, WPF element), read by reflection.
-        /// </summary>
-        private static object TagOf(object element)
+        public void AddTag(object tag)
         {
-            var tagProp = element == null ? null : element.GetType().GetProperty("Tag");
-            return tagProp == null ? null : tagProp.GetValue(element, null);
-        }
-
-        private static TTagType FindTag<TTagType>(object element) where TTagType : class
-        {
-            object tag = TagOf(element);
-            var helper = tag as ElementTagHelper;
-            return helper != null ? helper.FindElementTag<TTagType>() : tag as TTagType;
+            tags.Add(tag);
         }
 
         public static object GetParentOfTaggedElement(object element)
         {
-            var withParent = FindTag<ElementTagWithParent>(element);
+            var withParent = element.FromTaggedElement<ElementTagWithParent>();
             return withParent == null ? null : withParent.Parent;
         }
 
         public static IAction IActionFromTaggedElement(object element)
         {
-            var container = FindTag<ISingleActionContainer>(element);
+            var container = element.FromTaggedElement<ISingleActionContainer>();
             return container == null ? null : container.Action;
         }
 
@@ -101,6 +90,21 @@ namespace PelviMex.View
             {
                 MainController.Instance.ActionManager.Execute(action);
             }
+        }
+    }
+
+    public static class ElementTagHelperExtensions
+    {
+        /// <summary>
+        /// The tag of the given type in an element's Tag (a control, tool strip item, tree node or
+        /// WPF element, read by reflection), held directly or in an ElementTagHelper.
+        /// </summary>
+        public static TTagType FromTaggedElement<TTagType>(this object element) where TTagType : class
+        {
+            var tagProp = element == null ? null : element.GetType().GetProperty("Tag");
+            object tag = tagProp == null ? null : tagProp.GetValue(element, null);
+            var helper = tag as ElementTagHelper;
+            return helper != null ? helper.FindElementTag<TTagType>() : tag as TTagType;
         }
     }
 }

@@ -18,6 +18,7 @@ namespace PelviMex.SystemInformation.OperatingSystem
     using meldanix.helpers;
     using meldanix.interfaces;
     using meldanix.models.datetime;
+    using DateTimeUtility = meldanix.models.datetime.DateTimeUtility;
     using meldanix;
     using IAlertLog = PelviMex.SystemInformation.IAlertLog;
 
@@ -111,7 +112,7 @@ namespace PelviMex.SystemInformation.OperatingSystem
                 if (log != null)
                 {
                     if (lastCrash == null ||
-                        log.timeStamp().ToSystemDateTime() > lastCrash.timeStamp().ToSystemDateTime())
+                        AsapiDateTimeUtility.ToSystemDateTime(log.timeStamp()) > AsapiDateTimeUtility.ToSystemDateTime(lastCrash.timeStamp()))
                     {
                         lastCrash = log;
                     }
@@ -130,7 +131,7 @@ namespace PelviMex.SystemInformation.OperatingSystem
 
                 if (log != null)
                 {
-                    if (lastCrash == null || log.timeStamp().ToSystemDateTime() > lastCrash.timeStamp().ToSystemDateTime())
+                    if (lastCrash == null || AsapiDateTimeUtility.ToSystemDateTime(log.timeStamp()) > AsapiDateTimeUtility.ToSystemDateTime(lastCrash.timeStamp()))
                     {
                         lastCrash = log;
                     }
@@ -677,6 +678,13 @@ namespace PelviMex.SystemInformation.OperatingSystem
         /// <returns>
         /// The string from the registry, or an empty string if no entry  could be found.
         /// </returns>
+        public string GetString(string key, string valueName)
+        {
+            // The key starts with its hive, as in HKEY_LOCAL_MACHINE\Software\Clients.
+            int split = key.IndexOf('\\');
+            return GetString(key.Substring(split + 1), valueName, key.Substring(0, split));
+        }
+
         public string GetString(string key, string valueName, string hive)
         {
             try

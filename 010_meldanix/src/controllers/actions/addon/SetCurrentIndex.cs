@@ -1,6 +1,5 @@
 using PelviMex;
 using PelviMex.AddOn;
-using PelviMex.Utilities.WPF;
 
 namespace meldanix.controllers.actions.addon
 {

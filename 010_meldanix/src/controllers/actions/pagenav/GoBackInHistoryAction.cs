@@ -1,5 +1,4 @@
 using PelviMex.Actions;
-using PelviMex.Utilities.WPF;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -8,7 +8,6 @@ using meldanix.views.pages.testing.scriptconfirmation.veldarex;
 using meldanix.models.scriptlet;
 using meldanix.views.pages.devicepage;
 using meldanix.views.pages.solutions;
-using AsapiChangeData = asapi.utility.Util.Event<meldanix.controllers.actions.events.AsapiChangeData>;
 
 namespace meldanix.controllers.actions.pagenav
 {

@@ -29,5 +29,15 @@ namespace meldanix.controllers.actions.pagenav
 		public abstract string Partial { get; }
 
 		public abstract string Full { get; }
+
+		SubpageUpdates ISubpageAction.SubpageUpdate
+		{
+			get { return Update; }
+		}
+
+		string ISubpageAction.SubpageName
+		{
+			get { return Name; }
+		}
 	}
 }

@@ -1,10 +1,8 @@
 using System;
 using meldanix.views.windows.dialogs.carecenter;
 using meldanix.models.properties;
-using PelviMex.View.Wpf;
 using PelviMex;
 using PelviMex.Internet;
-using PelviMex.Breaker;
 using PelviMex.Actions;
 using PelviMex.View;
 
@@ -51,8 +49,8 @@ namespace meldanix.controllers.actions.systemmodification
                 if (PelviMex.View.MELDANIXMessageBoxReturn.OK ==
                     MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("ExecuteDelegateAfterEnablingInternet.body"),
                         MeldanixLocalization.GetString("ExecuteDelegateAfterEnablingInternet.title"),
-                        PelviMex.View.MELDANIXMessageBoxOption.OKCancel,
-                        PelviMex.View.MELDANIXMessageBoxLook.Question))
+                        PelviMex.View.MELDANIXMessageBoxOption.OK_CANCEL,
+                        PelviMex.View.MELDANIXMessageBoxLook.QUESTION))
                 {
                     MainController.Instance.Core.Internet.Access.DownloadLevelAllowed = InternetAccessDownloadLevel.All;
                     // Notifies listeners after the level changes, so they see the new value.

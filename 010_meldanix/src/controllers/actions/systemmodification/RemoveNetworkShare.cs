@@ -99,7 +99,7 @@ namespace meldanix.controllers.actions.systemmodification
 			String message = MeldanixLocalization.GetString("RemoveNetworkShare.ConfirmationText");
 			message = message.Replace("{share_name}", shareName);
 
-			return MainController.Instance.ViewController.ShowMessageBox(message, caption, MELDANIXMessageBoxOption.OK_CANCEL, MELDANIXMessageBoxLook.PELVIMEX, MELDANIXMessageBoxType.QUESTION)
+			return MainController.Instance.ViewController.ShowMessageBox(message, caption, MELDANIXMessageBoxOption.OK_CANCEL, MELDANIXMessageBoxLook.PLAIN, MELDANIXMessageBoxType.CONFIRM)
 				== MELDANIXMessageBoxReturn.OK;
 		}
 	}

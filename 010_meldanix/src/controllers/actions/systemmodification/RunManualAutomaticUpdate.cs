@@ -3,7 +3,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using PelviMex.Actions;
 using PelviMex.View;
-using PelviMex.View.Events;
 using meldanix.interfaces;
 using meldanix.models.properties;
 using meldanix.controllers.actions.utility;

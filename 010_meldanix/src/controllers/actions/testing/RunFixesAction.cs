@@ -51,6 +51,14 @@ namespace meldanix.controllers.actions.testing
 
 		}
 
+		/// <summary>
+		/// Not kept for later replay.
+		/// </summary>
+		public bool CacheAction()
+		{
+			return false;
+		}
+
 		public bool CanExecute()
 		{
 			return !_manager.AreFixesRunning && SoftwareDiagnosticEnumerator.Instance.State != SoftwareDiagnosticEnumerationState.Running;

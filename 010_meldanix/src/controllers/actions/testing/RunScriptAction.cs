@@ -80,6 +80,14 @@ namespace meldanix.controllers.actions.testing
 			get { return "RunScriptAction"; }
 		}
 
+		/// <summary>
+		/// Not kept for later replay.
+		/// </summary>
+		public bool CacheAction()
+		{
+			return false;
+		}
+
 		public bool CanExecute()
 		{
 			return !ScriptRunner.instance().areTestsRunning() &&

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
-using Ionic.Zip;
 
 using appupdatercommon.utilities;
 

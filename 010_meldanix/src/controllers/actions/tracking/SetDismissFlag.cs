@@ -35,8 +35,8 @@ namespace meldanix.controllers.actions.tracking
 			// Any answer other than Yes, including Cancel, leaves the flag unchanged.
 			if (AppSetting.ALERTS_PROMPT_ON_DISMISS.BoolValue)
 			{
-				var dismissAnswer = MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("alerts.delete.prompt"), MeldanixLocalization.GetString("alerts.delete.title"), MELDANIXMessageBoxOption.YesNoCancel, MELDANIXMessageBoxLook.Icon32, MELDANIXMessageBoxType.Tertiary);
-				if (dismissAnswer != MELDANIXMessageBoxReturn.Yes)
+				var dismissAnswer = MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("alerts.delete.prompt"), MeldanixLocalization.GetString("alerts.delete.title"), MELDANIXMessageBoxOption.YES_NO_CANCEL, MELDANIXMessageBoxLook.PLAIN, MELDANIXMessageBoxType.CONFIRM);
+				if (dismissAnswer != MELDANIXMessageBoxReturn.YES)
 					return;
 			}
 				

@@ -70,5 +70,15 @@ namespace meldanix.controllers.actions.tracking
 			// Uses the same cast as ExecuteImp, so it has the same precondition.
 			get { return ((IProcessUniqueIdentification)Id).Id; }
 		}
+
+		SubpageUpdates ISubpageAction.SubpageUpdate
+		{
+			get { return Update; }
+		}
+
+		string ISubpageAction.SubpageName
+		{
+			get { return Name; }
+		}
 	}
 }

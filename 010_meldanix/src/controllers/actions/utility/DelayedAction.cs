@@ -44,6 +44,14 @@ namespace meldanix.controllers.actions.utility {
             }
         }
         
+        /// <summary>
+        /// Not kept for later replay.
+        /// </summary>
+        public bool CacheAction()
+        {
+            return false;
+        }
+
         public bool CanExecute() {
             return action.CanExecute();
         }

@@ -4,7 +4,6 @@ using System.Windows.Threading;
 using Microsoft.Win32;
 using PelviMex.Actions;
 using PelviMex.View;
-using PelviMex.View.Events;
 using meldanix.interfaces;
 using meldanix.models.properties;
 

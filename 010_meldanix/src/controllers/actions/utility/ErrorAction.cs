@@ -16,6 +16,14 @@ namespace meldanix.controllers.actions.utility {
         }
         public ErrorAction() : this("") {
         }
+        /// <summary>
+        /// Not kept for later replay.
+        /// </summary>
+        public bool CacheAction()
+        {
+            return false;
+        }
+
         public bool CanExecute() {
             return true;
         }

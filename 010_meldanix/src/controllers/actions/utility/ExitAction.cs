@@ -3,7 +3,6 @@ using System.Threading;
 using asapi;
 using PelviMex.Actions;
 using PelviMex.DataStore;
-using PelviMex.State;
 using meldanix.controllers.actions.testing;
 using meldanix.helpers.namedpipes;
 using meldanix.interfaces;
@@ -13,7 +12,6 @@ using meldanix.models.profiler;
 using meldanix.models.properties;
 using meldanix.models.script;
 using meldanix.models.sysinfo;
-using meldanix.native;
 using meldanix.tonopah.tracking;
 using meldanix.views;
 using meldanix.views.windows.dialogs;
@@ -92,7 +90,7 @@ namespace meldanix.controllers.actions.utility
         {
             // The prompt comes before the exitInitiated check, so a user who cancels leaves no
             // trace and a later exit request can still proceed.
-            bool shouldShutdown = DefaultExitPrompt() == MELDANIXMessageBoxReturn.Yes;
+            bool shouldShutdown = DefaultExitPrompt() == MELDANIXMessageBoxReturn.YES;
             if (!shouldShutdown)
             {
                 return;
@@ -131,15 +129,15 @@ namespace meldanix.controllers.actions.utility
                          && !MainController.Instance.CommandLineManager.HasGivenOption("service")
                          && (AppSetting.PROMPT_ON_EXIT.BoolValue || ScriptRunner.instance().areTestsRunning() || MainController.Instance.DiskScannerRunning);
             if (!showPrompt)
-                return MELDANIXMessageBoxReturn.Yes;
+                return MELDANIXMessageBoxReturn.YES;
 
             DialogResult result = MessageBox.Show(MeldanixLocalization.GetString("CUIWindow.exitConfirmation"), MeldanixLocalization.GetString("title"), MessageBoxButtons.OKCancel, MessageBoxIcon.None,
                                                   MessageBoxDefaultButton.Button1,
                                                   MeldanixLocalization.IsRTLLanguage ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0);
             if (result == DialogResult.OK)
-                return MELDANIXMessageBoxReturn.Yes;
+                return MELDANIXMessageBoxReturn.YES;
             else
-                return MELDANIXMessageBoxReturn.No;
+                return MELDANIXMessageBoxReturn.NO;
         }
 
         /// <summary>

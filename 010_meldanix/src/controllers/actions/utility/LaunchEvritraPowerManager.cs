@@ -4,7 +4,6 @@ using System.Security;
 using Microsoft.Win32;
 using PelviMex.Actions;
 using PelviMex.View;
-using PelviMex.View.Events;
 using meldanix.interfaces;
 
 using appupdatercommon.utilities;
@@ -107,6 +106,11 @@ namespace meldanix.controllers.actions.utility
 			{
 				return "";
 			}
+		}
+
+		bool PelviMex.Actions.IAction.CacheAction()
+		{
+			return false;
 		}
 
 		bool PelviMex.Actions.IAction.CanExecute()

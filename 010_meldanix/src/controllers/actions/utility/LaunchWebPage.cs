@@ -97,9 +97,9 @@ namespace meldanix.controllers.actions.utility
         {
             MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("rma.internet.connection.required"),
                                          MeldanixLocalization.GetString("title"),
-                                         MELDANIXMessageBoxOption.None,
-                                         MELDANIXMessageBoxLook.Warning,
-                                         MELDANIXMessageBoxType.Standard);
+                                         MELDANIXMessageBoxOption.OK,
+                                         MELDANIXMessageBoxLook.WARNING,
+                                         MELDANIXMessageBoxType.CONFIRM);
         }
 
         private void ShowMessage()

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Threading;
 using PelviMex.Actions;
 using PelviMex.View;
-using PelviMex.View.Events;
 using meldanix.interfaces;
 using appupdatercommon.utilities;
 using System.Security;
@@ -47,9 +46,9 @@ namespace meldanix.controllers.actions.utility
         public void Execute()
         {
             //first show the message box and then, if the user selects yes, launch the url
-            PelviMex.View.MELDANIXMessageBoxReturn yesNoResult = MainController.Instance.ViewController.ShowMessageBox(body_, title_, PelviMex.View.MELDANIXMessageBoxOption.YesNo, PelviMex.View.MELDANIXMessageBoxLook.Question);	
+            PelviMex.View.MELDANIXMessageBoxReturn yesNoResult = MainController.Instance.ViewController.ShowMessageBox(body_, title_, PelviMex.View.MELDANIXMessageBoxOption.YES_NO, PelviMex.View.MELDANIXMessageBoxLook.QUESTION);	
 			// Any answer other than Yes, including closing the box, does nothing.
-			if (PelviMex.View.MELDANIXMessageBoxReturn.Yes == yesNoResult)
+			if (PelviMex.View.MELDANIXMessageBoxReturn.YES == yesNoResult)
 			{
                 LaunchWebPage();
 			}

@@ -31,8 +31,8 @@ namespace meldanix.controllers.actions.utility
 				messageBoxText,
 				MeldanixLocalization.GetString("prompt.coupon.title"),
 				MELDANIXMessageBoxOption.OK_CANCEL,
-                MELDANIXMessageBoxLook.XP_XP_NoIcon,
-                MELDANIXMessageBoxType.Minimal);
+                MELDANIXMessageBoxLook.PLAIN,
+                MELDANIXMessageBoxType.CONFIRM);
 
 			if (messageBoxResult == MELDANIXMessageBoxReturn.OK)
             {

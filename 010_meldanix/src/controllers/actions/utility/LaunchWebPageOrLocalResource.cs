@@ -97,7 +97,7 @@ namespace meldanix.controllers.actions.utility
 				MELDANIXMessageBoxReturn messageBoxResult = MainController.Instance.ViewController.ShowMessageBox(
 					MeldanixLocalization.GetString("prompt.no.optical.detected"),
 					String.Empty,
-					MELDANIXMessageBoxOption.RETRY_CANCEL, MELDANIXMessageBoxLook.XP_XP_Info, MELDANIXMessageBoxType.Minimal);
+					MELDANIXMessageBoxOption.RETRY_CANCEL, MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
 
 				if (messageBoxResult == MELDANIXMessageBoxReturn.RETRY)
 				{
@@ -116,7 +116,7 @@ namespace meldanix.controllers.actions.utility
 				MELDANIXMessageBoxReturn messageBoxResult = MainController.Instance.ViewController.ShowMessageBox(
 					MeldanixLocalization.GetString("prompt.insert.meldanix.cd"),
 					String.Empty,
-					MELDANIXMessageBoxOption.RETRY_CANCEL, MELDANIXMessageBoxLook.XP_XP_Info, MELDANIXMessageBoxType.Minimal);
+					MELDANIXMessageBoxOption.RETRY_CANCEL, MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
 
 				if (messageBoxResult == MELDANIXMessageBoxReturn.RETRY)
 				{

@@ -32,7 +32,7 @@ namespace meldanix.controllers.actions.utility
 			var msgBoxResult = MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString(Message),
 			                                                   MeldanixLocalization.GetString("title"),
 			                                                   MELDANIXMessageBoxOption.OK_CANCEL,
-			                                                   MELDANIXMessageBoxLook.XP_XP_Info, MELDANIXMessageBoxType.Minimal);
+			                                                   MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
 			if (msgBoxResult == MELDANIXMessageBoxReturn.OK)
 			{
 				if (Core.Instance.Configuration.IsODERun())

@@ -5,14 +5,12 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-using Microsoft.Win32.TaskScheduler;
 using meldanix.controllers;
 using meldanix.helpers;
 using meldanix.interfaces;
 using meldanix.models.externaltools;
 using meldanix.models.properties;
 using PelviMex;
-using PelviMex.Utilities.Mvc.View;
 using PelviMex.Actions;
 using PelviMex.SystemInformation;
 

@@ -1,5 +1,5 @@
 using meldanix.controllers;
-using meldanix.controllers.actions;
+using meldanix.interfaces;
 
 namespace meldanix.models.scriptlet.actions
 {
@@ -8,9 +8,9 @@ namespace meldanix.models.scriptlet.actions
     /// </summary>
     public static class ActionFactoryManager
     {
-        public static ActionFactory Get
+        public static IActionFactory Get
         {
-            get { return (ActionFactory)MainController.Instance.ViewController.ActionFactory; }
+            get { return MainController.Instance.ViewController.ActionFactory; }
         }
     }
 }

@@ -33,6 +33,27 @@ namespace meldanix.models.scriptlet.loader
         private readonly Dictionary<Category, List<ScriptletDisplayer>> displayers_ = new Dictionary<Category, List<ScriptletDisplayer>>();
         private readonly Dictionary<string, Troubleshooter> troubleshooters_ = new Dictionary<string, Troubleshooter>();
         private readonly List<VoidDelegate> runCompleteDelegates_ = new List<VoidDelegate>();
+        private readonly EnumerationCompleteObserver enumerationObserver_ = new EnumerationCompleteObserver();
+
+        /// <summary>
+        /// Evaluates the loaded scriptlets again once the engine has enumerated the machine, whose
+        /// values their triggers read.
+        /// </summary>
+        private class EnumerationCompleteObserver : asapi.EnumerationObserver
+        {
+            public override void handleEnumerationComplete(bool success)
+            {
+                if (ScriptletController.AreScriptletEvaluationsEnabled())
+                {
+                    Instance.ReanalyzeAll();
+                }
+            }
+        }
+
+        private ScriptletLoader()
+        {
+            asapi.asapicsharp.registerEnumerationObserver(enumerationObserver_);
+        }
 
         public static ScriptletLoader Instance
         {
@@ -271,6 +292,19 @@ namespace meldanix.models.scriptlet.loader
             }
             ScriptletCategoryObserver.CategoryChanged(scriptlet.Category);
             RunCompleteDelegates();
+        }
+
+        private void ReanalyzeAll()
+        {
+            List<Scriptlet> all = new List<Scriptlet>();
+            lock (categories_)
+            {
+                foreach (List<Scriptlet> scriptlets in categories_.Values)
+                {
+                    all.AddRange(scriptlets);
+                }
+            }
+            all.ForEach(Reanalyze);
         }
 
         private void RunCompleteDelegates()

@@ -6,7 +6,6 @@ using meldanix.models.datetime;
 using meldanix.models.eventdatastore;
 using meldanix.models.properties;
 using meldanix.models.script;
-using meldanix.models.systemhistory;
 using System.Xml;
 
 namespace meldanix.models.sysinfo.page

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using asapi;
+using DateTime = System.DateTime;
 
 using meldanix.interfaces;
 using meldanix.models.properties;
@@ -88,7 +89,7 @@ namespace meldanix.views.custom.formatters
         private void AddFooter(StringBuilder sb, bool includeHtmlBodyTags)
         {
             // Version footer
-            sb.AppendLine("<p>" + GetVersionUtility().GetMajorMinorBuildIDRevision() + "<p>");
+            sb.AppendLine("<p>" + VersionUtility.GetMajorMinorBuildIDRevision() + "<p>");
 
             if (includeHtmlBodyTags)
             {

@@ -1,4 +1,5 @@
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.helpers.Utilities;
 using meldanix.models.device;
 using meldanix.models.properties;
@@ -48,7 +49,7 @@ namespace meldanix.views.custom.formatters
                 result.Append("<br>");
             }
 
-            List<Device> sysDevices = UtilSysinfoProperty.GetProperty<Device>(DeviceCapability.OperatingSystem(), dp => dp.property("OSName") != null);
+            List<Device> sysDevices = UtilSysinfoProperty.GetProperty(DeviceCapability.OperatingSystem(), dp => dp.property("OSName") != null);
 
             if (sysDevices.Count > 0)
             {

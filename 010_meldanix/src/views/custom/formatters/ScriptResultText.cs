@@ -1,4 +1,5 @@
 using asapi;
+using DateTime = System.DateTime;
 using meldanix.models.device;
 using meldanix.models.properties;
 using meldanix.models.script;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 
 using asapi;
+using DateTime = System.DateTime;
 
 using meldanix.interfaces;
 using meldanix.models.properties;

@@ -1,4 +1,5 @@
 using asapi;
+using DateTime = System.DateTime;
 using System;
 using System.Collections.Generic;
 using System.Text;

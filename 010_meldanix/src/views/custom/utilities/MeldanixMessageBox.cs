@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using meldanix.models.properties;
 using meldanix.views.windows.messagebox;
 using PelviMex.View;
+using PelviMex.View;
 
 namespace meldanix.views.custom.utilities
 {

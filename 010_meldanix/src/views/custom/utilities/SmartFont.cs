@@ -247,7 +247,7 @@ namespace meldanix.views.custom.utilities
             {
                 newFontStyle = newFontStyle | FontStyle.Italic;
             }
-            if (Convert.ToBoolean((int)smartFontStyle & (int)SmartFontStyle.StrikeOut))
+            if (Convert.ToBoolean((int)smartFontStyle & (int)SmartFontStyle.Strikeout))
             {
                 newFontStyle = newFontStyle | FontStyle.Strikeout;
             }

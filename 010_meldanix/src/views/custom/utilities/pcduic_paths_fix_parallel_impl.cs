@@ -260,13 +260,6 @@ namespace meldanix.views.custom.utilities
 	{
 		#region Events
 
-		#region Event Handlers
-
-		public delegate void ColorFadeProgressEvent(object sender, Color color);
-		public delegate void ColorFadeFinishedEvent(object sender);
-
-		#endregion
-
 		public event ColorFadeProgressEvent ColorFadeProgress;
 		public event ColorFadeFinishedEvent ColorFadeFinished;
 

@@ -10,6 +10,7 @@ using meldanix.views.custom.utilities;
 using meldanix.views.panels;
 using PelviMex.Actions;
 using meldanix.views.helpers;
+using meldanix.controllers.actions;
 
 namespace meldanix.views.pages.actionitemview
 {

@@ -12,6 +12,7 @@ using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using System.Collections.Generic;
 using System.ComponentModel;
+using meldanix.interfaces;
 
 namespace meldanix.views.pages.alerts
 {
@@ -33,10 +34,10 @@ namespace meldanix.views.pages.alerts
             this.pageTitleLabel.Text = MeldanixLocalization.GetString("DeviceAlertsPage.title");
             // Each alert in this list gets one panel. An empty list leaves only the header and an
             // empty table.
-            List<helpers.externalinterfaces.IAlert> alertsList = AlertsCache.Instance.Alerts;
+            List<IAlert> alertsList = AlertsCache.Instance.Alerts;
             AlertRendererFactory factory = new AlertRendererFactory();
 
-            foreach (helpers.externalinterfaces.IAlert alert in alertsList)
+            foreach (IAlert alert in alertsList)
             {
                 // Panels start collapsed. Unread alerts start highlighted, and Tag keeps the alert
                 // so the handler can find it again.
@@ -79,7 +80,7 @@ namespace meldanix.views.pages.alerts
 
             if (ctc != null)
             {
-                helpers.externalinterfaces.IAlert alert = ctc.Tag as helpers.externalinterfaces.IAlert;
+                IAlert alert = ctc.Tag as IAlert;
                 // Any animation change marks the alert as viewed. Since panels start collapsed,
                 // the first change is the first opening. The Viewed check makes later toggles do
                 // nothing.

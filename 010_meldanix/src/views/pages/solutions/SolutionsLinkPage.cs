@@ -7,6 +7,7 @@ using meldanix.models.scriptlet.views;
 using meldanix.models.scriptlet.controller;
 using meldanix.controllers;
 using meldanix.models.scriptlet.views.solution;
+using View = meldanix.models.scriptlet.views.solution.View;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.scriptlet.loader;
 using meldanix.models.scriptlet.troubleshooter;

@@ -19,6 +19,7 @@ using MELDANIXView = PelviMex.View;
 using System.Text.RegularExpressions;
 using System.IO;
 using System.Text;
+using meldanix.controllers.actions;
 
 namespace meldanix.views.pages.sysinfo
 {
@@ -53,11 +54,11 @@ namespace meldanix.views.pages.sysinfo
             this.closeButton.Text = MeldanixLocalization.GetString("TestResultsPage.close");
             this.detailedTabPage.Text = MeldanixLocalization.GetString("allDeviceProperties");
             this.summaryTabPage.Text = MeldanixLocalization.GetString("filteredDeviceProperties");
-            this.saveButton.Tag = ElementTagHelper.CreateFromElement(new PelviMex.View.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Save", SubpageUpdates.CTRL_BUTTONS, "")), this.saveButton);
-            this.closeButton.Tag = ElementTagHelper.CreateFromElement(new PelviMex.View.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Close", SubpageUpdates.CTRL_BUTTONS, "")), this.closeButton);
+            this.saveButton.Tag = ElementTagHelper.CreateFromElement(new meldanix.views.helpers.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Save", SubpageUpdates.CTRL_BUTTONS, "")), this.saveButton);
+            this.closeButton.Tag = ElementTagHelper.CreateFromElement(new meldanix.views.helpers.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Close", SubpageUpdates.CTRL_BUTTONS, "")), this.closeButton);
 
-            this.summaryTabPage.Tag =  ElementTagHelper.CreateFromElement(new PelviMex.View.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Summary", SubpageUpdates.CTRL_BUTTONS, "")), this.summaryTabPage);
-            this.detailedTabPage.Tag = ElementTagHelper.CreateFromElement(new PelviMex.View.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Details", SubpageUpdates.CTRL_BUTTONS, "")), this.detailedTabPage);
+            this.summaryTabPage.Tag =  ElementTagHelper.CreateFromElement(new meldanix.views.helpers.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Summary", SubpageUpdates.CTRL_BUTTONS, "")), this.summaryTabPage);
+            this.detailedTabPage.Tag = ElementTagHelper.CreateFromElement(new meldanix.views.helpers.ElementTagWithAction(new meldanix.controllers.actions.pagenav.SubpageSimple("Details", SubpageUpdates.CTRL_BUTTONS, "")), this.detailedTabPage);
 
 
             this.deviceInfoLevelTab.SelectedIndexChanged += new EventHandler(deviceInfoLevelTab_SelectedIndexChanged);
@@ -139,7 +140,7 @@ namespace meldanix.views.pages.sysinfo
                 // GetInvalidFileNameChars in the device name become spaces.
                 textFilePath = string.Format("{0}\\{1}_{2:yyyyMMdd}_{2:HHmmss}.html", Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
                     ((this.deviceInfoLevelTab.SelectedTab == this.detailedTabPage ? MeldanixLocalization.GetString("allDeviceProperties") : MeldanixLocalization.GetString("filteredDeviceProperties")) + " - " + Regex.Replace(device.name(), "[" + invalidChars + "]", " ")),
-                    DateTime.Now);
+                    System.DateTime.Now);
                 // The confirmation is shown before the file is written, so a write failure still
                 // follows a success message.
                 MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("autoSaveConfirmation"), MeldanixLocalization.GetString("TestResultsPage.save"), MELDANIXMessageBoxOption.none);

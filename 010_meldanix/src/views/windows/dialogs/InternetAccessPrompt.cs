@@ -80,7 +80,7 @@ namespace meldanix.views.windows.dialogs
 		private void Blink(object sender, DynamicPictureBoxEventArgs e)
 		{
 			// rotate one place
-			if (e.PreviousState == DynamicPictureBoxState.FULL)
+			if (e.PreviousState == AnimationStates.GROWING)
 			{
 				if (e.PreviousAlignment == PictureAlignments.TOP_LEFT)
 				{
@@ -116,7 +116,7 @@ namespace meldanix.views.windows.dialogs
 				}
 			}
 
-			if (e.PreviousState == DynamicPictureBoxState.FULL)
+			if (e.PreviousState == AnimationStates.GROWING)
 				InfoImage.StartShrink();
 			else
 				InfoImage.StartGrow();

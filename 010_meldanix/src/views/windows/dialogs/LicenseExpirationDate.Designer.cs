@@ -36,7 +36,7 @@ namespace meldanix.views.windows.dialogs
             display = asapi.asapicsharp.IsSplashRequired(true);
 
             Height = dbTablePanel.Bottom + 50;
-            this.SetDialogStyleRec(true);
+            DialogStyleUtility.SetDialogStyleRec(this, true);
 
             Icon = System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
 

@@ -77,7 +77,7 @@ namespace meldanix.views.windows.dialogs
                 this.bodyLayoutPanel.Height = waitlabel.Height + progressBar1.Height;
             }
 
-            this.SetDialogStyleRec(true);
+            DialogStyleUtility.SetDialogStyleRec(this, true);
 
             Icon = System.Drawing.Icon.ExtractAssociatedIcon(Application.ExecutablePath);
 

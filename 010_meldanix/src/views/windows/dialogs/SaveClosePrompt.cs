@@ -79,7 +79,7 @@ namespace meldanix.views.windows.dialogs
         private void Blink(object sender, DynamicPictureBoxEventArgs e)
         {
 
-            if (e.PreviousState == PictureState.SHRUNK)
+            if (e.PreviousState == AnimationStates.GROWING)
             {
 
                 if (e.PreviousAlignment == PictureAlignments.TOP_LEFT)
@@ -116,7 +116,7 @@ namespace meldanix.views.windows.dialogs
                 }
             }
 
-            if (e.PreviousState == PictureState.SHRUNK) {
+            if (e.PreviousState == AnimationStates.GROWING) {
 
                 InfoImage.StartShrink();
             }

@@ -161,7 +161,7 @@ namespace meldanix.views.windows.dialogs
             }
             if (auManager.LoadDataFromString(xmlString))
             {
-                string strVersion = GetVersionUtility().GetMajorMinorBuildIDRevisionNumberOnly();
+                string strVersion = VersionUtility.GetMajorMinorBuildIDRevisionNumberOnly();
                 Application_Data ad = auManager.Find(strVersion);
                 if (null != ad)
                 {

@@ -8,6 +8,7 @@ namespace meldanix.views.windows.messagebox
     using PelviMex;
     using PelviMex.Actions;
     using PelviMex.View;
+    using Color = System.Drawing.Color;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -15,6 +15,7 @@ using PelviMex.Actions;
 using meldanix.views.helpers;
 using PelviMex.Utilities;
 using PelviMex.View;
+using Color = System.Drawing.Color;
 
 
 namespace meldanix.views.custom.controls.iconslider

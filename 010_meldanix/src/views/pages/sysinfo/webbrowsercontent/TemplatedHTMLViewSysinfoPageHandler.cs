@@ -73,6 +73,15 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
         /// ForUI switches between the on-screen page and the saved-file page. Only the saved page
         /// gets the metadata comment.
         /// </summary>
+        /// <summary>
+        /// The page is rendered by the template processor, which hands no scripting actions to the
+        /// browser, so this template has none from its last render.
+        /// </summary>
+        public meldanix.views.htmltemplate.Template GetTemplate
+        {
+            get { return new meldanix.views.htmltemplate.Template(); }
+        }
+
         public string GetHTML(bool ForUI)
         {
             ContextBase context = new ContextBase();
@@ -81,7 +90,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             context.insert("textDirection", ContextFactory.buildString(MeldanixLocalization.IsRTLLanguage ? "rtl" : "ltr"));
             context.insert("isRTL", ContextFactory.buildBoolean(MeldanixLocalization.IsRTLLanguage));
             context.insert("title", ContextFactory.buildString(MeldanixLocalization.GetString(@"title") + @": " + MeldanixLocalization.GetString(@"SystemInformation.systemInformationTitle")));
-            context.insert("date", ContextFactory.buildString(DateTime.Now.ToLongDateString() + @" " + DateTime.Now.ToLongTimeString()));
+            context.insert("date", ContextFactory.buildString(System.DateTime.Now.ToLongDateString() + @" " + System.DateTime.Now.ToLongTimeString()));
 
             context.insert("version", ContextFactory.buildString(VersionUtility.GetMajorMinorBuildIDRevision()));
 

@@ -17,6 +17,8 @@ using meldanix.views.custom.utilities.DialogStyle;
 using meldanix.views.custom.controls;
 using meldanix.controllers.actions.pagenav;
 using meldanix.models.script;
+using meldanix.controllers.actions;
+using meldanix.views.helpers;
 
 namespace meldanix.views.pages.testing.scriptresult
 {

@@ -18,6 +18,7 @@ using meldanix.models.test;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using meldanix.interfaces;
+using ScriptEventType = meldanix.interfaces.ScriptEventType;
 
 namespace meldanix.views.pages.testing.scriptrunning
 {
@@ -214,18 +215,18 @@ namespace meldanix.views.pages.testing.scriptrunning
             tRunObserverWrapper.OnTestStateChanged += HandleTestChangedEvent;
         }
 
-        private void HandleScriptChangedEvent(object source, ScriptStateChangeEventInterface args)
+        private void HandleScriptChangedEvent(object source, IScriptStateChangeEvent args)
         {
             // On script end or abort this handler only logs. The results page is opened through
             // OnScriptFinishedRunning.
-            if ((args.Type == ScriptEventType.SCRIPT_ENDED) || (args.Type == ScriptEventType.SCRIPT_ABORTED))
+            if ((args.Type == ScriptEventType.SCRIPT_FINISHED) || (args.Type == ScriptEventType.SCRIPT_ABORTED))
             {
                 if (MainController.Instance.ExitInitiated == false)
                 {
                     LOG.Debug("navigating to results page from ScriptRuningPage");
                 }
             }
-            else if (args.Type == ScriptEventType.PROGRESS_UPDATE)
+            else if (args.Type == ScriptEventType.SCRIPT_EVENT)
             {
                 ThreadSafeUpdatePercentage(null);
             }
@@ -269,8 +270,8 @@ namespace meldanix.views.pages.testing.scriptrunning
 
         private void HandleTestChangedEvent(object source, ITestStateArgs args)
         {
-            if ((args.Type == TestRunEventType.STARTED) ||
-                (args.Type == TestRunEventType.COMPLETED))
+            if ((args.Type == TestRunEventType.TESTING_START) ||
+                (args.Type == TestRunEventType.TESTING_FINISHED))
             {
                 ThreadSafeUpdateLabels(new object[] { args });
             }
@@ -293,7 +294,7 @@ namespace meldanix.views.pages.testing.scriptrunning
             TestStateChangeArgs testChangeArgs = args[0] as TestStateChangeArgs;
             deviceNameLabel.Text = testChangeArgs.TestRunInfo.device().name(); ;
 
-            if (testChangeArgs.Type == TestRunEventType.STARTED)
+            if (testChangeArgs.Type == TestRunEventType.TESTING_START)
             {
                 progressMessageTextLabel.Text = MeldanixLocalization.GetString("TestRunningPage.testRunning");
             }

@@ -15,6 +15,7 @@ using meldanix.views.custom.utilities;
 using meldanix.views.custom.controls;
 using asapi;
 using meldanix.interfaces;
+using ScriptEventType = meldanix.interfaces.ScriptEventType;
 
 namespace meldanix.views.pages.testing.scriptrunning {
 	/// <summary>
@@ -196,16 +197,16 @@ namespace meldanix.views.pages.testing.scriptrunning {
 			deviceProgpanel.Controls.Add(progressValue, 1, deviceProgpanel.RowCount - 1);
 
 		}
-		private void HandleScriptFinishedEvent(object source, ScriptStateChangeEventInterface args) {
+		private void HandleScriptFinishedEvent(object source, IScriptStateChangeEvent args) {
 			try {
 				// Script end and abort are only logged here. The move to the results page is done
 				// by OnScriptFinishedRunning.
-				if((args.Type == ScriptEventType.EventScriptAborted
-					|| args.Type == ScriptEventType.EventScriptEnded )
+				if((args.Type == ScriptEventType.SCRIPT_ABORTED
+					|| args.Type == ScriptEventType.SCRIPT_FINISHED )
 					&& !MainController.Instance.ExitInitiated) {
 					LOG.Debug("navigating to results page from ScriptRuningPage");
 				}
-				if(args.Type == ScriptEventType.EventScriptUpdateTime ) {
+				if(args.Type == ScriptEventType.SCRIPT_EVENT ) {
 					object[] obj = null;
 					ThreadSafeUpdatePercentage(obj);
 				}
@@ -216,8 +217,8 @@ namespace meldanix.views.pages.testing.scriptrunning {
 			}
 		}
 		private void HandleTestStartEvent(object source, ITestStateArgs args) {
-			if(args.Type == TestRunEventType.EventStart ||
-				args.Type == TestRunEventType.EventResume ) {
+			if(args.Type == TestRunEventType.TESTING_START ||
+				args.Type == TestRunEventType.TEST_PROGRESS_MESSAGE ) {
 				object[] obj = new object[1];
 				obj[0] = args;
 				ThreadSafeUpdateLabels(obj);
@@ -237,7 +238,7 @@ namespace meldanix.views.pages.testing.scriptrunning {
 			testNameValue.Text = tArgs.TestRunInfo.test().localizedName();
 			// A start shows a generic running message. A resume shows the test's own progress
 			// information.
-			if(tArgs.Type == TestRunEventType.EventStart) {
+			if(tArgs.Type == TestRunEventType.TESTING_START) {
 				progressValue.Text = MeldanixLocalization.GetString("TestRunningPage.testRunning");
 			}
 			else {

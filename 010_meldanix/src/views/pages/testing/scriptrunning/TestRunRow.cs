@@ -172,9 +172,9 @@ namespace meldanix.views.pages.testing.scriptrunning {
         public void HandleTestChange(object source, ITestStateArgs args) {
             LOG.Info("On HandleTestChange from TestRunRow");
 
-            TestRunInfo info = args.TestRunInfo;
+            asapi.TestRunInfo info = args.TestRunInfo;
 
-            if (args.Type == TestRunEventType.TEST_STARTED)
+            if (args.Type == TestRunEventType.TESTING_START)
             {
                 this.currentpass++;
                 this.ThreadSafeUpdateProgressPercentage(new object[] { 0 });
@@ -184,21 +184,21 @@ namespace meldanix.views.pages.testing.scriptrunning {
                     TestResultUtility.GetImage16FromTestResult(info.result()),true });
             }
             
-            if(args.Type == TestRunEventType.TEST_FINISHED ||
-                args.Type == TestRunEventType.TEST_ABORTED_BY_ERROR ||
-                args.Type == TestRunEventType.TEST_ABORTED_BY_USER) {
+            if(args.Type == TestRunEventType.TESTING_FINISHED ||
+                args.Type == TestRunEventType.TESTING_NOT_STARTED ||
+                args.Type == TestRunEventType.TESTING_ABORTED) {
                 this.ThreadSafeUpdateProgressMessage(new object[] {
                     info.result().localizedName(),
                     TestResultUtility.GetColorFromTestResult(info.result()),
                     TestResultUtility.GetImage16FromTestResult(info.result()),false });
             }
 
-            if(args.Type == TestRunEventType.TEST_PROGRESS_PERCENT_COMPLETE) {
+            if(args.Type == TestRunEventType.TEST_PERCENT_COMPLETE) {
                 LOG.Info("On handling test percent complete for " + this.testRunSpec.test().localizedName() + " with " + info.percentComplete());
                 this.ThreadSafeUpdateProgressPercentage(new object[] { info.percentComplete() });
             }
 
-            if (args.Type == TestRunEventType.TEST_PROGRESS_INFO && this.HasParallelTests)
+            if (args.Type == TestRunEventType.TEST_PROGRESS_MESSAGE && this.HasParallelTests)
             {
                 this.ThreadSafeUpdateProgressMessage(new object[] {
                     info.progressInformation(),
@@ -206,16 +206,6 @@ namespace meldanix.views.pages.testing.scriptrunning {
                     TestResultUtility.GetImage16FromTestResult(info.result()), true });
             }
 
-            if(args.Type == TestRunEventType.MESSAGE_BOX_DISPLAYED) {
-                asapi.MessageBox messageBox = args.MessageBox;
-                ThreadSafeShowMessageBox(new object[] { messageBox, info });
-            }
-
-            if (args.Type == TestRunEventType.MESSAGE_BOX_DISMISSED)
-            {
-                asapi.MessageBox messageBox = args.MessageBox;
-                ThreadSafeAbortMessageBox(new object[] { messageBox, info });
-            }
         }
         
         /// <summary>

@@ -21,6 +21,7 @@ using meldanix.views.custom.utilities;
 using meldanix.views.pages.advancedtools;
 using asapi;
 using meldanix.interfaces;
+using ScriptEventType = meldanix.interfaces.ScriptEventType;
 
 namespace meldanix.views.pages.testing.scriptrunning.carecenter
 {
@@ -76,11 +77,11 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
             script.registerScriptObserver(scriptObserver);
 
             scriptObserver.OnScriptStateChange += new ScriptObserverEventHandlerDelegate(
-                delegate(object source, ScriptStateChangeEventInterface args)
+                delegate(object source, IScriptStateChangeEvent args)
                 {
                     // Only percent-complete changes are handled here. Other script state changes
                     // are ignored by this page.
-                    if (args.Type == ScriptEventType.ET_SCRIPT_STATE_CHANGE_PERCENT_COMPLETE)
+                    if (args.Type == ScriptEventType.SCRIPT_EVENT)
                     {
                         // This is raised from the script's thread. ThreadSafeUpdatePercentage
                         // marshals the call onto the UI thread.
@@ -405,8 +406,8 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
         {
             // Only test start and new-pass events update the label. Other state changes leave the
             // last text in place.
-            if (args.Type == TestRunEventType.INITIALIZING ||
-                args.Type == TestRunEventType.NEW_TEST_RUN_PASS)
+            if (args.Type == TestRunEventType.TESTING_START ||
+                args.Type == TestRunEventType.TEST_PROGRESS_MESSAGE)
             {
                 ThreadSafeUpdateLabels(new object[] { args });
             }
@@ -429,7 +430,7 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
 
             lbProgress.Visible = true;
             lbProgress.Text = testStateArgs.TestRunInfo.test().localizedName() + ": "; 
-		    if (testStateArgs.Type == TestRunEventType.INITIALIZING)
+		    if (testStateArgs.Type == TestRunEventType.TESTING_START)
             {
                 lbProgress.Text += MeldanixLocalization.GetString("TestRunningPage.testRunning");
             }

@@ -20,6 +20,7 @@ using meldanix.helpers.Utilities;
 using meldanix.views.custom.controls;
 using meldanix.views.custom.utilities;
 using meldanix.interfaces;
+using ScriptEventType = meldanix.interfaces.ScriptEventType;
 
 namespace meldanix.views.pages.testing.scriptrunning.lttlite
 {
@@ -166,13 +167,13 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
         
         // callback for each script progress completion, essentialy this enables the
         // progress updating until the script finishes running
-        private void HandleScriptFinishedEvent(Object source, ScriptStateChangeEventInterface args)
+        private void HandleScriptFinishedEvent(Object source, IScriptStateChangeEvent args)
         {
             // Any failure is logged as fatal and rethrown wrapped, so it still reaches the
             // observer's caller rather than being swallowed.
             try
             {
-                if (args.Type == ScriptEventType.SCRIPT_PASSED || args.Type == ScriptEventType.SCRIPT_FAILED)
+                if (args.Type == ScriptEventType.SCRIPT_FINISHED || args.Type == ScriptEventType.SCRIPT_ABORTED)
                 {
                     // When the application is exiting, the debug line is skipped.
                     if (MainController.Instance.ExitInitiated == false)
@@ -180,7 +181,7 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
                         LOG.Debug("navigating to results page from ScriptRuningPage");
                     }
                 }
-                else if (args.Type == ScriptEventType.SCRIPT_PROGRESS_CHANGE)
+                else if (args.Type == ScriptEventType.SCRIPT_EVENT)
                 {
                     // Called from the script's thread; the update is marshalled to the UI thread.
                     this.ThreadSafeUpdatePercentage(null);
@@ -199,7 +200,7 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
         {
             // Only queued and init events update the label; later test states leave the last text
             // in place.
-            if (args.Type == TestRunEventType.eTestRunEventTestQueued || args.Type == TestRunEventType.eTestRunEventTestInit)
+            if (args.Type == TestRunEventType.TESTING_START || args.Type == TestRunEventType.TEST_PROGRESS_MESSAGE)
             {
                 object[] o = { args };
                 this.ThreadSafeUpdateLabels(o);
@@ -226,7 +227,7 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
                 // progress information.
                 this.progressLabel.Text = targs.TestRunInfo.test().localizedName() + ": ";
 
-                if (targs.Type == TestRunEventType.eTestRunEventTestQueued)
+                if (targs.Type == TestRunEventType.TESTING_START)
                 {
                     this.progressLabel.Text += MeldanixLocalization.GetString("TestRunningPage.testRunning");
                 }

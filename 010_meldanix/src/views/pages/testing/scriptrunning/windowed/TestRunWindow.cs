@@ -70,41 +70,28 @@ namespace meldanix.views.pages.testing.scriptrunning.windowed
             // repaint is requested.
             this.testResultColor = TestResultUtility.GetColorFromTestResult(testRunInfo.result());
             this.Invalidate();
-            if (args.Type == TestRunEventType.TEST_RUN_STARTED)
+            if (args.Type == TestRunEventType.TESTING_START)
             {
                 this.ThreadSafeUpdateProgressPercentage(new object[] { 0 });
                 this.ThreadSafeUpdateProgressMessage(new object[] { MeldanixLocalization.GetString("TestRunningPage.running"), TestResultUtility.GetColorFromTestResult( testRunInfo.result() ), TestResultUtility.GetImage16FromTestResult(testRunInfo.result()), true });
             }
             // State changes and both end events show the result's name with false as the last
             // flag. Start and progress messages pass true.
-            if (args.Type == TestRunEventType.TEST_RUN_STATE_CHANGED || args.Type == TestRunEventType.TEST_RUN_COMPLETE || args.Type == TestRunEventType.TEST_RUN_ABORTED)
+            if (args.Type == TestRunEventType.TESTING_NOT_STARTED || args.Type == TestRunEventType.TESTING_FINISHED || args.Type == TestRunEventType.TESTING_ABORTED)
             {
                 this.ThreadSafeUpdateProgressMessage(new object[] { testRunInfo.result().localizedName(), TestResultUtility.GetColorFromTestResult( testRunInfo.result()), TestResultUtility.GetImage16FromTestResult( testRunInfo.result()),false });
             }
 
-            if (args.Type == TestRunEventType.TEST_RUN_PERCENT_COMPLETE)
+            if (args.Type == TestRunEventType.TEST_PERCENT_COMPLETE)
             {
                 this.ThreadSafeUpdateProgressPercentage(new object[]{testRunInfo.percentComplete()});
             }
 
-            if (args.Type == TestRunEventType.TEST_RUN_PROGRESS_CHANGED)
+            if (args.Type == TestRunEventType.TEST_PROGRESS_MESSAGE)
             {
                 this.ThreadSafeUpdateProgressMessage(new object[] { testRunInfo.progressInformation(), TestResultUtility.GetColorFromTestResult(testRunInfo.result()), TestResultUtility.GetImage16FromTestResult(testRunInfo.result()), true });
             }
 
-
-            if (args.Type == TestRunEventType.TEST_RUN_MESSAGE_BOX)
-            {
-                asapi.MessageBox messageBox = (asapi.MessageBox)args.MessageBox;
-                this.ThreadSafeShowMessageBox(new object[]{ messageBox, testRunInfo});
-            }
-            if (args.Type == TestRunEventType.TEST_RUN_WAIT_FINISHED)
-            {
-                // On this event only focus is handed back to the main window, and the message box
-                // is not reopened.
-                asapi.MessageBox messageBox2 = args.MessageBox;
-                this.ThreadSafeAbortMessageBox(new object[]{ messageBox2, testRunInfo});
-            }
         }
 
         public void ThreadSafeUpdateProgressPercentage(object[] args)

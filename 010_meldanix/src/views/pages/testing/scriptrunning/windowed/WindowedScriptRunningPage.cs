@@ -17,6 +17,8 @@ using meldanix.views.custom.utilities;
 using meldanix.models.script;
 using meldanix.models.scriptlet.external;
 using meldanix.helpers.externalinterfaces;
+using meldanix.interfaces;
+using ScriptEventType = meldanix.interfaces.ScriptEventType;
 
 namespace meldanix.views.pages.testing.scriptrunning.windowed
 {
@@ -97,14 +99,14 @@ namespace meldanix.views.pages.testing.scriptrunning.windowed
                 sw.Elapsed.Seconds.ToString("00");
         }
 
-        private void ScriptStateChange(object source, ScriptStateChangeEventInterface args)
+        private void ScriptStateChange(object source, IScriptStateChangeEvent args)
         {
 
-            if (args.Type == ScriptEventType.SCRIPT_PROGRESS_EVENT)
+            if (args.Type == ScriptEventType.SCRIPT_EVENT)
             {
                 ThreadSafeUpdatePercentage(null);
             }
-            else if (args.Type == ScriptEventType.SCRIPT_FINISH_EVENT)
+            else if (args.Type == ScriptEventType.SCRIPT_FINISHED)
             {
                 Action<int> threadSafeActions = (a) =>
                                                     {

@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using asapi;
+using meldanix.controllers;
+using meldanix.helpers.Utilities;
+using meldanix.models.alerts;
+using meldanix.models.engine;
+using meldanix.models.initialization;
+using meldanix.models.script;
+using meldanix.models.taskscheduler;
+using meldanix.Tests.Engine;
+using Xunit;
+
+namespace meldanix.Tests.Models
+{
+    public class ModelsTests
+    {
+        private const string PrinterGuid = "{6A0F1C2E-0008-4000-8000-000000000008}";
+
+        // Behind the licence check, the engine reports the installed machine description.
+        private static void EnumerateInstalledMachine()
+        {
+            EngineStart.BehindLicenceCheck();
+            MainController.PreEnumerate();
+            asapicsharp.closeConnection(true);
+            asapicsharp.openConnection();
+            asapicsharp.enumerateDevices(DeviceCapability.ALL(), true, false, false);
+        }
+
+        private static string TempFile(string name)
+        {
+            return Path.Combine(Path.GetTempPath(), "models-tests-" + Guid.NewGuid().ToString("N") + "-" + name);
+        }
+
+        [Fact]
+        public void SysinfoIsSavedToTheFileSaveSysinfoNames()
+        {
+            EnumerateInstalledMachine();
+            string file = TempFile("sysinfo.xml");
+            try
+            {
+                Assert.True(EnumerationManager.SaveFilteredSysinfo(file));
+
+                string saved = File.ReadAllText(file);
+                Assert.Contains("Sample SSD 256 GB", saved);
+                Assert.Contains("SAMPLE-PC", saved);
+                Assert.Equal(saved, PelviMex.Core.Instance.DataStore.GetValue("sysinfo.lasttestrun.staged"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void HardwareScanRunsAndItsResultIsSavedAndReadBack()
+        {
+            EnumerateInstalledMachine();
+            MainController.Instance.InitXmlAppenders(true);
+            Script script = new Script();
+            Assert.True(script.loadFromFile(@"scripts\backgroundmon.xml"));
+            var completed = new ManualResetEvent(false);
+            var observer = new ScriptObserverWrapper();
+            observer.OnScriptStateChange += (s, a) =>
+            {
+                if (a.Type == ScriptEventType.SCRIPT_COMPLETED)
+                {
+                    completed.Set();
+                }
+            };
+            asapicsharp.registerScriptObserver(observer);
+            try
+            {
+                Assert.True(new ScriptManager().RunScript(script));
+                Assert.True(completed.WaitOne(20000));
+            }
+            finally
+            {
+                asapicsharp.unregisterScriptObserver(observer);
+            }
+
+            var saved = new ManualResetEvent(false);
+            UtilSaveScriptResult.SaveScriptResultFile(script, null, MainController.Instance.ScriptLogAppender.GlobalScriptRunXmlAppender, () => saved.Set());
+            Assert.True(saved.WaitOne(20000));
+            string file = Directory.GetFiles(PelviMex.Core.Instance.Application.DataDirectory, "*Hardware scan - *.xml", SearchOption.AllDirectories)
+                .OrderBy(File.GetLastWriteTimeUtc).Last();
+            string content = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.Contains("SMART status check", content);
+
+            // The scan history: the newest run of the hardware scan script named by the settings.
+            ScriptLog scan = MainController.Instance.EventDataStoreUtility.GetMostRecentHardwareScan();
+            Assert.Equal("backgroundmon", scan.name());
+            Assert.True(scan.result().operatorEquals(TestResult.FAIL()));
+            Assert.Equal(3u, scan.testRunLogCount());
+        }
+
+        [Fact]
+        public void AlertOfTheMachineIsReadBackThroughTheCache()
+        {
+            EnumerateInstalledMachine();
+            AlertsCache.Instance.Reset();
+
+            var alert = AlertsCache.Instance.Alerts.Single(a => a.Key == "printer.disabled");
+
+            Assert.Equal(PrinterGuid, alert.DeviceGuid);
+            Assert.Equal("The office printer is disabled.", alert.Message);
+            Assert.Single(alert.Tips);
+            Assert.True(MainController.Instance.EventDataStoreUtility.GetAlerts(TimeSpan.FromDays(1), AlertType.HARDWARE_ISSUE(), 0).size() > 0);
+        }
+
+        [Fact]
+        public void WeeklyTaskIsConfiguredAndReadBack()
+        {
+            EngineStart.BehindLicenceCheck();
+            bool vista = MeldanixTask.UseVistaApi;
+            string name = "ModelsTestsTask" + Guid.NewGuid().ToString("N");
+            DateTime nextRun = DateTime.Today.AddDays(3).AddHours(14);
+            try
+            {
+                // The Windows XP scheduler (Task Scheduler 1.0) keeps the task.
+                MeldanixTask.UseVistaApi = false;
+                IMeldanixTask task = MeldanixTask.Create(name, "meldanix.exe", "-backgroundmon scan", ".");
+                // Under Mono the OS version is the Linux kernel's (6.x), so the Vista-only
+                // "schtasks /RL HIGHEST" step runs, cannot start, and CreateNew reports false after
+                // the task was saved.
+                task.CreateNew(nextRun, MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.RunOnAC);
+
+                IMeldanixTask readBack = MeldanixTask.GetTaskFromName(name);
+                Assert.True(readBack.IsCorrectlyConfigured());
+                Assert.Equal(MeldanixTask.TaskFrequency.Weekly, readBack.Frequency);
+                Assert.Equal(nextRun, readBack.NextRun);
+                Assert.True(readBack.Enabled);
+                Assert.True(MeldanixTask.DeleteIfExists(readBack));
+                Assert.Null(MeldanixTask.GetTaskFromName(name));
+
+                // The Vista scheduler is reached through schtasks, which Mono does not have.
+                MeldanixTask.UseVistaApi = true;
+                Assert.False(MeldanixTask.Create(name, "meldanix.exe", "", ".").CreateNew(nextRun, MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.None));
+            }
+            finally
+            {
+                MeldanixTask.UseVistaApi = vista;
+            }
+        }
+
+        [Fact]
+        public void AnswersFileConfiguresTheApp()
+        {
+            EngineStart.BehindLicenceCheck();
+            string file = TempFile("answers.xml");
+            try
+            {
+                File.WriteAllText(file,
+                    "<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/>" +
+                    "<scheduled_tasks type='installer'/>" +
+                    "<scheduled_scan type='quarterly'><quarterly_scan day='5' hour_of_day='3'/></scheduled_scan></installConfig>");
+
+                Assert.Equal(bool.TrueString, MainController.ConfigureAppFromConfigXml(file));
+
+                Assert.True(PersistentInstallConfigSettings.ConfiguredUsingAnswersFile);
+                Assert.Equal(InstallConfigScheduledTaskType.Installer, PersistentInstallConfigSettings.ScheduledTaskType);
+                string kept = MainController.ExtractInstallConfigXml();
+                Assert.Contains("<scheduled_tasks type=\"installer\" />", kept);
+                Assert.Contains("<quarterly_scan day=\"5\" hour_of_day=\"3\" />", kept);
+            }
+            finally
+            {
+                PersistentInstallConfigSettings.ClearOneToManyConfiguration();
+                File.Delete(file);
+            }
+        }
+
+        [Theory]
+        // A missing section, a credentialed task without its credentials, and text that is no XML
+        // are all rejected.
+        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='system'/></installConfig>")]
+        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='credentialed'/><scheduled_scan type='weekly'/></installConfig>")]
+        [InlineData("<installConfig>")]
+        public void InvalidAnswersFileIsRejected(string xml)
+        {
+            EngineStart.BehindLicenceCheck();
+            string file = TempFile("answers.xml");
+            try
+            {
+                File.WriteAllText(file, xml);
+                Assert.Null(InstallConfigFactory.Build(file));
+                Assert.Null(InstallConfigFactory.Build(TempFile("missing.xml")));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}

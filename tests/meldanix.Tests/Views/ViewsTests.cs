@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using asapi;
+using meldanix.models.properties;
+using meldanix.Tests.Engine;
+using meldanix.views.windows.about;
+using meldanix.views.windows.help;
+using Microsoft.Win32;
+using Xunit;
+
+namespace meldanix.Tests.Views
+{
+    public class ViewsTests
+    {
+        [Fact]
+        public void HelpWindowOpensShowingTheEnginesHelpTree()
+        {
+            EngineStart.BehindLicenceCheck();
+            HelpProvider help = asapicsharp.getHelpProvider();
+            using (var window = new HelpMainWindow())
+            {
+                window.Show();
+                TreeNode root = ((TreeView)window.Controls.Find("helpTreeView", true)[0]).Nodes[0];
+
+                Assert.Equal(MeldanixLocalization.GetString("CUIWindow.helpLabel"), root.Text);
+                Assert.Equal(Enumerable.Range(0, (int)help.numChildren()).Select(i => help.childAt((uint)i).key()),
+                    root.Nodes.Cast<TreeNode>().Select(n => n.Name));
+            }
+        }
+
+        [Fact]
+        public void AboutDialogOpensShowingItsTexts()
+        {
+            EngineStart.BehindLicenceCheck();
+            using (var about = new AboutDialog())
+            {
+                about.Show();
+
+                Assert.Equal(MeldanixLocalization.GetString("AboutPage.title"), about.Text);
+                Assert.Equal(MeldanixLocalization.GetString("AboutPage.header"), about.Controls.Find("headerLabel", true)[0].Text);
+                Assert.Equal(MeldanixLocalization.GetString("MessageBox.OK"), about.Controls.Find("okButton", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void TrackingReadsTheIgnoreCounterTheToasterWrote()
+        {
+            string before = RegistrySetting.TOASTER_IGNORE.StringValue;
+            try
+            {
+                Thread thread;
+                Assert.NotNull(ToasterTests.StartToaster(out thread, "-t", "Title", "-m", "Text", "-s", "1"));
+                // It fades in, times out after a second, counts an ignore and fades away.
+                Assert.True(thread.Join(15000));
+
+                Assert.Equal(before == null ? "1" : (int.Parse(before) + 1).ToString(), RegistrySetting.TOASTER_IGNORE.StringValue);
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, true))
+                {
+                    if (before == null) key.DeleteValue("toasterignore", false);
+                    else key.SetValue("toasterignore", before);
+                }
+            }
+        }
+    }
+}
