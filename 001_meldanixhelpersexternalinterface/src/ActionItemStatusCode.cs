@@ -1,9 +1,10 @@
-namespace meldanix.helpers.externalinterfaces
+namespace PelviMex.AddOn
 {
     /// <summary>
     /// Status of a check result; NotYetSet comes first, so it is the default value of this enum.
+    /// The program names it ActionItemStatusCode too. Names that spell the same status share its value.
     /// </summary>
-    public enum ActionItemStatusCode
+    public enum ActionItemStatus
     {
         NotYetSet,
         Unknown,      // don't know
@@ -14,6 +15,68 @@ namespace meldanix.helpers.externalinterfaces
         CriticalFail,
         Information,
         Offer,
-        None
+        None,
+        NoInformation,
+        NotRun,
+        Running,
+        Performed,
+        Problem,
+        NotFound,
+        Undetermined,
+        Suppressed,
+        Recommended,
+        MeldanixRecommends,
+        CriticalAndMeldanixRecommendsSameIssue,
+        UnresolvedIssue,
+        ResolvedIssue,
+        Optimize,
+        HelpAvailable,
+        HelpRequired,
+        ImmediateAttention,
+        Check,
+        Attention,
+        Investigate,
+        Alert,
+        TroubleStatus,
+        ProbablePass,
+        ProbableFailure,
+        Critical,
+        CriticalOnly,
+        Error,
+        ScriptError,
+        Incomplete,
+        Action,
+        TestUnknown,
+        TestNotApplicable,
+        TestAbortedWarning,
+        CouldNotRunWarning,
+        Warning_42,
+        issue_found,
+        alert,
+        unable_to_complete,
+        Passed = Pass,
+        success = Pass,
+        Succeeded = Pass,
+        TestPassed = Pass,
+        OK = Pass,
+        Ok = Pass,
+        Fine = Pass,
+        Good = Pass,
+        Healthy = Pass,
+        HealthyStatus = Pass,
+        SystemGood = Pass,
+        NoIssuesFound = Pass,
+        Ignore = Ignored,
+        WARNING = Warning,
+        warning = Warning,
+        FAIL = Fail,
+        Failed = Fail,
+        failure = Fail,
+        CriticalFailure = CriticalFail,
+        FAIL_CRITICAL = CriticalFail,
+        fatal_failure = CriticalFail,
+        Informational = Information,
+        InformationOnly = Information,
+        Info = Information
     }
 }

@@ -50,6 +50,22 @@ namespace PelviMex
     }
 
     /// <summary>
+    /// An id with a separate context name, as the FindById look-ups and the tracking take them.
+    /// </summary>
+    public class StringsToIContextUniqueIdentification : IProcessUniqueIdentification, IContextUniqueIdentification
+    {
+        public StringsToIContextUniqueIdentification(string id, string name)
+        {
+            this.Id = id;
+            this.Name = name;
+        }
+
+        public string Id { get; private set; }
+
+        public string Name { get; private set; }
+    }
+
+    /// <summary>
     /// Wraps an instance so that it is handed out through another interface.
     /// </summary>
     public interface IInstanceWrapper<TInstance, TWrapped>

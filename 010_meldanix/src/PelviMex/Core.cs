@@ -63,7 +63,7 @@ namespace PelviMex
         public ISystemInformation SystemInformation { get; private set; }
         public meldanix.controllers.actions.ActionFactory ActionFactory { get; private set; }
         public IActionManager ActionManager { get; private set; }
-        public object ActionRegistry { get; private set; }
+        public meldanix.controllers.ActionRegistry ActionRegistry { get; private set; }
         public IUISynchronization UISynchronization { get; private set; }
         public IInternet Internet { get; private set; }
         public IDataStore DataStore { get; private set; }

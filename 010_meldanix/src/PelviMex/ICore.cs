@@ -20,7 +20,7 @@ namespace PelviMex
         ISystemInformation SystemInformation { get; }
         meldanix.controllers.actions.ActionFactory ActionFactory { get; }
         IActionManager ActionManager { get; }
-        object ActionRegistry { get; }
+        meldanix.controllers.ActionRegistry ActionRegistry { get; }
         IUISynchronization UISynchronization { get; }
         IInternet Internet { get; }
         IDataStore DataStore { get; }

@@ -77,7 +77,8 @@ namespace PelviMex
     {
         SCRIPT_NOT_RUNNING,
         SCRIPT_RUNNING,
-        SCRIPT_ABORTING
+        SCRIPT_ABORTING,
+        ENGINE_SHUTDOWN
     }
 
     /// <summary>

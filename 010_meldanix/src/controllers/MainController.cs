@@ -625,6 +625,14 @@ namespace meldanix.controllers
             }
             else if (CommandLineManager.HasGivenOption("runscript") || CommandLineManager.HasGivenOption("rundiags") || CommandLineManager.HasGivenOption("specificdiags"))
             {
+                if (CommandLineManager.HasGivenOption("exitoncomplete"))
+                {
+                    // The exit code tells the caller whether the script passed.
+                    ScriptFinishedObserver.AddObserver(delegate(Script script)
+                    {
+                        ActionManager.Execute(new ExitAction(false, script.result().operatorEquals(TestResult.PASS()) ? MeldanixExitCode.SUCCESS : MeldanixExitCode.TEST_FAILURE));
+                    });
+                }
                 ActionManager.Execute(ViewController.ActionFactory.CreateShowScriptRunningPage(GetRunScriptName()));
             }
             else

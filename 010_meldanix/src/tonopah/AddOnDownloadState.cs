@@ -1,7 +1,6 @@
 using asapi;
 using Ionic.Zip;
 using log4net;
-using meldanix.thread;
 using meldanix.views;
 using System.Timers;
 using System.Windows.Forms;

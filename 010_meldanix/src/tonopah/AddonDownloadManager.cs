@@ -25,7 +25,6 @@ using meldanix.models.scriptlet.actions;
 using meldanix.models.sysinfo;
 using meldanix.controllers.actions.tonopah;
 using meldanix.helpers.externalinterfaces;
-using meldanix.helpers.basecs;
 
 
 namespace meldanix.tonopah

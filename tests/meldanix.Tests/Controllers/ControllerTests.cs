@@ -178,6 +178,17 @@ static class Launcher
         }
 
         [Fact]
+        public void ExternalToolComesFromTheToolsConfigurationWithItsArguments()
+        {
+            MainController c = BehindLicenceCheck();
+            // Starting it goes through Win32Interop.WTSQuerySessionInformation (wtsapi32), which
+            // Mono lacks; the tool the action would start is the configured one.
+            meldanix.controllers.actions.utility.RunExternalToolAction tool = Assert.IsType<meldanix.controllers.actions.utility.RunExternalToolAction>(c.Core.ActionFactory.CreateDeviceManager());
+            Assert.Equal("mmc.exe", tool.Command);
+            Assert.Equal("devmgmt.msc", tool.Arguments);
+        }
+
+        [Fact]
         public void CommandLineRejectsWhatItsSpecificationsForbid()
         {
             CommandLineManager m = new CommandLineManager();

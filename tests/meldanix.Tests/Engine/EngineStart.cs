@@ -5,7 +5,7 @@ namespace meldanix.Tests.Engine
 {
     /// <summary>
     /// Builds the program's objects as MainController.Start does after its licence check (which always
-    /// fails), with a two-device machine description given as the cached sysinfo to load.
+    /// fails), and writes a two-device machine description to be loaded as cached sysinfo.
     /// </summary>
     internal static class EngineStart
     {
@@ -32,7 +32,7 @@ namespace meldanix.Tests.Engine
                 "<test key='DiskSmart' name='Disk SMART check' result='FAIL' errorCode='17' steps='1'/>" +
                 "</device></device></machine>");
             typeof(MainController).GetProperty("StopWatchLogger").SetValue(c, new StopWatchLogger());
-            c.InitializeCommandLine(new[] { "-loadcachedsysinfo", Description });
+            c.InitializeCommandLine(new string[0]);
             c.InitializeActionsAndViews();
             c.InitializeCore();
             c.InitializeManagers();

@@ -24,11 +24,20 @@ namespace meldanix.Tests.Engine
             public void AddVersion() {}
         }
 
+        /// <summary>Enumerates as the program does when started with -loadcachedsysinfo (the test description).</summary>
         private static void Enumerate()
         {
-            EngineStart.BehindLicenceCheck();
-            MainController.PreEnumerate();
-            ((EnumerationManager)MainController.Instance.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
+            MainController c = EngineStart.BehindLicenceCheck();
+            c.InitializeCommandLine(new[] { "-loadcachedsysinfo", EngineStart.Description });
+            try
+            {
+                MainController.PreEnumerate();
+                ((EnumerationManager)c.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
+            }
+            finally
+            {
+                c.InitializeCommandLine(new string[0]);
+            }
         }
 
         [Fact]
@@ -112,7 +121,7 @@ namespace meldanix.Tests.Engine
             var observer = new RecordingAuthenticationObserver();
             asapicsharp.registerAuthenticationObserver(observer);
 
-            Assert.False(PelviMex.Core.Instance.Application.IsAuthenticated);
+            Assert.False(global::PelviMex.Core.Instance.Application.IsAuthenticated);
             Assert.True(observer.Failed);
             Assert.Throws<AuthenticationFailed>(() => asapicsharp.checkAuthentication());
         }

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using appupdatercommon.CoreLanguage.Data;
 using appupdatercommon.utilities;
 using asapi;
+using meldanix.models.initialization;
 using meldanix.models.script;
 using Xunit;
 
@@ -30,6 +32,55 @@ namespace meldanix.Tests.Models
             Assert.Same(script, ScriptUtility.RestrictToDevice(script, null));
             Assert.Equal("Sample SSD 256 GB", ScriptUtility.GetDeviceFromScript(diskOnly));
             Assert.Equal("Hardware scan", ScriptUtility.GetDeviceFromScript(script));
+        }
+
+        [Fact]
+        public void AnswersFileIsReadAndWrittenBack()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "models-rules-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                File.WriteAllText(file,
+                    "<installConfig><user_optin type='uploads' value='false'/><proxy type='manual'>ZW5jb2RlZA==</proxy>" +
+                    "<scheduled_tasks type='SYSTEM'/><scheduled_scan type='monthly' disabled='true'><monthly_scan day='12' hour_of_day='22'/></scheduled_scan></installConfig>");
+
+                InstallConfig config = InstallConfigFactory.Build(file);
+
+                Assert.Equal(InstallConfigProxyType.Manual, config.Proxy.Type);
+                Assert.Equal("ZW5jb2RlZA==", config.Proxy.EncodedProxyUri);
+                Assert.Equal(InstallConfigScheduledTaskType.System, config.ScheduledTasks.Type);
+                Assert.True(config.ScheduledScan.Disabled);
+                Assert.Equal(InstallConfigScheduledScanType.Monthly, config.ScheduledScan.Type);
+                Assert.Equal(12, config.ScheduledScan.PeriodScan.Day);
+                // What the program keeps of the file reads back the same.
+                File.WriteAllText(file, config.ToXml("installConfig").ToString());
+                Assert.Equal(22, InstallConfigFactory.Build(file).ScheduledScan.PeriodScan.HourOfDay);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Theory]
+        // A missing section, a credentialed task without its credentials, and text that is no XML
+        // are all rejected.
+        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='system'/></installConfig>")]
+        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='credentialed'/><scheduled_scan type='weekly'/></installConfig>")]
+        [InlineData("<installConfig>")]
+        public void InvalidAnswersFileIsRejected(string xml)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "models-rules-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                File.WriteAllText(file, xml);
+                Assert.Null(InstallConfigFactory.Build(file));
+                Assert.Null(InstallConfigFactory.Build(file + ".missing"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

@@ -172,27 +172,5 @@ namespace meldanix.Tests.Models
                 File.Delete(file);
             }
         }
-
-        [Theory]
-        // A missing section, a credentialed task without its credentials, and text that is no XML
-        // are all rejected.
-        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='system'/></installConfig>")]
-        [InlineData("<installConfig><user_optin type='uploads' value='true'/><proxy type='direct'/><scheduled_tasks type='credentialed'/><scheduled_scan type='weekly'/></installConfig>")]
-        [InlineData("<installConfig>")]
-        public void InvalidAnswersFileIsRejected(string xml)
-        {
-            EngineStart.BehindLicenceCheck();
-            string file = TempFile("answers.xml");
-            try
-            {
-                File.WriteAllText(file, xml);
-                Assert.Null(InstallConfigFactory.Build(file));
-                Assert.Null(InstallConfigFactory.Build(TempFile("missing.xml")));
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
     }
 }

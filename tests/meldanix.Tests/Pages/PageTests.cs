@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using asapi;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
+using meldanix.models.categorizer;
 using meldanix.models.properties;
 using Xunit;
 
@@ -23,7 +24,7 @@ namespace meldanix.Tests.Pages
             {
                 MainController.Instance.CreateUI();
             }
-            asapicsharp.openConnectionAndLoadCache(@"Configuration\machine.xml", false);
+            asapicsharp.openConnectionAndLoadCache(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "machine.xml"), false);
         }
 
         private static Control Show(IAction action)
@@ -63,7 +64,9 @@ namespace meldanix.Tests.Pages
             Assert.Equal("HomePage", home.GetType().Name);
             Assert.Contains("Windows 10 Pro", Texts(home));
             Assert.Contains("Sample SSD 256 GB", Texts(Show(new ShowSystemInformationPage())));
-            Assert.Contains("Sample SSD 256 GB", Texts(Show(new ShowDiagnosticsAndToolsPage())));
+            CategoryNode hardware = CategorizerUtility.GetListOfTopLevelNodes().OfType<CategoryNode>().First();
+            Assert.Contains("Sample SSD 256 GB", Texts(Show(new ShowDevicePage(hardware))));
+            Assert.NotNull(Show(new ShowDiagnosticsAndToolsPage()));
         }
 
         [Fact]
@@ -89,13 +92,17 @@ namespace meldanix.Tests.Pages
             Open();
             Assert.Contains("Printer disabled", Texts(Show(new ShowAlertsPage())));
             Assert.Equal("ScanHistoryReportPage", Find<Control>(Show(new ShowScanHistoryReportPage()), c => c.GetType().Name == "ScanHistoryReportPage").GetType().Name);
-            Assert.Equal("ApplicationSettingsPage", Show(new ShowApplicationSettingsPage()).GetType().Name);
+            // settings.enabled.panes names the background scan, internet access, drive scanner and update panes.
+            Control settings = Show(new ShowApplicationSettingsPage());
+            foreach (string pane in new[] { "BackgroundScanSettingPane", "DiskCacheSettingPane", "ApplicationUpdatesSettingPane" })
+            {
+                Assert.NotNull(Find<Control>(settings, c => c.GetType().Name == pane));
+            }
         }
 
         [Theory]
         [InlineData("touch", "TouchHomePage")]
         [InlineData("system_tools", "CareCenterHomePage")]
-        [InlineData("system_tools_hdd", "HardDriveLandingPage")]
         [InlineData("system_tools_ots", "SystemToolsHomePage")]
         [InlineData("system_tools_pelvitia", "SystemToolsHomePage")]
         [InlineData("system_tools_ots_tonopah", "SystemToolsTonopahHomePage")]

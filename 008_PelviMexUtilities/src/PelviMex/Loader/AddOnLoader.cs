@@ -157,6 +157,14 @@ namespace PelviMex.Loader
             }
         }
 
+        internal IEnumerable<ITypeProvider> GetLoadedAddOns()
+        {
+            lock (this)
+            {
+                return this.loaded.Cast<ITypeProvider>().ToList();
+            }
+        }
+
         public ITypeProvider GetLoadedAddOnById(IProcessUniqueIdentification id)
         {
             lock (this)

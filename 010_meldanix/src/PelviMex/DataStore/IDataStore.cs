@@ -17,6 +17,7 @@ namespace PelviMex.DataStore
     /// </summary>
     public interface IDataStore
     {
+        double GetOrCreateRandomNumberForName(string name);
         string GetValue(string key);
         bool ContainsKey(string key);
         bool IsAddOnNew(IProcessUniqueIdentification id, ExecuteOperationDelegate onChange);

@@ -11,6 +11,7 @@ namespace PelviMex.DataStore
     /// </summary>
     public interface IProxyInfo
     {
+        bool UseSystemSettings { get; set; }
         void RegisterForChange(ExecuteOperationDelegate onChanged);
         void SettingsChanged();
         bool DirectConnection { get; set; }

@@ -16,6 +16,7 @@ namespace PelviMex.DataStore
     /// </summary>
     public interface ISettings
     {
+        List<string> DisabledCategories { get; set; }
         void RegisterForDisabledCategoriesChanged(ExecuteOperationDelegate onChanged);
         bool DriveSpaceManagerPieView { get; set; }
         void RegisterForDriveSpaceManagerViewChanged(ExecuteOperationDelegate onChanged);

@@ -16,6 +16,7 @@ namespace PelviMex.SystemInformation
     /// </summary>
     public interface IDevice
     {
+        string Id { get; }
         string Label { get; }
         IEnumerable<IDevice> GetChildDevices();
         IEnumerable<IProperty> GetProperties();

@@ -86,6 +86,8 @@ namespace PelviMex.View
         PelviMex.Actions.IAction Action { get; set; }
 
         int TimeoutInSeconds { get; set; }
+
+        bool? ShowDialogWithTimeout();
     }
 }
 

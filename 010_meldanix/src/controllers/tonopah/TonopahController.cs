@@ -11,6 +11,7 @@ using meldanix.models.scriptlet.controller;
 using meldanix.models.scriptlet.external;
 using meldanix.models.properties;
 using meldanix.helpers.Utilities;
+using Utilities = meldanix.helpers.Utilities;
 using meldanix.controllers.actions.tonopah;
 using meldanix.helpers.externalinterfaces;
 using meldanix.helpers.externalinterfaces.tonopah;

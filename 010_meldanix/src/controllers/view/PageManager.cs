@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using meldanix.interfaces;
 using meldanix.models.properties;
+using meldanix.views.pages.sysinfo;
 
 namespace meldanix.controllers.view
 {
@@ -11,12 +12,6 @@ namespace meldanix.controllers.view
     public class PageManager : IPageManager
     {
         private readonly Dictionary<string, object> pages = new Dictionary<string, object>();
-        private readonly List<IPageFactory> preCacheFactories;
-
-        public PageManager(List<IPageFactory> preCacheFactories)
-        {
-            this.preCacheFactories = preCacheFactories;
-        }
 
         public object getPage(IPageFactory factory)
         {
@@ -33,17 +28,13 @@ namespace meldanix.controllers.view
         }
 
         /// <summary>
-        /// Builds the pages named for precaching when the precache setting is on.
+        /// Builds the cached pages ahead of their first use when the precache setting is on.
         /// </summary>
         public void preCachePages()
         {
-            if (!AppSetting.PRECACHE_PAGES.BoolValue)
+            if (AppSetting.PRECACHE_PAGES.BoolValue)
             {
-                return;
-            }
-            foreach (IPageFactory factory in preCacheFactories)
-            {
-                getPage(factory);
+                getPage(SystemInformationPage.getPageFactory());
             }
         }
 

@@ -49,7 +49,7 @@ namespace meldanix.controllers.view
         public ViewController(IActionFactory actionFactory)
         {
             ActionFactory = actionFactory;
-            PageManager = new PageManager(new List<IPageFactory>());
+            PageManager = new PageManager();
             NavigationManager = new NavigationManager(this);
             MessageFilter = new SettingChangeMessageFilter();
         }

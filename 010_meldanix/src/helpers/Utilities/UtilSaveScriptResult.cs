@@ -16,6 +16,7 @@ using PelviMex.AddOn;
 using PelviMex.Utilities.IO;
 using System.Xml;
 using System.Windows.Forms;
+using DateTime = asapi.DateTime;
 
 namespace meldanix.helpers.Utilities {
     public class UtilSaveScriptResult {

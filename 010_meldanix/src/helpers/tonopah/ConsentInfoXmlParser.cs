@@ -2,7 +2,6 @@ using System.IO;
 using System.Xml;
 using meldanix.controllers;
 using meldanix.interfaces;
-using usdrpr_lib.config;
 using meldanix.models.properties;
 
 namespace meldanix.helpers.tonopah

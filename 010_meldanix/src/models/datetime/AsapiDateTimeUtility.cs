@@ -23,7 +23,7 @@ namespace meldanix.models.datetime {
             return (long)( unixUTCTime - DateTimeUtility.UnixEpoch ).TotalSeconds;
         }
 
-        public static DateTime ToSystemDateTime(asapi.DateTime timestamp) {
+        public static DateTime ToSystemDateTime(this asapi.DateTime timestamp) {
             return DateTimeUtility.ToSystemDateTime(timestamp.getUnixTimeStamp());
         }
     }

@@ -46,6 +46,13 @@ namespace meldanix.models.datetime {
         /// <summary>
         /// Given a Unix time in seconds, returns a local System.DateTime.
         /// </summary>
+        public static DateTime ToSystemDateTime(long unixTimeStamp) {
+            return UnixEpoch.AddSeconds(unixTimeStamp).ToLocalTime();
+        }
+
+        /// <summary>
+        /// Given a Unix time in seconds, returns a local System.DateTime.
+        /// </summary>
         public static DateTime ToSystemDateTimeFromUnixTime(uint seconds) {
             DateTime unixStart = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             unixStart = unixStart.AddSeconds(seconds);

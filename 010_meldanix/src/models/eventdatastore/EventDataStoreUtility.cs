@@ -9,6 +9,7 @@ using meldanix.models.properties;
 using meldanix.models.test;
 using DateTime = asapi.DateTime;
 using AlertType = asapi.AlertType;
+using TestRunInfo = meldanix.models.test.TestRunInfo;
 
 namespace meldanix.models.eventdatastore
 {

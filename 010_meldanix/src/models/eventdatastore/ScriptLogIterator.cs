@@ -46,8 +46,8 @@ namespace meldanix.models.eventdatastore
                     {
                         TestRunEventLog eventLog = testRunLog.testRunEventLogAtIndex(jj);
                         handler.HandleTestRunEventLog(eventLog.type(), eventLog.message(),
-                                                      GetDateString(eventLog.timeStamp()), eventLog.eventCode(),
-                                                      eventLog.customerEventCode());
+                                                      GetDateString(eventLog.timeStamp()), Convert.ToString(eventLog.eventCode()),
+                                                      Convert.ToString(eventLog.customerEventCode()));
 
                         handler.EndTestRunEventLog();
                     }

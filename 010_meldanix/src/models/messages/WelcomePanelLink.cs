@@ -13,12 +13,6 @@ using meldanix.models.properties;
 namespace meldanix.models.messages
 {
     /// <summary>
-    ///  Called when the user has requested we navigate to the homepage.  Takes in the
-    ///  category-id specified in the <tab://category-id,category-name,...>
-    /// </summary>
-    public delegate void ExecuteNavigateToTabDelegate(string categoryId);
-
-    /// <summary>
     ///  This class represents a welcome panel link that will be shown periodically on the homepage.
     ///  When clicked, it can either launch a report or update, or switch to a category page on the homepage.
     /// </summary>

@@ -243,7 +243,7 @@ namespace meldanix.models.test
             LocalizedDeviceType = testRunLog.deviceType().localizedDescription();
             DeviceName = testRunLog.deviceName();
             TimeStamp = AsapiDateTimeUtility.ToSystemDateTime(testRunLog.timeStamp());
-            ErrorCode = testRunLog.errorCode();
+            ErrorCode = Convert.ToString(testRunLog.errorCode());
             // Convert.ToInt32 throws if the test id does not fit in an int.
             Id = Convert.ToInt32(testRunLog.testId());
             TestName = testRunLog.testName();
@@ -281,7 +281,7 @@ namespace meldanix.models.test
         {
             TimeStamp = AsapiDateTimeUtility.ToSystemDateTime(eventLog.timeStamp());
             Label = eventLog.message();
-            EventCode = eventLog.eventCode();
+            EventCode = Convert.ToString(eventLog.eventCode());
         }
 
         public DateTime TimeStamp { get; private set; }

@@ -43,7 +43,7 @@ namespace meldanix.controllers.actions.pagenav
                 // of building a new one. It then highlights the "diagntools" link-panel button so
                 // the panel matches the page shown.
                 MainController.Instance.SetPage(MainController.Instance.ViewController.PageManager.getPage(ActionItemView.getPageFactory(Category.Diagnostics)));
-                MainController.Instance.ViewController.SetCurrentLinkPanelButton("diagntools");
+                MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton("diagntools");
             }
             else
             {

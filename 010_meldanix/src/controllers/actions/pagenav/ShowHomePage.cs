@@ -138,7 +138,7 @@ namespace meldanix.controllers.actions.pagenav
                 // The lttlite home comes from the page manager's factory rather than a new
                 // instance, and the link panel's home button is then marked current.
                 MainController.Instance.SetPage(MainController.Instance.ViewController.PageManager.getPage(views.pages.home.lttlite.JaldalixLiteHomePage.getPageFactory()));
-                MainController.Instance.ViewController.SetCurrentLinkPanelButton("home");
+                MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton("home");
             }
             else
             {

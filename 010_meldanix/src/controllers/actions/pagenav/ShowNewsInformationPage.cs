@@ -42,7 +42,7 @@ namespace meldanix.controllers.actions.pagenav
                 MainController.Instance.ViewController.PageManager.getPage(ActionItemView.getPageFactory(Category.NewsAndInformation)));
             // Highlights the matching link panel button. This key must match the one
             // ShowScriptletOnPage returns for the same category.
-            MainController.Instance.ViewController.SetCurrentLinkPanelButton("newsandinformation");
+            MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton("newsandinformation");
         }
 
         public bool CacheAction()

@@ -50,7 +50,7 @@ namespace meldanix.controllers.actions.pagenav
             Object page = MainController.Instance.ViewController.PageManager.getPage(ActionItemView.getPageFactory(category_));
             MainController.Instance.SetPage(page);
             // Categories without a mapped button pass an empty name here.
-            MainController.Instance.ViewController.SetCurrentLinkPanelButton(GetButtonName());
+            MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton(GetButtonName());
             // A null or empty scriptlet name just shows the category page. Navigation runs only
             // after the page is set and its button highlighted.
             if (page is ActionItemView && !string.IsNullOrEmpty(scriptletName_))

@@ -81,7 +81,7 @@ namespace meldanix.controllers.actions.pagenav
               ActionItemView.getPageFactory(Category.HealthActionItem)));
             // The "health" key must match the link panel button that the lttlite layout registers,
             // or no button is marked as current.
-            MainController.Instance.ViewController.SetCurrentLinkPanelButton("health");
+            MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton("health");
             }
         else
             {

@@ -78,7 +78,7 @@ namespace meldanix.controllers.actions.pagenav
       MainController.Instance.SetPage(MainController.Instance.ViewController.PageManager.getPage(
         ActionItemView.getPageFactory(Category.SecurityActionItem)));
       // The "security" key must match the lttlite link panel button so it shows as current.
-      MainController.Instance.ViewController.SetCurrentLinkPanelButton("security");
+      MainController.Instance.ViewController.NavigationManager.SetCurrentLinkPanelButton("security");
       }
     else
       {

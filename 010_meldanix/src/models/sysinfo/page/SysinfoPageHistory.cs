@@ -381,7 +381,7 @@ namespace meldanix.models.sysinfo.page
 		  // An error code is read only for failed tests; otherwise it stays "".
 		  if (log.result().operatorEquals(TestResult.FAIL()))
 		  {
-			  errorCode = log.errorCode();
+			  errorCode = Convert.ToString(log.errorCode());
 		  }
 	  }
 

@@ -50,7 +50,7 @@ namespace meldanix.views.pages.advancedtools
             for (uint i = 0; i < logs.size(); ++i)
             {
                 AlertLog log = logs.get(i);
-                string date = log.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                string date = DateTimeUtility.ToSystemDateTime(log.timeStamp()).ToString("yyyyMMdd");
                 int logDay = daysConvertor[date];
                 if (log.type().operatorEquals(AlertType.APPLICATION_CRASH()) || log.type().operatorEquals(AlertType.OS_CRASH()) || log.type().operatorEquals(AlertType.OS_UNEXPECTED_SHUTDOWN()))
                 {                   

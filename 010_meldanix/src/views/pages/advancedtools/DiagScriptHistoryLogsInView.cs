@@ -85,7 +85,7 @@ namespace meldanix.views.pages.advancedtools
                 // daysConvertor.
                 if (scriptNameToExclude == null || (log.name() != scriptNameToExclude))
                 {
-                    string date = log.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                    string date = DateTimeUtility.ToSystemDateTime(log.timeStamp()).ToString("yyyyMMdd");
                     int logDay = daysConvertor[date];
                     TestResult result = log.result();
                     this.scriptLogs[logDay].Add(log);

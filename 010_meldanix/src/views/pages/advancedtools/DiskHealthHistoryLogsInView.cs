@@ -99,7 +99,7 @@ namespace meldanix.views.pages.advancedtools
                 ScriptLog log = scriptLogs.get(i);
                 if (scriptNameToExclude == null || (log.name() != scriptNameToExclude))
                 {
-                    string date = log.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                    string date = DateTimeUtility.ToSystemDateTime(log.timeStamp()).ToString("yyyyMMdd");
                     // Each kept log's date must be a key in daysConvertor, or the lookup throws.
                     int logDay = daysConvertor[date];
                     TestResult result = log.result();
@@ -142,7 +142,7 @@ namespace meldanix.views.pages.advancedtools
                 // Diffs with no changes are skipped before the date lookup.
                 if (diff.numberOfChanges() >= 1)
                 {
-                    string date = diff.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                    string date = DateTimeUtility.ToSystemDateTime(diff.timeStamp()).ToString("yyyyMMdd");
                     int logDay = daysConvertor[date];
                     this.profilerDiffLogs[logDay].Add(diff);
                     ScanReportTimeline.DayState state2 = state.State[timelineCategory][logDay];

@@ -204,7 +204,7 @@ namespace meldanix.views.pages.advancedtools
                 for (uint i = 0; i < logs.size(); ++i)
                 {
                     AlertLog log = logs.get(i);
-                    string date = log.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                    string date = DateTimeUtility.ToSystemDateTime(log.timeStamp()).ToString("yyyyMMdd");
                     // The day lookup runs before the type test, so even an alert this category
                     // ignores must have a date in the map.
                     int logDay = daysConvertor[date];
@@ -232,7 +232,7 @@ namespace meldanix.views.pages.advancedtools
                     // day lookup. Their dates therefore never need to be in daysConvertor.
                     if (diff.numberOfChanges() >= 1 && !ExcludeThisProfilerDiff(diff))
                     {
-                        string date = diff.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                        string date = DateTimeUtility.ToSystemDateTime(diff.timeStamp()).ToString("yyyyMMdd");
                         int logDay = daysConvertor[date];
                         this.profilerDiffLogs[logDay].Add(diff);
 

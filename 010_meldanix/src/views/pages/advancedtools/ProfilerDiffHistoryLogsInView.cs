@@ -63,7 +63,7 @@ namespace meldanix.views.pages.advancedtools
                         continue;
                     }
                     
-                    string date = diff.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                    string date = DateTimeUtility.ToSystemDateTime(diff.timeStamp()).ToString("yyyyMMdd");
                     int logDay = daysConvertor[date];
                     this.profilerDiffLogs[logDay].Add(diff);
                     // Set outright to Information, replacing any earlier state for that day.

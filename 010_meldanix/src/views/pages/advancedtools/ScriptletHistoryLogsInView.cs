@@ -57,7 +57,7 @@ namespace meldanix.views.pages.advancedtools
             for (uint i = 0; i < logs.size(); ++i)
             {
                 ScriptletLog log = logs.get(i);
-                string date = log.timeStamp().ToSystemDateTime().ToString("yyyyMMdd");
+                string date = DateTimeUtility.ToSystemDateTime(log.timeStamp()).ToString("yyyyMMdd");
                 // Looked up before the filter, so even skipped logs must have a date present in
                 // daysConvertor.
                 int logDay = daysConvertor[date];

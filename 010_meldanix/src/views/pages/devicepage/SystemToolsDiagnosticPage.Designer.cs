@@ -55,11 +55,11 @@ namespace meldanix.views.pages.devicepage
         private void AddImageRowsAsUserControl(string descript, string link, string image, object tag)
 		{
 		    var rowControl = new RowNavigationControl();
-            rowControl.Description.Text = descript;
-            rowControl.LeftImage.Image=ImageManagerFactory.GetImage(image);
-            rowControl.Link.Text = link;
-            rowControl.Link.Tag = tag;
-            rowControl.Link.Click += Link_Click_UC;
+            rowControl.Description = descript;
+            rowControl.LeftImage = image;
+            rowControl.LinkText = link;
+            rowControl.SetTag(tag);
+            rowControl.LinkAction += Link_Click_UC;
             rowControl.Margin=new System.Windows.Forms.Padding(0,20,0, 20);
             itemTable.Controls.Add(rowControl);
 		}
@@ -67,18 +67,18 @@ namespace meldanix.views.pages.devicepage
         private void AddImageRowsAsIAction(string descript, string link, string image, object tag)
         {
             var rowControl = new RowNavigationControl();
-            rowControl.Description.Text = descript;
-            rowControl.LeftImage.Image = ImageManagerFactory.GetImage(image);
-            rowControl.Link.Text = link;
-            rowControl.Link.Tag = tag;
-            rowControl.Link.Click += Link_Click_IAction;
+            rowControl.Description = descript;
+            rowControl.LeftImage = image;
+            rowControl.LinkText = link;
+            rowControl.SetTag(tag);
+            rowControl.LinkAction += Link_Click_IAction;
             rowControl.Margin = new System.Windows.Forms.Padding(0, 20, 0, 20);
             itemTable.Controls.Add(rowControl);
         }
 
         private void Link_Click_UC(object sender, EventArgs e)
         {
-            var link = (SmartLinkLabel)sender;
+            var link = (Control)sender;
             if (link != null)
             {
                 var nextPage = (UserControl)link.Tag;
@@ -92,7 +92,7 @@ namespace meldanix.views.pages.devicepage
 
         private void Link_Click_IAction(object sender, EventArgs e)
         {
-            var link = (SmartLinkLabel)sender;
+            var link = (Control)sender;
             if (link != null)
             {
                 var nextPage = (IAction)link.Tag;

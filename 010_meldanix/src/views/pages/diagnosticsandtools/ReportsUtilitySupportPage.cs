@@ -117,7 +117,7 @@ namespace meldanix.views.pages.diagnosticsandtools {
 		/// nothing.
 		/// </summary>
 		private void Link_Click_UC(object sender, EventArgs e) {
-			SmartLinkLabel label = (SmartLinkLabel)sender;
+			Control label = (Control)sender;
 			if (label != null) {
 				UserControl userControl = (UserControl)label.Tag;
 				if (userControl != null) {
@@ -132,7 +132,7 @@ namespace meldanix.views.pages.diagnosticsandtools {
 		/// row is added. A null Tag does nothing.
 		/// </summary>
 		private void Link_Click_IAction(object sender, EventArgs e) {
-			SmartLinkLabel label = (SmartLinkLabel)sender;
+			Control label = (Control)sender;
 			if (label != null) {
 				IAction action = (IAction)label.Tag;
 				if (action != null) {
@@ -145,11 +145,11 @@ namespace meldanix.views.pages.diagnosticsandtools {
 		// create a row with user control page navigation
 		private void AddImageRowsAsUserControl(string descript, string link, string image, object tag) {
 			RowNavigationControl rowControl = new RowNavigationControl();
-			rowControl.Description.Text = descript;
-			rowControl.LeftImage.Image = ImageManager.GetImage(image);
-			rowControl.Link.Text = link;
-			rowControl.Link.Tag = tag;
-			rowControl.Link.Click += new EventHandler(this.Link_Click_UC);
+			rowControl.Description = descript;
+			rowControl.LeftImage = image;
+			rowControl.LinkText = link;
+			rowControl.SetTag(tag);
+			rowControl.LinkAction += new EventHandler(this.Link_Click_UC);
 			rowControl.Margin = new Padding(10, 10, 0, 10);
 			this.itemTable.Controls.Add(rowControl);
 		}
@@ -157,11 +157,11 @@ namespace meldanix.views.pages.diagnosticsandtools {
 		// create a row that executes an action
 		private void AddImageRowsAsIAction(string descript, string link, string image, object tag) {
 			RowNavigationControl rowControl = new RowNavigationControl();
-			rowControl.Description.Text = descript;
-			rowControl.LeftImage.Image = ImageManager.GetImage(image);
-			rowControl.Link.Text = link;
-			rowControl.Link.Tag = tag;
-			rowControl.Link.Click += new EventHandler(this.Link_Click_IAction);
+			rowControl.Description = descript;
+			rowControl.LeftImage = image;
+			rowControl.LinkText = link;
+			rowControl.SetTag(tag);
+			rowControl.LinkAction += new EventHandler(this.Link_Click_IAction);
 			rowControl.Margin = new Padding(10, 10, 0, 10);
 			this.itemTable.Controls.Add(rowControl);
 		}

@@ -64,11 +64,11 @@ namespace meldanix.views.pages.support
 		private void AddImageRowsAsUserControl(string descript, string link, string image, object tag)
 		{
 			RowNavigationControl row = new RowNavigationControl();
-			row.Description.Text = descript;
-			row.LeftImage.Image = ImageManagerFactory.GetImage(image);
-			row.Link.Text = link;
-			row.Link.Tag = tag;
-			row.Link.Click += new EventHandler(this.Link_Click_UC);
+			row.Description = descript;
+			row.LeftImage = image;
+			row.LinkText = link;
+			row.SetTag(tag);
+			row.LinkAction += new EventHandler(this.Link_Click_UC);
 			// A 20 px margin above and below separates the stacked rows in the single-column
 			// table.
 			row.Margin = new Padding(0, 20, 0, 20);
@@ -81,18 +81,18 @@ namespace meldanix.views.pages.support
 		private void AddImageRowsAsIAction(string descript, string link, string image, object tag)
 		{
 			RowNavigationControl row = new RowNavigationControl();
-			row.Description.Text = descript;
-			row.LeftImage.Image = ImageManagerFactory.GetImage(image);
-			row.Link.Text = link;
-			row.Link.Tag = tag;
-			row.Link.Click += new EventHandler(this.Link_Click_IAction);
+			row.Description = descript;
+			row.LeftImage = image;
+			row.LinkText = link;
+			row.SetTag(tag);
+			row.LinkAction += new EventHandler(this.Link_Click_IAction);
 			row.Margin = new Padding(0, 20, 0, 20);
 			itemTable.Controls.Add(row);
 		}
 		
 		private void Link_Click_UC(object sender, EventArgs e)
 		{
-			SmartLinkLabel label = (SmartLinkLabel)sender;
+			Control label = (Control)sender;
 			if (label != null)
 			{
 				// The cast throws if the tag is not a UserControl, so the tag type must match the
@@ -107,7 +107,7 @@ namespace meldanix.views.pages.support
 		
 		private void Link_Click_IAction(object sender, EventArgs e)
 		{
-			SmartLinkLabel label = (SmartLinkLabel)sender;
+			Control label = (Control)sender;
 			if (label != null)
 			{
 				// The cast throws if the tag is not an IAction.

@@ -12,7 +12,6 @@ using System.Timers;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.customproperties;
 using meldanix.models.scriptlet.actions;
-using meldanix.models.scriptlet.definition;
 using meldanix.controllers.tonopah;
 using meldanix.models.messages;
 using meldanix.models.alerts;

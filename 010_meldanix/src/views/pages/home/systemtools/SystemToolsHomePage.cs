@@ -310,7 +310,7 @@ namespace meldanix.views.pages.home.systemtools
         /// </summary>
         void Instance_OnAllScriptletLoadingComplete()
         {
-            diagAndToolsButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\diagnostics_left"); 
+            diagAndToolsButton.LeftImage = "systemtools\\diagnostics_left"; 
 
             systemHealthButton.MouseClick_Common += systemHealthButton_MouseClick_Common;
             systemSecurityButton.MouseClick_Common += systemSecurityButton_MouseClick_Common;
@@ -387,11 +387,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemHealthButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\health_left_red_ice");
                     }
-                    systemHealthButton.LeftImage.Image = null;
+                    systemHealthButton.LeftImage = null;
                 }
                 else
                 {
-                    systemHealthButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\health_left_red");
+                    systemHealthButton.LeftImage = "systemtools\\health_left_red";
                 }
             }
             else if (color == ScriptletCategoryResultManager.ScriptletCategoryColor.yellow)
@@ -406,11 +406,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemHealthButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\health_left_yellow_ice");
                     }
-                    systemHealthButton.LeftImage.Image = null;
+                    systemHealthButton.LeftImage = null;
                 }
                 else
                 {
-                    systemHealthButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\health_left_yellow");
+                    systemHealthButton.LeftImage = "systemtools\\health_left_yellow";
                 }
             }
             else if (color == ScriptletCategoryResultManager.ScriptletCategoryColor.gray)
@@ -425,11 +425,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemHealthButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\health_left_gray_ice");
                     }
-                    systemHealthButton.LeftImage.Image = null;
+                    systemHealthButton.LeftImage = null;
                 }
                 else
                 {
-                    systemHealthButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\health_left_gray");
+                    systemHealthButton.LeftImage = "systemtools\\health_left_gray";
                 }
             }
             else //color == ScriptletCategoryResultManager.ScriptletCategoryColor.Green
@@ -444,11 +444,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemHealthButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\health_left_green_ice");
                     }
-                    systemHealthButton.LeftImage.Image = null;
+                    systemHealthButton.LeftImage = null;
                 }
                 else
                 {
-                    systemHealthButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\health_left_green");
+                    systemHealthButton.LeftImage = "systemtools\\health_left_green";
                 }
             }
             // Invalidate forces a repaint with the new images.
@@ -472,11 +472,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemSecurityButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\security_left_red_ice");
                     }
-                    systemSecurityButton.LeftImage.Image = null;
+                    systemSecurityButton.LeftImage = null;
                 }
                 else
                 {
-                    systemSecurityButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\security_left_red");
+                    systemSecurityButton.LeftImage = "systemtools\\security_left_red";
                 }
             }
             else if (color == ScriptletCategoryResultManager.ScriptletCategoryColor.yellow)
@@ -491,11 +491,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemSecurityButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\security_left_yellow_ice");
                     }
-                    systemSecurityButton.LeftImage.Image = null;
+                    systemSecurityButton.LeftImage = null;
                 }
                 else
                 {
-                    systemSecurityButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\security_left_yellow");
+                    systemSecurityButton.LeftImage = "systemtools\\security_left_yellow";
                 }
             }
             else if (color == ScriptletCategoryResultManager.ScriptletCategoryColor.gray)
@@ -510,11 +510,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemSecurityButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\security_left_gray_ice");
                     }
-                    systemSecurityButton.LeftImage.Image = null;
+                    systemSecurityButton.LeftImage = null;
                 }
                 else
                 {
-                    systemSecurityButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\security_left_gray");
+                    systemSecurityButton.LeftImage = "systemtools\\security_left_gray";
                 }
             }
             else  //color == ScriptletCategoryResultManager.ScriptletCategoryColor.Green
@@ -529,11 +529,11 @@ namespace meldanix.views.pages.home.systemtools
                     {
                         systemSecurityButton.BackgroundImage = ImageManagerFactory.GetImage("systemtools\\security_left_green_ice");
                     }
-                    systemSecurityButton.LeftImage.Image = null;
+                    systemSecurityButton.LeftImage = null;
                 }
                 else
                 {
-                    systemSecurityButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\security_left_green");
+                    systemSecurityButton.LeftImage = "systemtools\\security_left_green";
                 }
             }
 
@@ -622,8 +622,7 @@ namespace meldanix.views.pages.home.systemtools
 
             #region systeHealthButton properties
             systemHealthButton.CenterLabel.Text = MeldanixLocalization.GetString("Homebutton.systemhealth.title");
-            systemHealthButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\health_left_gray");
-            systemHealthButton.LeftImage.BackColor = Color.Transparent;
+            systemHealthButton.LeftImage = "systemtools\\health_left_gray";
             systemHealthButton.BackgroundImage = AppSetting.PAGE_THEME.EnumValue<Theme>() != Theme.icebank
                                            ? ImageManagerFactory.GetImage("systemtools\\button_left_large")
                                            : ImageManagerFactory.GetImage("systemtools\\button_left_large_ice");
@@ -631,8 +630,7 @@ namespace meldanix.views.pages.home.systemtools
 
             #region systemSecurityButton properties
             systemSecurityButton.CenterLabel.Text = MeldanixLocalization.GetString("Homebutton.systemsecurity.title");
-            systemSecurityButton.LeftImage.Image = ImageManagerFactory.GetImage("systemtools\\security_left_gray");
-            systemSecurityButton.LeftImage.BackColor = Color.Transparent;
+            systemSecurityButton.LeftImage = "systemtools\\security_left_gray";
             systemSecurityButton.BackgroundImage = AppSetting.PAGE_THEME.EnumValue<Theme>() != Theme.icebank
                                            ? ImageManagerFactory.GetImage("systemtools\\button_left_large")
                                            : ImageManagerFactory.GetImage("systemtools\\button_left_large_ice");
@@ -640,8 +638,7 @@ namespace meldanix.views.pages.home.systemtools
 
             #region diagAndToolsButton properties
             diagAndToolsButton.CenterLabel.Text = MeldanixLocalization.GetString("Homebutton.diagntools.title");
-            diagAndToolsButton.LeftImage.Image = ImageManagerFactory.GetImage(@"systemtools\diagnostics_left_gray");
-            diagAndToolsButton.LeftImage.BackColor = Color.Transparent;
+            diagAndToolsButton.LeftImage = @"systemtools\diagnostics_left_gray";
             diagAndToolsButton.BackgroundImage = AppSetting.PAGE_THEME.EnumValue<Theme>() != Theme.icebank
                                            ? ImageManagerFactory.GetImage(@"systemtools\button_left_large")
                                            : ImageManagerFactory.GetImage(@"systemtools\button_left_large_ice");

@@ -74,7 +74,7 @@ namespace meldanix.views.pages.home.systemtools {
 
 		private void InitScriptletPanel() {
 			panelTonopahMain.BackgroundColor = Color.FromArgb( 215, 215, 215 );
-			panelTonopahMain.Curve = CurvedContainerPanel.CurveType.All;
+			panelTonopahMain.Curve = meldanix.views.custom.utilities.GraphicsUtility.CurveType.All;
 
 			buttonScripletContainer = new ScriptletContainer( "SystemToolsTonopahHomePageButtons", "TonopahDisplay", DisplayStyle.StatusButton, false );
 			messageScripletContainer = new ScriptletContainer( "SystemToolsTonopahHomePageMessages", "MessageDisplay", null, false );

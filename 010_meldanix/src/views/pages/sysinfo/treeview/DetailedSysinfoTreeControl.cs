@@ -76,7 +76,7 @@ namespace meldanix.views.pages.sysinfo.treeview
                 DeviceSysinfoTable table = new DeviceSysinfoTable(asapitree.name(), asapitree.deviceType().iconName());
 
                 IDeviceSysinfoHandler handler = new DeviceSysinfoUIHandler(table);
-                DeviceSysinfoIterator DSIterator = new DeviceSysinfoIterator(asapitree, handler, false, true);
+                DeviceSysinfoIterator DSIterator = new DeviceSysinfoIterator(asapitree, handler, false);
                 // Layout stays suspended while the iterator fills the rows, so the table lays out
                 // once.
                 table.SuspendPropertyTableLayout();
@@ -98,7 +98,7 @@ namespace meldanix.views.pages.sysinfo.treeview
         void DetailedSysinfoTreeControl_Load(object sender, System.EventArgs e)
         {
             // Prevents device enumeration when the control is hosted in the designer.
-            if (!helpers.Utilities.DesignerUtility.IsDesignerHosted(this))
+            if (!meldanix.helpers.Utilities.DesignerUtility.IsDesignerHosted(this))
             {
                 this.InitializeDevices();
             }

@@ -331,7 +331,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation.lttlite
                     {
                         resultScript = ScriptUtility.Append(resultScript, ScriptUtility.RestrictToDevice(globalContainer.Script, globalContainer.LockToDevice ? device : null));
                     }
-                    AddRunTestLink("AbstractDevicePage.runTest", null, resultScript);
+                    AddRunTestLink("AbstractDevicePage.runTest", (Dictionary<String, String>)null, resultScript);
                 }
                 else
                 {
@@ -399,7 +399,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation.lttlite
                     {
                         resultScript = ScriptUtility.Append(resultScript, ScriptUtility.RestrictToDevice(globalContainer.Script, globalContainer.LockToDevice ? device : null));
                     }
-                    AddRunTestLink("AbstractDevicePage.runTest", null, resultScript);
+                    AddRunTestLink("AbstractDevicePage.runTest", (Dictionary<String, String>)null, resultScript);
                 }
                 else
                 {
@@ -410,7 +410,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation.lttlite
                         // single checkbox is always one of those.
                         ScriptContainer scriptContainer = checkboxes[0].Tag as ScriptContainer;
                         resultScript = ScriptUtility.Append(resultScript, ScriptUtility.RestrictToDevice(scriptContainer.Script, scriptContainer.LockToDevice ? device : null));
-                        AddRunTestLink("AbstractDevicePage.runTest", null, resultScript);
+                        AddRunTestLink("AbstractDevicePage.runTest", (Dictionary<String, String>)null, resultScript);
                     }
                     else
                     {
@@ -596,9 +596,9 @@ namespace meldanix.views.pages.testing.scriptconfirmation.lttlite
             l.Y += 8;
             l.Height -= 8;
 
-            e.Graphics.FillPath(new SolidBrush(Color.FromArgb(0xFF, 0x9b, 0x9b, 0x9b)), l.RoundACorner(11, GraphicsUtility.CurveType.All));
+            e.Graphics.FillPath(new SolidBrush(Color.FromArgb(0xFF, 0x9b, 0x9b, 0x9b)), GraphicsUtility.RoundACorner(l, 11, GraphicsUtility.CurveType.All));
             l.Inflate(-1, -1);
-            e.Graphics.FillPath(Brushes.White, l.RoundACorner(10, GraphicsUtility.CurveType.All));
+            e.Graphics.FillPath(Brushes.White, GraphicsUtility.RoundACorner(l, 10, GraphicsUtility.CurveType.All));
 
             // The pointer sits 40 pixels from the left. It is a grey triangle from y 0 to 12 with
             // a white one 1 pixel lower, which leaves a grey outline joined to the box.

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using asapi;
+using meldanix.controllers;
+using meldanix.models.engine;
+using PelviMex;
+using PelviMex.AddOn;
+using PelviMex.Loader;
+using PelviMex.Utilities;
+using Xunit;
+
+namespace meldanix.Tests.PelviMex
+{
+    /// <summary>
+    /// The add-ons of parts 004 and 007 as the program's start builds them (CoreInitializer's core,
+    /// MainController's AssemblyAndAddonLoader), shown in a container of the add-ons' expander type.
+    /// </summary>
+    public class PelviMexTests
+    {
+        private sealed class ExpanderType : IViewContainerType, IProcessUniqueIdentification
+        {
+            public string Id
+            {
+                get { return "wpfview.views.CustomControls.Expander.AddOnExpanderContainerType"; }
+            }
+        }
+
+        private sealed class Expander : IViewContainer
+        {
+            public IViewTemplateData Template;
+
+            public IViewContainerType ViewContainerType
+            {
+                get { return new ExpanderType(); }
+            }
+
+            public void SetActionItem(IActionItem actionItem)
+            {
+            }
+
+            public void SetView(IView view)
+            {
+            }
+
+            public RedrawTemplateDelegate SetTemplate(IViewTemplateData templateData)
+            {
+                Template = templateData;
+                return delegate { };
+            }
+        }
+
+        /// <summary>
+        /// Starts the program behind its licence check, enumerates once (completing the
+        /// SystemInformationGathered goal) and loads the machine description given.
+        /// </summary>
+        private static MainController Start(string devices)
+        {
+            MainController c = Engine.EngineStart.BehindLicenceCheck();
+            MainController.PreEnumerate();
+            ((EnumerationManager)c.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
+            string file = Path.Combine(Path.GetTempPath(), "pelvimex-tests-machine.xml");
+            File.WriteAllText(file, "<machine><device guid='{F0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" + devices + "</device></machine>");
+            asapicsharp.openConnectionAndLoadCache(file, false);
+            return c;
+        }
+
+        private static List<ITypeProvider> AddOnsIn(string viewCategory)
+        {
+            var addOns = new List<ITypeProvider>();
+            ViewCategoryLoader.LoadAddOnsInCategory(viewCategory, addOns.Add, true);
+            return addOns;
+        }
+
+        private static ITypeProvider Find(IEnumerable<ITypeProvider> addOns, string id)
+        {
+            return addOns.Single(a => a.ProvideType<IProcessUniqueIdentification>().Id == id);
+        }
+
+        [Fact]
+        public void FirewallAddOnLoadsIntoSecurityWithTheStatusOfTheMachinesFirewall()
+        {
+            MainController c = Start("<device guid='{F0000000-0000-4000-8000-000000000002}' name='Windows Firewall' type='Firewall'>" +
+                "<property key='WindowsFirewallEnabled' type='string'>true</property></device>");
+            Assert.True(AddOnMetaDataLoaded.Instance.IsComplete);
+            Assert.Contains(c.Core.ViewCategories.Get(), v => v.Key == "PelviMex.AddOns.Jaldalix.Health");
+
+            ITypeProvider firewall = Find(AddOnsIn("PelviMex.AddOns.Jaldalix.Security"), "PelviMex.AddOns.Categories.Security.FirewallAddOn");
+            var expander = new Expander();
+            c.Core.AddOnLoader.AddAddOnToContainer(firewall, expander);
+            Assert.Equal(ActionItemStatus.Fine, firewall.ProvideType<IActionItem>().Status);
+            Assert.NotEmpty(expander.Template.NavigationLinks.First());
+
+            Start("");
+            c.Core.AddOnLoader.AddAddOnToContainer(firewall, expander);
+            Assert.Equal(ActionItemStatus.NotFound, firewall.ProvideType<IActionItem>().Status);
+        }
+
+        [Fact]
+        public void SystemInformationAddOnsButtonOpensTheSystemInformationPageThroughTheActionManager()
+        {
+            MainController c = Start("");
+            if (c.ViewController.MainWindow == null)
+            {
+                c.CreateUI();
+            }
+            ITypeProvider sysinfo = Find(AddOnsIn("PelviMex.AddOns.Jaldalix.Diagnostics"), "PelviMex.AddOns.Categories.Diagnostics.SystemInformationAddOn");
+            var expander = new Expander();
+            c.Core.AddOnLoader.AddAddOnToContainer(sysinfo, expander);
+
+            IViewNavigationLink button = expander.Template.NavigationLinks.First().Single();
+            c.Core.ActionManager.Execute(button.Action);
+            Application.DoEvents();
+            Assert.Contains("SystemInformation", c.ViewController.CurrentPage.GetType().Name);
+        }
+    }
+}
