@@ -13,7 +13,7 @@ namespace meldanix.helpers.externalinterfaces
         double Priority { get; }
         DateTime ReceivedDate { get; }
         bool IsNew { get; }
-        MessageAlertType AlertType { get; }
+        meldanix.models.messages.MessageAlertType AlertType { get; }
         double Marketing { get; }
         string SummaryBackgroundImage { get; }
         string SummaryOverlayImage { get; }

@@ -430,10 +430,9 @@ namespace meldanix.controllers
         /// </summary>
         public void HandleRunAndExitOptions()
         {
-            string answer = HandleSimpleRequest();
-            if (answer != null)
+            if (CommandLineManager.HasGivenOption("get") || CommandLineManager.HasGivenOption("configuresetting"))
             {
-                Console.Out.Write(answer);
+                Console.Out.Write(HandleSimpleRequest());
                 Environment.Exit((int)MeldanixExitCode.EXIT_SUCCESS);
             }
             if (CommandLineManager.HasGivenOption("answerfilepath"))
@@ -466,8 +465,8 @@ namespace meldanix.controllers
         }
 
         /// <summary>
-        /// The answer to -get (a setting's value) or -configuresetting with -value (the result of
-        /// changing it); null when neither was given.
+        /// The answer to -get (a setting's value) or -configuresetting with -value (null when the
+        /// change was made, else the error).
         /// </summary>
         public string HandleSimpleRequest()
         {

@@ -119,14 +119,17 @@ static class Launcher
             CommandLineManager given = c.CommandLineManager;
             try
             {
-                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", "false" });
-                c.HandleSimpleRequest();
                 c.InitializeCommandLine(new[] { "-get", "app.optin.downloads" });
-                Assert.Equal("false", c.HandleSimpleRequest().ToLower());
-                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", "true" });
-                c.HandleSimpleRequest();
+                string before = c.HandleSimpleRequest();
+                string changed = before == "true" ? "false" : "true";
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", changed });
+                Assert.Null(c.HandleSimpleRequest());
                 c.InitializeCommandLine(new[] { "-get", "app.optin.downloads" });
-                Assert.Equal("true", c.HandleSimpleRequest().ToLower());
+                Assert.Equal(changed, c.HandleSimpleRequest());
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", before });
+                Assert.Null(c.HandleSimpleRequest());
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", "maybe" });
+                Assert.NotNull(c.HandleSimpleRequest());
             }
             finally
             {

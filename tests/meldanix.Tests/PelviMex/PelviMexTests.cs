@@ -78,23 +78,29 @@ namespace meldanix.Tests.PelviMex
             return addOns.Single(a => a.ProvideType<IProcessUniqueIdentification>().Id == id);
         }
 
-        [Fact]
-        public void FirewallAddOnLoadsIntoSecurityWithTheStatusOfTheMachinesFirewall()
+        private static string WindowsUpdate(int daysSinceSync)
         {
-            MainController c = Start("<device guid='{F0000000-0000-4000-8000-000000000002}' name='Windows Firewall' type='Firewall'>" +
-                "<property key='WindowsFirewallEnabled' type='string'>true</property></device>");
-            Assert.True(AddOnMetaDataLoaded.Instance.IsComplete);
-            Assert.Contains(c.Core.ViewCategories.Get(), v => v.Key == "PelviMex.AddOns.Jaldalix.Health");
+            return "<device guid='{F0000000-0000-4000-8000-000000000002}' name='Windows Update' type='WindowsUpdate'>" +
+                "<property key='AutoUpdateOptionNumeric' type='string'>4</property>" +
+                "<property key='LastSync' type='string'>" + System.DateTime.Now.AddDays(-daysSinceSync).ToString("yyyy-MM-dd") + "</property></device>";
+        }
 
-            ITypeProvider firewall = Find(AddOnsIn("PelviMex.AddOns.Jaldalix.Security"), "PelviMex.AddOns.Categories.Security.FirewallAddOn");
+        [Fact]
+        public void SoftwareUpdateAddOnLoadsIntoHealthWithTheStatusOfTheMachinesUpdates()
+        {
+            MainController c = Start(WindowsUpdate(2));
+            Assert.True(AddOnMetaDataLoaded.Instance.IsComplete);
+            Assert.Contains(c.Core.ViewCategories.Get(), v => v.Key == "PelviMex.AddOns.Jaldalix.Security");
+
+            ITypeProvider update = Find(AddOnsIn("PelviMex.AddOns.Jaldalix.Health"), "PelviMex.AddOns.Jaldalix.Categories.Health.SoftwareUpdateAddOn");
             var expander = new Expander();
-            c.Core.AddOnLoader.AddAddOnToContainer(firewall, expander);
-            Assert.Equal(ActionItemStatus.Fine, firewall.ProvideType<IActionItem>().Status);
+            c.Core.AddOnLoader.AddAddOnToContainer(update, expander);
+            Assert.Equal(ActionItemStatus.Pass, update.ProvideType<IActionItem>().Status);
             Assert.NotEmpty(expander.Template.NavigationLinks.First());
 
-            Start("");
-            c.Core.AddOnLoader.AddAddOnToContainer(firewall, expander);
-            Assert.Equal(ActionItemStatus.NotFound, firewall.ProvideType<IActionItem>().Status);
+            Start(WindowsUpdate(45));
+            c.Core.AddOnLoader.AddAddOnToContainer(update, expander);
+            Assert.Equal(ActionItemStatus.Warning, update.ProvideType<IActionItem>().Status);
         }
 
         [Fact]

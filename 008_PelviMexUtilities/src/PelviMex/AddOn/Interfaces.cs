@@ -277,6 +277,14 @@ namespace PelviMex.AddOn
     }
 
     /// <summary>
+    /// A view that shows one item it is given (a message page shows the message).
+    /// </summary>
+    public interface IContainer<TContent>
+    {
+        TContent Content { get; set; }
+    }
+
+    /// <summary>
     /// A view that shows one of several items, chosen by its index.
     /// </summary>
     public interface IIndexed<TIndex>

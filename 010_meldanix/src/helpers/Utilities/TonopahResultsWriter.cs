@@ -16,6 +16,7 @@ using meldanix.models.messages;
 using meldanix.models.alerts;
 using PelviMex;
 using PelviMex.AddOn;
+using MessageAlertType = meldanix.models.messages.MessageAlertType;
 
 namespace meldanix.helpers.Utilities
 {

@@ -234,6 +234,33 @@ namespace meldanix.models.alerts
         }
 
 
+        /// <summary>
+        /// The checks (scriptlets of the health and security action items) whose status is the
+        /// given one, with or without those the user ignored.
+        /// </summary>
+        public List<CheckResult> GetCheckResults(PelviMex.AddOn.ActionItemStatus status, IgnoredChecksPolicy policy)
+        {
+            var results = new List<CheckResult>();
+            foreach (var category in new[] { scriptlet.Category.HealthActionItem, scriptlet.Category.SecurityActionItem })
+            {
+                foreach (var check in scriptlet.loader.ScriptletLoader.Instance.GetLoadedCategory(category))
+                {
+                    bool ignored = check.Scriptlet.Status == PelviMex.AddOn.ActionItemStatus.Ignored;
+                    if (check.Scriptlet.Status == status
+                        && (policy == IgnoredChecksPolicy.ReturnAllChecks || ignored == (policy == IgnoredChecksPolicy.ReturnOnlyIgnoredChecks)))
+                    {
+                        results.Add(new CheckResult(category, 1));
+                    }
+                }
+            }
+            return results;
+        }
+
+        public int GetCheckResultCount(PelviMex.AddOn.ActionItemStatus status, IgnoredChecksPolicy policy)
+        {
+            return GetCheckResults(status, policy).Sum(r => r.IssueCount);
+        }
+
         public static AlertsCache Instance
         {
             get

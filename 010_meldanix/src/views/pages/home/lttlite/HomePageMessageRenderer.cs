@@ -127,7 +127,7 @@ namespace meldanix.views.pages.home.lttlite
             using (Graphics g = Graphics.FromImage(b))
             {
                 IViewObject wbviewObject = webBrowser.ActiveXInstance as IViewObject;
-                wbviewObject.Draw((int)DVASPECT.DVASPECT_CONTENT, -1, new IntPtr(0), null, new IntPtr(0), g.GetHdc(), rcBounds, rcBounds, new IntPtr(0), (uint)0);
+                wbviewObject.Draw((int)System.Runtime.InteropServices.ComTypes.DVASPECT.DVASPECT_CONTENT, -1, new IntPtr(0), null, new IntPtr(0), g.GetHdc(), rcBounds, rcBounds, new IntPtr(0), (uint)0);
             }
             return b;
         }

@@ -19,6 +19,7 @@ using System.Threading;
 using meldanix.helpers.Utilities;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.scriptlet.loader;
+using meldanix.models.sysinfo.custom;
 
 namespace meldanix.views.pages.home.lttlite
 {
@@ -179,7 +180,7 @@ namespace meldanix.views.pages.home.lttlite
 
             public string GetDateString()
             {
-                return DateTime.Today.ToString("MMMM d, yyyy");
+                return System.DateTime.Today.ToString("MMMM d, yyyy");
             }
 
             public string GetImagePath(string image)
@@ -753,10 +754,10 @@ namespace meldanix.views.pages.home.lttlite
 
         private void UpdateLastScanTime()
         {
-            DateTime time = LastHardwareCheckInfo.GetTimeOfLastScan(UpdateLastScanTime);
+            System.DateTime time = LastHardwareCheckInfo.GetTimeOfLastScan(UpdateLastScanTime);
             // DateTime.MinValue means no scan has been recorded yet, so "-" is shown in place of a
             // time.
-            if (time == DateTime.MinValue)
+            if (time == System.DateTime.MinValue)
             {
                 lastScanTime = "-";
             }
