@@ -247,6 +247,7 @@ namespace asapi
         private readonly ValueImp value_;
         private readonly List<DeviceProperty> childList = new List<DeviceProperty>();
         internal bool IsInternal;
+        private Device owner;
 
         private DeviceProperty(string key, string name, string description, ValueImp value)
         {
@@ -276,6 +277,7 @@ namespace asapi
             string key = (string)e.Attribute("key");
             DeviceProperty p = new DeviceProperty(key, (string)e.Attribute("name") ?? key, (string)e.Attribute("description") ?? string.Empty, v);
             p.IsInternal = (string)e.Attribute("category") == "internal";
+            p.owner = device;
             p.childList.AddRange(e.Elements("property").Select(c => Read(c, device)));
             return p;
         }
@@ -290,6 +292,15 @@ namespace asapi
         public DeviceProperty childProperty(int i) { return childList[i]; }
         public PropertyCategory category() { return new PropertyCategory(IsInternal ? PropertyCategory.Kind.Internal : PropertyCategory.Kind.Normal); }
         public string toString() { return nameText + ": " + value_; }
+
+        /// <summary>Tells the observer when this property of its device changes.</summary>
+        public void registerObserver(DeviceObserver observer)
+        {
+            if (owner != null)
+            {
+                owner.registerObserver(new PropertyKeyObserver(keyText, observer));
+            }
+        }
     }
 
     public class DeviceState

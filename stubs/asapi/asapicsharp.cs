@@ -527,6 +527,15 @@ namespace asapi
             }
         }
 
+        /// <summary>Tells the observer when the property named by key appears on the device or changes.</summary>
+        public static void registerPropertyObserver(Device device, string module, string key, DeviceObserver observer)
+        {
+            if (device != null)
+            {
+                device.registerObserver(new PropertyKeyObserver(key, observer));
+            }
+        }
+
         public static void pauseBackgroundSystemInformation() { backgroundPaused = true; }
         public static void resumeBackgroundSystemInformation() { backgroundPaused = false; }
         public static void setInternetAccessAllowed(bool allowed) { internetAllowed = allowed; }

@@ -123,7 +123,7 @@ namespace meldanix.controllers
     protected TonopahController()
     {
       InitializeFolders();
-      _client = new TonopahClient();
+      _client = new TonopahClient(GetPath(TonopahPaths.DB));
       _cryptoUtil = new CryptographicValidationUtility();
       _downloader = new DownloadManager();
       _networkSettings = new TonopahNetworkSettings();
@@ -334,6 +334,11 @@ namespace meldanix.controllers
         value.setString(mainControllerValue);
       }
     }
+    public PayloadList GetAllPayloads()
+    {
+      return _client.getAllPayloads();
+    }
+
     public string GetDumbProxyUrl()
     {
       string dumbProxyUrl = GetSetting("tonopah.dumb.proxy.url");

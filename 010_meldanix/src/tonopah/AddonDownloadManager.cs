@@ -338,6 +338,36 @@ namespace meldanix.tonopah
             }
         }
 
+        /// <summary>
+        /// Starts the add-on download, first stopping one in progress when restart is set; with
+        /// wait set it returns once the download has finished.
+        /// </summary>
+        public void Download(bool restart, bool wait)
+        {
+            if (restart)
+            {
+                Stop();
+            }
+            Start();
+            while (wait && m_running)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        public void AbortDownloadThread()
+        {
+            Stop();
+        }
+
+        /// <summary>
+        /// The folder downloaded add-ons and their content are kept in.
+        /// </summary>
+        public string GetContentDirectory()
+        {
+            return m_addOnPath;
+        }
+
         private void LoadCurrentAddOnsGoalHandler(IGoal goal)
         {
             // The work is queued to the thread pool so the goal's caller is not blocked while

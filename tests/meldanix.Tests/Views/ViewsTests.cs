@@ -6,7 +6,9 @@ using meldanix.models.properties;
 using meldanix.Tests.Engine;
 using meldanix.views.windows.about;
 using meldanix.views.windows.help;
+using meldanix.views.windows.messagebox;
 using Microsoft.Win32;
+using PelviMex.View;
 using Xunit;
 
 namespace meldanix.Tests.Views
@@ -40,6 +42,25 @@ namespace meldanix.Tests.Views
                 Assert.Equal(MeldanixLocalization.GetString("AboutPage.title"), about.Text);
                 Assert.Equal(MeldanixLocalization.GetString("AboutPage.header"), about.Controls.Find("headerLabel", true)[0].Text);
                 Assert.Equal(MeldanixLocalization.GetString("MessageBox.OK"), about.Controls.Find("okButton", true)[0].Text);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxShowsTheOptionsButtonsAndReturnsThePressedOneOrClose()
+        {
+            EngineStart.BehindLicenceCheck();
+            using (var box = new MessageBoxForm("Title", "Question?", MELDANIXMessageBoxLook.PLAIN, MELDANIXMessageBoxOption.YES_NO, MELDANIXMessageBoxType.CONFIRM))
+            {
+                box.Show();
+                Assert.Equal(new[] { "noButton", "yesButton" }, box.ButtonPanel.Controls.Cast<Control>().Select(c => c.Name));
+                ((Button)box.ButtonPanel.Controls["yesButton"]).PerformClick();
+                Assert.Equal(MELDANIXMessageBoxReturn.YES, box.ReturnValue);
+            }
+            using (var box = new MessageBoxForm("Title", "Note", MELDANIXMessageBoxLook.PLAIN, MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxType.INPUT))
+            {
+                box.Show();
+                box.Close();
+                Assert.Equal(MELDANIXMessageBoxReturn.CLOSE, box.ReturnValue);
             }
         }
 

@@ -9,6 +9,7 @@ using PelviMex.Utilities.Numeric;
 using meldanix.models.properties;
 using appupdatercommon.utilities;
 using meldanix.controllers;
+using Meldanix.DataStore;
 using RegistryReader = appupdatercommon.utilities.RegistryReader;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,6 @@
 using System.IO;
 using System.IO.Compression;
+using System.Net;
 using System.Text;
 
 namespace meldanix.controllers.tonopah
@@ -32,6 +33,27 @@ namespace meldanix.controllers.tonopah
 
             }
             return compressedStream;
+        }
+
+        /// <summary>
+        /// The text of a response, unpacked when the server sent it gzip or deflate encoded.
+        /// </summary>
+        public static string DecompressWebResponse(HttpWebResponse response)
+        {
+            Stream stream = response.GetResponseStream();
+            string encoding = (response.ContentEncoding ?? "").ToLowerInvariant();
+            if (encoding.Contains("gzip"))
+            {
+                stream = new GZipStream(stream, CompressionMode.Decompress);
+            }
+            else if (encoding.Contains("deflate"))
+            {
+                stream = new DeflateStream(stream, CompressionMode.Decompress);
+            }
+            using (StreamReader reader = new StreamReader(stream, Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         public static byte[] CompressStream(string xml, bool useCompression)

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using PelviMex;
 using PelviMex.Internet;
 using meldanix.models.properties;
+using meldanix.models.messages;
+using meldanix.models.scriptlet;
 
 namespace meldanix.controllers.tonopah
 {
@@ -219,6 +221,54 @@ namespace meldanix.controllers.tonopah
             // Priority must reach its threshold and the marketing value must not exceed its own.
             // Example at High for DisplayInUI: priority 0.15 and marketing 90 qualify.
             return priority >= priorityThreshold && marketingValue <= marketingThreshold;
+        }
+
+        /// <summary>
+        /// Whether the user lets the program download its content.
+        /// </summary>
+        public bool AllowTonopah
+        {
+            get { return InternetAccess.IsAllowed; }
+        }
+
+        public void RegisterAllowTonopahObserver(ExecuteOperationDelegate onChange)
+        {
+            MainController.Instance.Core.Internet.Access.DownloadLevelChanged += onChange;
+        }
+
+        /// <summary>
+        /// The scriptlet's priority and its "marketing" value checked against the thresholds.
+        /// </summary>
+        public bool MeetsQualifications(TonopahThresholdType type, Scriptlet scriptlet)
+        {
+            double marketing;
+            if (!double.TryParse(scriptlet.Value("marketing"), NumberStyles.Float, CultureInfo.InvariantCulture, out marketing))
+            {
+                marketing = 0;
+            }
+            return MeetsQualifications(type, scriptlet.Priority, marketing);
+        }
+
+        /// <summary>
+        /// A scriptlet whose "critical" value is true is a critical message.
+        /// </summary>
+        public static bool IsScriptletCritical(Scriptlet scriptlet)
+        {
+            return string.Equals(scriptlet.Value("critical"), "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// The alert type a scriptlet names in its "alert-type" value; a critical scriptlet is
+        /// Critical, and one that names none has None.
+        /// </summary>
+        public static MessageAlertType GetAlertType(Scriptlet scriptlet)
+        {
+            if (IsScriptletCritical(scriptlet))
+            {
+                return MessageAlertType.Critical;
+            }
+            MessageAlertType type;
+            return Enum.TryParse(scriptlet.Value("alert-type"), true, out type) ? type : MessageAlertType.None;
         }
 
         public void RegisterCountryChangedObserver(ExecuteOperationDelegate onChange)

@@ -1,4 +1,5 @@
 using asapi;
+using DateTime = System.DateTime;
 using PelviMex.AddOn;
 using meldanix.helpers;
 using meldanix.helpers.Utilities;
