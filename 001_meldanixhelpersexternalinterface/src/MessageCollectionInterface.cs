@@ -8,8 +8,7 @@ namespace meldanix.helpers.externalinterfaces {
     public enum MessageAlertType {
         None,
         Alert,
-        Critical,
-        Optional, Warning, Important, TemplateDefault
+        Critical
     };
     /// A warning/routine message such as new offers and also offers where support allows them to reload
     public interface MessageCollectionInterface {

@@ -111,8 +111,13 @@ namespace meldanix.Tests.Models
             Assert.True(MainController.Instance.EventDataStoreUtility.GetAlerts(TimeSpan.FromDays(1), AlertType.HARDWARE_ISSUE(), 0).size() > 0);
         }
 
-        [Fact]
-        public void WeeklyTaskIsConfiguredAndReadBack()
+        [Theory]
+        // The settings page's names (every three months, last day of the month) are the names the
+        // XP scheduler reads back.
+        [InlineData(MeldanixTask.TaskFrequency.Weekly)]
+        [InlineData(MeldanixTask.TaskFrequency.EveryThreeMonths)]
+        [InlineData(MeldanixTask.TaskFrequency.LastDayMonthly)]
+        public void TaskIsConfiguredAndReadBack(MeldanixTask.TaskFrequency frequency)
         {
             EngineStart.BehindLicenceCheck();
             bool vista = MeldanixTask.UseVistaApi;
@@ -126,19 +131,23 @@ namespace meldanix.Tests.Models
                 // Under Mono the OS version is the Linux kernel's (6.x), so the Vista-only
                 // "schtasks /RL HIGHEST" step runs, cannot start, and CreateNew reports false after
                 // the task was saved.
-                task.CreateNew(nextRun, MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.RunOnAC);
+                task.CreateNew(nextRun, frequency, MeldanixTask.TaskFeatures.RunOnAC);
 
                 IMeldanixTask readBack = MeldanixTask.GetTaskFromName(name);
                 Assert.True(readBack.IsCorrectlyConfigured());
-                Assert.Equal(MeldanixTask.TaskFrequency.Weekly, readBack.Frequency);
-                Assert.Equal(nextRun, readBack.NextRun);
+                Assert.Equal(frequency, readBack.Frequency);
                 Assert.True(readBack.Enabled);
+                Assert.True(readBack.NextRun >= nextRun);
+                if (frequency == MeldanixTask.TaskFrequency.Weekly)
+                {
+                    Assert.Equal(nextRun, readBack.NextRun);
+                }
                 Assert.True(MeldanixTask.DeleteIfExists(readBack));
                 Assert.Null(MeldanixTask.GetTaskFromName(name));
 
                 // The Vista scheduler is reached through schtasks, which Mono does not have.
                 MeldanixTask.UseVistaApi = true;
-                Assert.False(MeldanixTask.Create(name, "meldanix.exe", "", ".").CreateNew(nextRun, MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.None));
+                Assert.False(MeldanixTask.Create(name, "meldanix.exe", "", ".").CreateNew(nextRun, frequency, MeldanixTask.TaskFeatures.None));
             }
             finally
             {

@@ -7,6 +7,10 @@ namespace meldanix.models.messages
     {
         None,
         Alert,
-        Critical
+        Critical,
+        Optional,
+        Warning,
+        Important,
+        TemplateDefault
     }
 }

@@ -189,7 +189,7 @@ namespace meldanix.models.scriptlet.loader
         private List<Scriptlet> ReadFolder(Category category)
         {
             List<Scriptlet> scriptlets = new List<Scriptlet>();
-            string directory = "scriptlets\\" + category.Path;
+            string directory = Path.Combine("scriptlets", category.Path);
             if (Directory.Exists(directory))
             {
                 string[] files = Directory.GetFiles(directory, "*.xml");
