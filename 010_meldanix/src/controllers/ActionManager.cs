@@ -1,5 +1,6 @@
 using meldanix.controllers.actions;
 using System;
+using PelviMex;
 using PelviMex.Actions;
 using PelviMex.View;
 using meldanix.controllers.actions.utility;

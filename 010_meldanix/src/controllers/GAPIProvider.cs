@@ -5,6 +5,7 @@ using System.Text;
 using System.Reflection;
 
 using PelviMex;
+using PelviMex.View;
 
 using meldanix.gapi;
 using meldanix.controllers.actions;

@@ -750,7 +750,7 @@ namespace meldanix.controllers
                 {
                     features |= MeldanixTask.TaskFeatures.RunOnAC;
                 }
-                DateTime nextRun = DateTime.Now.AddDays(7);
+                System.DateTime nextRun = System.DateTime.Now.AddDays(7);
                 result = task.Exists()
                     ? task.ChangeExisting(nextRun, MeldanixTask.TaskFrequency.Weekly, features)
                     : task.CreateNew(nextRun, MeldanixTask.TaskFrequency.Weekly, features);

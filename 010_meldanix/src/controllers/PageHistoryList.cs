@@ -26,7 +26,8 @@ namespace meldanix.controllers
 
         public void Push(IPageAction action)
         {
-            if (!action.RecordInHistory)
+            // Only the page actions built on BasicPageAction say whether they are recorded.
+            if (action is BasicPageAction && !((BasicPageAction)action).RecordInHistory)
             {
                 return;
             }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using asapi;
 using meldanix.controllers;
 using meldanix.helpers.externalinterfaces;
@@ -51,7 +53,11 @@ namespace meldanix.Tests.Scriptlets
         public void TriggeredScriptletsReachTheMessageCollections()
         {
             ScriptletLoader loader = Start();
+            // The collection takes the country from the culture name ("en-US").
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             HomePageMessageCollection home = HomePageMessageCollection.Instance;
+            Thread.CurrentThread.CurrentCulture = culture;
             loader.ReloadCategory(Category.Information, null);
             Assert.Contains(home.GetCategory(HomePageMessage.MessagesCategoryId).Messages, m => m.Name == "WelcomeMessage");
 

@@ -319,3 +319,16 @@ namespace PelviMex.AddOn
         void SetContentControl(object content);
     }
 }
+
+namespace PelviMex.AddOn
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// An add-on that writes a summary file of add-ons and their descriptions.
+    /// </summary>
+    public interface ISummaryFile
+    {
+        void Write(Dictionary<ITypeProvider, string> entries);
+    }
+}

@@ -62,6 +62,11 @@ namespace PelviMex.Loader
         /// True while a script runs.
         /// </summary>
         public StateMachine ScriptRunningStateMachine { get; private set; }
+
+        public IApplicationManager SupportAssistAgentManager
+        {
+            get { return new PelviMex.State.SupportAssistAgentManager(); }
+        }
     }
 
     /// <summary>

@@ -35,7 +35,16 @@ namespace PelviMex.DataStore
     {
     }
 
-    internal sealed class SoftwareDiagDataStore : ISoftwareDiagDataStore
+    /// <summary>
+    /// Access to it stops at shutdown, as for the other data stores.
+    /// </summary>
+    public sealed class SoftwareDiagDataStore : ISoftwareDiagDataStore
     {
+        private static readonly appupdatercommon.CoreLanguage.Data.ConcurrentLock ConcurrentLock = new appupdatercommon.CoreLanguage.Data.ConcurrentLock();
+
+        public static void SignalShutdown()
+        {
+            ConcurrentLock.FreezeConcurrentAccess();
+        }
     }
 }

@@ -24,7 +24,7 @@ namespace PelviMex.SystemInformation
         IBlueScreens Bsod { get; }
         OperatingSystem.IOperatingSystem OS { get; }
         string GetProperty(string property, PropertyUpdateDelegate onValueRetrieved = null, bool throwOnNotAvailable = false);
-        string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved, bool throwOnNotAvailable);
+        string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved = null, bool throwOnNotAvailable = false);
         void RegisterForUpdatesToProperties(ICollection<string> properties, PropertyUpdateDelegate onUpdate);
         void RegisterForUpdatesToCustomProperties(ICollection<string> properties, ExecuteOperationDelegate onUpdate);
         void RequestRefreshOfDevices(string deviceCapabilities);

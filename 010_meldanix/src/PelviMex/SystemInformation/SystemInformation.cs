@@ -114,7 +114,7 @@ namespace PelviMex.SystemInformation
         /// <returns>
         /// The value of the requested property.
         /// </returns>
-        public string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved, bool throwOnNotAvailable)
+        public string GetCustomProperty(string property, ExecuteOperationDelegate onValueRetrieved = null, bool throwOnNotAvailable = false)
         {
             // throwOnNotAvailable is not used here; the handler decides itself what to return when
             // a value is missing.

@@ -21,6 +21,8 @@ namespace meldanix.controllers.actions
 		// Create a new subprocess so we can show stuff and if we finish and return to this
 		// page, the subprocess will still be running
 		SpawnSubprocessAndPageChange,
+		// Neither the page nor a subpage changed.
+		NoChange,
 	}
 
 	public interface IActionChangeType : IAction

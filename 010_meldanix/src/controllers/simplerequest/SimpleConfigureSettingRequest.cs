@@ -318,7 +318,7 @@ namespace meldanix.controllers.simplerequest
             }
             catch (Exception exception)
             {
-                string errorMessage = CrossProcessError.GetErrorString(CrossProcessError.ErrorType.ExceptionRunningProcess, exception);
+                string errorMessage = CrossProcessError.GetErrorString(CrossProcessError.ErrorType.ExceptionRunningProcess, exception.Message);
                 LOG.Error(errorMessage);
                 return errorMessage;
             }

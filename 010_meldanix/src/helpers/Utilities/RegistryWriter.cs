@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using PelviMex;
 using PelviMex.Actions;
 using PelviMex.AddOn;
+using PelviMex.Loader;
 using PelviMex.Utilities.AddOn.Messages;
 using PelviMex.View;
 using meldanix.controllers;

@@ -165,7 +165,7 @@ namespace meldanix.controllers.actions.pagenav
             var urlFromUuid = AppSetting.BATTERY_UPDATE_URL.StringValue;
             // With no UUID mapping, the RMA form is posted inside a modal embedded browser.
             // Otherwise the configured URL is opened through the proxy scheme.
-            if (String.IsNullOrEmpty( MainController.Instance.Tonopah.UuidToUrl (urlFromUuid)))
+            if (String.IsNullOrEmpty( MainController.Instance.Tonopah.UuidToUrl (urlFromUuid).url))
             {
                 var ccPage = new meldanix.views.windows.dialogs.CollectCustomerDataForRMARequest();
 

@@ -123,7 +123,7 @@ namespace meldanix.controllers.actions.pagenav
                 if (burninOption != null)
                 {
                     // save log file in burnin mode
-                    UtilSaveScriptResult.SaveScriptResultFile(this.script, this.device);
+                    UtilSaveScriptResult.SaveScriptResultFile(this.script, this.device, MainController.Instance.ScriptLogAppender.GlobalScriptRunXmlAppender, null);
                     // end application right away
                     MainController.Instance.ActionManager.Execute
                     (
@@ -134,7 +134,7 @@ namespace meldanix.controllers.actions.pagenav
                     AppSetting.SAVE_LOGS_AFTER_RUN.BoolValue ||
                     hasOption != null)
                 {
-                    UtilSaveScriptResult.SaveScriptResultFile(this.script, this.device);
+                    UtilSaveScriptResult.SaveScriptResultFile(this.script, this.device, MainController.Instance.ScriptLogAppender.GlobalScriptRunXmlAppender, null);
                 }
 
                 // A null setting turns the rolling history off. An empty string still counts as

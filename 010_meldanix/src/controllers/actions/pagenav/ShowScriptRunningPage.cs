@@ -299,7 +299,7 @@ namespace meldanix.controllers.actions.pagenav
                         Win32Interop.DwmEnableComposition(false);
 
                         scriptObserver = new ScriptObserverWrapper();
-                        scriptObserver.OnScriptStateChange += new meldanix.models.scriptlet.external.ScriptObserverEventHandlerDelegate(reEnableCompositionObserver);
+                        scriptObserver.OnScriptStateChange += new meldanix.models.engine.ScriptObserverEventHandlerDelegate(reEnableCompositionObserver);
                         LOG.Debug("RunningAction Observer registered");
 
                         script.registerScriptObserver(scriptObserver);
@@ -326,11 +326,11 @@ namespace meldanix.controllers.actions.pagenav
         /// Restores desktop composition at STOP or FINISH and drops the static observer reference.
         /// Other events are ignored.
         /// </summary>
-        private static void reEnableCompositionObserver(object source, ScriptStateChangeEventInterface args)
+        private static void reEnableCompositionObserver(object source, meldanix.interfaces.IScriptStateChangeEvent args)
         {
             LOG.Debug("RunningAction Observer fired");
-            if (args.Type == meldanix.helpers.externalinterfaces.ScriptEventType.STOP
-                || args.Type == meldanix.helpers.externalinterfaces.ScriptEventType.FINISH)
+            if (args.Type == meldanix.interfaces.ScriptEventType.SCRIPT_ABORTED
+                || args.Type == meldanix.interfaces.ScriptEventType.SCRIPT_FINISHED)
             {
                 LOG.Debug("RunningAction Observer finished");
 

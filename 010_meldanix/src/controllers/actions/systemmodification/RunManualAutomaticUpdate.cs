@@ -34,7 +34,7 @@ namespace meldanix.controllers.actions.systemmodification
             }
             // The dialog is executed directly, not through ActionManager, so it is not recorded in
             // history.
-            PelviMex.Actions.IAction showUpdater = new ShowUpgradeDialog(true);
+            PelviMex.Actions.IAction showUpdater = new ShowUpgradeDialog();
             showUpdater.Execute();
         }
 

@@ -47,7 +47,7 @@ namespace meldanix.controllers.actions.testing
                     MainController.Instance.ScriptletLoader.LoadCategory(cat, delegate(List<ViewableScriptlet> scriptlets)
                     {
                         LogLoadedCategory(scriptlets, cat);
-                        return default(EmptyValue);
+                        return null;
                     });
                 }
             }

@@ -252,7 +252,7 @@ namespace meldanix.controllers.actions.tonopah
                         continue;
                     }
 
-                    TonopahController tonopahController = MainController.Instance.TonopahController;
+                    meldanix.controllers.tonopah.TonopahController tonopahController = MainController.Instance.TonopahController;
 
                     // Type strings are matched exactly; an unrecognised type is verified but
                     // announced to no subscriber.
@@ -310,7 +310,7 @@ namespace meldanix.controllers.actions.tonopah
             }
             else
             {
-                TonopahController tonopahController = MainController.Instance.TonopahController;
+                meldanix.controllers.tonopah.TonopahController tonopahController = MainController.Instance.TonopahController;
 
                 tonopahController.OfferEvent.CallNewManifestAvailable(Category.Offer,
                                                                       @"scriptlets\defaults\manifest.xml");

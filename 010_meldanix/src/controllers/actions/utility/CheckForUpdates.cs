@@ -63,7 +63,7 @@ namespace meldanix.controllers.actions.utility
 				AppRefreshManager.State = AppRefreshManager.UpdateState.NotStarted;
 				// Enumeration is started only if the machine still needs it; the state still moves
 				// to EnumerationEnqueued either way.
-				if (MainController.Instance.EnumerationManager.MachineEnumeratedState == MachineStacksEnumerationState.NeedsEnumeration)
+				if (MainController.Instance.EnumerationManager.MachineEnumeratedState == EnumerationState.NOT_ENUMERATED_STATE)
 				{
 					MainController.Instance.EnumerationManager.ConnectAndEnumerate(DeviceCapability.ALL(), true);
 				}

@@ -61,7 +61,7 @@ namespace meldanix.controllers.actions.utility
 			data += "CD/DVD+RW    : " + GetInfo(DeviceCapability.Optical(), "ModelNumber") + Environment.NewLine;
 			data += "Graphic      : " + GetInfo(DeviceCapability.VideoCard(), "Name", true) + Environment.NewLine;
 			data += "TV Tuner     : " + GetInfo(DeviceCapability.TVTuner(), "Name", true) + Environment.NewLine;
-			data += "MELVATO Version : " + Version.engineVersion().toString();
+			data += "MELVATO Version : " + asapi.Version.engineVersion().toString();
 
 			// Clipboard.SetText must run on an STA thread and throws on an empty string.
 			Clipboard.SetText(data);

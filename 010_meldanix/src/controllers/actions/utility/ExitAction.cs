@@ -15,6 +15,7 @@ using meldanix.models.sysinfo;
 using meldanix.tonopah.tracking;
 using meldanix.views;
 using meldanix.views.windows.dialogs;
+using Meldanix.DataStore;
 using appupdatercommon.utilities;
 using PelviMex.View;
 using System.Windows.Forms;
@@ -131,7 +132,7 @@ namespace meldanix.controllers.actions.utility
             if (!showPrompt)
                 return MELDANIXMessageBoxReturn.YES;
 
-            DialogResult result = MessageBox.Show(MeldanixLocalization.GetString("CUIWindow.exitConfirmation"), MeldanixLocalization.GetString("title"), MessageBoxButtons.OKCancel, MessageBoxIcon.None,
+            DialogResult result = System.Windows.Forms.MessageBox.Show(MeldanixLocalization.GetString("CUIWindow.exitConfirmation"), MeldanixLocalization.GetString("title"), MessageBoxButtons.OKCancel, MessageBoxIcon.None,
                                                   MessageBoxDefaultButton.Button1,
                                                   MeldanixLocalization.IsRTLLanguage ? MessageBoxOptions.RtlReading | MessageBoxOptions.RightAlign : 0);
             if (result == DialogResult.OK)

@@ -27,7 +27,7 @@ namespace meldanix.controllers.actions.utility
 		{
             LOG.Debug("Running power manager for Evritra");
             string launchPath = null;
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\windows\CurrentVersion\App Paths\pwmui.exe", false);
+            RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\windows\CurrentVersion\App Paths\pwmui.exe", false);
             if (key != null)
             {
                 launchPath = (string)key.GetValue("Path");
@@ -36,7 +36,7 @@ namespace meldanix.controllers.actions.utility
             }
             else
             {
-                key = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\pwmui.exe");
+                key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\App Paths\pwmui.exe");
                 if (key != null)
                 {
                     launchPath = (string)key.GetValue("Path");
@@ -57,7 +57,7 @@ namespace meldanix.controllers.actions.utility
             }
 
             //otherwise, it's in 32 bit, so try the old key
-            key = Registry.ClassesRoot.OpenSubKey(@"CLSID\{5184E129-B472-11D2-A0AF-444553540000}\InprocServer32");
+            key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\{5184E129-B472-11D2-A0AF-444553540000}\InprocServer32");
             if (key != null)
             {
                 launchPath = (string)key.GetValue("");
@@ -66,7 +66,7 @@ namespace meldanix.controllers.actions.utility
             }
             else
             {
-                key = Registry.ClassesRoot.OpenSubKey(@"Wow6432Node\CLSID\{5184E129-B472-11D2-A0AF-444553540000}\InprocServer32");
+                key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"Wow6432Node\CLSID\{5184E129-B472-11D2-A0AF-444553540000}\InprocServer32");
                 if (key != null)
                 {
                     launchPath = (string)key.GetValue("");
