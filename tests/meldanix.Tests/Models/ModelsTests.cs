@@ -5,13 +5,16 @@ using System.Threading;
 using asapi;
 using meldanix.controllers;
 using meldanix.helpers.Utilities;
+using meldanix.interfaces;
 using meldanix.models.alerts;
 using meldanix.models.engine;
 using meldanix.models.initialization;
 using meldanix.models.script;
 using meldanix.models.taskscheduler;
 using meldanix.Tests.Engine;
+using PelviMex;
 using Xunit;
+using DateTime = System.DateTime;
 
 namespace meldanix.Tests.Models
 {

@@ -379,6 +379,40 @@ namespace PelviMex.DataStore {
 		}
 		private delegate void AddOnDataDelegate(IAddOnData data, string value);
 
+		/// <summary>
+		/// Writes the value to every stored key (named without the namespace) the predicate matches.
+		/// </summary>
+		public static void ChangeMatchingSettings(Predicate<string> matches, string value)
+		{
+			AppStateDataStoreAccessor accessor = new AppStateDataStoreAccessor();
+			foreach (KeyValuePair<string, string> item in accessor.GetItems())
+			{
+				if (item.Key.StartsWith(Namespace) && matches(item.Key.Substring(Namespace.Length)))
+				{
+					lock (CachedValues)
+					{
+						CachedValues[item.Key.Substring(Namespace.Length)] = value;
+					}
+					accessor.Insert(item.Key, value);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether any stored key the predicate matches holds another value than the given one.
+		/// </summary>
+		public static bool GetUnmatchingSettings(Predicate<string> matches, string value)
+		{
+			foreach (KeyValuePair<string, string> item in new AppStateDataStoreAccessor().GetItems())
+			{
+				if (item.Key.StartsWith(Namespace) && matches(item.Key.Substring(Namespace.Length)) && item.Value != value)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		private static Regex CreateRegex(string s)
 		{
 			// The namespace dots are escaped so they match literally. The pattern is not anchored,

@@ -5,6 +5,7 @@ namespace meldanix.helpers.Utilities
 	using Microsoft.Win32;
 	using PelviMex;
 	using PelviMex.AddOn;
+	using PelviMex.Loader;
 	using PelviMex.Utilities.IO;
 	using meldanix.models.properties;
 

@@ -45,7 +45,7 @@ namespace meldanix.models.bsod
         public void UpdateBsods()
         {
             var found = new Dictionary<string, Bsod>();
-            AlertLogList logs = new EventDataStore().alerts(new asapi.DateTime(), new asapi.DateTime(), AlertType.OS_CRASH());
+            AlertLogList logs = new EventDataStore().alerts(new asapi.DateTime(), new asapi.DateTime(), asapi.AlertType.OS_CRASH());
             for (uint i = 0; i < logs.size(); i++)
             {
                 AlertLog log = logs.get(i);

@@ -1,9 +1,8 @@
 using System;
+using System.Linq;
 using PelviMex;
 using PelviMex.AddOn;
-using PelviMex.AddOn.Shared.Actions.Action;
 using PelviMex.AddOn.Text;
-using PelviMex.AddOn.UI.Layout;
 using PelviMex.Utilities.AddOn.Text;
 
 namespace meldanix.models.messages
@@ -54,10 +53,10 @@ namespace meldanix.models.messages
 
         private static String GetText(IViewTemplateData templateData)
         {
-            foreach (IUIElement element in templateData.Elements)
+            foreach (IBlock block in templateData.TextBlocks)
             {
-                if (element is IParagraph2)
-                    return ParagraphBase.GetText(element as IParagraph2);
+                foreach (IParagraph paragraph in block.Paragraphs)
+                    return String.Concat(paragraph.Spans.Select(span => span.Text));
             }
 
             // A template with no paragraph gives an empty description, never null.

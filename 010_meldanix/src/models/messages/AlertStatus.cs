@@ -33,7 +33,7 @@ namespace meldanix.models.messages
         {
             status = newStatus;
             // All registered observers run on every Set, even when the status is unchanged.
-            Observers.Execute(true);
+            Observers.Execute();
         }
 
         private static MessageAlertType status = MessageAlertType.None;

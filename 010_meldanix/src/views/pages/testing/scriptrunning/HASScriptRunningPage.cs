@@ -264,7 +264,7 @@ namespace meldanix.views.pages.testing.scriptrunning
 
             // The value is shown as returned, for example 42 becomes "42%". The colour follows the
             // script's current result.
-            progressPercentLabel.Text = string.Format("{0}%", script.percentComplete());
+            progressPercentLabel.Text = string.Format("{0}%", script.percentComplete(true));
             progressPercentLabel.ForeColor = TestResultUtility.GetColorFromTestResult(script.result());
         }
 

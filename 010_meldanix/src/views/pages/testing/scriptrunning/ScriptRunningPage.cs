@@ -257,7 +257,7 @@ namespace meldanix.views.pages.testing.scriptrunning {
 				return;
 			}
 			MainController.Instance.AssertIsMainUIThread();
-			overallProgress.Text = String.Format("{0}%", script.percentComplete());
+			overallProgress.Text = String.Format("{0}%", script.percentComplete(true));
 		}
 		private void ThreadSafeShowScriptResultPage(object[] args) {
 			if(this.InvokeRequired) {

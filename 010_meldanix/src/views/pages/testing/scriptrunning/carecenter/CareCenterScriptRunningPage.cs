@@ -451,10 +451,10 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
 
             MainController.Instance.AssertIsMainUIThread();
 
-            this.slPercent.Text = string.Format("{0}%", this.script.percentComplete());
+            this.slPercent.Text = string.Format("{0}%", this.script.percentComplete(true));
             // Same value as the text above. For example, 42.7 shows as the formatted value in the
             // label but truncates to 42 on the bar.
-            this.pbProgress.Value = (int)this.script.percentComplete();
+            this.pbProgress.Value = (int)this.script.percentComplete(true);
 
             if (this.progressInTitle)
             {
@@ -465,7 +465,7 @@ namespace meldanix.views.pages.testing.scriptrunning.carecenter
                     // puts back the normal title on the next progress event.
                     if (target.WindowState == FormWindowState.Minimized)
                     {
-                        target.Text = string.Format("{0}% " + MeldanixLocalization.GetString("AbstractTestRunningPage.complete"), this.script.percentComplete());
+                        target.Text = string.Format("{0}% " + MeldanixLocalization.GetString("AbstractTestRunningPage.complete"), this.script.percentComplete(true));
                     }
                     else
                     {

@@ -257,8 +257,8 @@ namespace meldanix.views.pages.testing.scriptrunning.lttlite
                 // The same value drives both the text and the bar, for example 42 gives "42%" and
                 // a bar value of 42, so the bar's range must accept whatever percentComplete
                 // returns.
-                this.percentLabel.Text = String.Format("{0}%", this.script.percentComplete());
-                this.percentProgressBar.Value = (Int32)this.script.percentComplete();
+                this.percentLabel.Text = String.Format("{0}%", this.script.percentComplete(true));
+                this.percentProgressBar.Value = (Int32)this.script.percentComplete(true);
             }
         }
 
