@@ -25,6 +25,8 @@ namespace meldanix.interfaces
 
         List<Device> GetNonFunctionalHardwareDevices();
 
+        List<Device> GetSysInfoDevices();
+
         event PreStartEnumerationHandler OnPreStartEnumeration;
 
         event EnumerationFinishedHandler OnEnumerationFinished;

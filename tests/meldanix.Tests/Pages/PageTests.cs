@@ -112,9 +112,10 @@ namespace meldanix.Tests.Pages
         public void HomePageOfThePageStyleTheSettingSelects(string style, string page)
         {
             Open();
+            string before = meldanix.Resource.getDefaultDatabaseDirectory();
             string settings = Path.Combine(Path.GetTempPath(), "pages-style-" + style);
             Directory.CreateDirectory(settings);
-            foreach (string file in Directory.GetFiles("Resources"))
+            foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources")))
             {
                 File.Copy(file, Path.Combine(settings, Path.GetFileName(file)), true);
             }
@@ -127,7 +128,7 @@ namespace meldanix.Tests.Pages
             }
             finally
             {
-                meldanix.Resource.changeDefaultDatabaseDirectory("Resources");
+                meldanix.Resource.changeDefaultDatabaseDirectory(before);
             }
         }
 

@@ -43,7 +43,7 @@ namespace meldanix.helpers.Utilities
         {
             // Disabled while a diagnostics page is showing, so tests are not interrupted by a page
             // switch.
-            IsEnabled = !e.PageAction.DiagnosticsTestRun;
+            IsEnabled = !e.PageAction.RequiresDisablingToRunTests();
         }
 
         private static String ReadAndDeleteValue()

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using PelviMex.Internet;
 using meldanix.controllers;
 using meldanix.interfaces;
+using Action = System.Action;
 
 namespace meldanix.helpers.toolboxremote
 {

@@ -165,7 +165,7 @@ namespace meldanix.models.alerts
                 }
 
 
-                VistaDiagnosticEvents  vde = VistaDiagnosticEvents.instance();
+                asapi.VistaDiagnosticEvents  vde = asapi.VistaDiagnosticEvents.instance();
                 vde.findMemoryDiagnosticEvents();
 
                 for (uint i = 0; i < vde.memoryDiagnosticEventCount(); ++i)

@@ -750,6 +750,14 @@ namespace meldanix.models.engine
             asapi.DeviceCapability.setIconResourceBasePath("csharpcapabilityicons");
         }
 
+        /// <summary>
+        /// The devices the engine enumerated.
+        /// </summary>
+        public List<asapi.Device> GetSysInfoDevices()
+        {
+            return asapi.asapicsharp.getDevices().ToList();
+        }
+
         public List<asapi.Device> GetNonFunctionalHardwareDevices()
         {
             lock (mutex_)
@@ -891,7 +899,7 @@ namespace meldanix.models.engine
             public int? GetInstallMode()
             {
                 var registryKey = AppSetting.REGISTRY_BASEDIRECTORY.StringValue;
-                var factoryRegistry = RegistryReader.Open(Registry.Hive.LOCAL_MACHINE, registryKey);
+                var factoryRegistry = appupdatercommon.utilities.RegistryReader.Open(Registry.Hive.LOCAL_MACHINE, registryKey);
                 if (factoryRegistry == null)
                 {
                     LOG.Error("Should be able to retrieve a RegistryReader! Using: " + registryKey);

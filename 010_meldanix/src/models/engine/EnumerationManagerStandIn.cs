@@ -76,6 +76,11 @@ namespace meldanix.models.engine
         {
             return null;
         }
+
+        public List<Device> GetSysInfoDevices()
+        {
+            return null;
+        }
         public bool HasFirstEnumerationHappened { get { return false; } }
 
         public bool FoundErrorDuringEnumeration { get { return false; } }

@@ -12,6 +12,7 @@ using meldanix.models.script;
 using PelviMex;
 using PelviMex.SystemInformation;
 using PelviMex.Utilities.Numeric;
+using PelviMex.Utilities.Test;
 
 namespace meldanix.models.test
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using PelviMex;
 using System.Drawing;
 using PelviMex.View;
+using meldanix.views.helpers;
 using Color = System.Drawing.Color;
 using PelviMex.Utilities;
 using meldanix.apps.diskutilityapp.TreeMap;

@@ -10,6 +10,7 @@ using meldanix.helpers.externalinterfaces;
 using meldanix.helpers;
 using meldanix.models;
 using meldanix.models.properties;
+using meldanix.interfaces;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.actions;
 using meldanix.views.panels;
@@ -35,9 +36,9 @@ namespace meldanix.views.contextmenu {
             item.Tag = new ShowHelpWindow();
             strip.Items.Add(item);
 
-            // Any enumeration state other than NO_INFO shows the help entry as loading and
+            // Any enumeration state other than ENUMERATED_STATE shows the help entry as loading and
             // disables it, which also blocks its F1 shortcut.
-            if (MainController.Instance.EnumerationManager.MachineEnumeratedState != EnumerationState.NO_INFO) {
+            if (MainController.Instance.EnumerationManager.MachineEnumeratedState != EnumerationState.ENUMERATED_STATE) {
                 item.Text = MeldanixLocalization.GetString("helpMenu.loading.Title");
                 item.Enabled = false;
             }

@@ -106,5 +106,10 @@ namespace PelviMex.View
             var helper = tag as ElementTagHelper;
             return helper != null ? helper.FindElementTag<TTagType>() : tag as TTagType;
         }
+
+        public static void ExecuteActionOfTaggedElement(this object element)
+        {
+            ElementTagHelper.ExecuteActionOfTaggedElement(element);
+        }
     }
 }

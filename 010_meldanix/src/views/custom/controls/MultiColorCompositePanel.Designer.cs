@@ -1,4 +1,5 @@
 using meldanix.models.properties;
+using meldanix.views.custom.utilities;
 namespace meldanix.views.custom.controls
 {
     public class MultiColorCompositePanel : System.Windows.Forms.UserControl

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using asapi;
+using DateTime = System.DateTime;
 using log4net;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
@@ -79,7 +80,7 @@ namespace meldanix.views.headers.lttlite {
                 productValue.ForeColor = serialValue.ForeColor = 
                     biosValue.ForeColor = warrantyValue.ForeColor = Color.FromArgb(Convert.ToInt32("FFAAAAAA", 16));
 
-            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == EnumerationState.NONE) {
+            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == EnumerationState.ENUMERATED_STATE) {
                 UpdateValues();
             }
             else {

@@ -8,6 +8,7 @@ using meldanix.controllers.actions.pagenav;
 using meldanix.helpers.externalinterfaces;
 
 using meldanix.models.alerts;
+using meldanix.models.messages;
 using meldanix.models.properties;
 using meldanix.models.scriptlet;
 

@@ -4,6 +4,7 @@ namespace meldanix.views.panels.lttlite
     using meldanix.controllers.actions.pagenav;
     using meldanix.helpers.externalinterfaces;
     using meldanix.interfaces;
+    using PreStartEnumerationHandler = meldanix.interfaces.PreStartEnumerationHandler;
     using meldanix.models.alerts;
     using meldanix.models.messages;
     using meldanix.models.properties;

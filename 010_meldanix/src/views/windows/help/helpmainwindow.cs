@@ -1,5 +1,6 @@
 using asapi;
 using meldanix.controllers;
+using meldanix.views.helpers;
 using meldanix.controllers.actions.pagenav;
 using meldanix.helpers;
 using meldanix.helpers.Utilities;
@@ -53,11 +54,11 @@ namespace meldanix.views.windows.help
             toolStripButtonPrint.Text = MeldanixLocalization.GetString("Printer.printButton");
             toolStripButtonViewHighlights.Text = MeldanixLocalization.GetString("HelpWindow.searchWindow.highlight");
 
-            toolStripButtonSearch.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonSearch.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonSearch);
-            toolStripButtonClear.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonClear.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonClear);
-            toolStripButtonPrint.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonPrint.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonPrint);
-            toolStripButtonViewHighlights.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonViewHighlights.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonViewHighlights);
-            CloseButton.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(CloseButton.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), CloseButton);
+            toolStripButtonSearch.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonSearch.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonSearch);
+            toolStripButtonClear.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonClear.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonClear);
+            toolStripButtonPrint.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonPrint.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonPrint);
+            toolStripButtonViewHighlights.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(toolStripButtonViewHighlights.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), toolStripButtonViewHighlights);
+            CloseButton.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(CloseButton.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), CloseButton);
 
             textBox1.AccessibleName = MeldanixLocalization.GetString("HelpWindow.Keyword.Search.Field");
             helpTreeView.AccessibleName = MeldanixLocalization.GetString("HelpWindow.Help.Table.Contents");
@@ -79,7 +80,7 @@ namespace meldanix.views.windows.help
 
             webBrowser1.Navigating += webBrowser1_Navigating;
            
-            DialogStyle.DialogStyleUtility.SetDialogStyleRec(this, true);
+            custom.utilities.DialogStyle.DialogStyleUtility.SetDialogStyleRec(this, true);
             Icon = Icon.ExtractAssociatedIcon(Application.ExecutablePath);
 
             RightToLeft = MeldanixLocalization.IsRTLLanguage ? RightToLeft.Yes : RightToLeft;
@@ -237,7 +238,7 @@ namespace meldanix.views.windows.help
             // help nodes are tagged directly when created and are never in treeNodeTags.
             foreach (KeyValuePair<TreeNode, IHelpContentAccessor> kvp in treeNodeTags)
             {
-                ElementTagHelper tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(kvp.Key.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), kvp.Key);
+                ElementTagHelper tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(kvp.Key.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), kvp.Key);
                 kvp.Key.Tag = tag;
                 tag.AddTag(kvp.Value);
 
@@ -298,7 +299,7 @@ namespace meldanix.views.windows.help
 
                 var wfNode = new TreeNode(nodeText) { Name = htNode.Value.FilenameTemplate };
 
-                ElementTagHelper tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(wfNode.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), wfNode);
+                ElementTagHelper tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(wfNode.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), wfNode);
                 wfNode.Tag = tag;
                 tag.AddTag(new ExternalHelpContentAccessor(wfNode.Name, htNode.Value.Html, nodeText));
                 
@@ -679,7 +680,7 @@ namespace meldanix.views.windows.help
                 // The box is renamed after its text before the action runs, so the recorded action
                 // identifies the search term.
                 textBox1.Name = "SearchBox_" + NameUtility.GetValidName(textBox1.Text);
-                textBox1.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(textBox1.Name, PelviMex.Actions.SubpageUpdates.SubpageGeneral, "")), textBox1);
+                textBox1.Tag = ElementTagHelper.CreateFromElement(new ElementTagWithAction(new SubpageSimple(textBox1.Name, meldanix.controllers.actions.SubpageUpdates.SubpageGeneral, "")), textBox1);
                 textBox1.ExecuteActionOfTaggedElement();
                 SearchTree();
             }

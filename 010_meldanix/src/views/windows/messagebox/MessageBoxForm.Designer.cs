@@ -1,6 +1,7 @@
 namespace meldanix.views.windows.messagebox
 {
     using meldanix.controllers;
+    using meldanix.views.helpers;
     using meldanix.controllers.actions.gapi;
     using meldanix.models.properties;
     using meldanix.views.custom.controls;
@@ -200,7 +201,7 @@ namespace meldanix.views.windows.messagebox
             // The size of all the items should be equal or smaller than the size of the doubleBufferedTableLayoutPanel
             ClientSize = doubleBufferedTableLayoutPanel1.PreferredSize;
             FormBorderStyle = FormBorderStyle.FixedSingle;
-            DialogStyle.DialogStyleUtility.SetDialogStyleRec(this, true);
+            custom.utilities.DialogStyle.DialogStyleUtility.SetDialogStyleRec(this, true);
             StartPosition = FormStartPosition.CenterParent;
 
             RightToLeft = MeldanixLocalization.IsRTLLanguage ? RightToLeft.Yes : RightToLeft;

@@ -153,8 +153,8 @@ namespace meldanix.views.custom.controls.carecenter
       private void InitializeComponent()
       {
           this.components = new System.ComponentModel.Container();
-          this.doubleBufferedTableLayoutPanel1 = new meldanix.views.custom.utilities.DoubleBufferedTableLayoutPanel(this.components);
-          this.contentPanel = new meldanix.views.custom.utilities.DoubleBufferedPanel(this.components);
+          this.doubleBufferedTableLayoutPanel1 = new meldanix.views.custom.controls.DoubleBufferedTableLayoutPanel(this.components);
+          this.contentPanel = new meldanix.views.custom.controls.DoubleBufferedPanel(this.components);
           this.doubleBufferedTableLayoutPanel1.SuspendLayout();
           this.SuspendLayout();
           // 

@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Threading;
 using System.Windows.Forms;
 using meldanix.controllers;
+using meldanix.controllers.actions;
 using meldanix.interfaces;
 using meldanix.models;
 using meldanix.models.properties;
