@@ -648,10 +648,19 @@ namespace meldanix.controllers
                 if (CommandLineManager.HasGivenOption(option))
                 {
                     CommandLineOption given = CommandLineManager.GetGivenOptionFromString(option);
-                    return string.IsNullOrEmpty(given.Argument) ? AppSetting.DEFAULT_SCRIPT_NAME.StringValue : given.Argument;
+                    return string.IsNullOrEmpty(given.Argument) ? DefaultScriptFile() : given.Argument;
                 }
             }
-            return AppSetting.DEFAULT_SCRIPT_NAME.StringValue;
+            return DefaultScriptFile();
+        }
+
+        /// <summary>
+        /// The file of the first default script: the setting names scripts ("a|b"), which live in
+        /// scripts\&lt;name&gt;.xml.
+        /// </summary>
+        private static string DefaultScriptFile()
+        {
+            return @"scripts\" + AppSetting.DEFAULT_SCRIPT_NAME.StringValue.Split('|')[0] + ".xml";
         }
 
         /// <summary>

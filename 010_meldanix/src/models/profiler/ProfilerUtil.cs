@@ -36,6 +36,10 @@ namespace meldanix.models.profiler
         /// Snapshot operations report their outcome as a bool.
         /// </summary>
         bool AreLatestSnapshotsCompatible();
+        /// <summary>
+        /// The changes from the previous snapshot to the new one.
+        /// </summary>
+        ProfilerDiff GetDiff();
         string CurrentSnapshotLanguage();
         string PreviousSnapshotLanguage();
     }

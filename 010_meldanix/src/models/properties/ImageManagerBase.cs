@@ -70,7 +70,8 @@ namespace meldanix.models.properties
         /// <param name="path"></param>
         protected ImageManagerBase(string path)
         {
-            this.filePath = path;
+            // The code names images with '\' paths; the platform's separator finds them here too.
+            this.filePath = path.Replace('\\', Path.DirectorySeparatorChar);
             image = default(ImageType);
         }
 
@@ -88,7 +89,7 @@ namespace meldanix.models.properties
             }
 
             // Check the file physically exist in the disk
-            if (!File.Exists(imagePath))
+            if (!File.Exists(imagePath.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 // A missing file is not cached, so every later request for it checks the disk
                 // again.
