@@ -24,6 +24,11 @@ namespace meldanix
             return name;
         }
 
+        public string value()
+        {
+            return name;
+        }
+
         public override string ToString()
         {
             return name;

@@ -53,31 +53,38 @@ namespace Meldanix.DataStore
 
     public class AppStateDataStoreAccessor
     {
+        private static readonly appupdatercommon.CoreLanguage.Data.ConcurrentLock ConcurrentLock = new appupdatercommon.CoreLanguage.Data.ConcurrentLock();
         private readonly AppStateDataStore store = new AppStateDataStore();
+
+        /// <summary>After this no access to the store may start (shutdown).</summary>
+        public static void SignalShutdown()
+        {
+            ConcurrentLock.FreezeConcurrentAccess(true);
+        }
 
         public bool Contains(string key)
         {
-            return store.contains(key);
+            return ConcurrentLock.DoConcurrently(() => store.contains(key));
         }
 
         public string Data(string key)
         {
-            return store.data(key);
+            return ConcurrentLock.DoConcurrently(() => store.data(key));
         }
 
         public void Insert(string key, string value)
         {
-            store.insert(key, value);
+            ConcurrentLock.DoConcurrently(() => store.insert(key, value));
         }
 
         public void Remove(string key)
         {
-            store.remove(key);
+            ConcurrentLock.DoConcurrently(() => store.remove(key));
         }
 
         public List<KeyValuePair<string, string>> GetItems()
         {
-            return store.items();
+            return ConcurrentLock.DoConcurrently(() => store.items());
         }
     }
 }

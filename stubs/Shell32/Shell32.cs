@@ -1,6 +1,7 @@
 // Replaces the Interop.Shell32 COM interop assembly (the type library of Windows' Shell.Application):
-// only the members PelviMex.SystemInformation.OperatingSystem.StartMenu calls to read a shortcut's
-// target, declared as the dispatch interfaces Windows implements (bound by name at call time).
+// only the members the program calls (a shortcut's target for the Start menu search, the recycle
+// bin's items for the disk utility), declared as the dispatch interfaces Windows implements.
+using System.Collections;
 using System.Runtime.InteropServices;
 
 namespace Shell32
@@ -26,6 +27,35 @@ namespace Shell32
     public interface Folder
     {
         FolderItem ParseName(string bName);
+
+        FolderItems Items();
+    }
+
+    [ComImport]
+    [Guid("744129E0-CBE5-11CE-8350-444553540000")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface FolderItems : IEnumerable
+    {
+        [DispId(-4)]
+        new IEnumerator GetEnumerator();
+    }
+
+    [ComImport]
+    [Guid("EDC817AA-92B8-11D1-B075-00C04FC33AA5")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface FolderItem2
+    {
+        string Name { get; }
+
+        string Path { get; }
+    }
+
+    /// <summary>
+    /// Shell special folders (ShellSpecialFolderConstants); the numbers are Windows' own.
+    /// </summary>
+    public enum ShellSpecialFolderConstants
+    {
+        ssfBITBUCKET = 10
     }
 
     [ComImport]

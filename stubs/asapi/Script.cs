@@ -472,6 +472,10 @@ namespace asapi
         public bool loadFromFile(string path)
         {
             XElement root = XElement.Load(SwigHandles.LocalPath(path));
+            if (root.Name != "script")
+            {
+                throw new NotADiagnosticScript(path);
+            }
             nameText = (string)root.Attribute("name") ?? Path.GetFileNameWithoutExtension(path);
             descriptionText = (string)root.Attribute("description") ?? nameText;
             passCount = (uint?)root.Attribute("passes") ?? 1;

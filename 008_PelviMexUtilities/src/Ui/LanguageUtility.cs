@@ -3,11 +3,11 @@ namespace PelviMex.Utilities.Ui
     public static class LanguageUtility
     {
         /// <summary>
-        /// The language the application runs in for the user, as configured by the locale.
+        /// The language the application runs in for the user, that of the engine's locale.
         /// </summary>
         public static string GetActiveUserLanguage()
         {
-            return Core.Instance.Configuration.Language;
+            return asapi.asapicsharp.locale().language();
         }
     }
 }

@@ -112,6 +112,11 @@ namespace meldanix.controllers
         }
 
 
+        public int Count
+        {
+            get { return actionsList.Count; }
+        }
+
         public List<IAction> List
         {
             // This list keeps paired state, so the raw action list is not exposed.

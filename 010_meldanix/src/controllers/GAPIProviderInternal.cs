@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using PelviMex.Actions;
-using PelviMex.GAPI;
 using meldanix.gapi;
 using meldanix.helpers.externalinterfaces;
 using meldanix.models.scriptlet.actions;

@@ -23,6 +23,8 @@ namespace meldanix.controllers
 
         List<IAction> List { get; }
 
+        int Count { get; }
+
         int CurrentIndex { get; }
     }
 }

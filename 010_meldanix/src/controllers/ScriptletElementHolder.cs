@@ -1,4 +1,3 @@
-using PelviMex.GAPI;
 using meldanix.interfaces;
 
 namespace meldanix.controllers

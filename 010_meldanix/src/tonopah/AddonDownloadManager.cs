@@ -707,7 +707,7 @@ namespace meldanix.tonopah
                             {
                                 try
                                 {
-                                    foundValue = PropertyUtility.GetFirstDeviceProperty(capability, property);
+                                    foundValue = PropertyUtility.GetFirstDeviceProperty(capability, property)?.ToString();
                                 }
                                 catch (PropertyNotAvailableException) {}
                             }
@@ -851,7 +851,7 @@ namespace meldanix.tonopah
                             {
                                 try
                                 {
-                                    val = PropertyUtility.GetFirstDeviceProperty(capability, property);
+                                    val = PropertyUtility.GetFirstDeviceProperty(capability, property)?.ToString();
                                 }
                                 catch (PropertyNotAvailableException) {}
                             }

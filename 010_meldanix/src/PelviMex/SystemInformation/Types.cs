@@ -140,6 +140,14 @@ namespace PelviMex.SystemInformation
         string ReportId { get; }
 
         DateTime Timestamp { get; }
+
+        string DriverVersion { get; }
+
+        string BugCheckParameters { get; }
+
+        string Device { get; }
+
+        string DriverManufacturer { get; }
     }
 
     /// <summary>

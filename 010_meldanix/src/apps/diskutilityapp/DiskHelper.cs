@@ -9,6 +9,7 @@ using meldanix.interfaces;
 using Shell32;
 using meldanix.models.DriveSpaceData;
 using System.Linq;
+using meldanix.models.piesetting;
 
 namespace meldanix.apps.diskutilityapp
 {
@@ -25,11 +26,26 @@ namespace meldanix.apps.diskutilityapp
 
         private static readonly Dictionary<string, Color> baseColors;
 
+        /// <summary>
+        /// Names of the built-in pie categories, in the order of their rows in PieSettings.
+        /// </summary>
+        public static readonly string[] Categories = { "Pictures", "Music/Audio", "Video", "Documents", "Programs", "Windows", "Web Files", "CD/DVD Images", "Compressed", "Other", "Unscanned", "Free space", "Recycle Bin" };
+
+        /// <summary>
+        /// The pie settings that PieSettings lists, rebuilds and saves.
+        /// </summary>
+        public static readonly DataStoreSetting dset = new DataStoreSetting(MainController.Instance.Core.Application.DataDirectory + "\\datastore\\piesettings.xml");
+
         static DiskHelper()
         {
             baseColors = new Dictionary<string, Color>();
             
             fillColors();
+
+            if (System.IO.File.Exists(dset.FileName))
+            {
+                dset.Load();
+            }
         }
 
         private static void fillColors()

@@ -1,3 +1,5 @@
+using DiskUtilityPageHelper = meldanix.apps.diskutilityapp.DriveInfoProvider;
+
 namespace meldanix.apps.diskutilityapp
 {
 	/// <summary>

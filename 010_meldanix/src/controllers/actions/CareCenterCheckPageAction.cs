@@ -5,7 +5,7 @@ namespace meldanix.controllers.actions
     /// <summary>
     /// For anything new like CareCenterCheckPageAction with unique requirements, we should create a new class and inherit from the BasicPageAction class.
     /// </summary>
-    public class CareCenterCheckPageAction : BasicPageAction
+    public abstract class CareCenterCheckPageAction : BasicPageAction
     {
         public override bool NeedsFooterHidden()
         {

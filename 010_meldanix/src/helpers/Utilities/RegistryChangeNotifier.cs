@@ -26,6 +26,24 @@ namespace meldanix.helpers.Utilities
             watcher.EventArrived += OnChanged;
         }
 
+        /// <summary>Hive name of the current user's registry</summary>
+        public const string HKEY_CURRENT_USER = "HKEY_CURRENT_USER";
+
+        /// <summary>Constructor for a notifier of any change under a key</summary>
+        public RegistryChangeNotifier(string hive, string subKey)
+        {
+            // WMI registry events do not serve HKEY_CURRENT_USER; the same key is watched under
+            // HKEY_USERS with the current user's SID.
+            if (hive == HKEY_CURRENT_USER)
+            {
+                hive = "HKEY_USERS";
+                subKey = System.Security.Principal.WindowsIdentity.GetCurrent().User + "\\" + subKey;
+            }
+            watcher = new ManagementEventWatcher(new WqlEventQuery("SELECT * FROM RegistryKeyChangeEvent WHERE Hive = '" + QuoteEscape(hive) + "' AND KeyPath = '" + QuoteEscape(subKey.Replace("\\", "\\\\")) + "'"));
+            watcher.Scope.Path.NamespacePath = @"root\default";
+            watcher.EventArrived += OnChanged;
+        }
+
         /// <summary>Escapes single quotes for use inside a WQL string literal</summary>
         static string QuoteEscape(string text)
         {
@@ -46,6 +64,12 @@ namespace meldanix.helpers.Utilities
 
         /// <summary>Start monitoring</summary>
         public void Start()
+        {
+            watcher.Start();
+        }
+
+        /// <summary>Start monitoring; the events arrive on a WMI thread</summary>
+        public void StartMonitorAsync()
         {
             watcher.Start();
         }

@@ -57,7 +57,13 @@ namespace meldanix.models.bsod
                 {
                     found[id] = bsod;
                 }
-                found[id].Occurrences.Add(new BsodOccurrence(Value(log, "ReportId") ?? "", DateTimeUtility.ToSystemDateTime(log.timeStamp())));
+                found[id].Occurrences.Add(new BsodOccurrence(Value(log, "ReportId") ?? "", DateTimeUtility.ToSystemDateTime(log.timeStamp()))
+                {
+                    DriverVersion = Value(log, "DriverVersion"),
+                    BugCheckParameters = Value(log, "BugCheckParameters"),
+                    Device = log.deviceName(),
+                    DriverManufacturer = Value(log, "DriverManufacturer")
+                });
             }
             lock (sync)
             {
@@ -119,6 +125,10 @@ namespace meldanix.models.bsod
 
             public string ReportId { get; private set; }
             public DateTime Timestamp { get; private set; }
+            public string DriverVersion { get; set; }
+            public string BugCheckParameters { get; set; }
+            public string Device { get; set; }
+            public string DriverManufacturer { get; set; }
         }
     }
 }

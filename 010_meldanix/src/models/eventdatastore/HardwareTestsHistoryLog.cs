@@ -11,6 +11,7 @@ using meldanix.models.properties;
 using meldanix.models.datetime;
 using meldanix.views.custom.controls.carecenter;
 using meldanix.views.windows.messagebox;
+using PelviMex.View;
 
 namespace meldanix.models.eventdatastore
 {

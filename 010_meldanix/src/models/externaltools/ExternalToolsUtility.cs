@@ -92,6 +92,24 @@ namespace meldanix.models.externaltools
         }
 
         #region NETWORKING
+        public static RunExternalToolAction CONTROL_PANEL
+        {
+            get { return loadTool("ControlPanel"); }
+        }
+
+        public static RunExternalToolAction CREATE_BOOTABLE_CD
+        {
+            get { return loadTool("CreateBootableCD"); }
+        }
+
+        /// <summary>
+        /// The properties of the device an engine alert names; the alert's tip string is the device id.
+        /// </summary>
+        public static RunExternalToolAction ALERT_DEVICE_MANAGER(string deviceId)
+        {
+            return loadTool("AlertDeviceManager", true, "\"" + deviceId + "\"");
+        }
+
         public static RunExternalToolAction DEVICE_MANAGER
         {
             get { return loadTool("DeviceManager"); }

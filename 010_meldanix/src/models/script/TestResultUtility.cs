@@ -29,6 +29,28 @@ namespace meldanix.models.script {
 		}
 
 		/// <summary>
+		/// The 16x16 icon of a result, by the same grouping as the colours above.
+		/// </summary>
+		public static Image GetImage16FromTestResult(TestResult testResult) {
+			if (testResult.operatorEquals(TestResult.PASS()) || testResult.operatorEquals(TestResult.COMPLETED())) {
+				return ImageManager.GetImage16("pass");
+			}
+			if (testResult.operatorEquals(TestResult.FAIL())) {
+				return ImageManager.GetImage16("fail");
+			}
+			if (testResult.operatorEquals(TestResult.CANNOTRUN())) {
+				return ImageManager.GetImage16("cannotrun");
+			}
+			if (testResult.operatorEquals(TestResult.USERABORTED())) {
+				return ImageManager.GetImage16("useraborted");
+			}
+			if (testResult.operatorEquals(TestResult.TESTINGINPROGRESS())) {
+				return ImageManager.GetImage16("testinginprogress");
+			}
+			return ImageManager.GetImage16("na");
+		}
+
+		/// <summary>
 		/// An in-progress result is shown with the UNKNOWNERROR label. Results are compared by enum
 		/// value here, unlike the operatorEquals checks above.
 		/// </summary>

@@ -11,6 +11,7 @@ using PelviMex.SystemInformation;
 using PelviMex.Utilities.Numeric;
 using PelviMex.Actions;
 using meldanix.models.alerts;
+using ChangeType = meldanix.models.eventdatastore.ChangeType;
 
 namespace meldanix.models.systemhistory
 {

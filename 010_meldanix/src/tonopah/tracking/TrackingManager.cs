@@ -1821,9 +1821,9 @@ namespace meldanix.tonopah.tracking
                     writer.WriteStartElement("issue");
                     writer.WriteAttributeString("bsodkey", issueData.Key);
 
-                    if (issueData is IssueTrackingData)
+                    if (issueData != null)
                     {
-                        var issueParams = (issueData as IssueTrackingData).GetParameters() as List<KeyValuePair<string, string>>;
+                        var issueParams = issueData.GetParameters() as List<KeyValuePair<string, string>>;
                         if (issueParams != null)
                         {
                             var param1 = issueParams.Find(p => p.Key == "bugcheckcode").Value;

@@ -367,7 +367,7 @@ namespace meldanix.views.headers {
             dropDownPanel.Enabled = !args.PageAction.RequiresDisablingToRunTests();
             // Back is enabled only when history holds more than one page, since the single entry
             // is the current page itself.
-            backButton.Enabled = (MainController.Instance.ActionManager.PageHistory.Count > 1);
+            backButton.Enabled = (MainController.Instance.ActionManager.PageHistory.List.Count > 1);
         }
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e) {

@@ -32,7 +32,7 @@ namespace meldanix.views.windows
             {
                 // elementContainer stays null when GAPI is disabled. The element methods below
                 // then have nothing to delegate to.
-                elementContainer = new PelviMex.GAPI.ElementContainer(this);
+                elementContainer = new ElementContainer(this);
             }
 
             if (scheduleInitializationOnLoad && enableGapi)

@@ -393,7 +393,7 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 				{
 					var sf = new StringFormat();
 
-					if(holder.node.Type == TreemapEntryType.Folder)
+					if(holder.node.Type == fType.Directory)
 					{
 						graphics.DrawImage(folderImage, holder.selfArea.Location + new SizeF(2f, 2f));
 
@@ -444,7 +444,7 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 				fillcolor = DiskHelper.getColor(holder.node.Level + 1, holder.node.FullName);
 
 
-				if(holder.node.Type == TreemapEntryType.Folder)
+				if(holder.node.Type == fType.Directory)
 				{
 					RectangleF total = getTotalFromSelf(holder.SelfArea);
 

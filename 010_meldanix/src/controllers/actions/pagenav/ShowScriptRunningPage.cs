@@ -124,6 +124,11 @@ namespace meldanix.controllers.actions.pagenav
             }
         }
 
+        public ShowScriptRunningPage(string scriptName)
+            : this(scriptName, null)
+        {
+        }
+
         public ShowScriptRunningPage(asapi.Script script)
         {
             this.script = script;

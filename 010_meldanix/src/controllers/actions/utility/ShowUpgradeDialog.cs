@@ -13,6 +13,11 @@ namespace meldanix.controllers.actions.utility
             {
             HeaderString = "ShowUpgradeDialog";
         }
+
+        /// <summary>The user's own request (help menu, toast); the updater prompts the same way.</summary>
+        public ShowUpgradeDialog(bool userRequested) : this()
+        {
+        }
         public override void Execute()
         {
 			MainController.Instance.UpdateManager.LaunchExternalAppUpdater();

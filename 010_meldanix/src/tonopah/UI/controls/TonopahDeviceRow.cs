@@ -68,7 +68,7 @@ namespace meldanix.tonopah.UI.controls
         /// device gets one run link for defaultScript plus an optional device-information link.
         /// </summary>
         public TonopahDeviceRow(Device device, Script defaultScript, CategoryNode parentCategoryNode)
-            : this(ImageUtilities.GetImage32(device.deviceType().iconName()), device.deviceType().localizedDescription() + " - " + device.name())
+            : this(ImageManager.GetImage32(device.deviceType().iconName()), device.deviceType().localizedDescription() + " - " + device.name())
         {
             this.m_device = device;
             this.m_script = defaultScript;
@@ -124,7 +124,7 @@ namespace meldanix.tonopah.UI.controls
         /// No device is set, so the run link starts the category script with a null device.
         /// </summary>
         public TonopahDeviceRow(CategoryNode categoryNode, CategoryNode parentCategoryNode)
-            : this(ImageUtilities.GetImage32(categoryNode.icon()), categoryNode.title())
+            : this(ImageManager.GetImage32(categoryNode.icon()), categoryNode.title())
         {
 
             this.m_parentCategoryNode = parentCategoryNode;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using meldanix.helpers.externalinterfaces;
 using meldanix.controllers;
+using meldanix.interfaces;
 using meldanix.models.alerts;
 using meldanix.models.properties;
 using meldanix.views;
@@ -264,7 +265,7 @@ namespace meldanix.views.custom.controls
             this.alertDynamicPictureBox.Name = "alertDynamicPictureBox";
             this.alertDynamicPictureBox.PercentageFinal = 100;
             this.alertDynamicPictureBox.PercentageInitial = 80;
-            this.alertDynamicPictureBox.PictureAlignment = meldanix.views.custom.utilities.PictureAlignments.TOP_RIGHT;
+            this.alertDynamicPictureBox.PictureAlignment = meldanix.views.custom.controls.PictureAlignments.TOP_RIGHT;
             this.alertDynamicPictureBox.Size = new System.Drawing.Size(64, 64);
             this.alertDynamicPictureBox.TabIndex = 0;
             this.alertDynamicPictureBox.Text = "alertDynamicPictureBox";

@@ -251,7 +251,7 @@ namespace meldanix.views.pages.profiler {
 
 			if( AppSetting.AUTOSAVE_FILE_LOCATION.StringValue == "Desktop" ) {
 				//autogenerate name and put on desktop
-				filename = String.Format( "{0}\\{1}_{2:yyyyMMdd}_{2:HHmmss}.html", System.Environment.GetFolderPath( System.Environment.SpecialFolder.Desktop ), MeldanixLocalization.GetString( "SysInfoProfiler.title" ), DateTime.Now );
+				filename = String.Format( "{0}\\{1}_{2:yyyyMMdd}_{2:HHmmss}.html", System.Environment.GetFolderPath( System.Environment.SpecialFolder.Desktop ), MeldanixLocalization.GetString( "SysInfoProfiler.title" ), System.DateTime.Now );
 				MeldanixMessageBox.Show( MeldanixLocalization.GetString( "autoSaveConfirmation" ), MeldanixLocalization.GetString( "TestResultsPage.save" ) );
 			} else {
 				// prompt user for name and place

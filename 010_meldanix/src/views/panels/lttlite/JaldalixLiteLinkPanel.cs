@@ -1,5 +1,6 @@
 namespace meldanix.views.panels.lttlite
 {
+    using appupdatercommon.utilities;
     using meldanix.controllers;
     using meldanix.controllers.actions.pagenav;
     using meldanix.helpers.externalinterfaces;
