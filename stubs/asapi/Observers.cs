@@ -42,8 +42,9 @@ namespace asapi
         public virtual void handleScriptCompleted(Script script) {}
     }
 
-    public class TestRunObserver
+    public class TestRunObserver : IDisposable
     {
+        public virtual void Dispose() {}
         public virtual void handleTestStart(TestRunInfo testRun) {}
         public virtual void handleTestAborting(TestRunInfo testRun) {}
         public virtual void handleTestAborted(TestRunInfo testRun) {}

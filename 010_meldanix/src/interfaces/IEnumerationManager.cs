@@ -27,6 +27,8 @@ namespace meldanix.interfaces
 
         List<Device> GetSysInfoDevices();
 
+        List<Device> GetHardwareDevices();
+
         event PreStartEnumerationHandler OnPreStartEnumeration;
 
         event EnumerationFinishedHandler OnEnumerationFinished;

@@ -98,7 +98,7 @@ namespace meldanix.apps.diskutilityapp
 
                 MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("drivespace.device.remove",
                     new Params("sharename", drive.Name, "driveletter", volume)), MeldanixLocalization.GetString("drivespace.device.remove.info"),
-                    PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxLook.Warning, PelviMex.View.MELDANIXMessageBoxType.ModalWithoutTitleBar);
+                    PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxLook.WARNING, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             }
         }
 
@@ -146,7 +146,7 @@ namespace meldanix.apps.diskutilityapp
                 LOG.Info("Swallowed exception: " + e);
                 MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("drivespace.drive.notvalid"),
                     MeldanixLocalization.GetString("drivespace.drive.notvalid.info"),
-                    PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxLook.Warning, PelviMex.View.MELDANIXMessageBoxType.ModalWithoutTitleBar);
+                    PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxLook.WARNING, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
             }
         }
 

@@ -112,7 +112,7 @@ namespace meldanix.apps.networkapp
 
         private void InitResultsPanel()
         {
-            this.resultsPanel.Curve = meldanix.views.custom.controls.CurvedContainerPanel.CurveType.None;
+            this.resultsPanel.Curve = meldanix.views.custom.utilities.GraphicsUtility.CurveType.None;
             this.resultsPanel.BorderWidth = 0;
             this.resultsPanel.GradientAngle = 260;
 

@@ -161,7 +161,7 @@ namespace meldanix.models.alerts
                     MainController.Instance.ViewController.ShowMessageBox(
                         MeldanixLocalization.GetString("EnumerationFailed"),
                         MeldanixLocalization.GetString("EnumerationFailedTitle"),
-                        MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.TellMeMoreStyle, MELDANIXMessageBoxType.SZ_WARNING);
+                        MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.WARNING, MELDANIXMessageBoxType.CONFIRM);
                 }
 
 

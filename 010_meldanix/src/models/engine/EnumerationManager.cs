@@ -758,6 +758,14 @@ namespace meldanix.models.engine
             return asapi.asapicsharp.getDevices().ToList();
         }
 
+        /// <summary>
+        /// The devices the engine enumerated, without null entries.
+        /// </summary>
+        public List<asapi.Device> GetHardwareDevices()
+        {
+            return asapi.asapicsharp.getDevices().Where(d => d != null).ToList();
+        }
+
         public List<asapi.Device> GetNonFunctionalHardwareDevices()
         {
             lock (mutex_)

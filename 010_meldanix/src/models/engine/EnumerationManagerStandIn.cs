@@ -81,6 +81,11 @@ namespace meldanix.models.engine
         {
             return null;
         }
+
+        public List<Device> GetHardwareDevices()
+        {
+            return null;
+        }
         public bool HasFirstEnumerationHappened { get { return false; } }
 
         public bool FoundErrorDuringEnumeration { get { return false; } }

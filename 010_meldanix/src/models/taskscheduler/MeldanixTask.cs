@@ -101,7 +101,7 @@ namespace meldanix.models.taskscheduler
         /// The task is read back in the constructor, so a new instance already reflects what the
         /// scheduler holds for this name.
         /// </summary>
-        private MeldanixTask(string name, string command, string arguments, string workingdir)
+        internal MeldanixTask(string name, string command, string arguments, string workingdir)
         {
             _scheduledTasks = new ScheduledTasks();
             Name = name;

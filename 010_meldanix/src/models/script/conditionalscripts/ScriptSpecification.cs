@@ -20,5 +20,31 @@ namespace meldanix.models.script.conditionalscripts
         {
             get { return children; }
         }
+
+        /// <summary>
+        /// True when one of its scripts, in any group, holds a test run for the enumerated devices.
+        /// </summary>
+        public bool HasEnumeratedTests
+        {
+            get { return HasTests(children); }
+        }
+
+        private static bool HasTests(List<IScriptSpecificationElement> elements)
+        {
+            foreach (IScriptSpecificationElement element in elements)
+            {
+                ScriptContainer container = element as ScriptContainer;
+                if (container != null && container.Script.testRunSpecCount() > 0)
+                {
+                    return true;
+                }
+                ScriptGroup group = element as ScriptGroup;
+                if (group != null && HasTests(group.Children))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

@@ -306,7 +306,7 @@ namespace meldanix.views.pages.actionitemview
         /// This holds the set of data from the Scriptlet bound to this expander. The data in here is set by the
         /// scriptlet when asapi.GapiDataRegister() or asapi.GapiFacilityRegister() is called. 
         /// </summary>
-        public List<GapiDataInterface> GapiData
+        public List<IGapiData> GapiData
         {
             get { return this.scriptlet.Scriptlet.ScriptletController.GapiInfo; }
         }

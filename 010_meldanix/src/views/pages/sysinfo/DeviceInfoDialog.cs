@@ -143,7 +143,7 @@ namespace meldanix.views.pages.sysinfo
                     System.DateTime.Now);
                 // The confirmation is shown before the file is written, so a write failure still
                 // follows a success message.
-                MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("autoSaveConfirmation"), MeldanixLocalization.GetString("TestResultsPage.save"), MELDANIXMessageBoxOption.none);
+                MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("autoSaveConfirmation"), MeldanixLocalization.GetString("TestResultsPage.save"), MELDANIXMessageBoxOption.OK);
             }
             else
             {

@@ -74,7 +74,7 @@ namespace meldanix.views.pages.tonopah
 			container_.WebBrowser.Name = "popupOfferDisplay";
 			container_.WebBrowser.TabIndex = 0;
 			ShowScriptlet();
-			Controls.Add(container_.WebBrowser.GetControl());
+			Controls.Add(container_.WebBrowser);
 		}
 
 		private void ShowScriptlet()

@@ -13,6 +13,7 @@ namespace meldanix.views.pages.home.lttlite
     using meldanix.models.properties;
     using meldanix.helpers.externalinterfaces;
     using meldanix.models.scriptlet.customproperties;
+    using meldanix.models.test;
     using meldanix.views.custom.utilities;
     using meldanix.models.scriptlet.actions;
     using meldanix.controllers.actions.utility;

@@ -11,6 +11,7 @@ using meldanix.controllers;
 using System.Timers;
 using meldanix.models.scriptlet;
 using meldanix.models.scriptlet.customproperties;
+using meldanix.models.test;
 using meldanix.models.scriptlet.actions;
 using meldanix.controllers.tonopah;
 using meldanix.models.messages;

@@ -199,7 +199,7 @@ namespace meldanix.views.pages.testing.scriptresult
                                                                 System.DateTime.Now);
 
                 MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("autoSaveConfirmation"),
-                    MeldanixLocalization.GetString("TestResultsPage.save"), MELDANIXMessageBoxOption.OKOnly, MELDANIXMessageBoxLook.ShieldIcon, MELDANIXMessageBoxType.Alert);
+                    MeldanixLocalization.GetString("TestResultsPage.save"), MELDANIXMessageBoxOption.OK, MELDANIXMessageBoxLook.INFO, MELDANIXMessageBoxType.CONFIRM);
             }
             else
             {

@@ -237,7 +237,7 @@ namespace meldanix.views.pages.testing.scriptresult
             // confirmation appears before the write.
             if (AppSetting.AUTOSAVE_FILE_LOCATION.StringValue == "Desktop")
             {
-                fileName = string.Format("{0}\\{1}_{2:yyyyMMdd}_{2:HHmmss}.html", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), ScriptUtility.GetBaseFileNameToSave(this.script, this.device), DateTime.Now);
+                fileName = string.Format("{0}\\{1}_{2:yyyyMMdd}_{2:HHmmss}.html", Environment.GetFolderPath(Environment.SpecialFolder.Desktop), ScriptUtility.GetBaseFileNameToSave(this.script, this.device), System.DateTime.Now);
                 MainController.Instance.ViewController.ShowMessageBox(MeldanixLocalization.GetString("autoSaveConfirmation"), MeldanixLocalization.GetString("TestResultsPage.save"));
             }
             else
@@ -259,7 +259,7 @@ namespace meldanix.views.pages.testing.scriptresult
             // plain-text report.
             if (fileName.EndsWith("html"))
             {
-                content = new ScriptResultHtml(this.script, false).ToString();
+                content = new ScriptResultHtml(this.script, false, new List<PelviMex.AddOn.ISoftwareDiag>()).ToString();
             }
             else
             {
