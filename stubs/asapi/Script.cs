@@ -342,6 +342,7 @@ namespace asapi
         internal readonly List<TestRunObserver> RunObservers = new List<TestRunObserver>();
         internal bool PromptingDisabled;
         private IntPtr handle;
+        private XmlScript xmlScript;
 
         public Script() {}
 
@@ -349,6 +350,7 @@ namespace asapi
         {
             nameText = other.nameText;
             descriptionText = other.descriptionText;
+            xmlScript = other.xmlScript;
             passCount = other.passCount;
             haltOn.AddRange(other.haltOn);
             skipDevicesOn.AddRange(other.skipDevicesOn);
@@ -373,6 +375,10 @@ namespace asapi
         }
 
         public string name() { return nameText; }
+
+        /// <summary>The script file this script was loaded from; null for a script built in code.</summary>
+        public XmlScript getXmlScript() { return xmlScript; }
+
         public void setName(string name) { nameText = name ?? string.Empty; }
         public string description() { return descriptionText; }
         public void setDescription(string description) { descriptionText = description ?? string.Empty; }
@@ -479,6 +485,7 @@ namespace asapi
             nameText = (string)root.Attribute("name") ?? Path.GetFileNameWithoutExtension(path);
             descriptionText = (string)root.Attribute("description") ?? nameText;
             passCount = (uint?)root.Attribute("passes") ?? 1;
+            xmlScript = new XmlScript(nameText);
             haltOn.AddRange(root.Elements("haltOnResult").Select(e => TestResult.Parse(e.Value)));
             skipDevicesOn.AddRange(root.Elements("skipDevicesOnResult").Select(e => TestResult.Parse(e.Value)));
             List<Device> devices;
@@ -500,5 +507,18 @@ namespace asapi
             }
             return true;
         }
+    }
+
+    /// <summary>A script file as loaded: its name.</summary>
+    public class XmlScript
+    {
+        private readonly string nameText;
+
+        internal XmlScript(string name)
+        {
+            nameText = name;
+        }
+
+        public string getName() { return nameText; }
     }
 }

@@ -47,6 +47,11 @@ namespace PelviMex.AddOn
 
         string Key { get; }
 
+        /// <summary>
+        /// The fix's text, as the test results show it.
+        /// </summary>
+        string Text { get; }
+
         object Status { get; }
 
         DateTime TimeStamp { get; }

@@ -1,0 +1,10 @@
+namespace meldanix.models.alerts
+{
+  /// <summary>
+  /// The scheduled maintenance alert kind; the renderer shows its panel for it (the panel needs no
+  /// alert data).
+  /// </summary>
+  public class ScheduledMaintenanceAlert
+  {
+  }
+}
