@@ -11,7 +11,7 @@ using PelviMex.Loader;
 using PelviMex.Utilities;
 using Xunit;
 
-namespace meldanix.Tests.PelviMex
+namespace meldanix.Tests.AddOns
 {
     /// <summary>
     /// The add-ons of parts 004 and 007 as the program's start builds them (CoreInitializer's core,

@@ -19,7 +19,7 @@ namespace meldanix.Tests.Views
         public void HelpWindowOpensShowingTheEnginesHelpTree()
         {
             EngineStart.BehindLicenceCheck();
-            HelpProvider help = asapicsharp.getHelpProvider();
+            asapi.HelpProvider help = asapicsharp.getHelpProvider();
             using (var window = new HelpMainWindow())
             {
                 window.Show();
