@@ -71,7 +71,7 @@ namespace meldanix.models.properties
         protected ImageManagerBase(string path)
         {
             // The code names images with '\' paths; the platform's separator finds them here too.
-            this.filePath = path.Replace('\\', Path.DirectorySeparatorChar);
+            this.filePath = path == null ? null : path.Replace('\\', Path.DirectorySeparatorChar);
             image = default(ImageType);
         }
 
