@@ -19,9 +19,19 @@ namespace meldanix.models.scriptlet.customproperties
         public static string HandleCustomProperty(string property, PelviMex.ExecuteOperationDelegate onReload)
         {
             string[] parts = property.Split(new char[] { ':' }, 2);
-            foreach (Type type in typeof(CustomPropertyHandler).Assembly.GetTypes())
+            Type[] types;
+            try
             {
-                if (Array.IndexOf(namespaces_, type.Namespace) < 0)
+                types = typeof(CustomPropertyHandler).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // The WPF types cannot be loaded where WPF is missing; the others can.
+                types = e.Types;
+            }
+            foreach (Type type in types)
+            {
+                if (type == null || Array.IndexOf(namespaces_, type.Namespace) < 0)
                 {
                     continue;
                 }
