@@ -7,6 +7,7 @@ using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.systemmodification;
 using Microsoft.Win32;
+using Registry = Microsoft.Win32.Registry;
 using meldanix.views.pages.home;
 using PelviMex;
 using Xunit;

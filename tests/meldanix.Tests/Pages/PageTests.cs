@@ -8,6 +8,7 @@ using meldanix.controllers.actions.pagenav;
 using meldanix.models.categorizer;
 using meldanix.models.properties;
 using Xunit;
+using DateTime = System.DateTime;
 using IAction = PelviMex.Actions.IAction;
 
 namespace meldanix.Tests.Pages
