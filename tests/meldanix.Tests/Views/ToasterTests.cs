@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -40,6 +42,25 @@ namespace meldanix.Tests.Views
             Assert.True((bool)toaster.Invoke(new Func<bool>(() => toaster.Visible)));
 
             Toaster.Program.Main(new[] { "-c", "Quit" });
+            Assert.True(thread.Join(10000));
+        }
+
+        [Fact]
+        public void ClickStartsTheCommandWithItsArgument()
+        {
+            string started = Path.Combine(Path.GetTempPath(), "toaster-click-started");
+            File.Delete(started);
+            Thread thread;
+            Toaster.Form1 toaster = StartToaster(out thread, "-t", "Alert", "-m", "Click me", "-s", "0",
+                "-c", "/bin/sh", "-a", "-c 'echo \"$0 $1\" > " + started + "'");
+
+            toaster.Invoke(new Action(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(toaster, new object[] { EventArgs.Empty })));
+            for (int i = 0; i < 50 && !File.Exists(started); i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal("-lloc toaster", File.ReadAllText(started).Trim());
             Assert.True(thread.Join(10000));
         }
     }

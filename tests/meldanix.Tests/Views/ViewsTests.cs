@@ -75,7 +75,7 @@ namespace meldanix.Tests.Views
                 // It fades in, times out after a second, counts an ignore and fades away.
                 Assert.True(thread.Join(15000));
 
-                Assert.Equal(before == null ? "1" : (int.Parse(before) + 1).ToString(), RegistrySetting.TOASTER_IGNORE.StringValue);
+                Assert.Equal(before == null || before.StartsWith("reset") ? "1" : (int.Parse(before) + 1).ToString(), RegistrySetting.TOASTER_IGNORE.StringValue);
             }
             finally
             {

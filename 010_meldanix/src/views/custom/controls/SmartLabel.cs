@@ -372,8 +372,10 @@ namespace meldanix.views.custom.controls
                 // Font size is searched in tenths of a point, with a floor of 1 point.
                 var fontSize = this.HillClimbRecursive(1) / 10.0f;
 
-                base.Font = new System.Drawing.Font(this.Font.FontFamily,
+                var font = new System.Drawing.Font(this.Font.FontFamily,
                     Math.Max(fontSize, 1.0f), this.Font.Style);
+                // Mono raises FontChanged for an equal font too; set it only when it differs
+                if (!font.Equals(base.Font)) base.Font = font;
             }
             else if (this.AutoSizeVertical)
             {
