@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using meldanix.apps.networkapp;
+using meldanix.controllers;
+using meldanix.controllers.actions.pagenav;
+using Xunit;
+
+namespace meldanix.Tests.Apps
+{
+    /// <summary>
+    /// The network and disk utility apps opened through their page actions, and the network app's speed
+    /// test as its view runs it on a worker thread, aimed only at this
+    /// machine: a ping of 127.0.0.1 and a download from a small HTTP server on loopback.
+    /// </summary>
+    public class AppTests
+    {
+        [Fact]
+        public void SpeedTestPingsLoopbackAndDownloadsFromALoopbackServer()
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:47811/");
+            listener.Start();
+            byte[] page = Encoding.ASCII.GetBytes(new string('x', 5000));
+            var server = new Thread(() =>
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    context.Response.OutputStream.Write(page, 0, page.Length);
+                    context.Response.Close();
+                }
+            });
+            server.Start();
+            try
+            {
+                var data = new MyThreadPoolSpeedData { url = "http://127.0.0.1:47811/", iteration = "2" };
+                data.AveDownloadSpeed();
+                data.AveLatency();
+
+                Assert.Equal(2 * page.Length, data.downloadStats.totalBytesDownloaded);
+                Assert.True(data.downloadStats.AveBytesPerHour > 0);
+                Assert.Equal(0, data.latencyStats.PacketLossStatistics);
+            }
+            finally
+            {
+                server.Join(5000);
+                listener.Stop();
+            }
+        }
+
+        internal static Control Find(Control root, Func<Control, bool> match)
+        {
+            return match(root) ? root : root.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
+        }
+
+        [Fact]
+        public void NetworkAppOpensFromItsPageActionWithThisMachinesAdapters()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            if (MainController.Instance.ViewController.MainWindow == null)
+            {
+                MainController.Instance.CreateUI();
+            }
+            MainController.Instance.ActionManager.Execute(new ShowNetworkAppPage());
+            Application.DoEvents();
+
+            Control app = Find((Control)MainController.Instance.ViewController.CurrentPage, c => c is NetworkApp);
+            Control adapters = Find(app, c => c is TopographyMultiDeviceControl);
+            int expected = NetworkInterface.GetAllNetworkInterfaces().Count(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
+            Assert.True(expected > 0);
+            Assert.Equal(expected, adapters.Controls.Count);
+        }
+
+        [Fact]
+        public void DiskUtilityAppOpensFromItsPageActionWithThisMachinesDrives()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            if (MainController.Instance.ViewController.MainWindow == null)
+            {
+                MainController.Instance.CreateUI();
+            }
+            MainController.Instance.ActionManager.Execute(new ShowDiskUtilityAppPage());
+            Application.DoEvents();
+
+            var drives = (ComboBox)Find(Find((Control)MainController.Instance.ViewController.CurrentPage, c => c is meldanix.apps.diskutilityapp.DiskUtilityApp), c => c is ComboBox);
+            Assert.Equal(System.IO.DriveInfo.GetDrives().Where(d => d.DriveType == System.IO.DriveType.Fixed && d.IsReady).Select(d => d.Name),
+                drives.Items.Cast<object>().Select(i => ((meldanix.apps.diskutilityapp.DriveInfoWrapper)i).Drive.Name));
+        }
+    }
+}
