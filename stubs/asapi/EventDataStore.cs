@@ -98,7 +98,7 @@ namespace asapi
         {
             return new XElement("testrun",
                 new XAttribute("testName", run.test().localizedName()), new XAttribute("testGuid", run.test().guid()),
-                new XAttribute("testId", run.test().keyInModule()), new XAttribute("deviceName", run.device().name()),
+                new XAttribute("testId", run.test().Device.Tests.IndexOf(run.test())), new XAttribute("deviceName", run.device().name()),
                 new XAttribute("deviceGuid", run.device().guid()), new XAttribute("deviceType", run.device().deviceType().toString()),
                 new XAttribute("result", run.Result.toString()), new XAttribute("errorCode", run.Result.operatorEquals(TestResult.FAIL()) ? run.test().ErrorCode : 0),
                 new XAttribute("time", DateTime.Now.getUnixTimeStamp()), run.Events.Select(e => e.E));

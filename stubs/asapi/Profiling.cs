@@ -1,9 +1,8 @@
 // Stand-in for the native engine's system profiler, diagnostic event reader and scriptlet log keys
-// (not this program's code): each enumeration is compared with the snapshot of the last one and the
-// changes (devices added or removed, properties changed) are recorded in the event data store.
+// (not this program's code): the changes between two snapshots (devices added or removed, properties
+// changed) as the program's profiler visits them.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -11,55 +10,6 @@ namespace asapi
 {
     internal static class Profiling
     {
-        private static string SnapshotPath
-        {
-            get { return Path.Combine(EventDataStore.StoreDirectory, "snapshot.xml"); }
-        }
-
-        private static XElement Strip(XElement device)
-        {
-            return new XElement(device.Name, device.Attributes(), device.Elements().Where(e => e.Name.LocalName != "device"));
-        }
-
-        /// <summary>Records what changed since the snapshot, then keeps the current machine as the snapshot.</summary>
-        internal static void RecordChanges()
-        {
-            string xml = Machine.LoadedXml;
-            if (xml == null)
-            {
-                return;
-            }
-            XElement now = XElement.Parse(xml);
-            if (File.Exists(SnapshotPath))
-            {
-                var before = XElement.Load(SnapshotPath).Elements("device").DescendantsAndSelf("device").ToDictionary(d => (string)d.Attribute("guid"));
-                var after = now.Elements("device").DescendantsAndSelf("device").ToDictionary(d => (string)d.Attribute("guid"));
-                var changes = new List<XElement>();
-                changes.AddRange(after.Where(a => !before.ContainsKey(a.Key)).Select(a => new XElement("deviceAdded", Strip(a.Value))));
-                changes.AddRange(before.Where(b => !after.ContainsKey(b.Key)).Select(b => new XElement("deviceRemoved", Strip(b.Value))));
-                foreach (var a in after.Where(a => before.ContainsKey(a.Key)))
-                {
-                    var oldProps = before[a.Key].Elements("property").ToDictionary(p => (string)p.Attribute("key"));
-                    foreach (XElement p in a.Value.Elements("property"))
-                    {
-                        XElement old;
-                        if (oldProps.TryGetValue((string)p.Attribute("key"), out old) && old.ToString() != p.ToString())
-                        {
-                            changes.Add(new XElement("propertyChanged", Strip(a.Value), new XElement("old", old), new XElement("new", p)));
-                        }
-                    }
-                }
-                if (changes.Count > 0)
-                {
-                    AsapiLocale l = asapicsharp.locale();
-                    EventDataStore.Record(new XElement("profilerdiff", new XAttribute("time", DateTime.Now.getUnixTimeStamp()), new XAttribute("filter", "hardware"),
-                        new XAttribute("customer", l.customer()), new XAttribute("variant", l.variant()), new XAttribute("language", l.language()), changes));
-                }
-            }
-            Directory.CreateDirectory(EventDataStore.StoreDirectory);
-            now.Save(SnapshotPath);
-        }
-
         internal static Device DeviceOf(XElement change)
         {
             var list = new List<Device>();

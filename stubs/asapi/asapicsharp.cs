@@ -396,7 +396,6 @@ namespace asapi
                     a.AppendSysinfo(Machine.Devices);
                 }
             }
-            Profiling.RecordChanges();
         }
 
         /// <summary>Writes what was enumerated so that openConnectionAndLoadCache can read it back.</summary>

@@ -88,6 +88,7 @@ namespace meldanix.controllers
         public AddonDownloadManager AddonDownloadManager { get { return AddOnDownloadManager; } }
         public meldanix.controllers.tonopah.TonopahController TonopahController { get; private set; }
         public meldanix.controllers.TonopahController Tonopah { get { return meldanix.controllers.TonopahController.Instance; } }
+        public meldanix.tonopah.tracking.TrackingManager TrackingManager { get; private set; }
         public EventDataStoreUtility EventDataStoreUtility { get; private set; }
         public ScriptAppender ScriptLogAppender { get; private set; }
         public AssemblyAndAddonLoader AssemblyAndAddonLoader { get; private set; }
@@ -673,10 +674,17 @@ namespace meldanix.controllers
                 return;
             }
             deferredStarted = true;
-            EnumerationManager.OnEnumerationFinished += delegate(object source, EnumerationFinishedEventArgs args) { LoadAllScriptlets(); };
+            EnumerationManager.OnEnumerationFinished += delegate(object source, EnumerationFinishedEventArgs args)
+            {
+                LoadAllScriptlets();
+                ActionManager.ExecuteAsBackgroundWork(new GenerateProfilerHistoryDiffs(true));
+            };
+            meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Value, null);
+            meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Accessories, null);
             ActionManager.ExecuteAsBackgroundWork(new EnumerateHardwareAction(false, false));
             TonopahController.Start();
             AddOnDownloadManager.Start();
+            TrackingManager = new meldanix.tonopah.tracking.TrackingManager(true, true);
         }
 
         /// <summary>

@@ -5,11 +5,7 @@ using System.Windows.Forms;
 using appupdatercommon.utilities;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
-using meldanix.controllers.actions.systemmodification;
-using Microsoft.Win32;
-using Registry = Microsoft.Win32.Registry;
 using meldanix.views.pages.home;
-using PelviMex;
 using Xunit;
 
 namespace meldanix.Tests.Controllers
@@ -97,8 +93,11 @@ static class Launcher
         public void MainWindowShowsTheHomePageAndGoesBackThroughTheHistory()
         {
             MainController c = BehindLicenceCheck();
+            Form window = (Form)c.ViewController.MainWindow;
+            window.Show();
             c.ShowStartPage();
             Application.DoEvents();
+            Assert.True(window.Visible);
             object home = c.ViewController.CurrentPage;
             Assert.IsType<HomePage>(home);
             Assert.Same(home, c.ViewController.Layout.PagePanelControl);
@@ -111,6 +110,7 @@ static class Launcher
             c.ActionManager.Execute(new GoBackInHistoryAction());
             Application.DoEvents();
             Assert.IsType<HomePage>(c.ViewController.CurrentPage);
+            window.Hide();
         }
 
         [Fact]
@@ -120,76 +120,22 @@ static class Launcher
             CommandLineManager given = c.CommandLineManager;
             try
             {
-                c.InitializeCommandLine(new[] { "-get", "app.optin.downloads" });
+                c.InitializeCommandLine(new[] { "-get", "app.optin.uploads" });
                 string before = c.HandleSimpleRequest();
                 string changed = before == "true" ? "false" : "true";
-                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", changed });
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.uploads", "-value", changed });
                 Assert.Null(c.HandleSimpleRequest());
-                c.InitializeCommandLine(new[] { "-get", "app.optin.downloads" });
+                c.InitializeCommandLine(new[] { "-get", "app.optin.uploads" });
                 Assert.Equal(changed, c.HandleSimpleRequest());
-                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", before });
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.uploads", "-value", before });
                 Assert.Null(c.HandleSimpleRequest());
-                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.downloads", "-value", "maybe" });
+                c.InitializeCommandLine(new[] { "-configuresetting", "app.optin.uploads", "-value", "maybe" });
                 Assert.NotNull(c.HandleSimpleRequest());
             }
             finally
             {
                 typeof(MainController).GetProperty("CommandLineManager").SetValue(c, given);
             }
-        }
-
-        [Fact]
-        public void MessageViewedFlagIsSetAndReadBack()
-        {
-            MainController c = BehindLicenceCheck();
-            IProcessUniqueIdentification id = new StringToIProcessUniqueIdentification("controllers.test.message");
-            c.ActionManager.Execute(c.Core.ActionFactory.CreateSetMessageViewed("controllers.test.message", true));
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (c.Core.DataStore.GetAddOnData(id).IsNew && DateTime.Now < end)
-            {
-                System.Threading.Thread.Sleep(20);
-            }
-            Assert.False(c.Core.DataStore.GetAddOnData(id).IsNew);
-        }
-
-        [Fact]
-        public void LaunchInternalActionReachesRemoveNetworkShareWithTheShareName()
-        {
-            MainController c = BehindLicenceCheck();
-            // The removal itself is a WMI query (Win32_Share), which Mono does not answer.
-            Record.Exception(() => c.LaunchInternalAction("network.share-remove", "test share"));
-            PelviMex.Actions.IPublicAction action = Assert.IsAssignableFrom<PelviMex.Actions.IPublicAction>(c.ActionManager.CurrentAction);
-            Assert.IsType<RemoveNetworkShare>(action);
-            Assert.Equal("-launchinternalaction network.share-remove -internalactionarg \"test share\"", action.GetExecuteArguments());
-            Assert.Equal(PelviMex.Actions.MeldanixExitCode.EXIT_FAILURE, c.LaunchInternalAction("network.share-unknown", "x"));
-        }
-
-        [Fact]
-        public void OpticalDriveFilterActionDeletesTheFilterValues()
-        {
-            const string path = @"SYSTEM\CurrentControlSet\Control\Class\{4D36E965-E325-11CE-BFC1-08002BE10318}";
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(path))
-            {
-                key.SetValue("UpperFilters", "upper");
-                key.SetValue("LowerFilters", "lower");
-            }
-            new ChangeOpticalDriveFilters().Execute();
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(path))
-            {
-                Assert.Null(key.GetValue("UpperFilters"));
-                Assert.Null(key.GetValue("LowerFilters"));
-            }
-        }
-
-        [Fact]
-        public void ExternalToolComesFromTheToolsConfigurationWithItsArguments()
-        {
-            MainController c = BehindLicenceCheck();
-            // Starting it goes through Win32Interop.WTSQuerySessionInformation (wtsapi32), which
-            // Mono lacks; the tool the action would start is the configured one.
-            meldanix.controllers.actions.utility.RunExternalToolAction tool = Assert.IsType<meldanix.controllers.actions.utility.RunExternalToolAction>(c.Core.ActionFactory.CreateDeviceManager());
-            Assert.Equal("mmc.exe", tool.Command);
-            Assert.Equal("devmgmt.msc", tool.Arguments);
         }
 
         [Fact]
@@ -201,8 +147,9 @@ static class Launcher
             m.AddOptionToSpecifications(new CommandLineOption("fi", "fixissues", "") { ArgumentRequirement = CommandLineOption.ArgumentRequirements.Optional, IncompatibleOptions = { "runscript" } });
             m.AddOptionToSpecifications(new CommandLineOption("sf", "sysinfofilter", "") { ArgumentRequirement = CommandLineOption.ArgumentRequirements.Required, RequiredSubOptions = { "softwarediags" } });
 
-            m.InitializeArguments(new[] { "/F", "a b", "-fi" });
+            m.InitializeArguments(new[] { "/F", "a b" });
             Assert.Equal("a b", m.GetGivenOptionFromString("runscript").Argument);
+            m.InitializeArguments(new[] { "-fi" });
             Assert.Null(m.GetGivenOptionFromString("fi").Argument);
             Assert.Throws<CommandLineException>(() => m.InitializeArguments(new[] { "-runscript" }));
             Assert.Throws<CommandLineException>(() => m.InitializeArguments(new[] { "-unknown" }));

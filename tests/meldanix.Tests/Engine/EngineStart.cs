@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using meldanix.controllers;
 
 namespace meldanix.Tests.Engine
@@ -23,6 +25,8 @@ namespace meldanix.Tests.Engine
                 return c;
             }
             started = true;
+            // A Windows user's culture is always a specific one; Mono's default here is the invariant one.
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             File.WriteAllText(Description,
                 "<machine><device guid='{E0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" +
                 "<property key='SystemName' name='System name'>TESTPC</property>" +

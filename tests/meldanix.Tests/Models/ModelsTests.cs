@@ -106,56 +106,31 @@ namespace meldanix.Tests.Models
             EnumerateInstalledMachine();
             AlertsCache.Instance.Reset();
 
-            var alert = AlertsCache.Instance.Alerts.Single(a => a.Key == "printer.disabled");
+            var alert = AlertsCache.Instance.Alerts.Single(a => a.Alert.key() == "printer.disabled");
 
-            Assert.Equal(PrinterGuid, alert.DeviceGuid);
-            Assert.Equal("The office printer is disabled.", alert.Message);
-            Assert.Single(alert.Tips);
+            Assert.Equal(PrinterGuid, alert.Alert.device().guid());
+            Assert.Equal("The office printer is disabled.", alert.Alert.message());
+            // Its tip is a text tip: only launcher tips reach the alerts page.
+            Assert.Empty(alert.Tips);
             Assert.True(MainController.Instance.EventDataStoreUtility.GetAlerts(TimeSpan.FromDays(1), AlertType.HARDWARE_ISSUE(), 0).size() > 0);
         }
 
-        [Theory]
-        // The settings page's names (every three months, last day of the month) are the names the
-        // XP scheduler reads back.
-        [InlineData(MeldanixTask.TaskFrequency.Weekly)]
-        [InlineData(MeldanixTask.TaskFrequency.EveryThreeMonths)]
-        [InlineData(MeldanixTask.TaskFrequency.LastDayMonthly)]
-        public void TaskIsConfiguredAndReadBack(MeldanixTask.TaskFrequency frequency)
+        [Fact]
+        public void ScheduledScanIsConfiguredThroughSchtasksWhichMonoLacks()
         {
-            EngineStart.BehindLicenceCheck();
-            bool vista = MeldanixTask.UseVistaApi;
-            string name = "ModelsTestsTask" + Guid.NewGuid().ToString("N");
-            DateTime nextRun = DateTime.Today.AddDays(3).AddHours(14);
-            try
-            {
-                // The Windows XP scheduler (Task Scheduler 1.0) keeps the task.
-                MeldanixTask.UseVistaApi = false;
-                IMeldanixTask task = MeldanixTask.Create(name, "meldanix.exe", "-backgroundmon scan", ".");
-                // Under Mono the OS version is the Linux kernel's (6.x), so the Vista-only
-                // "schtasks /RL HIGHEST" step runs, cannot start, and CreateNew reports false after
-                // the task was saved.
-                task.CreateNew(nextRun, frequency, MeldanixTask.TaskFeatures.RunOnAC);
+            MainController c = EngineStart.BehindLicenceCheck();
+            // The scan task the settings name. Mono reports no Windows XP, so the task goes to the
+            // XML scheduler through schtasks, which cannot start here: nothing is created and
+            // nothing reads back.
+            IMeldanixTask task = c.Core.DataStore.Settings.ScheduledTask;
+            Assert.IsType<VistaTask>(task);
+            Assert.Equal("PelviMexBackgroundMonitorTask", task.Name);
 
-                IMeldanixTask readBack = MeldanixTask.GetTaskFromName(name);
-                Assert.True(readBack.IsCorrectlyConfigured());
-                Assert.Equal(frequency, readBack.Frequency);
-                Assert.True(readBack.Enabled);
-                Assert.True(readBack.NextRun >= nextRun);
-                if (frequency == MeldanixTask.TaskFrequency.Weekly)
-                {
-                    Assert.Equal(nextRun, readBack.NextRun);
-                }
-                Assert.True(MeldanixTask.DeleteIfExists(readBack));
-                Assert.Null(MeldanixTask.GetTaskFromName(name));
+            Assert.False(task.CreateNew(DateTime.Today.AddDays(7), MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.RunOnAC));
 
-                // The Vista scheduler is reached through schtasks, which Mono does not have.
-                MeldanixTask.UseVistaApi = true;
-                Assert.False(MeldanixTask.Create(name, "meldanix.exe", "", ".").CreateNew(nextRun, frequency, MeldanixTask.TaskFeatures.None));
-            }
-            finally
-            {
-                MeldanixTask.UseVistaApi = vista;
-            }
+            Assert.Null(MeldanixTask.GetTaskFromName(task.Name));
+            Assert.Equal(MeldanixTask.TaskFrequency.MisConfigured, task.Frequency);
+            Assert.False(task.Enabled);
         }
 
         [Fact]

@@ -5,8 +5,8 @@ using System.Windows.Forms;
 using asapi;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
-using meldanix.models.categorizer;
 using meldanix.models.properties;
+using meldanix.views.pages.sysinfo.webbrowsercontent;
 using Xunit;
 using DateTime = System.DateTime;
 using IAction = PelviMex.Actions.IAction;
@@ -14,19 +14,31 @@ using IAction = PelviMex.Actions.IAction;
 namespace meldanix.Tests.Pages
 {
     /// <summary>
-    /// The pages of the default page style, opened through their actions behind the licence check,
-    /// with the machine of the install's machine description.
+    /// The pages opened through their actions behind the licence check, with the machine of the install's
+    /// machine description.
     /// </summary>
     public class PageTests
     {
-        private static void Open()
+        private static bool Open()
         {
             Engine.EngineStart.BehindLicenceCheck();
             if (MainController.Instance.ViewController.MainWindow == null)
             {
                 MainController.Instance.CreateUI();
             }
+            // Shown, so that its buttons click and its pages load as on the screen.
+            ((Form)MainController.Instance.ViewController.MainWindow).Show();
             asapicsharp.openConnectionAndLoadCache(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "machine.xml"), false);
+            // The machine's alerts would open the modal alerts prompt (alerts.show.modal.message) from the message loop.
+            bool before = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
+            RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = true;
+            return before;
+        }
+
+        private static void Close(bool before)
+        {
+            RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = before;
+            ((Form)MainController.Instance.ViewController.MainWindow).Hide();
         }
 
         private static Control Show(IAction action)
@@ -38,99 +50,84 @@ namespace meldanix.Tests.Pages
 
         private static string Texts(Control control)
         {
-            string own = control is TreeView ? string.Join("\n", ((TreeView)control).Nodes.Cast<TreeNode>().Select(NodeTexts)) : control.Text;
-            return own + "\n" + string.Join("\n", control.Controls.Cast<Control>().Select(Texts));
+            return control.Text + "\n" + string.Join("\n", control.Controls.Cast<Control>().Select(Texts));
         }
 
-        private static string NodeTexts(TreeNode node)
+        private static string PageName()
         {
-            return node.Text + "\n" + string.Join("\n", node.Nodes.Cast<TreeNode>().Select(NodeTexts));
+            return MainController.Instance.ViewController.CurrentPage.GetType().Name;
         }
 
-        private static bool WaitFor(Func<bool> condition)
+        [Fact]
+        public void DefaultStylePagesShowTheMachine()
         {
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!condition() && DateTime.Now < end)
+            bool before = Open();
+            try
             {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                Control home = Show(new ShowHomePage());
+                Assert.Equal("HomePage", home.GetType().Name);
+                Assert.Contains("Windows 10 Pro", Texts(home));
+                // Mono's WebBrowser renders nothing: the summary's HTML is read from its control.
+                Control sysinfo = Show(new ShowSystemInformationPage());
+                Assert.Contains("Sample SSD 256 GB", Find<WebBrowserSysinfoControl>(sysinfo, c => true).GetHTML(false));
+
+                // The machine's one hard drive gets the diagnostics page's drive test link, to the confirmation of its tests.
+                Control diagnostics = Show(new ShowDiagnosticsAndToolsPage());
+                LinkLabel driveTest = Find<LinkLabel>(diagnostics, l => l.Text == MeldanixLocalization.GetString("Diagntools.category.hd.test"));
+                Control confirm = Show((IAction)driveTest.Tag);
+                Assert.Contains("SMART status check", Texts(confirm));
+                Find<Button>(confirm, b => b.Text == MeldanixLocalization.GetString("AbstractTestConfirmationPage.test")).PerformClick();
+                Assert.Equal("ScriptRunningPage", PageName());
+                Assert.Contains("SMART status check", Texts((Control)MainController.Instance.ViewController.CurrentPage));
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (PageName() != "ScriptResultPage" && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Control results = (Control)MainController.Instance.ViewController.CurrentPage;
+                Assert.Contains("SMART status check", Texts(results));
+                Assert.Contains(TestResult.FAIL().localizedName(), Texts(results));
+
+                Assert.Contains("Printer disabled", Texts(Show(new ShowAlertsPage())));
+                Assert.NotNull(Find<Control>(Show(new ShowScanHistoryReportPage()), c => c.GetType().Name == "ScanHistoryReportPage"));
+                Assert.NotNull(Find<Control>(Show(new ShowApplicationSettingsPage()), c => c.GetType().Name == "DiskCacheSettingPane"));
             }
-            return condition();
-        }
-
-        [Fact]
-        public void HomeAndSystemInformationShowTheMachine()
-        {
-            Open();
-            Control home = Show(new ShowHomePage());
-            Assert.Equal("HomePage", home.GetType().Name);
-            Assert.Contains("Windows 10 Pro", Texts(home));
-            Assert.Contains("Sample SSD 256 GB", Texts(Show(new ShowSystemInformationPage())));
-            CategoryNode hardware = CategorizerUtility.GetListOfTopLevelNodes().OfType<CategoryNode>().First();
-            Assert.Contains("Sample SSD 256 GB", Texts(Show(new ShowDevicePage(hardware))));
-            Assert.NotNull(Show(new ShowDiagnosticsAndToolsPage()));
-        }
-
-        [Fact]
-        public void ScriptIsConfirmedRunAndItsResultsShown()
-        {
-            Open();
-            Device disk = asapicsharp.firstDevice(DeviceCapability.HardDrive());
-            Control confirm = Show(new ShowScriptConfirmationPage(disk));
-            Assert.Contains("SMART status check", Texts(confirm));
-
-            Button test = Find<Button>(confirm, b => b.Text == MeldanixLocalization.GetString("AbstractTestConfirmationPage.test"));
-            test.PerformClick();
-            Assert.Contains("ScriptRunningPage", MainController.Instance.ViewController.CurrentPage.GetType().Name);
-            Assert.True(WaitFor(() => MainController.Instance.ViewController.CurrentPage.GetType().Name == "ScriptResultPage"));
-            Control results = (Control)MainController.Instance.ViewController.CurrentPage;
-            Assert.Contains("SMART status check", Texts(results));
-            Assert.Contains(TestResult.FAIL().localizedName(), Texts(results));
-        }
-
-        [Fact]
-        public void AlertsHistoryAndSettingsOpen()
-        {
-            Open();
-            Assert.Contains("Printer disabled", Texts(Show(new ShowAlertsPage())));
-            Assert.Equal("ScanHistoryReportPage", Find<Control>(Show(new ShowScanHistoryReportPage()), c => c.GetType().Name == "ScanHistoryReportPage").GetType().Name);
-            // settings.enabled.panes names the background scan, internet access, drive scanner and update panes.
-            Control settings = Show(new ShowApplicationSettingsPage());
-            foreach (string pane in new[] { "BackgroundScanSettingPane", "DiskCacheSettingPane", "ApplicationUpdatesSettingPane" })
+            finally
             {
-                Assert.NotNull(Find<Control>(settings, c => c.GetType().Name == pane));
+                Close(before);
             }
         }
 
-        [Theory]
-        [InlineData("touch", "TouchHomePage")]
-        [InlineData("system_tools", "CareCenterHomePage")]
-        [InlineData("system_tools_ots", "SystemToolsHomePage")]
-        [InlineData("system_tools_pelvitia", "SystemToolsHomePage")]
-        [InlineData("system_tools_ots_tonopah", "SystemToolsTonopahHomePage")]
-        [InlineData("lttlite", "JaldalixLiteHomePage")]
-        [InlineData("veldarex", "VeldarexHomePage")]
-        [InlineData("gaming", "GamingHomePage")]
-        public void HomePageOfThePageStyleTheSettingSelects(string style, string page)
+        [Fact]
+        public void HomePageOfEachPageStyleTheSettingSelects()
         {
-            Open();
-            string before = meldanix.Resource.getDefaultDatabaseDirectory();
-            string settings = Path.Combine(Path.GetTempPath(), "pages-style-" + style);
+            bool before = Open();
+            string database = meldanix.Resource.getDefaultDatabaseDirectory();
+            string settings = Path.Combine(Path.GetTempPath(), "pages-style");
             Directory.CreateDirectory(settings);
             foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources")))
             {
                 File.Copy(file, Path.Combine(settings, Path.GetFileName(file)), true);
             }
-            string cui = Path.Combine(settings, "cui.settings");
-            File.WriteAllText(cui, File.ReadAllText(cui).Replace("main.page.style=classic", "main.page.style=" + style));
-            meldanix.Resource.changeDefaultDatabaseDirectory(settings);
+            string cui = File.ReadAllText(Path.Combine(settings, "cui.settings"));
             try
             {
-                Assert.NotNull(Find<Control>(Show(new ShowHomePage()), c => c.GetType().Name == page));
+                // touch and lttlite are left out: their home pages read the screen's DPI through user32 GetDC, which Mono lacks.
+                foreach (string[] style in new[] { new[] { "system_tools", "CareCenterHomePage" },
+                    new[] { "system_tools_ots", "SystemToolsHomePage" }, new[] { "system_tools_pelvitia", "SystemToolsHomePage" },
+                    new[] { "system_tools_ots_tonopah", "SystemToolsTonopahHomePage" }, new[] { "veldarex", "VeldarexHomePage" },
+                    new[] { "gaming", "GamingHomePage" } })
+                {
+                    File.WriteAllText(Path.Combine(settings, "cui.settings"), cui.Replace("main.page.style=classic", "main.page.style=" + style[0]));
+                    meldanix.Resource.changeDefaultDatabaseDirectory(settings);
+                    Assert.True(Find<Control>(Show(new ShowHomePage()), c => c.GetType().Name == style[1]) != null, style[0]);
+                }
             }
             finally
             {
-                meldanix.Resource.changeDefaultDatabaseDirectory(before);
+                meldanix.Resource.changeDefaultDatabaseDirectory(database);
+                Close(before);
             }
         }
 

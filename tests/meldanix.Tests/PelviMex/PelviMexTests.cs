@@ -120,5 +120,27 @@ namespace meldanix.Tests.AddOns
             Application.DoEvents();
             Assert.Contains("SystemInformation", c.ViewController.CurrentPage.GetType().Name);
         }
+
+        /// <summary>An add-on of a downloaded assembly (this one, copied to Downloads).</summary>
+        [Singleton]
+        [LogicalCategories(typeof(LogicalCategory<PelviMex.AddOns.Categories.HealthCategoryType>))]
+        public class DownloadedAddOn
+        {
+        }
+
+        [Fact]
+        public void DownloadedAddOnAssemblyLoadsIntoTheViewCategoryAlreadyShown()
+        {
+            MainController c = Start("");
+            var health = new List<ITypeProvider>();
+            ViewCategoryLoader.LoadAddOnsInCategory("PelviMex.AddOns.Jaldalix.Health", health.Add, true);
+            string dll = Path.Combine(Application.StartupPath, "Downloads", "pelvimex-tests-addon.dll");
+            Directory.CreateDirectory(Path.GetDirectoryName(dll));
+            File.Copy(typeof(DownloadedAddOn).Assembly.Location, dll, true);
+
+            c.AssemblyAndAddonLoader.BeginLoadingAddonsFromNewAssemblies(AssemblyLocation.Downloaded, new[] { Path.GetFileName(dll) });
+            File.Delete(dll);
+            Find(health, typeof(DownloadedAddOn).FullName);
+        }
     }
 }

@@ -61,11 +61,11 @@ namespace meldanix.Tests.Scriptlets
             loader.ReloadCategory(Category.Information, null);
             Assert.Contains(home.GetCategory(HomePageMessage.MessagesCategoryId).Messages, m => m.Name == "WelcomeMessage");
 
-            loader.ReloadCategory(Category.HealthActionItem, null);
+            // As MainController.StartDeferred does before the enumeration: the panels load at its start.
             MainController.PreEnumerate();
-            MessageCollection.Instance.LoadCategory(Category.HealthActionItem, null);
+            MessageCollection.Instance.LoadCategory(Category.Value, null);
             ((EnumerationManager)MainController.Instance.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
-            Assert.Contains(MessageCollection.Instance.GetPanelMessages(Category.HealthActionItem.Name, null), m => m.Name == "BatteryCharged");
+            Assert.Contains(MessageCollection.Instance.GetPanelMessages(Category.Value.Name, null), m => m.Name == "MemoryUpgrade");
         }
 
         [Fact]
@@ -92,11 +92,12 @@ namespace meldanix.Tests.Scriptlets
                 "<scriptlet name='TextIsNoNumber'><trigger capability='Chassis' property='ChassisType' operator='less' value='9'/></scriptlet>" +
                 "<scriptlet name='NotEquals'><trigger capability='Chassis' property='ChassisType' operator='notequals' value='Desktop'/></scriptlet>" +
                 "<scriptlet name='UnknownCustom'><trigger custom='NoSuchProperty' value=''/><status>Warning</status></scriptlet>" +
+                "<scriptlet name='AddOnName'><trigger custom='FingerprintReaderAvailable' value='False'/></scriptlet>" +
                 "</manifest>");
             List<ViewableScriptlet> loaded = null;
             loader.LoadCategoryFromDownloadedContent(Category.Message, file, list => { loaded = list; return null; });
 
-            Assert.Equal(new[] { "NoTrigger", "Greater", "NotEquals" }, Names(loaded));
+            Assert.Equal(new[] { "NoTrigger", "Greater", "NotEquals", "AddOnName" }, Names(loaded));
             Assert.Equal(default(ActionItemStatus), loader.GetLoadedScriptlet("UnknownCustom").Status);
             File.Delete(file);
         }

@@ -18,6 +18,7 @@ namespace PelviMex.Loader
         private readonly List<Type> addOnTypes = new List<Type>();
         private readonly Dictionary<Type, List<string>> logicalCategoryIdsOfType = new Dictionary<Type, List<string>>();
         private readonly HashSet<Type> startedTypes = new HashSet<Type>();
+        private readonly HashSet<string> loadingLogicalCategoryIds = new HashSet<string>();
         private readonly Dictionary<string, AddOnHost> loadedById = new Dictionary<string, AddOnHost>();
         private readonly List<AddOnHost> loaded = new List<AddOnHost>();
         private readonly Dictionary<string, List<Action<ITypeProvider>>> additionHandlers = new Dictionary<string, List<Action<ITypeProvider>>>();
@@ -26,11 +27,12 @@ namespace PelviMex.Loader
         /// <summary>
         /// Reads the add-on classes of the given types: registers the goals they bring, builds their
         /// view categories and notes each [Singleton] class by logical category. Classes in no
-        /// logical category are created at once. Completes AddOnMetaDataLoaded.
+        /// logical category, or in one already loading (downloaded add-ons), are created at once.
+        /// Completes AddOnMetaDataLoaded.
         /// </summary>
         internal void LoadMetaData(IEnumerable<Type> types)
         {
-            List<Type> uncategorized = new List<Type>();
+            List<Type> loadNow = new List<Type>();
             foreach (Type type in types)
             {
                 if (type.IsAbstract || type.IsGenericTypeDefinition)
@@ -65,14 +67,14 @@ namespace PelviMex.Loader
                     {
                         this.addOnTypes.Add(type);
                         this.logicalCategoryIdsOfType[type] = ids;
-                    }
-                    if (ids.Count == 0)
-                    {
-                        uncategorized.Add(type);
+                        if (ids.Count == 0 || ids.Any(this.loadingLogicalCategoryIds.Contains))
+                        {
+                            loadNow.Add(type);
+                        }
                     }
                 }
             }
-            foreach (Type type in uncategorized)
+            foreach (Type type in loadNow)
             {
                 BeginLoadingAddOn(type);
             }
@@ -87,6 +89,7 @@ namespace PelviMex.Loader
             List<Type> types;
             lock (this)
             {
+                this.loadingLogicalCategoryIds.Add(logicalCategoryId);
                 types = this.addOnTypes.Where(t => this.logicalCategoryIdsOfType[t].Contains(logicalCategoryId)).ToList();
             }
             foreach (Type type in types)

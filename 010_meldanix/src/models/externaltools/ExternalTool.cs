@@ -24,7 +24,7 @@ namespace meldanix.models.externaltools
         public static List<ExternalTool> LoadTools(string file)
         {
             List<ExternalTool> tools = new List<ExternalTool>();
-            if(File.Exists(file))
+            if(File.Exists(file.Replace('\\', Path.DirectorySeparatorChar)))
             {
                 try
                 {

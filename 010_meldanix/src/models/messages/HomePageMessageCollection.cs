@@ -100,7 +100,7 @@ namespace meldanix.models.messages
                 {
                     if (instance_ == null)
                     {
-                        instance_ = LoadMessages(@"Resources\homemessages\",
+                        instance_ = LoadMessages(@"Resources\homemessages\".Replace('\\', Path.DirectorySeparatorChar),
                             MeldanixLocalization.GetLanguage().ToLower(),
                             System.Threading.Thread.CurrentThread.CurrentCulture.ToString().Substring(3,2).ToLower());
                     }

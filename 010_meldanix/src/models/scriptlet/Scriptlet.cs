@@ -147,15 +147,7 @@ namespace meldanix.models.scriptlet
         /// </summary>
         internal bool Analyze(PelviMex.ExecuteOperationDelegate onReload)
         {
-            bool triggered;
-            try
-            {
-                triggered = EvaluateTrigger(onReload);
-            }
-            catch (PropertyNotAvailableException)
-            {
-                triggered = false;
-            }
+            bool triggered = EvaluateTrigger(onReload);
             ActionItemStatus status = triggered && Value("status").Length > 0
                 ? (ActionItemStatus)Enum.Parse(typeof(ActionItemStatus), Value("status"), true)
                 : default(ActionItemStatus);

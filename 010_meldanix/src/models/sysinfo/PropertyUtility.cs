@@ -249,7 +249,7 @@ namespace meldanix.models.sysinfo
                 return new StringValue("");
             }
 
-            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATING_STATE)
+            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATED_STATE)
             {
                 // The matching end signal is sent by GetFirstDevicePropertyFromAsapiForCaps on
                 // each of its return paths.
@@ -329,7 +329,7 @@ namespace meldanix.models.sysinfo
                 return new List<PelviMex.SystemInformation.IProperties>(0);
             }
 
-            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATING_STATE)
+            if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATED_STATE)
             {
                 // GetDevicePropertiesFromAsapi must end the retrieval on every path that returns.
                 SignalStartPropertyRetrieval();
@@ -547,7 +547,7 @@ namespace meldanix.models.sysinfo
         {
         	lock (ObserverLock) 
         	{
-	        	if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATING_STATE) 
+	        	if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATED_STATE) 
 				{	//Not currently enumerating, add into regular cache
 					Observer.AddObserver(new ObserverStorage(capability, properties, onUpdate, addOn));
 				}
@@ -566,7 +566,7 @@ namespace meldanix.models.sysinfo
         {
         	lock (ObserverLock) 
         	{			
-				if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATING_STATE) 
+				if (MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATED_STATE) 
 				{	//Not currently enumerating, remove from regular cache
 					Observer.RemoveObserver(capabilities, addOn);
 				}

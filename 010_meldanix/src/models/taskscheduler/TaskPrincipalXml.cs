@@ -24,10 +24,9 @@ namespace meldanix.models.taskscheduler
         {
             Type = type;
 
-            // The Installer user id is never stored by this constructor, so ToXml returns null for
-            // it.
             if (type == InstallConfigScheduledTaskType.Installer)
             {
+                UserId = userId;
                 return;
             }
 

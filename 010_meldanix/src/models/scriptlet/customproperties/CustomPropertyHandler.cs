@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace meldanix.models.scriptlet.customproperties
@@ -6,19 +7,31 @@ namespace meldanix.models.scriptlet.customproperties
     /// <summary>
     /// Reaches a custom property by name: the public static method of that name, taking the
     /// reload delegate last, of a class of the custom property namespaces. "Name:argument" passes
-    /// the argument first (a Category by its name, or a string).
+    /// the argument first (a Category by its name, or a string). The add-ons name some properties
+    /// otherwise than their methods.
     /// </summary>
     public static class CustomPropertyHandler
     {
         private static readonly string[] namespaces_ = { "meldanix.models.scriptlet.customproperties", "meldanix.models.sysinfo.custom", "meldanix.models.test" };
 
+        private static readonly Dictionary<string, string> methods_ = new Dictionary<string, string>
+        {
+            { "FingerprintReaderAvailable", "HasSupportedReader" }, { "FingerprintReaderSoftwareInstalled", "SupportSoftwareInstalled" },
+            { "FingerprintReaderEnrolled", "IsEnrolled" }, { "WWANPresent", "IsWWANPresent" }, { "WWANActivated", "IsWWANActivated" },
+            { "OOBEDate", "Date" }, { "SettingsCountry", "CountryFromSettings" }, { "LocalizedSettingsCountry", "LocalizedCountryFromSettings" }
+        };
+
         /// <summary>
-        /// The property's value as text; onReload is run when it changes. Throws
-        /// PropertyNotAvailableException when there is no such property or no value yet.
+        /// The property's value as text; onReload is run when it changes. Null when there is no
+        /// such property or no value yet (callers register for updates through this call).
         /// </summary>
         public static string HandleCustomProperty(string property, PelviMex.ExecuteOperationDelegate onReload)
         {
             string[] parts = property.Split(new char[] { ':' }, 2);
+            if (methods_.ContainsKey(parts[0]))
+            {
+                parts[0] = methods_[parts[0]];
+            }
             Type[] types;
             try
             {
@@ -53,13 +66,13 @@ namespace meldanix.models.scriptlet.customproperties
                     {
                         if (e.InnerException is PropertyNotAvailableException)
                         {
-                            throw e.InnerException;
+                            return null;
                         }
                         throw;
                     }
                 }
             }
-            throw new PropertyNotAvailableException();
+            return null;
         }
     }
 }
