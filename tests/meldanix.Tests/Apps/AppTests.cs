@@ -58,18 +58,23 @@ namespace meldanix.Tests.Apps
             return match(root) ? root : root.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
         }
 
-        [Fact]
-        public void NetworkAppOpensFromItsPageActionWithThisMachinesAdapters()
+        /// <summary>Runs the page action behind the licence check and finds the app on the page it shows.</summary>
+        private static Control Open(PelviMex.Actions.IAction action, Func<Control, bool> match)
         {
             Engine.EngineStart.BehindLicenceCheck();
             if (MainController.Instance.ViewController.MainWindow == null)
             {
                 MainController.Instance.CreateUI();
             }
-            MainController.Instance.ActionManager.Execute(new ShowNetworkAppPage());
+            MainController.Instance.ActionManager.Execute(action);
             Application.DoEvents();
+            return Find((Control)MainController.Instance.ViewController.CurrentPage, match);
+        }
 
-            Control app = Find((Control)MainController.Instance.ViewController.CurrentPage, c => c is NetworkApp);
+        [Fact]
+        public void NetworkAppOpensFromItsPageActionWithThisMachinesAdapters()
+        {
+            Control app = Open(new ShowNetworkAppPage(), c => c is NetworkApp);
             Control adapters = Find(app, c => c is TopographyMultiDeviceControl);
             int expected = NetworkInterface.GetAllNetworkInterfaces().Count(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
             Assert.True(expected > 0);
@@ -79,15 +84,7 @@ namespace meldanix.Tests.Apps
         [Fact]
         public void DiskUtilityAppOpensFromItsPageActionWithThisMachinesDrives()
         {
-            Engine.EngineStart.BehindLicenceCheck();
-            if (MainController.Instance.ViewController.MainWindow == null)
-            {
-                MainController.Instance.CreateUI();
-            }
-            MainController.Instance.ActionManager.Execute(new ShowDiskUtilityAppPage());
-            Application.DoEvents();
-
-            var drives = (ComboBox)Find(Find((Control)MainController.Instance.ViewController.CurrentPage, c => c is meldanix.apps.diskutilityapp.DiskUtilityApp), c => c is ComboBox);
+            var drives = (ComboBox)Find(Open(new ShowDiskUtilityAppPage(), c => c is meldanix.apps.diskutilityapp.DiskUtilityApp), c => c is ComboBox);
             Assert.Equal(System.IO.DriveInfo.GetDrives().Where(d => d.DriveType == System.IO.DriveType.Fixed && d.IsReady).Select(d => d.Name),
                 drives.Items.Cast<object>().Select(i => ((meldanix.apps.diskutilityapp.DriveInfoWrapper)i).Drive.Name));
         }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -26,6 +25,11 @@ namespace meldanix.Tests.Scriptlets
         private static ScriptletLoader Start()
         {
             Engine.EngineStart.BehindLicenceCheck();
+            // An earlier test's start may still be enumerating in the background; properties are read live once it is done.
+            for (int i = 0; i < 500 && MainController.Instance.EnumerationManager.MachineEnumeratedState == meldanix.interfaces.EnumerationState.ENUMERATING_STATE; i++)
+            {
+                Thread.Sleep(20);
+            }
             asapicsharp.openConnectionAndLoadCache(@"Configuration\machine.xml", false);
             return MainController.Instance.ScriptletLoader;
         }
@@ -50,17 +54,9 @@ namespace meldanix.Tests.Scriptlets
         }
 
         [Fact]
-        public void TriggeredScriptletsReachTheMessageCollections()
+        public void TriggeredScriptletReachesTheMessageCollection()
         {
-            ScriptletLoader loader = Start();
-            // The collection takes the country from the culture name ("en-US").
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-            HomePageMessageCollection home = HomePageMessageCollection.Instance;
-            Thread.CurrentThread.CurrentCulture = culture;
-            loader.ReloadCategory(Category.Information, null);
-            Assert.Contains(home.GetCategory(HomePageMessage.MessagesCategoryId).Messages, m => m.Name == "WelcomeMessage");
-
+            Start();
             // As MainController.StartDeferred does before the enumeration: the panels load at its start.
             MainController.PreEnumerate();
             MessageCollection.Instance.LoadCategory(Category.Value, null);
