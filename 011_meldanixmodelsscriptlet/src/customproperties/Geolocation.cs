@@ -52,6 +52,14 @@ internal class Geolocation
 	}
 	
 	
+	public static string SettingsCountryCode(ExecuteOperationDelegate onReload)
+	{
+		TonopahSettings tsi = TonopahSettings.Get;
+		tsi.RegisterCountryChangedObserver(onReload);
+		return tsi.Country.ToString();
+	}
+	
+	
 	//------ Private(ish) members -------
 	
 	private static object mutex_ = new object();

@@ -2,20 +2,21 @@ namespace PelviMex.Internet
 {
     /// <summary>
     /// What the user allows the program to download. The default value is full access, which
-    /// counts as opted in.
+    /// counts as opted in; the callers name full access and refusal under several names, each the
+    /// same value.
     /// </summary>
     public enum InternetAccessDownloadLevel
     {
-        All,
-        AllDownloadContent,
-        AllOn,
-        AllowAll,
-        Always,
-        Full,
-        AllowAnyDownloadsAndShowWebpagesDirectly,
         PelviMexContent,
+        All = PelviMexContent,
+        AllDownloadContent = PelviMexContent,
+        AllOn = PelviMexContent,
+        AllowAll = PelviMexContent,
+        Always = PelviMexContent,
+        Full = PelviMexContent,
+        AllowAnyDownloadsAndShowWebpagesDirectly = PelviMexContent,
         None,
-        Off,
+        Off = None,
         NotOptedIn
     }
 

@@ -299,6 +299,8 @@ namespace meldanix.controllers.actions.utility
 
             DownloadInstallerAction.StopBackgroundWork();
             MainController.Instance.AddOnDownloadManager.AbortDownloadThread();
+            // Started with the cloud content; a run that never started it has nothing to upload.
+            MainController.Instance.TrackingManager?.PushNow();
 
             MainController.Instance.StopWatchLogger.AddTimeMark("Before waiting for profiler in progress...");
             // Polled every 100 ms with no timeout; exit waits as long as a profile is in progress.
