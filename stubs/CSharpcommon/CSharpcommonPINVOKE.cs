@@ -13,22 +13,8 @@ namespace meldanix
 {
     internal static class CSharpcommonPINVOKE
     {
-        public class SWIGPendingException
+        public class SWIGPendingException : meldanix.SwigPendingException
         {
-            [ThreadStatic]
-            private static Exception pending;
-
-            public static bool Pending
-            {
-                get { return pending != null; }
-            }
-
-            public static Exception Retrieve()
-            {
-                Exception e = pending;
-                pending = null;
-                return e;
-            }
         }
 
         /// <summary>The resource files of one directory (the default database or a scoped one).</summary>

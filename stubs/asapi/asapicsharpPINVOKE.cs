@@ -9,17 +9,8 @@ namespace asapi
 {
     internal static class asapicsharpPINVOKE
     {
-        public class SWIGPendingException
+        public class SWIGPendingException : meldanix.SwigPendingException
         {
-            public static bool Pending
-            {
-                get { return sisapicsharpPINVOKE.SWIGPendingException.Pending; }
-            }
-
-            public static Exception Retrieve()
-            {
-                return sisapicsharpPINVOKE.SWIGPendingException.Retrieve();
-            }
         }
 
         private static TableImp T(HandleRef h)

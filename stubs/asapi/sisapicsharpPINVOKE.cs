@@ -10,27 +10,8 @@ namespace asapi
 {
     internal static class sisapicsharpPINVOKE
     {
-        public class SWIGPendingException
+        public class SWIGPendingException : meldanix.SwigPendingException
         {
-            [ThreadStatic]
-            private static Exception pending;
-
-            public static bool Pending
-            {
-                get { return pending != null; }
-            }
-
-            public static void Set(Exception e)
-            {
-                pending = e;
-            }
-
-            public static Exception Retrieve()
-            {
-                Exception e = pending;
-                pending = null;
-                return e;
-            }
         }
 
         private static IntPtr Str(string s)

@@ -52,4 +52,31 @@ namespace meldanix
             Delete(h.Handle);
         }
     }
+
+    /// <summary>
+    /// An exception the stand-in raises in a native call, handed to the proxy that checks for it
+    /// right after the call, on the same thread. Each module's SWIGPendingException derives from it.
+    /// </summary>
+    internal class SwigPendingException
+    {
+        [ThreadStatic]
+        private static Exception pending;
+
+        public static bool Pending
+        {
+            get { return pending != null; }
+        }
+
+        public static void Set(Exception e)
+        {
+            pending = e;
+        }
+
+        public static Exception Retrieve()
+        {
+            Exception e = pending;
+            pending = null;
+            return e;
+        }
+    }
 }

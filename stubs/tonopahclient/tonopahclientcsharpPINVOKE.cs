@@ -17,27 +17,8 @@ namespace tonopahclient
 {
     internal static class tonopahclientcsharpPINVOKE
     {
-        public class SWIGPendingException
+        public class SWIGPendingException : meldanix.SwigPendingException
         {
-            [ThreadStatic]
-            private static Exception pending;
-
-            public static bool Pending
-            {
-                get { return pending != null; }
-            }
-
-            public static void Set(Exception e)
-            {
-                pending = e;
-            }
-
-            public static Exception Retrieve()
-            {
-                Exception e = pending;
-                pending = null;
-                return e;
-            }
         }
 
         /// <summary>The payload records of one profile directory.</summary>
