@@ -1,7 +1,9 @@
+using System;
 using System.Globalization;
 using System.IO;
 using System.Threading;
 using meldanix.controllers;
+using meldanix.models.properties;
 
 namespace meldanix.Tests.Engine
 {
@@ -27,6 +29,11 @@ namespace meldanix.Tests.Engine
             started = true;
             // A Windows user's culture is always a specific one; Mono's default here is the invariant one.
             CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            // Alerts read by one test arm the modal alerts prompt (alerts.show.modal.message), which a later
+            // test's message loop would open and wait on: none is pending while the tests run.
+            bool promptBefore = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
+            RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = true;
+            AppDomain.CurrentDomain.ProcessExit += delegate { RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = promptBefore; };
             File.WriteAllText(Description,
                 "<machine><device guid='{E0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" +
                 "<property key='SystemName' name='System name'>TESTPC</property>" +
