@@ -29,6 +29,8 @@ namespace meldanix.Tests.Engine
             started = true;
             // A Windows user's culture is always a specific one; Mono's default here is the invariant one.
             CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            // The installer makes the program's key (registry.baseDirectory); its registry settings live there.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue).Close();
             // Alerts read by one test arm the modal alerts prompt (alerts.show.modal.message), which a later
             // test's message loop would open and wait on: none is pending while the tests run.
             bool promptBefore = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
