@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using asapi;
 using meldanix.controllers;
 using meldanix.helpers.Utilities;
@@ -12,6 +13,7 @@ using meldanix.models.initialization;
 using meldanix.models.script;
 using meldanix.models.taskscheduler;
 using meldanix.Tests.Engine;
+using meldanix.views.pages.advancedtools;
 using PelviMex;
 using Xunit;
 using DateTime = System.DateTime;
@@ -116,21 +118,68 @@ namespace meldanix.Tests.Models
         }
 
         [Fact]
-        public void ScheduledScanIsConfiguredThroughSchtasksWhichMonoLacks()
+        public void ScheduledScanSavedFromTheSettingsPaneStaysOnAtEachTime()
+        {
+            EngineStart.BehindLicenceCheck();
+            // The settings page's pane keeps the scan task through the Task Scheduler 1.0 library and
+            // raises its run level with schtasks, which the stand-in answers.
+            var pane = new BackgroundScanSettingPane();
+            try
+            {
+                Find<CheckBox>(pane, "enableTaskCbx").Checked = true;
+                Find<ComboBox>(pane, "frequencyCombo").SelectedIndex = 0;
+                Find<ComboBox>(pane, "runonCombo").SelectedIndex = (int)DayOfWeek.Monday;
+                DateTime monday = DateTime.Today.AddDays(1);
+                while (monday.DayOfWeek != DayOfWeek.Monday)
+                {
+                    monday = monday.AddDays(1);
+                }
+                foreach (int hour in new[] { 9, 21 })
+                {
+                    Find<ComboBox>(pane, "runatCombo").SelectedIndex = hour;
+                    pane.Save();
+
+                    Assert.False(pane.Savable);
+                    Assert.True(Find<CheckBox>(pane, "enableTaskCbx").Checked);
+                    DateTime next = monday.AddHours(hour);
+                    Assert.Equal(next.ToLongDateString() + " " + next.ToLongTimeString(), Find<Control>(pane, "nextScanValue").Text);
+                }
+            }
+            finally
+            {
+                pane.Dispose();
+                new TaskScheduler.ScheduledTasks().DeleteTask("PelviMexBackgroundMonitorTask");
+            }
+        }
+
+        [Fact]
+        public void BackgroundMonitorSetupKeepsTheWeeklyTaskInSchtasksAndTeardownDeletesIt()
         {
             MainController c = EngineStart.BehindLicenceCheck();
-            // The scan task the settings name. Mono reports no Windows XP, so the task goes to the
-            // XML scheduler through schtasks, which cannot start here: nothing is created and
-            // nothing reads back.
             IMeldanixTask task = c.Core.DataStore.Settings.ScheduledTask;
             Assert.IsType<VistaTask>(task);
-            Assert.Equal("PelviMexBackgroundMonitorTask", task.Name);
+            try
+            {
+                c.ConfigureScheduledTasks(false, true);
 
-            Assert.False(task.CreateNew(DateTime.Today.AddDays(7), MeldanixTask.TaskFrequency.Weekly, MeldanixTask.TaskFeatures.RunOnAC));
+                IMeldanixTask kept = MeldanixTask.GetTaskFromName("PelviMexBackgroundMonitorTask");
+                Assert.Equal(System.Windows.Forms.Application.ExecutablePath, kept.Command);
+                Assert.Equal("-backgroundmon", kept.Arguments);
+                Assert.Equal(MeldanixTask.TaskFrequency.Weekly, kept.Frequency);
+                Assert.Equal(DateTime.Today.AddDays(7), kept.NextRun.Date);
+                Assert.True(kept.Enabled);
+            }
+            finally
+            {
+                Assert.True(MeldanixTask.DeleteIfExists(task));
+            }
+            Assert.Null(MeldanixTask.GetTaskFromName("PelviMexBackgroundMonitorTask"));
+            Assert.False(task.Exists());
+        }
 
-            Assert.Null(MeldanixTask.GetTaskFromName(task.Name));
-            Assert.Equal(MeldanixTask.TaskFrequency.MisConfigured, task.Frequency);
-            Assert.False(task.Enabled);
+        private static T Find<T>(Control pane, string name) where T : Control
+        {
+            return (T)pane.Controls.Find(name, true).Single();
         }
 
         [Fact]
