@@ -137,12 +137,16 @@ namespace schtasks
         }
 
         /// <summary>
-        /// Starts the program of the task's action, with its arguments, in its working directory.
+        /// Starts the program of the task's action, with its arguments, in its working directory, as the
+        /// scheduler does: away from the caller's console (whose output the caller may read to its end),
+        /// its standard streams on /dev/null. The shell only redirects them and hands the arguments on.
         /// </summary>
         private static void Start(XDocument task)
         {
             XElement exec = task.Root.Element(Ns + "Actions").Element(Ns + "Exec");
-            var startInfo = new ProcessStartInfo(((string)exec.Element(Ns + "Command")).Trim('"'), (string)exec.Element(Ns + "Arguments") ?? "")
+            string command = ((string)exec.Element(Ns + "Command")).Trim('"');
+            var startInfo = new ProcessStartInfo("/bin/sh",
+                "-c 'exec \"$0\" \"$@\" </dev/null >/dev/null 2>&1' \"" + command + "\" " + (string)exec.Element(Ns + "Arguments"))
             {
                 UseShellExecute = false
             };
@@ -158,7 +162,7 @@ namespace schtasks
             catch (System.ComponentModel.Win32Exception e)
             {
                 // The task stays as it is; the scheduler only records that its program did not start.
-                Console.Error.WriteLine("WARNING: " + startInfo.FileName + " could not be started: " + e.Message);
+                Console.Error.WriteLine("WARNING: " + command + " could not be started: " + e.Message);
             }
         }
 
