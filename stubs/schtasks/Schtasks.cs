@@ -1,15 +1,13 @@
 // Stand-in for Windows's task scheduler command-line tool, schtasks.exe (not this program's code),
 // a program of its own: schtasks.exe with its launcher `schtasks`, built beside meldanix.exe. It does
 // the calls the program makes: /Query /TN name /XML prints the task's XML; /Create [/F] /TN name
-// /XML file [/RU user /RP password] registers the task XML of the file (a task with a registration
-// trigger starts its program then); /Delete /F /TN name deletes it; /Run /I /TN name starts its
-// program now; /TN name /RL HIGHEST|LIMITED (with or without /Change) sets its run level. Tasks are
-// kept as XML files (name.xml) in the Tasks folder of the user's local application data, beside the
-// Task Scheduler 1.0 stand-in's; nothing is run at a scheduled time. SUCCESS lines go to standard
+// /XML file [/RU user /RP password] registers the task XML of the file; /Delete /F /TN name deletes
+// it; /TN name /RL HIGHEST|LIMITED (with or without /Change) sets its run level. Tasks are kept as
+// XML files (name.xml) in the Tasks folder of the user's local application data, beside the Task
+// Scheduler 1.0 stand-in's; it only keeps, shows, changes and deletes them: nothing is run. SUCCESS lines go to standard
 // output; on a failure an ERROR line goes to standard error and the exit code is 1.
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -27,7 +25,7 @@ namespace schtasks
 
         public static int Main(string[] args)
         {
-            var verbs = new HashSet<string> { "/QUERY", "/CREATE", "/DELETE", "/RUN", "/CHANGE" };
+            var verbs = new HashSet<string> { "/QUERY", "/CREATE", "/DELETE", "/CHANGE" };
             var flags = new HashSet<string>();
             var values = new Dictionary<string, string>();
             bool create = args.Any(a => a.ToUpperInvariant() == "/CREATE");
@@ -39,7 +37,7 @@ namespace schtasks
                 {
                     values[option] = args[++i];
                 }
-                else if (!takesValue && (verbs.Contains(option) || option == "/F" || option == "/I" || option == "/XML"))
+                else if (!takesValue && (verbs.Contains(option) || option == "/F" || option == "/XML"))
                 {
                     flags.Add(option);
                 }
@@ -75,11 +73,6 @@ namespace schtasks
             {
                 File.Delete(path);
                 return Success("The scheduled task \"" + name + "\" was successfully deleted.");
-            }
-            if (flags.Contains("/RUN"))
-            {
-                Start(task);
-                return Success("Attempted to run the scheduled task \"" + name + "\".");
             }
             string level;
             if (values.TryGetValue("/RL", out level) && (level.ToUpperInvariant() == "HIGHEST" || level.ToUpperInvariant() == "LIMITED"))
@@ -127,43 +120,7 @@ namespace schtasks
 
             Directory.CreateDirectory(Folder);
             task.Save(path);
-            bool registrationTrigger = task.Root.Elements(Ns + "Triggers").Elements(Ns + "RegistrationTrigger")
-                .Any(t => (string)t.Element(Ns + "Enabled") != "false");
-            if (registrationTrigger)
-            {
-                Start(task);
-            }
             return Success("The scheduled task \"" + name + "\" has successfully been created.");
-        }
-
-        /// <summary>
-        /// Starts the program of the task's action, with its arguments, in its working directory, as the
-        /// scheduler does: away from the caller's console (whose output the caller may read to its end),
-        /// its standard streams on /dev/null. The shell only redirects them and hands the arguments on.
-        /// </summary>
-        private static void Start(XDocument task)
-        {
-            XElement exec = task.Root.Element(Ns + "Actions").Element(Ns + "Exec");
-            string command = ((string)exec.Element(Ns + "Command")).Trim('"');
-            var startInfo = new ProcessStartInfo("/bin/sh",
-                "-c 'exec \"$0\" \"$@\" </dev/null >/dev/null 2>&1' \"" + command + "\" " + (string)exec.Element(Ns + "Arguments"))
-            {
-                UseShellExecute = false
-            };
-            string workingDirectory = (string)exec.Element(Ns + "WorkingDirectory");
-            if (!string.IsNullOrEmpty(workingDirectory))
-            {
-                startInfo.WorkingDirectory = workingDirectory;
-            }
-            try
-            {
-                Process.Start(startInfo).Dispose();
-            }
-            catch (System.ComponentModel.Win32Exception e)
-            {
-                // The task stays as it is; the scheduler only records that its program did not start.
-                Console.Error.WriteLine("WARNING: " + command + " could not be started: " + e.Message);
-            }
         }
 
         private static int Success(string message)
