@@ -446,7 +446,7 @@ namespace meldanix.apps.networkapp
 
 		private void InitModemTopography(ref int col)
 		{
-			string networkPropertyName = MeldanixLocalization.GetString("	NetworkConnections.DefaultGateway");
+			string networkPropertyName = MeldanixLocalization.GetString("NetworkConnections.DefaultGateway");
 			tcModem = new TopographyControl("Network\\modem", this.passImageName, networkPropertyName, "");
 			tcModem.Anchor = System.Windows.Forms.AnchorStyles.None;
 			tlpNetworkTopographyImage.Controls.Add(tcModem, col++, 0);

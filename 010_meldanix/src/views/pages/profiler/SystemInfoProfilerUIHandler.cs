@@ -12,6 +12,7 @@ namespace meldanix.views.pages.profiler
     {
         private readonly DeviceSysinfoTable table;
         private int indentLevel;
+        private bool named;
 
         public SystemInfoProfilerUIHandler(DeviceSysinfoTable table)
         {
@@ -34,8 +35,9 @@ namespace meldanix.views.pages.profiler
 
         public void HandleSection(string title, string description, string imageName)
         {
-            if (string.IsNullOrEmpty(table.DeviceName))
+            if (!named)
             {
+                named = true;
                 table.DeviceName = title;
                 table.IconName = imageName;
             }
