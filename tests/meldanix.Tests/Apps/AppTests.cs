@@ -2,12 +2,14 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using meldanix.apps.networkapp;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
+using meldanix.models.properties;
 using Xunit;
 
 namespace meldanix.Tests.Apps
@@ -79,6 +81,27 @@ namespace meldanix.Tests.Apps
             int expected = NetworkInterface.GetAllNetworkInterfaces().Count(n => n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
             Assert.True(expected > 0);
             Assert.Equal(expected, adapters.Controls.Count);
+        }
+
+        [Fact]
+        public void NetworkAppCaptionsTheGatewayAndListsThePickedAdaptersDetails()
+        {
+            Control app = Open(new ShowNetworkAppPage(), c => c is NetworkApp);
+            try
+            {
+                string gateway = MeldanixLocalization.GetString("NetworkConnections.DefaultGateway");
+                Assert.NotNull(Find(app, c => c.Text == gateway));
+                Control adapters = Find(app, c => c is TopographyMultiDeviceControl);
+                Control picked = adapters.Controls[adapters.Controls.Count - 1];
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picked, new object[] { EventArgs.Empty });
+                Assert.NotNull(Find(app, c => c.Text == ((NetworkAdapterInfo)picked.Tag).nic.Description));
+                Assert.NotNull(Find(app, c => c.Text == MeldanixLocalization.GetString("NetworkConnections.SubnetMask")));
+            }
+            finally
+            {
+                // Disposing stops the picked adapter's traffic sampling.
+                app.Dispose();
+            }
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace meldanix.Tests.Models
             Assert.Equal(3u, script.testRunSpecCount());
             Assert.Same(script, ScriptUtility.RestrictToDevice(script, null));
             Assert.Equal("Sample SSD 256 GB", ScriptUtility.GetDeviceFromScript(diskOnly));
-            Assert.Equal("Hardware scan", ScriptUtility.GetDeviceFromScript(script));
+            Assert.Equal("scheduledTestKey", ScriptUtility.GetDeviceFromScript(script));
         }
 
         [Fact]

@@ -1,11 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using asapi;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
+using meldanix.helpers.Utilities;
+using meldanix.models.profiler;
 using meldanix.models.properties;
+using meldanix.models.script.conditionalscripts;
+using meldanix.views.pages.profiler;
 using meldanix.views.pages.sysinfo.webbrowsercontent;
 using Xunit;
 using DateTime = System.DateTime;
@@ -95,6 +100,65 @@ namespace meldanix.Tests.Pages
             }
             finally
             {
+                Close(before);
+            }
+        }
+
+        [Fact]
+        public void CategoryRunTestConfirmsAndRunsTheCategorysScript()
+        {
+            bool before = Open();
+            try
+            {
+                // The conditional tests' scripts are read against the machine enumerated when the cache is filled.
+                ScriptSpecificationCache.Instance.Dirty = true;
+                CategoryNode hardware = (CategoryNode)new Categorizer("diagnosticcategories", "sharpuicategorizer", asapicsharp.locale(), "Configuration").root().childAt(0);
+                LinkLabel runTest = Find<LinkLabel>(Show(new ShowDevicePage(hardware)), l => l.Text == MeldanixLocalization.GetString("AbstractDevicePage.runTest"));
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(runTest, new object[] { new LinkLabelLinkClickedEventArgs(runTest.Links[0]) });
+                Assert.Equal("ScriptConfirmationPage", PageName());
+                // The category's script (scripts\backgroundmon.xml): the drive and memory tests, not the processor's.
+                Control confirm = (Control)MainController.Instance.ViewController.CurrentPage;
+                Assert.Contains("Memory quick test", Texts(confirm));
+                Assert.DoesNotContain("Processor test", Texts(confirm));
+                Find<Button>(confirm, b => b.Text == MeldanixLocalization.GetString("AbstractTestConfirmationPage.test")).PerformClick();
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (PageName() != "ScriptResultPage" && DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                Assert.Contains("Memory quick test", Texts((Control)MainController.Instance.ViewController.CurrentPage));
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
+        [Fact]
+        public void SystemProfilePageShowsTheMachinesHardware()
+        {
+            bool before = Open();
+            string snapshot = (ProfilerPath.GetRoot + "profile_hardware.xml").Replace('\\', Path.DirectorySeparatorChar);
+            bool hadSnapshot = File.Exists(snapshot);
+            try
+            {
+                Control profile = Show(new ShowSystemProfilePage());
+                Assert.Equal("SystemProfilePage", PageName());
+                // The sysinfo-profiler layout's section names the table; its devices and properties fill it.
+                Assert.NotNull(Find<Control>(profile, c => c.Text == MeldanixLocalization.GetString("RunScriptPage.hardware.title")));
+                Assert.Contains("Sample SSD 256 GB", Texts(profile));
+                Assert.Contains("SN0000001", Texts(profile));
+                Profiler saved = new Profiler();
+                saved.ProfileSystemAgainstLeastRecent();
+                Assert.Contains("SN0000001", new ProfilerResultText(saved).ToString());
+            }
+            finally
+            {
+                if (!hadSnapshot)
+                {
+                    File.Delete(snapshot);
+                }
                 Close(before);
             }
         }
