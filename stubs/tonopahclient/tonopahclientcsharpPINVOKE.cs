@@ -164,7 +164,10 @@ namespace tonopahclient
             try
             {
                 X509Certificate2 certificate = new X509Certificate2(X509Certificate.CreateFromSignedFile(SwigHandles.LocalPath(path)));
-                return new X509Chain().Build(certificate);
+                // No revocation list can be had for it here: the chain is checked up to its root.
+                X509Chain chain = new X509Chain();
+                chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+                return chain.Build(certificate);
             }
             catch (CryptographicException)
             {

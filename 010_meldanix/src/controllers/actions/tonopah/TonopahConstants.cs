@@ -12,20 +12,29 @@ namespace meldanix.controllers.actions.tonopah
 {
     class TonopahConstants : TonopahConstantsInterface
     {
-        public string dbPath = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\db";
-        private string manifestPath = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\manifest";
-        public string payloadsPath = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\manifest\payloads";
-        public string uploadPath = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\upload";
-        public string cachedPublicKeyFile = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\manifest\key.pub";
-        private string guidFile = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\guid.txt";
+        public string dbPath = InProfile(@"Tonopah\db");
+        private string manifestPath = InProfile(@"Tonopah\manifest");
+        public string payloadsPath = InProfile(@"Tonopah\manifest\payloads");
+        public string uploadPath = InProfile(@"Tonopah\upload");
+        public string cachedPublicKeyFile = InProfile(@"Tonopah\manifest\key.pub");
+        private string guidFile = InProfile(@"Tonopah\guid.txt");
 
         private string m_xmlRSAPublicKey = "";
         private string m_xmlPreviousRSAPublicKey = "";
 
         public string masterXMLName = "master";
 
-        private string ajaxCache_ = RegistrySetting.PROFILER_PROFILEPATH.StringValue + @"Tonopah\httpcache";
+        private string ajaxCache_ = InProfile(@"Tonopah\httpcache");
         private static TonopahConstants this_;
+
+        /// <summary>
+        /// A folder or file of the profile folder, joined with the platform's separator: Mono maps
+        /// '\' when it opens a file, not in Directory.Exists or CreateDirectory.
+        /// </summary>
+        private static string InProfile(string path)
+        {
+            return (RegistrySetting.PROFILER_PROFILEPATH.StringValue + path).Replace('\\', Path.DirectorySeparatorChar);
+        }
 
         public string AjaxCacheDirectory
         {
@@ -164,7 +173,7 @@ namespace meldanix.controllers.actions.tonopah
             if (String.IsNullOrEmpty(fileName))
                 return manifestPath;
 
-            return manifestPath + "\\" + fileName + ".xml";
+            return manifestPath + Path.DirectorySeparatorChar + fileName + ".xml";
         }
         public tonopahclient.Payload FindPayload(string guid)
         {
