@@ -3,13 +3,17 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Ionic.Zip;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
 using meldanix.controllers.actions.tonopah;
+using meldanix.models.messages;
 using meldanix.models.properties;
 using meldanix.models.scriptlet.views;
 using meldanix.models.version;
@@ -34,33 +38,32 @@ namespace meldanix.Tests.Cloud
         private readonly CloudServer server;
         private readonly bool allowed;
         private readonly CultureInfo culture;
+        private readonly string id = Guid.NewGuid().ToString("N");
+        private string message => "CloudMessage" + id;
 
         public CloudTests()
         {
             Directory.CreateDirectory(Path.Combine(folder, "tonopah"));
             // The service's signing key, whose public half it serves at the settings' key URL. The
-            // master manifest names an offer, a critical update and an add-on manifest, whose
-            // payload is a zip of one assembly, of the hash the manifest gives.
+            // master manifest names two offers, a critical update, an add-on manifest (its payloads
+            // are served by the tests that need them) and a link carrying a message.
             Serve("tonopah/key.pub", Key.ToXmlString(false));
             Serve("tonopah/manifest.xml", Signed("<master uuid='m1' version='1' hash=''>" +
                 "<manifest uuid='o1' type='offer' version='1' url='" + Url + "offer.xml'/>" +
                 "<manifest uuid='c1' type='critical' version='1' url='" + Url + "critical.xml'/>" +
-                "<manifest uuid='a1' type='addon' version='1' url='" + Url + "addons.xml'/></master>"));
-            Serve("tonopah/offer.xml", Signed("<manifest><scriptlet name='CloudOffer'><trigger>return true</trigger><title>Cloud offer</title></scriptlet></manifest>"));
+                "<manifest uuid='a1' type='addon' version='1' url='" + Url + "addons.xml'/>" +
+                "<manifest uuid='l1' type='link' version='1' url='" + Url + "links.xml'/></master>"));
+            Serve("tonopah/offer.xml", Signed("<manifest><scriptlet name='CloudOffer'><trigger>return true</trigger><title>First cloud offer</title><body>First cloud offer</body></scriptlet>" +
+                "<scriptlet name='CloudOfferTwo'><trigger>return true</trigger><title>Second cloud offer</title><body>Second cloud offer</body></scriptlet></manifest>"));
             Serve("tonopah/critical.xml", Signed("<manifest><scriptlet name='CloudCritical'><trigger>return true</trigger><title>Cloud critical update</title></scriptlet></manifest>"));
-            string zip = Path.Combine(folder, "tonopah", "p1.zip");
-            using (ZipFile z = new ZipFile())
+            Serve("tonopah/links.xml", Signed("<manifest><scriptlet name='" + message + "'><trigger>return true</trigger><priority>0.5</priority><url>" + Url + "message.xml</url></scriptlet></manifest>"));
+            Serve("tonopah/message.xml", Signed("<scriptlet name='" + message + "'><title>Cloud message</title><alert-type>Optional</alert-type></scriptlet>"));
+            // As at the program's start, no profile folder is named in the registry: the Tonopah
+            // folders are made under the current folder, fresh for each test.
+            if (Directory.Exists("Tonopah"))
             {
-                z.AddEntry("p1.dll", File.ReadAllBytes(typeof(CloudTests).Assembly.Location));
-                z.Save(zip);
+                Directory.Delete("Tonopah", true);
             }
-            Version api = typeof(MainController).Assembly.GetName().Version;
-            Serve("tonopah/addons.xml", Signed("<manifest uuid='a1'><payload uuid='p1' api='" + api.Major + "." + api.Minor + "' url='" + Url + "p1.zip' hash='" +
-                BitConverter.ToString(SHA256.Create().ComputeHash(File.ReadAllBytes(zip))).Replace("-", "") + "'/></manifest>"));
-            // The profile folder the installer names in the registry holds the Tonopah folders;
-            // the profiler keeps the folder it reads first, so it reads it before.
-            _ = meldanix.helpers.Utilities.ProfilerPath.Get;
-            SetMachineValue(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, AppSetting.PROFILER_PROFILEPATH.StringValue, folder + Path.DirectorySeparatorChar);
             TonopahConstants.Initialize();
             MainController.PreEnumerate();
             // The URLs carry the country of the user's culture, which the test host leaves invariant.
@@ -76,9 +79,13 @@ namespace meldanix.Tests.Cloud
             InternetAccess.IsAllowed = allowed;
             CultureInfo.DefaultThreadCurrentCulture = null;
             CultureInfo.CurrentCulture = culture;
-            SetMachineValue(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, AppSetting.PROFILER_PROFILEPATH.StringValue, null);
             server.Dispose();
             Directory.Delete(folder, true);
+            string downloads = Path.Combine(Application.StartupPath, "Downloads");
+            foreach (string payload in Directory.Exists(downloads) ? Directory.GetFiles(downloads, "p" + id + "*") : new string[0])
+            {
+                File.Delete(payload);
+            }
         }
 
         /// <summary>
@@ -125,11 +132,81 @@ namespace meldanix.Tests.Cloud
             return document.OuterXml;
         }
 
+        /// <summary>
+        /// Serves the add-on manifest with a zipped assembly per uuid, signed with a certificate
+        /// issued by the given root's key; answers the root.
+        /// </summary>
+        private X509Certificate2 ServePayloads(params string[] uuids)
+        {
+            RSA rootKey = RSA.Create(), signerKey = RSA.Create();
+            byte[] root = Issue("Cloud tests root " + id, "Cloud tests root " + id, rootKey, rootKey);
+            byte[] signer = Issue("Cloud tests signer", "Cloud tests root " + id, signerKey, rootKey);
+            Version api = typeof(MainController).Assembly.GetName().Version;
+            string payloads = "";
+            foreach (string uuid in uuids)
+            {
+                // An assembly of its own, signed as a code signing tool signs it (Mono's Authenticode
+                // formatter: the test host runs under Mono).
+                AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(uuid), AssemblyBuilderAccess.Save, folder);
+                assembly.DefineDynamicModule(uuid, uuid + ".dll").DefineType("CloudPayload" + uuid, TypeAttributes.Public).CreateType();
+                assembly.Save(uuid + ".dll");
+                dynamic formatter = MonoSecurity("Authenticode.AuthenticodeFormatter");
+                formatter.Certificates.Add(MonoSecurity("X509.X509Certificate", signer));
+                formatter.Certificates.Add(MonoSecurity("X509.X509Certificate", root));
+                formatter.RSA = signerKey;
+                formatter.Hash = "SHA256";
+                Assert.True(formatter.Sign(Path.Combine(folder, uuid + ".dll")));
+                string zip = Path.Combine(folder, "tonopah", uuid + ".zip");
+                using (ZipFile z = new ZipFile())
+                {
+                    z.AddFile(Path.Combine(folder, uuid + ".dll"), "");
+                    z.Save(zip);
+                }
+                payloads += "<payload uuid='" + uuid + "' api='" + api.Major + "." + api.Minor + "' url='" + Url + uuid + ".zip' hash='" +
+                    BitConverter.ToString(SHA256.Create().ComputeHash(File.ReadAllBytes(zip))).Replace("-", "") + "'/>";
+            }
+            Serve("tonopah/addons.xml", Signed("<manifest uuid='a1'>" + payloads + "</manifest>"));
+            return new X509Certificate2(root);
+        }
+
+        private static dynamic MonoSecurity(string type, params object[] args)
+        {
+            return Activator.CreateInstance(Assembly.Load("Mono.Security, Version=4.0.0.0, Culture=neutral, PublicKeyToken=0738eb9f132ed756").GetType("Mono.Security." + type), args);
+        }
+
+        private static byte[] Issue(string subject, string issuer, RSA key, RSA issuerKey)
+        {
+            dynamic builder = MonoSecurity("X509.X509CertificateBuilder", (byte)3);
+            builder.SerialNumber = Guid.NewGuid().ToByteArray();
+            builder.SubjectName = "CN=" + subject;
+            builder.IssuerName = "CN=" + issuer;
+            builder.NotBefore = DateTime.Now.AddDays(-1);
+            builder.NotAfter = DateTime.Now.AddDays(1);
+            builder.SubjectPublicKey = key;
+            builder.Hash = "SHA256";
+            if (subject == issuer)
+            {
+                dynamic authority = MonoSecurity("X509.Extensions.BasicConstraintsExtension");
+                authority.CertificateAuthority = true;
+                builder.Extensions.Add(authority);
+            }
+            return builder.Sign(issuerKey);
+        }
+
+        private static void Wait(Func<bool> condition)
+        {
+            for (int i = 0; i < 600 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+        }
+
         private string Shown(IAction show)
         {
             controller.ActionManager.Execute(show);
             Application.DoEvents();
-            return ((HtmlView)((Control)controller.ViewController.CurrentPage).Controls[0]).GetWebPageContentsForDebugging();
+            return string.Concat(((Control)controller.ViewController.CurrentPage).Controls.OfType<HtmlView>().Select(v => v.GetWebPageContentsForDebugging()));
         }
 
         private bool Asked(string request)
@@ -147,8 +224,12 @@ namespace meldanix.Tests.Cloud
         }
 
         [Fact]
-        public void OfferAndCriticalUpdateOfTheSignedManifestAreShownOnTheirPages()
+        public void CloudContentArrivesFromTheProgramsStart()
         {
+            X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            X509Certificate2 root = ServePayloads("p" + id + "a", "p" + id + "b");
+            store.Add(root);
             // The pages other tests built listen to the controller's manifest events: a fresh one, as
             // the start builds it.
             PropertyInfo tonopah = typeof(MainController).GetProperty("TonopahController");
@@ -156,29 +237,53 @@ namespace meldanix.Tests.Cloud
             tonopah.SetValue(controller, new meldanix.controllers.tonopah.TonopahController());
             try
             {
-                Assert.NotNull(new MasterManifest().Download());
+                controller.StartDeferred();
+                // After each poll the poller sleeps for the interval, which it reads in seconds.
+                Assert.InRange(new TimeSpan(0, 0, AppSetting.TONOPAH_SERVER_POLL_INTERVAL.IntValue).TotalMilliseconds, 1, int.MaxValue);
+                Func<meldanix.helpers.externalinterfaces.ISummarizableMessage> listed = () => MessageCollection.Instance.GetAllNewMessages(null).FirstOrDefault(m => m.Name == message);
+                Func<string, bool> loaded = uuid => AppDomain.CurrentDomain.GetAssemblies().Any(a => a.GetName().Name == uuid && !a.IsDynamic);
+                Wait(() => listed() != null && loaded("p" + id + "a") && loaded("p" + id + "b"));
+                Assert.True(loaded("p" + id + "a") && loaded("p" + id + "b"));
+                Assert.Equal("Cloud message", listed().Title);
+                Assert.Contains(MessageCollection.Instance.GetAllSupportMessages(null), m => m.Name == message);
+                if (controller.ViewController.MainWindow == null)
+                {
+                    controller.CreateUI();
+                }
+                string offers = Shown(new ShowOfferDisplayPage());
+                Assert.Contains("First cloud offer", offers);
+                Assert.Contains("Second cloud offer", offers);
+                Assert.Contains("Cloud critical update", Shown(new ShowCriticalUpdatePage()));
+                // Viewed once, the message is no longer new when the next run loads the link manifest
+                // it kept and downloads the message again.
+                listed().ClickAction.Execute();
+                controller.ScriptletLoader.LoadCategoryFromDownloadedContent(meldanix.models.scriptlet.Category.Link, TonopahConstants.Get.MakeManifestFilePath("manifest-l1"), null);
+                LinkMessage again = new LinkMessage(controller.ScriptletLoader.GetLoadedScriptlet(message));
+                bool downloaded = false;
+                again.DownloadCompleted += delegate { downloaded = true; };
+                again.Download();
+                Wait(() => downloaded);
+                Assert.True(downloaded);
+                Assert.False(again.IsNew);
             }
             finally
             {
                 tonopah.SetValue(controller, before);
+                store.Remove(root);
+                store.Close();
             }
-            if (controller.ViewController.MainWindow == null)
-            {
-                controller.CreateUI();
-            }
-            Assert.Contains("Cloud offer", Shown(new ShowOfferDisplayPage()));
-            Assert.Contains("Cloud critical update", Shown(new ShowCriticalUpdatePage()));
         }
 
         [Fact]
-        public void AddOnPayloadIsDownloadedAndStoppedByItsCertificateCheck()
+        public void AddOnPayloadSignedUnderNoTrustedRootIsRefused()
         {
+            ServePayloads("p" + id + "c");
             controller.AddOnDownloadManager.Download(false, true);
-            Assert.True(Asked("GET /tonopah/addons.xml"));
-            Assert.True(Asked("GET /tonopah/p1.zip"));
-            // The assembly carries no code-signing certificate of a trusted root: its folder (in the
-            // program's Downloads folder) is removed and it is neither kept nor loaded.
-            Assert.Empty(Directory.GetFiles(Application.StartupPath, "*p1*", SearchOption.AllDirectories));
+            Assert.True(Asked("GET /tonopah/p" + id + "c.zip"));
+            // Its certificate chains to a root no store trusts: its folder (in the program's
+            // Downloads folder) is removed and it is neither kept nor loaded.
+            Assert.Empty(Directory.GetFiles(Application.StartupPath, "*p" + id + "*", SearchOption.AllDirectories));
+            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), a => !a.IsDynamic && a.GetName().Name == "p" + id + "c");
         }
 
         [Fact]
