@@ -246,6 +246,7 @@ namespace meldanix.Tests.Cloud
                 Assert.True(loaded("p" + id + "a") && loaded("p" + id + "b"));
                 Assert.Equal("Cloud message", listed().Title);
                 Assert.Contains(MessageCollection.Instance.GetAllSupportMessages(null), m => m.Name == message);
+                Assert.Contains("Cloud message", meldanix.models.scriptlet.customproperties.MessageSummary.SupportMessageSummary(null));
                 if (controller.ViewController.MainWindow == null)
                 {
                     controller.CreateUI();
