@@ -134,7 +134,7 @@ namespace meldanix.Tests.Cloud
 
         /// <summary>
         /// Serves the add-on manifest with a zipped assembly per uuid, signed with a certificate
-        /// issued by the given root's key; answers the root.
+        /// issued under a root of its own, which it answers (no store trusts it yet).
         /// </summary>
         private X509Certificate2 ServePayloads(params string[] uuids)
         {

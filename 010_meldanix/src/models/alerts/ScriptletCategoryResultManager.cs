@@ -89,7 +89,10 @@ namespace meldanix.models.alerts
             OnScripletChange updateAll = UpdateAll;
             if (updateAll != null)
             {
-                updateAll(categories.Select(ColorOf).DefaultIfEmpty(ScriptletCategoryColor.indeterminate).Min());
+                // Its listener, the alerts banner, draws red, yellow, green or gray: categories
+                // without a pass, warning or failure leave it gray.
+                updateAll(categories.Select(ColorOf).Where(c => c == ScriptletCategoryColor.red || c == ScriptletCategoryColor.yellow || c == ScriptletCategoryColor.green)
+                    .DefaultIfEmpty(ScriptletCategoryColor.gray).Min());
             }
         }
 
