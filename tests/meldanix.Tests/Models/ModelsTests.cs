@@ -89,7 +89,7 @@ namespace meldanix.Tests.Models
             var saved = new ManualResetEvent(false);
             UtilSaveScriptResult.SaveScriptResultFile(script, null, MainController.Instance.ScriptLogAppender.GlobalScriptRunXmlAppender, () => saved.Set());
             Assert.True(saved.WaitOne(20000));
-            string file = Directory.GetFiles(PelviMex.Core.Instance.Application.DataDirectory, "*Hardware scan - *.xml", SearchOption.AllDirectories)
+            string file = Directory.GetFiles(PelviMex.Core.Instance.Application.DataDirectory, "*" + script.description() + " - *.xml", SearchOption.AllDirectories)
                 .OrderBy(File.GetLastWriteTimeUtc).Last();
             string content = File.ReadAllText(file);
             File.Delete(file);
