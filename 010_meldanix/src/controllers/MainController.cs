@@ -68,6 +68,7 @@ namespace meldanix.controllers
         private Thread mainUIThread;
         private bool exitInitiated;
         private bool deferredStarted;
+        private bool enumerationStarted;
         private bool postUILaunchProcessesStarted;
 
         public event Action<bool> OnEnableNavigation;
@@ -583,17 +584,25 @@ namespace meldanix.controllers
         }
 
         /// <summary>
-        /// Splash, main window in the page style's layout, the start page, then the UI loop.
+        /// Splash, main window in the page style's layout, the start page, then the UI loop. The
+        /// headers, home pages and alerts read the devices when they are built, so the devices are
+        /// listed first while the splash shows the enumeration's progress; lttlite's link panel
+        /// follows the enumeration itself and starts it with StartDeferred.
         /// </summary>
         public void LaunchUI()
         {
             // The splash follows the real enumeration manager's progress.
             PreEnumerate();
             SplashScreen.ShowForm();
+            bool lttlite = AppSetting.MAIN_PAGE_STYLE.EnumValue<PageStyle>() == PageStyle.lttlite;
+            if (!lttlite)
+            {
+                StartEnumeration(true);
+            }
             CreateUI();
             ShowStartPage();
             SplashScreen.CloseForm();
-            if (AppSetting.MAIN_PAGE_STYLE.EnumValue<PageStyle>() != PageStyle.lttlite)
+            if (!lttlite)
             {
                 StartDeferred();
                 PostUILaunchProcesses();
@@ -633,13 +642,43 @@ namespace meldanix.controllers
                         ActionManager.Execute(new ExitAction(false, script.result().operatorEquals(TestResult.PASS()) ? MeldanixExitCode.SUCCESS : MeldanixExitCode.TEST_FAILURE));
                     });
                 }
-                ActionManager.Execute(ViewController.ActionFactory.CreateShowScriptRunningPage(GetRunScriptName()));
+                ActionManager.Execute(GetStartScriptPage());
             }
             else
             {
                 ActionManager.Execute(ViewController.ActionFactory.CreateShowHomePage());
             }
             ViewController.OnStartPageShown();
+        }
+
+        /// <summary>
+        /// The running page of the script the command line names: -rundiags names categories of the
+        /// link panel's categorizer (keys, comma-separated), -specificdiags tests (GUIDs,
+        /// comma-separated), -runscript a script file. When no category has a script, the exit
+        /// with the code the categorizer set.
+        /// </summary>
+        private IAction GetStartScriptPage()
+        {
+            if (CommandLineManager.HasGivenOption("rundiags"))
+            {
+                if (LinkPanelCategorizer == null)
+                {
+                    RefreshCategorizers();
+                }
+                Script categories = meldanix.models.categorizer.CategorizerUtility.GetScriptForCategories(LinkPanelCategorizer, CommandLineManager.GetGivenOptionFromString("rundiags").Argument);
+                return categories == null ? (IAction)new ExitAction(false, ExitAction.ExitCode) : new meldanix.controllers.actions.pagenav.ShowScriptRunningPage(categories);
+            }
+            if (CommandLineManager.HasGivenOption("specificdiags"))
+            {
+                string[] unknownTests;
+                Script tests = ScriptUtility.GenerateScriptFromTokens(CommandLineManager.GetGivenOptionFromString("specificdiags").Argument, out unknownTests);
+                foreach (string unknown in unknownTests)
+                {
+                    LOG.Error("No test with the GUID " + unknown);
+                }
+                return new meldanix.controllers.actions.pagenav.ShowScriptRunningPage(tests);
+            }
+            return ViewController.ActionFactory.CreateShowScriptRunningPage(GetRunScriptName());
         }
 
         private string GetRunScriptName()
@@ -674,17 +713,42 @@ namespace meldanix.controllers
                 return;
             }
             deferredStarted = true;
-            EnumerationManager.OnEnumerationFinished += delegate(object source, EnumerationFinishedEventArgs args)
+            EnumerationFinishedHandler onEnumerated = delegate(object source, EnumerationFinishedEventArgs args)
             {
                 LoadAllScriptlets();
                 ActionManager.ExecuteAsBackgroundWork(new GenerateProfilerHistoryDiffs(true));
             };
-            meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Value, null);
-            meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Accessories, null);
-            ActionManager.ExecuteAsBackgroundWork(new EnumerateHardwareAction(false, false));
+            EnumerationManager.OnEnumerationFinished += onEnumerated;
+            if (EnumerationManager.HasFirstEnumerationHappened)
+            {
+                // Listed before the window: the views built since wait for all the scriptlets.
+                ThreadPool.QueueUserWorkItem(delegate { onEnumerated(EnumerationManager, new EnumerationFinishedEventArgs()); });
+            }
+            StartEnumeration(false);
             TonopahController.Start();
             AddOnDownloadManager.Start();
             TrackingManager = new meldanix.tonopah.tracking.TrackingManager(true, true);
+        }
+
+        /// <summary>
+        /// The messages of the value and accessories categories (they load their scriptlets when
+        /// the enumeration begins) and the enumeration in the background, once; with wait, the
+        /// UI thread handles its messages (the splash's progress) until the devices are listed.
+        /// </summary>
+        public void StartEnumeration(bool wait)
+        {
+            if (!enumerationStarted)
+            {
+                enumerationStarted = true;
+                meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Value, null);
+                meldanix.models.messages.MessageCollection.Instance.LoadCategory(Category.Accessories, null);
+                ActionManager.ExecuteAsBackgroundWork(new EnumerateHardwareAction(true, false));
+            }
+            while (wait && !EnumerationManager.HasFirstEnumerationHappened && !ExitInitiated)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         /// <summary>

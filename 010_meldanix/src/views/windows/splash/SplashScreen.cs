@@ -63,6 +63,8 @@ namespace meldanix.views.windows.splash
             EnumerationManager enumerationManager = (EnumerationManager)MainController.Instance.EnumerationManager;
             if (splashForm != null)
             {
+                // The splash shows the enumeration's progress messages.
+                enumerationManager.OnEnumerationProgressChange += splashForm.UpdateTextBox;
                 splashForm.Show();
                 splashForm.Update();
 
@@ -110,6 +112,7 @@ namespace meldanix.views.windows.splash
         /// </summary>
         public static void CloseForm()
         {
+            ((EnumerationManager)MainController.Instance.EnumerationManager).OnEnumerationProgressChange -= splashForm.UpdateTextBox;
             splashForm.Close();
 			// Cleared so the next ShowForm starts with a new window. Call this once per ShowForm,
 			// because a second call finds the field null.
