@@ -559,16 +559,11 @@ namespace meldanix.controllers
         /// </summary>
         public void RunUILessModes()
         {
-            if (CommandLineManager.HasGivenOption("savenotifications"))
-            {
-                UtilSaveScriptResult.SaveAddonsXMLFile(CommandLineManager.GetGivenOptionFromString("savenotifications").Argument);
-                ActionManager.ExecuteWithoutTracking(new ExitAction(false, MeldanixExitCode.EXIT_SUCCESS));
-                return;
-            }
             if (CommandLineManager.HasGivenOption("silentenumeration")
                 || CommandLineManager.HasGivenOption("savesysinfo")
                 || CommandLineManager.HasGivenOption("savequicksysinfo")
-                || CommandLineManager.HasGivenOption("savecachedsysinfo"))
+                || CommandLineManager.HasGivenOption("savecachedsysinfo")
+                || CommandLineManager.HasGivenOption("savenotifications"))
             {
                 PreEnumerate();
                 EnumerationManager.ConnectAndEnumerate(DeviceCapability.ALL(), false);
@@ -578,6 +573,16 @@ namespace meldanix.controllers
                 }
                 else
                 {
+                    if (CommandLineManager.HasGivenOption("savequicksysinfo"))
+                    {
+                        global::PelviMex.Utilities.IO.StreamWriterUtility.Write(ScriptLogAppender.GetContent(global::PelviMex.ScriptLogAppender.UnfilteredSysinfo), false, CommandLineManager.GetGivenOptionFromString("savequicksysinfo").Argument);
+                    }
+                    if (CommandLineManager.HasGivenOption("savenotifications"))
+                    {
+                        // The checks' statuses come with their scriptlets, loaded once the devices are listed.
+                        LoadAllScriptlets();
+                        UtilSaveScriptResult.SaveAddonsXMLFile(CommandLineManager.GetGivenOptionFromString("savenotifications").Argument);
+                    }
                     ActionManager.ExecuteWithoutTracking(new ExitAction(false, EnumerationManager.FoundErrorDuringEnumeration ? MeldanixExitCode.EXIT_FAILURE : MeldanixExitCode.EXIT_SUCCESS));
                 }
             }
@@ -591,6 +596,11 @@ namespace meldanix.controllers
         /// </summary>
         public void LaunchUI()
         {
+            // A mode that ended the run (RunUILessModes) leaves its exit to finish without a window.
+            if (ExitInitiated)
+            {
+                return;
+            }
             // The splash follows the real enumeration manager's progress.
             PreEnumerate();
             SplashScreen.ShowForm();

@@ -38,11 +38,11 @@ namespace meldanix.models.script
         }
 
         /// <summary>
-        /// True when all the script's tests run on one device (or it has none).
+        /// True when the script's tests run on one device; a script without tests has none.
         /// </summary>
         public static bool HasSingleDevice(Script script)
         {
-            return GetUniqueDevices(script).Count <= 1;
+            return GetUniqueDevices(script).Count == 1;
         }
 
         public static List<MultiPassTestRun> GetMultiPassTestRunsForDevice(Script script, Device device)

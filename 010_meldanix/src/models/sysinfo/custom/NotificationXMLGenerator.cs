@@ -52,14 +52,24 @@ namespace meldanix.models.sysinfo.custom {
         }
 
         /// <summary>
-        /// The add-ons the program has (the assemblies in its add-on download folder), as XML.
+        /// The notifications of this machine, as XML: the health and security checks (add-ons) with
+        /// their status, and the engine's alerts; application crash alerts only with
+        /// -getappcrashdata. Read once the devices are listed and the checks loaded.
         /// </summary>
         public static string GetAddonXML(string directory) {
             var root = new XElement("addons", new XAttribute("directory", directory ?? ""));
-            string addOnFolder = Path.Combine(Core.Instance.Application.DataDirectory, "Downloads");
-            if (Directory.Exists(addOnFolder)) {
-                foreach (string file in Directory.GetFiles(addOnFolder, "*.dll")) {
-                    root.Add(new XElement("addon", new XAttribute("name", Path.GetFileNameWithoutExtension(file))));
+            foreach (var category in new[] { scriptlet.Category.HealthActionItem, scriptlet.Category.SecurityActionItem }) {
+                foreach (var check in scriptlet.loader.ScriptletLoader.Instance.GetLoadedCategory(category)) {
+                    root.Add(new XElement("addon", new XAttribute("name", check.Name ?? ""), new XAttribute("category", category.Name),
+                        new XAttribute("status", check.Scriptlet.Status.ToString())));
+                }
+            }
+            bool crashData = meldanix.controllers.MainController.Instance.CommandLineManager.HasGivenOption("getappcrashdata");
+            foreach (asapi.Alert alert in asapi.asapicsharp.alerts()) {
+                if (crashData || !alert.type().operatorEquals(asapi.AlertType.APPLICATION_CRASH())) {
+                    root.Add(new XElement("alert", new XAttribute("key", XmlUtility.RemoveInvalidCharacters(alert.key())),
+                        new XAttribute("type", alert.type().stringValue()), new XAttribute("title", XmlUtility.RemoveInvalidCharacters(alert.title())),
+                        new XAttribute("message", XmlUtility.RemoveInvalidCharacters(alert.message())), new XAttribute("device", alert.device() == null ? "" : XmlUtility.RemoveInvalidCharacters(alert.device().name()))));
                 }
             }
             return new XDocument(root).ToString();
