@@ -612,7 +612,8 @@ namespace meldanix.controllers
             CreateUI();
             ShowStartPage();
             SplashScreen.CloseForm();
-            if (!lttlite)
+            // A start page that ended the run (a -rundiags without scripts) starts nothing more.
+            if (!lttlite && !ExitInitiated)
             {
                 StartDeferred();
                 PostUILaunchProcesses();

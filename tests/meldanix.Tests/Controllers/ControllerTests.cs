@@ -1,9 +1,12 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using appupdatercommon.utilities;
 using meldanix.controllers;
+using meldanix.models.properties;
+using PelviMex.Actions;
 using meldanix.controllers.actions.pagenav;
 using meldanix.views.pages.home;
 using Xunit;
@@ -18,8 +21,10 @@ namespace meldanix.Tests.Controllers
     {
         private const string LauncherSource = @"
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using meldanix.controllers;
 using meldanix.controllers.actions.utility;
 using PelviMex.Actions;
@@ -34,6 +39,61 @@ static class Launcher
             return;
         }
         MainController c = MainController.Instance;
+        if (args[0] == ""launch"")
+        {
+            // Program.Main and the start's steps behind ConnectToEngine; without a mode, once the window is up,
+            // what the home page, the header and the alerts show.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            typeof(MainController).GetField(""mainUIThread"", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, Thread.CurrentThread);
+            typeof(MainController).GetProperty(""StopWatchLogger"").SetValue(c, new StopWatchLogger(), null);
+            c.InitializeCommandLine(args.Skip(1).ToArray());
+            c.InitializeActionsAndViews();
+            c.InitializeCore();
+            c.InitializeManagers();
+            c.RunUILessModes();
+            System.Windows.Forms.Timer shown = new System.Windows.Forms.Timer { Interval = 300 };
+            int step = 0;
+            shown.Tick += delegate
+            {
+                if (c.ViewController.MainWindow == null || !c.ViewController.MainWindow.AsForm().Visible)
+                {
+                    return;
+                }
+                // The alerts prompt, opened from the message loop: its view button opens the alerts page.
+                Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == ""AlertsDialog"");
+                if (step < 10)
+                {
+                    if (prompt == null && ++step < 10)
+                    {
+                        return;
+                    }
+                    step = 10;
+                    Console.WriteLine(""PAGE "" + Texts((Control)c.ViewController.CurrentPage));
+                    Console.WriteLine(""ALERTS "" + meldanix.models.alerts.AlertsCache.Instance.Alerts.Count);
+                    if (prompt != null)
+                    {
+                        Console.WriteLine(""PROMPT "" + Texts(prompt));
+                        All(prompt).OfType<Button>().First(b => b.DialogResult == DialogResult.None).PerformClick();
+                    }
+                    return;
+                }
+                shown.Stop();
+                Console.WriteLine(""NEXT "" + c.ViewController.CurrentPage.GetType().Name + "" "" + Texts((Control)c.ViewController.CurrentPage));
+                Control header = c.ViewController.Layout.HeaderPanelControl;
+                ComboBox find = All(header).OfType<ComboBox>().First(b => b.Items.Count > 0 && b.Items[0].GetType().Name == ""DeviceCapabilityItem"");
+                Console.WriteLine(""FIND "" + find.Items.Count);
+                find.SelectedIndex = 0;
+                All(header).OfType<Button>().First(b => b.Text == meldanix.models.properties.MeldanixLocalization.GetString(""find"")).PerformClick();
+                Console.WriteLine(""FOUND "" + c.ViewController.CurrentPage.GetType().Name);
+                Environment.Exit(0);
+            };
+            if (args.Length == 1)
+            {
+                shown.Start();
+            }
+            c.LaunchUI();
+            return;
+        }
         typeof(MainController).GetProperty(""StopWatchLogger"").SetValue(c, new StopWatchLogger(), null);
         c.InitializeCommandLine(new[] { ""-nochrome"" });
         c.InitializeActionsAndViews();
@@ -41,6 +101,16 @@ static class Launcher
         c.InitializeManagers();
         c.ActionManager.Execute(new ExitAction(false, MeldanixExitCode.TEST_FAILURE));
         Thread.Sleep(60000);
+    }
+
+    static Control[] All(Control root)
+    {
+        return new[] { root }.Concat(root.Controls.Cast<Control>().SelectMany(All)).ToArray();
+    }
+
+    static string Texts(Control root)
+    {
+        return string.Join(""|"", All(root).Select(x => x.Text).Where(t => t.Length > 0).ToArray());
     }
 }";
 
@@ -50,10 +120,16 @@ static class Launcher
         /// </summary>
         private static int RunChild(string mode)
         {
+            string output;
+            return RunChild(mode, out output);
+        }
+
+        private static int RunChild(string mode, out string output)
+        {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             string program = File.Exists(Path.Combine(dir, "meldanix.exe")) ? "meldanix.exe" : "meldanix.dll";
             string launcher = Path.Combine(dir, "controllers-launcher.exe");
-            if (!File.Exists(launcher))
+            if (!File.Exists(launcher) || File.GetLastWriteTimeUtc(launcher) < File.GetLastWriteTimeUtc(typeof(ControllerTests).Assembly.Location))
             {
                 string source = Path.Combine(Path.GetTempPath(), "controllers-launcher.cs");
                 File.WriteAllText(source, LauncherSource);
@@ -61,8 +137,10 @@ static class Launcher
                 mcs.WaitForExit();
                 Assert.Equal(0, mcs.ExitCode);
             }
-            Process child = Process.Start(new ProcessStartInfo("mono", "\"" + launcher + "\" " + mode) { UseShellExecute = false, WorkingDirectory = dir });
+            Process child = Process.Start(new ProcessStartInfo("mono", "\"" + launcher + "\" " + mode) { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardOutput = true });
+            System.Threading.Tasks.Task<string> read = child.StandardOutput.ReadToEndAsync();
             Assert.True(child.WaitForExit(90000), "the child process did not end");
+            output = read.Result;
             return child.ExitCode;
         }
 
@@ -77,6 +155,67 @@ static class Launcher
         public void ExitRunsTheShutdownSequenceWithItsExitCode()
         {
             Assert.Equal((int)PelviMex.Actions.MeldanixExitCode.TEST_FAILURE, RunChild("exit"));
+        }
+
+        [Fact]
+        public void StartListsTheDevicesBeforeItBuildsTheWindow()
+        {
+            bool before = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
+            RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = false;
+            string output;
+            try
+            {
+                Assert.Equal(0, RunChild("launch", out output));
+            }
+            finally
+            {
+                RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = before;
+            }
+            // The shipped machine description: model, product and serial of its OEMInfo device, the
+            // operating system, processor, drive and memory; its one alert; its five device types with tests.
+            string home = output.Split('\n').First(l => l.StartsWith("PAGE "));
+            foreach (string shown in new[] { "Notebook 14", "PN-14-0001", "SN0000001", "Windows 10 Pro", "Sample CPU 2.4 GHz", "256", "8192" })
+            {
+                Assert.Contains(shown, home);
+            }
+            Assert.Contains("ALERTS 1", output);
+            Assert.Contains("PROMPT ", output);
+            Assert.Contains("Printer disabled", output.Split('\n').First(l => l.StartsWith("NEXT ")));
+            Assert.Contains("FIND 5", output);
+            Assert.Contains("FOUND DevicePage", output);
+        }
+
+        [Theory]
+        [InlineData("-runscript scripts\\backgroundmon.xml", (int)MeldanixExitCode.TEST_FAILURE)]
+        [InlineData("-runscript {pass}", (int)MeldanixExitCode.SUCCESS)]
+        [InlineData("-rundiags hardware", (int)MeldanixExitCode.TEST_FAILURE)]
+        [InlineData("-rundiags nosuchcategory", (int)MeldanixExitCode.MOD_SCRIPT_EVAL_STAGE)]
+        [InlineData("-specificdiags {7B000000-0001-4000-8000-000000000001}", (int)MeldanixExitCode.SUCCESS)]
+        public void StartScriptRunsOnTheListedDevicesAndExitsWithItsResult(string options, int code)
+        {
+            string pass = Path.Combine(Path.GetTempPath(), "controllers-pass.xml");
+            File.WriteAllText(pass, "<script name='pass' description='Processor only'><testrun test='CpuTest'/></script>");
+            Assert.Equal(code, RunChild("launch " + options.Replace("{pass}", pass) + " -exitoncomplete"));
+        }
+
+        [Fact]
+        public void SaveQuickSysinfoWritesTheListedDevices()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "controllers-quick.xml");
+            File.Delete(file);
+            Assert.Equal(0, RunChild("launch -savequicksysinfo " + file));
+            Assert.Contains("Sample SSD 256 GB", File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void SaveNotificationsWritesTheChecksAndAlertsOnceListed()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "controllers-notifications.xml");
+            File.Delete(file);
+            Assert.Equal(0, RunChild("launch -savenotifications " + file));
+            string saved = File.ReadAllText(file);
+            Assert.Contains("Printer disabled", saved);
+            Assert.Contains("category=\"HealthActionItem\"", saved);
         }
 
         private static MainController BehindLicenceCheck()
