@@ -647,10 +647,12 @@ namespace meldanix.controllers
             {
                 if (CommandLineManager.HasGivenOption("exitoncomplete"))
                 {
-                    // The exit code tells the caller whether the script passed.
+                    // The exit code tells the caller whether the script passed. The exit runs on the
+                    // UI thread after the results page the script's end shows (and saves).
                     ScriptFinishedObserver.AddObserver(delegate(Script script)
                     {
-                        ActionManager.Execute(new ExitAction(false, script.result().operatorEquals(TestResult.PASS()) ? MeldanixExitCode.SUCCESS : MeldanixExitCode.TEST_FAILURE));
+                        MeldanixExitCode code = script.result().operatorEquals(TestResult.PASS()) ? MeldanixExitCode.SUCCESS : MeldanixExitCode.TEST_FAILURE;
+                        QueueAsynchronousProcess(delegate { ActionManager.Execute(new ExitAction(false, code)); });
                     });
                 }
                 ActionManager.Execute(GetStartScriptPage());

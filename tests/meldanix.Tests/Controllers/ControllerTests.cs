@@ -137,11 +137,21 @@ static class Launcher
                 mcs.WaitForExit();
                 Assert.Equal(0, mcs.ExitCode);
             }
-            Process child = Process.Start(new ProcessStartInfo("mono", "\"" + launcher + "\" " + mode) { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardOutput = true });
-            System.Threading.Tasks.Task<string> read = child.StandardOutput.ReadToEndAsync();
-            Assert.True(child.WaitForExit(90000), "the child process did not end");
-            output = read.Result;
-            return child.ExitCode;
+            for (int attempt = 1; ; attempt++)
+            {
+                Process child = Process.Start(new ProcessStartInfo("mono", "\"" + launcher + "\" " + mode) { UseShellExecute = false, WorkingDirectory = dir, RedirectStandardOutput = true, RedirectStandardError = true });
+                System.Threading.Tasks.Task<string> read = child.StandardOutput.ReadToEndAsync();
+                System.Threading.Tasks.Task<string> errors = child.StandardError.ReadToEndAsync();
+                Assert.True(child.WaitForExit(90000), "the child process did not end");
+                output = read.Result;
+                // Mono finalizes the live Windows Forms and GDI+ objects when Environment.Exit ends a
+                // process with a window, and now and then crashes in one of them: run again.
+                if (attempt < 3 && child.ExitCode != 0 && (errors.Result.Contains("Finalize") || errors.Result.Contains("GDI+") || errors.Result.Contains("Native Crash")))
+                {
+                    continue;
+                }
+                return child.ExitCode;
+            }
         }
 
         [Fact]
