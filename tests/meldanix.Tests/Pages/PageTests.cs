@@ -29,6 +29,8 @@ namespace meldanix.Tests.Pages
             // Shown, so that its buttons click and its pages load as on the screen.
             ((Form)MainController.Instance.ViewController.MainWindow).Show();
             asapicsharp.openConnectionAndLoadCache(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "machine.xml"), false);
+            // Loaded under a window already built (whose link panel read the alerts): they are read again.
+            meldanix.models.alerts.AlertsCache.Instance.Reset();
             // The machine's alerts would open the modal alerts prompt (alerts.show.modal.message) from the message loop.
             bool before = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
             RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = true;

@@ -57,7 +57,7 @@ namespace meldanix.Tests.Scriptlets
         public void TriggeredScriptletReachesTheMessageCollection()
         {
             Start();
-            // As MainController.StartDeferred does before the enumeration: the panels load at its start.
+            // As MainController.StartEnumeration does before the enumeration: the panels load at its start.
             MainController.PreEnumerate();
             MessageCollection.Instance.LoadCategory(Category.Value, null);
             ((EnumerationManager)MainController.Instance.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
