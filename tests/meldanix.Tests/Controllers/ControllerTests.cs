@@ -198,6 +198,8 @@ static class Launcher
         [Theory]
         [InlineData("-runscript scripts\\backgroundmon.xml", (int)MeldanixExitCode.TEST_FAILURE)]
         [InlineData("-runscript {pass}", (int)MeldanixExitCode.SUCCESS)]
+        // A missing file is logged and its empty script runs: nothing passed.
+        [InlineData("-runscript scripts\\nosuchscript.xml", (int)MeldanixExitCode.TEST_FAILURE)]
         [InlineData("-rundiags hardware", (int)MeldanixExitCode.TEST_FAILURE)]
         [InlineData("-rundiags nosuchcategory", (int)MeldanixExitCode.MOD_SCRIPT_EVAL_STAGE)]
         [InlineData("-specificdiags {7B000000-0001-4000-8000-000000000001}", (int)MeldanixExitCode.SUCCESS)]
