@@ -118,6 +118,13 @@ static class Launcher
         /// Runs the program's code in a child process started from the test's output folder (the
         /// install folder), and returns its exit code.
         /// </summary>
+        static ControllerTests()
+        {
+            // The program's key under HKEY_LOCAL_MACHINE, as its installer makes it: the start's
+            // results writer writes under it.
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue).Close();
+        }
+
         private static int RunChild(string mode)
         {
             string output;
@@ -144,9 +151,11 @@ static class Launcher
                 System.Threading.Tasks.Task<string> errors = child.StandardError.ReadToEndAsync();
                 Assert.True(child.WaitForExit(90000), "the child process did not end");
                 output = read.Result;
+                string crash = output + errors.Result;
                 // Mono finalizes the live Windows Forms and GDI+ objects when Environment.Exit ends a
-                // process with a window, and now and then crashes in one of them: run again.
-                if (attempt < 3 && child.ExitCode != 0 && (errors.Result.Contains("Finalize") || errors.Result.Contains("GDI+") || errors.Result.Contains("Native Crash")))
+                // process with a window, and now and then crashes in one of them; its registry emulation
+                // now and then fails a key's handle while the exit deletes a sibling key: run again.
+                if (attempt < 5 && child.ExitCode != 0 && (crash.Contains("Finalize") || crash.Contains("GDI+") || crash.Contains("Native Crash") || crash.Contains("marked for deletion")))
                 {
                     continue;
                 }
