@@ -114,10 +114,6 @@ static class Launcher
     }
 }";
 
-        /// <summary>
-        /// Runs the program's code in a child process started from the test's output folder (the
-        /// install folder), and returns its exit code.
-        /// </summary>
         static ControllerTests()
         {
             // The program's key under HKEY_LOCAL_MACHINE, as its installer makes it: the start's
@@ -125,6 +121,10 @@ static class Launcher
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue).Close();
         }
 
+        /// <summary>
+        /// Runs the program's code in a child process started from the test's output folder (the
+        /// install folder), and returns its exit code.
+        /// </summary>
         private static int RunChild(string mode)
         {
             string output;
