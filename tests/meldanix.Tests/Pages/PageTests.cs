@@ -114,7 +114,8 @@ namespace meldanix.Tests.Pages
             {
                 // The conditional tests' scripts are read against the machine enumerated when the cache is filled.
                 ScriptSpecificationCache.Instance.Dirty = true;
-                CategoryNode hardware = (CategoryNode)new Categorizer("diagnosticcategories", "sharpuicategorizer", asapicsharp.locale(), "Configuration").root().childAt(0);
+                CategoryNode root = new Categorizer("diagnosticcategories", "sharpuicategorizer", asapicsharp.locale(), "Configuration").root();
+                CategoryNode hardware = Enumerable.Range(0, (int)root.childrenCount()).Select(i => root.childAt((uint)i)).OfType<CategoryNode>().First();
                 LinkLabel runTest = Find<LinkLabel>(Show(new ShowDevicePage(hardware)), l => l.Text == MeldanixLocalization.GetString("AbstractDevicePage.runTest"));
                 typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(runTest, new object[] { new LinkLabelLinkClickedEventArgs(runTest.Links[0]) });
                 Assert.Equal("ScriptConfirmationPage", PageName());
