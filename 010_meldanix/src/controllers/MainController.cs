@@ -522,6 +522,8 @@ namespace meldanix.controllers
             ScriptLogAppender = new ScriptAppender();
             InitXmlAppenders(false);
             AssemblyAndAddonLoader = new AssemblyAndAddonLoader();
+            // Created here, the results writer follows the add-on and scriptlet statuses from now on.
+            meldanix.helpers.Utilities.RegistryWriter resultsWriter = meldanix.helpers.Utilities.RegistryWriter.Instance;
             InitializationManager.ApplicationInitialized();
             StopWatchLogger.AddTimeMark("Managers created");
         }
@@ -573,7 +575,7 @@ namespace meldanix.controllers
                 EnumerationManager.ConnectAndEnumerate(DeviceCapability.ALL(), false);
                 if (CommandLineManager.HasGivenOption("silentenumeration"))
                 {
-                    RelaunchAfterSilentEnumeration(CommandLineManager.GetGivenOptionFromString("silentenumeration").Argument);
+                    meldanix.helpers.Utilities.RegistryWriter.Instance.WriteThenLaunchSysTrayAndQuit();
                 }
                 else
                 {

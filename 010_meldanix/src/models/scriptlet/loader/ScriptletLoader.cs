@@ -71,13 +71,21 @@ namespace meldanix.models.scriptlet.loader
         }
 
         /// <summary>
-        /// Loads the category from its files unless it is loaded, then calls onComplete.
+        /// Loads the category from its files unless it is loaded, then calls onComplete. On the
+        /// main window's thread onComplete runs from its message loop, after the caller (a page's
+        /// constructor) has returned; elsewhere it runs at once.
         /// </summary>
         public void LoadCategory(Category category, OnCompleteDelegate onComplete)
         {
             if (!IsCategoryComplete(category))
             {
                 Load(category, ReadFolder(category));
+            }
+            MainController controller = MainController.Instance;
+            if (onComplete != null && controller.ViewController != null && controller.ViewController.MainWindow != null && !controller.InvokeRequired)
+            {
+                controller.BeginInvoke(delegate(object[] args) { Complete(category, onComplete); }, new object[1]);
+                return;
             }
             Complete(category, onComplete);
         }
@@ -103,8 +111,8 @@ namespace meldanix.models.scriptlet.loader
         }
 
         /// <summary>
-        /// A category is loaded within LoadCategory, so no callback is ever left waiting for it and
-        /// there is nothing to remove.
+        /// A category is loaded within LoadCategory and its callback is only posted, so no
+        /// callback is left registered with the loader and there is nothing to remove.
         /// </summary>
         public void UnregisterLoadCallback(Category category, OnCompleteDelegate onComplete)
         {
