@@ -100,6 +100,24 @@ namespace meldanix.Tests.Pages
         }
 
         [Fact]
+        public void NewsAndInformationPageShowsItsScriptletsOnceBuilt()
+        {
+            bool before = Open();
+            try
+            {
+                // Loaded before the page asks for it, as the start loads all categories after the enumeration.
+                MainController.Instance.ScriptletLoader.LoadCategory(meldanix.models.scriptlet.Category.NewsAndInformation, null);
+                Control news = Show(new ShowNewsInformationPage());
+                Assert.Equal("ActionItemView", news.GetType().Name);
+                Assert.NotNull(Find<Control>(news, e => e.GetType().Name == "headerbutton" && e.Name == "SystemInformation"));
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
+        [Fact]
         public void HomePageOfEachPageStyleTheSettingSelects()
         {
             bool before = Open();

@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using asapi;
 using meldanix.controllers;
 using meldanix.models.engine;
 using PelviMex;
 using PelviMex.AddOn;
+using PelviMex.AddOn.Text;
 using PelviMex.Loader;
 using PelviMex.Utilities;
 using Xunit;
@@ -60,6 +62,11 @@ namespace meldanix.Tests.AddOns
             MainController c = Engine.EngineStart.BehindLicenceCheck();
             MainController.PreEnumerate();
             ((EnumerationManager)c.EnumerationManager).ConnectAndEnumerate(DeviceCapability.ALL(), false);
+            // A battery unless one is given: the battery add-on refuses its host for good when none is there as it loads.
+            if (!devices.Contains("type='Battery'"))
+            {
+                devices += "<device guid='{F0000000-0000-4000-8000-000000000005}' name='Battery' type='Battery'><property key='Charge' type='uint32'>80</property></device>";
+            }
             string file = Path.Combine(Path.GetTempPath(), "pelvimex-tests-machine.xml");
             File.WriteAllText(file, "<machine><device guid='{F0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" + devices + "</device></machine>");
             asapicsharp.openConnectionAndLoadCache(file, false);
@@ -101,6 +108,82 @@ namespace meldanix.Tests.AddOns
             Start(WindowsUpdate(45));
             c.Core.AddOnLoader.AddAddOnToContainer(update, expander);
             Assert.Equal(ActionItemStatus.Warning, update.ProvideType<IActionItem>().Status);
+        }
+
+        private const string Health = "PelviMex.AddOns.Jaldalix.Health";
+        private const string BatteryId = "PelviMex.AddOns.Categories.Health.BatteryStatusAddOn";
+
+        /// <summary>A battery of the health the engine reports (0 good, 1 worn, 2 to replace).</summary>
+        private static string Battery(string health)
+        {
+            return "<device guid='{F0000000-0000-4000-8000-000000000003}' name='Battery' type='Battery'>" +
+                "<property key='BatteryCurrentChargePercentage' type='string'>50</property><property key='BatteryHealthInternal' type='string'>" + health + "</property></device>";
+        }
+
+        /// <summary>Started on the machine given, with the main window displayed (as some add-ons wait for it).</summary>
+        private static MainController Displayed(string devices)
+        {
+            MainController c = Start(devices);
+            c.InitializationManager.GUIDisplayed();
+            return c;
+        }
+
+        private static ActionItemStatus Shown(MainController c, ITypeProvider addOn)
+        {
+            c.Core.AddOnLoader.AddAddOnToContainer(addOn, new Expander());
+            return addOn.ProvideType<IActionItem>().Status;
+        }
+
+        [Fact]
+        public void BatteryStatusAddOnIsGoodForAGoodBatteryAndNotForAWornOne()
+        {
+            MainController c = Displayed(Battery("0"));
+            ITypeProvider battery = Find(AddOnsIn(Health), BatteryId);
+            Assert.Equal(ActionItemStatus.OK, Shown(c, battery));
+
+            Start(Battery("1"));
+            Assert.Equal(ActionItemStatus.Warning, Shown(c, battery));
+        }
+
+        private static IEnumerable<string> Texts(IEnumerable<IParagraph> paragraphs)
+        {
+            return paragraphs.SelectMany(p => p.Spans).Select(s => s.Text);
+        }
+
+        [Fact]
+        public void AddOnsShowTheirOwnStringsWithNoneMissing()
+        {
+            MainController c = Displayed("<device guid='{F0000000-0000-4000-8000-000000000004}' name='Antivirus' type='VirusScanner'>" +
+                "<property key='DisplayName' type='string'>Guard Antivirus</property><property key='OnAccessScanningEnabled' type='string'>true</property>" +
+                "<property key='ProgramUpToDate' type='string'>true</property></device>");
+            var texts = new List<string>();
+            foreach (string[] addOn in new[] {
+                new[] { "PelviMex.AddOns.Jaldalix.Diagnostics", "PelviMex.AddOns.Categories.Diagnostics.SystemInformationAddOn" },
+                new[] { Health, "PelviMex.AddOns.Categories.Health.PerformanceAddOn" },
+                new[] { "PelviMex.AddOns.Jaldalix.NewsAndInformation", "PelviMex.AddOns.Categories.Information.DriveSpaceManagerAddOn" },
+                new[] { "PelviMex.AddOns.Jaldalix.NewsAndInformation", "PelviMex.AddOns.Categories.Information.PerfAndConfigurationAddOn" },
+                new[] { "PelviMex.AddOns.Jaldalix.Security", "PelviMex.AddOns.Categories.Security.AntiVirusAddOn" } })
+            {
+                ITypeProvider found = Find(AddOnsIn(addOn[0]), addOn[1]);
+                var expander = new Expander();
+                c.Core.AddOnLoader.AddAddOnToContainer(found, expander);
+                texts.Add(found.ProvideType<PelviMex.ILabeled>().Label);
+                texts.AddRange(expander.Template.NavigationLinks.SelectMany(row => row).Select(link => link.Label));
+                texts.AddRange(Texts((expander.Template.TextBlocks ?? new IBlock[0]).SelectMany(b => b.Paragraphs)));
+                texts.AddRange(Texts((expander.Template.Tables ?? new IParagraph[0][][]).SelectMany(t => t).SelectMany(row => row)));
+                texts.AddRange(Texts((expander.Template.Lists ?? new IParagraph[0][]).SelectMany(l => l)));
+            }
+            Assert.Contains("Guard Antivirus", texts);
+            Assert.DoesNotContain(texts, t => t.StartsWith("Missing string"));
+        }
+
+        [Fact]
+        public void StartCreatesTheResultsWriterThatFollowsTheStatuses()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            // Nothing reads RegistryWriter.Instance: the writer exists only when the start made it.
+            FieldInfo instance = typeof(meldanix.helpers.Utilities.RegistryWriter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.NotNull(instance.GetValue(null));
         }
 
         [Fact]
