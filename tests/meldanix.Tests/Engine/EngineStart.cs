@@ -22,13 +22,14 @@ namespace meldanix.Tests.Engine
         public static MainController BehindLicenceCheck()
         {
             MainController c = MainController.Instance;
+            // A Windows user's culture is always a specific one; Mono's default here is the invariant one.
+            // The test runner may run each test on a thread of its own.
+            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             if (started)
             {
                 return c;
             }
             started = true;
-            // A Windows user's culture is always a specific one; Mono's default here is the invariant one.
-            CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
             // The installer makes the program's key (registry.baseDirectory); its registry settings live there.
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue).Close();
             // Alerts read by one test arm the modal alerts prompt (alerts.show.modal.message), which a later

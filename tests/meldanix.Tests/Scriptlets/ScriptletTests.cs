@@ -70,6 +70,8 @@ namespace meldanix.Tests.Scriptlets
             Start();
             MainController.Instance.ScriptletLoader.ReloadCategory(Category.Solution, null);
             ScriptletSolutionPage page = new ScriptletSolutionPage("ImprovePerformance");
+            // The loader calls the page back from the main window's message loop once it is built.
+            System.Windows.Forms.Application.DoEvents();
 
             HtmlView view = page.Controls.OfType<HtmlView>().Single();
             Assert.Contains("add memory to the computer", view.GetWebPageContentsForDebugging());
