@@ -408,11 +408,13 @@ namespace PelviMex.SystemInformation
         }
 
         /// <summary>
-        /// Registers for updates to properties, as the add-ons call it (no add-on key to unregister).
+        /// Registers for updates to properties, as the add-ons call it: keyed by the listener, so a
+        /// listener that registers again replaces its earlier registration.
         /// </summary>
         public void RegisterForUpdatesToProperties(string capability, ICollection<string> properties, PropertyUpdateDelegate onUpdate)
         {
-            RegisterForUpdatesToProperties(capability, properties, new ExecuteOperationDelegate(onUpdate), null);
+            RegisterForUpdatesToProperties(capability, properties, new ExecuteOperationDelegate(onUpdate),
+                onUpdate.Target == null ? null : onUpdate.Target.GetType().FullName + "." + onUpdate.Method.Name);
         }
 
         /// <summary>
