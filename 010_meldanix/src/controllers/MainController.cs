@@ -696,17 +696,13 @@ namespace meldanix.controllers
             return ViewController.ActionFactory.CreateShowScriptRunningPage(GetRunScriptName());
         }
 
+        /// <summary>
+        /// The -runscript file; the default script when it names none.
+        /// </summary>
         private string GetRunScriptName()
         {
-            foreach (string option in new[] { "runscript", "rundiags", "specificdiags" })
-            {
-                if (CommandLineManager.HasGivenOption(option))
-                {
-                    CommandLineOption given = CommandLineManager.GetGivenOptionFromString(option);
-                    return string.IsNullOrEmpty(given.Argument) ? DefaultScriptFile() : given.Argument;
-                }
-            }
-            return DefaultScriptFile();
+            string file = CommandLineManager.GetGivenOptionFromString("runscript").Argument;
+            return string.IsNullOrEmpty(file) ? DefaultScriptFile() : file;
         }
 
         /// <summary>
