@@ -668,9 +668,9 @@ namespace meldanix.controllers
 
         /// <summary>
         /// The running page of the script the command line names: -rundiags names categories of the
-        /// link panel's categorizer (keys, comma-separated), -specificdiags tests (GUIDs,
-        /// comma-separated), -runscript a script file. When no category has a script, the exit
-        /// with the code the categorizer set.
+        /// link panel's categorizer (keys, comma-separated), -specificdiags tests (GUIDs of tests or
+        /// modules, module names or device capabilities, comma-separated), -runscript a script file.
+        /// When no category has a script, the exit with the code the categorizer set.
         /// </summary>
         private IAction GetStartScriptPage()
         {
@@ -689,7 +689,7 @@ namespace meldanix.controllers
                 Script tests = ScriptUtility.GenerateScriptFromTokens(CommandLineManager.GetGivenOptionFromString("specificdiags").Argument, out unknownTests);
                 foreach (string unknown in unknownTests)
                 {
-                    LOG.Error("No test with the GUID " + unknown);
+                    LOG.Error("Could not recognize Id " + unknown);
                 }
                 return new meldanix.controllers.actions.pagenav.ShowScriptRunningPage(tests);
             }

@@ -17,6 +17,7 @@ namespace meldanix.Tests.Controllers
     /// The start up to its licence check and the exit run in a child process (both end the
     /// process); the rest runs behind the check on the objects the start builds.
     /// </summary>
+    [Collection("Program")]
     public class ControllerTests
     {
         private const string LauncherSource = @"
@@ -212,6 +213,9 @@ static class Launcher
         [InlineData("-rundiags hardware", (int)MeldanixExitCode.TEST_FAILURE)]
         [InlineData("-rundiags nosuchcategory", (int)MeldanixExitCode.MOD_SCRIPT_EVAL_STAGE)]
         [InlineData("-specificdiags {7B000000-0001-4000-8000-000000000001}", (int)MeldanixExitCode.SUCCESS)]
+        // The processor module by its guid, an unknown token skipped; the memory's test by its capability.
+        [InlineData("-specificdiags nosuchtoken,Cpu", (int)MeldanixExitCode.SUCCESS)]
+        [InlineData("-specificdiags Memory", (int)MeldanixExitCode.SUCCESS)]
         public void StartScriptRunsOnTheListedDevicesAndExitsWithItsResult(string options, int code)
         {
             string pass = Path.Combine(Path.GetTempPath(), "controllers-pass.xml");

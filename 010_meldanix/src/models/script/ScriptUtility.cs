@@ -142,8 +142,9 @@ namespace meldanix.models.script
         }
 
         /// <summary>
-        /// A script of the tests named by a comma-separated list of test GUIDs, each run on its
-        /// device; the GUIDs the engine does not know are given back.
+        /// A script of the tests named by a comma-separated list of tokens, each run on its device:
+        /// a test's GUID, a module's GUID or name (its tests), or a device capability (the tests of
+        /// the devices that have it). The tokens that stand for no test are given back.
         /// </summary>
         public static Script GenerateScriptFromTokens(string tokens, out string[] invalidIds)
         {
@@ -151,16 +152,40 @@ namespace meldanix.models.script
             var invalid = new List<string>();
             foreach (string token in tokens.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()))
             {
-                Test test = asapicsharp.testByGuid(token);
-                if (test == null)
+                List<Test> tests = TestsOfToken(token);
+                if (tests.Count == 0)
                 {
                     invalid.Add(token);
-                    continue;
                 }
-                script.append(new TestRunSpec(test, test.device()));
+                foreach (Test test in tests)
+                {
+                    script.append(new TestRunSpec(test, test.device()));
+                }
             }
             invalidIds = invalid.ToArray();
             return script;
+        }
+
+        private static List<Test> TestsOfToken(string token)
+        {
+            Test test = asapicsharp.testByGuid(token);
+            if (test != null)
+            {
+                return new List<Test> { test };
+            }
+            for (Module module = asapicsharp.firstModule(); module != null; module = asapicsharp.nextModule())
+            {
+                if (module.guid() == token || module.localizedName() == token)
+                {
+                    return module.tests().ToList();
+                }
+            }
+            DeviceCapability capability = DeviceCapability.getConstantByString(token);
+            if (capability.operatorEquals(DeviceCapability.INVALID()))
+            {
+                return new List<Test>();
+            }
+            return asapicsharp.getDevices(capability).SelectMany(d => d.tests()).ToList();
         }
 
         /// <summary>
