@@ -19,6 +19,7 @@ namespace meldanix.Tests.Actions
     /// The actions that start tools and web pages or change the system, run behind the licence
     /// check as the command line and the pages run them.
     /// </summary>
+    [Collection("Program")]
     public class ActionTests
     {
         private static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "actions-tests")).FullName;

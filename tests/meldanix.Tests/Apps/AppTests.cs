@@ -19,6 +19,7 @@ namespace meldanix.Tests.Apps
     /// test as its view runs it on a worker thread, aimed only at this
     /// machine: a ping of 127.0.0.1 and a download from a small HTTP server on loopback.
     /// </summary>
+    [Collection("Program")]
     public class AppTests
     {
         [Fact]

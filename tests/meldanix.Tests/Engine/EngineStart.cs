@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using meldanix.controllers;
 using meldanix.models.properties;
+using Xunit;
 
 namespace meldanix.Tests.Engine
 {
@@ -18,6 +19,8 @@ namespace meldanix.Tests.Engine
         public static readonly string Description = Path.Combine(Path.GetTempPath(), "engine-tests-machine.xml");
 
         private static bool started;
+
+        private static string promptBefore;
 
         public static MainController BehindLicenceCheck()
         {
@@ -34,9 +37,9 @@ namespace meldanix.Tests.Engine
             Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue).Close();
             // Alerts read by one test arm the modal alerts prompt (alerts.show.modal.message), which a later
             // test's message loop would open and wait on: none is pending while the tests run.
-            bool promptBefore = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
+            // ProgramFixture puts the value back when the tests end.
+            promptBefore = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.StringValue;
             RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = true;
-            AppDomain.CurrentDomain.ProcessExit += delegate { RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue = promptBefore; };
             File.WriteAllText(Description,
                 "<machine><device guid='{E0000000-0000-4000-8000-000000000001}' name='Test PC' type='System'>" +
                 "<property key='SystemName' name='System name'>TESTPC</property>" +
@@ -51,6 +54,43 @@ namespace meldanix.Tests.Engine
             c.InitializeCore();
             c.InitializeManagers();
             return c;
+        }
+
+        /// <summary>
+        /// The alerts flag as it was before the tests started the program (absent, or its value).
+        /// </summary>
+        public static void RestoreRegistry()
+        {
+            if (!started)
+            {
+                return;
+            }
+            if (promptBefore != null)
+            {
+                RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.StringValue = promptBefore;
+                return;
+            }
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, true))
+            {
+                key.DeleteValue("alerts_modal_message_do_not_show_again", false);
+            }
+        }
+    }
+
+    /// <summary>
+    /// The tests that start the program share it; the test host ends without running the process's
+    /// exit handlers, so the registry is put back when the collection's tests end.
+    /// </summary>
+    [CollectionDefinition("Program")]
+    public class ProgramCollection : ICollectionFixture<ProgramFixture>
+    {
+    }
+
+    public sealed class ProgramFixture : IDisposable
+    {
+        public void Dispose()
+        {
+            EngineStart.RestoreRegistry();
         }
     }
 }

@@ -11,6 +11,7 @@ using Xunit;
 
 namespace meldanix.Tests.Engine
 {
+    [Collection("Program")]
     public class EngineTests
     {
         private class TreeHandler : IDeviceSysinfoHandler

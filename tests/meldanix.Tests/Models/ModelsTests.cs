@@ -20,6 +20,7 @@ using DateTime = System.DateTime;
 
 namespace meldanix.Tests.Models
 {
+    [Collection("Program")]
     public class ModelsTests
     {
         private const string PrinterGuid = "{6A0F1C2E-0008-4000-8000-000000000008}";

@@ -8,6 +8,7 @@ using Xunit;
 
 namespace meldanix.Tests.Models
 {
+    [Collection("Program")]
     public class ProfilerTests
     {
         [Fact]

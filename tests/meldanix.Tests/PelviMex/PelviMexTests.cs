@@ -19,6 +19,7 @@ namespace meldanix.Tests.AddOns
     /// The add-ons of parts 004 and 007 as the program's start builds them (CoreInitializer's core,
     /// MainController's AssemblyAndAddonLoader), shown in a container of the add-ons' expander type.
     /// </summary>
+    [Collection("Program")]
     public class PelviMexTests
     {
         private sealed class ExpanderType : IViewContainerType, IProcessUniqueIdentification

@@ -20,6 +20,7 @@ namespace meldanix.Tests.Scriptlets
     /// The scriptlets shipped in the install folder, evaluated against the install's machine
     /// description behind the licence check.
     /// </summary>
+    [Collection("Program")]
     public class ScriptletTests
     {
         private static ScriptletLoader Start()

@@ -13,6 +13,7 @@ using Xunit;
 
 namespace meldanix.Tests.Views
 {
+    [Collection("Program")]
     public class ViewsTests
     {
         [Fact]
