@@ -83,7 +83,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Health
 			{
 				properties.Add(new IParagraph[]
 				{
-					Paragraph.GetSimpleBoldParagraph(GetLocalizedString("MicrosoftUpdate.label.lasttvsucheck")),
+					Paragraph.GetSimpleBoldParagraph(GetLocalizedString("MicrosoftUpdate.label.lastcheck")),
 					Paragraph.GetSimpleParagraph(SoftwareUpdate.LastUpdateTime().ToString("F"))
 				});
 			}
@@ -91,7 +91,7 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Health
 			{
 				properties.Add(new IParagraph[]
 				{
-					Paragraph.GetSimpleBoldParagraph(GetLocalizedString("MicrosoftUpdate.label.lastcheck")),
+					Paragraph.GetSimpleBoldParagraph(GetLocalizedString("MicrosoftUpdate.label.lasttvsucheck")),
 					Paragraph.GetSimpleParagraph(LastTVSUUpdateTime())
 				});
 			}
