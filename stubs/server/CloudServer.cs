@@ -4,6 +4,10 @@
 // with the file of that path under its folder (404 when there is none) and records every request and
 // every POSTed body. Nothing in the program starts it: tests start it; for a try, start it from the
 // csharp shell (csharp -r:meldanix.exe) with a folder of files to serve.
+// The file "geolocation" beside this one is an answer of the geolocation service, served at /geolocation:
+// an XML document naming the country "CA", encrypted as Geolocation reads it (TripleDES with its key and
+// IV), padded with free text and whitespace so that every byte of the ciphertext is 7-bit and comes
+// through the response's text decoding unchanged.
 using System;
 using System.Collections.Concurrent;
 using System.IO;

@@ -29,6 +29,7 @@ namespace meldanix.Tests.Cloud
     /// The cloud jobs behind the licence check, against the loopback stand-in of the service on the
     /// settings' port, serving files written here.
     /// </summary>
+    [Collection("Program")]
     public class CloudTests : IDisposable
     {
         private const string Url = "http://127.0.0.1:8080/tonopah/";
@@ -273,6 +274,18 @@ namespace meldanix.Tests.Cloud
                 store.Remove(root);
                 store.Close();
             }
+        }
+
+        [Fact]
+        public void GeolocationGivesTheCountryTheServiceAnswers()
+        {
+            // The service's answer (stubs/server/geolocation) names the country CA.
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "geolocation"), Path.Combine(folder, "geolocation"));
+            ManualResetEvent reloaded = new ManualResetEvent(false);
+            // A scriptlet asks for the property; it has no value until the answer has come.
+            Assert.Null(meldanix.models.scriptlet.customproperties.CustomPropertyHandler.HandleCustomProperty("CountryFromIP", () => reloaded.Set()));
+            Assert.True(reloaded.WaitOne(20000));
+            Assert.Equal("CA", meldanix.models.scriptlet.customproperties.CustomPropertyHandler.HandleCustomProperty("CountryFromIP", null));
         }
 
         [Fact]

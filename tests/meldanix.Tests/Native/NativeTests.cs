@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
 using meldanix.controllers;
 using meldanix.models.properties;
@@ -12,6 +14,7 @@ using Xunit;
 
 namespace meldanix.Tests.Native
 {
+    [Collection("Program")]
     public class NativeTests
     {
         private class StopAfterFirst : IDownloadObserver
@@ -44,6 +47,48 @@ namespace meldanix.Tests.Native
             Assert.Equal("The scheduled maintenance found problems. Contact PelviMex support for help.",
                 MeldanixLocalization.GetString("HelpAndSupprt.ScheduledMaintenanceFailed.Message"));
             Assert.Equal("Missing string: cui : no.such.string", MeldanixLocalization.GetString("no.such.string"));
+        }
+
+        [Fact]
+        public void ShippedStringsAreTextNotTheirKeysWords()
+        {
+            // A value made of the words of a run of its key's segments is the key shown as it is; the last
+            // segment alone is the text, unless it names the element's role or ends in a number.
+            string[] roles = { "title", "description", "text", "label", "button", "header", "heading", "message", "msg", "tooltip", "tip",
+                "caption", "link", "url", "prompt", "paragraph", "graph", "table", "tab", "tablink", "homebutton", "body" };
+            var repeats = new List<string>();
+            foreach (string file in new[] { "cui.en.strings", "scriptlets.en.strings" })
+            {
+                foreach (string line in File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", file)))
+                {
+                    int eq = line.IndexOf('=');
+                    string[] value = Words(line.Substring(eq + 1));
+                    if (line.StartsWith("#") || eq <= 0 || value.Length == 0)
+                    {
+                        continue;
+                    }
+                    string[][] segments = line.Substring(0, eq).Split('.').Select(Words).ToArray();
+                    int n = segments.Length;
+                    for (int i = 0; i < n; i++)
+                    {
+                        for (int j = i; j < n; j++)
+                        {
+                            if (segments.Skip(i).Take(j - i + 1).SelectMany(w => w).SequenceEqual(value)
+                                && (i < n - 1 || value.Any(w => roles.Contains(w) || char.IsDigit(w[w.Length - 1]))))
+                            {
+                                repeats.Add(line);
+                            }
+                        }
+                    }
+                }
+            }
+            Assert.Empty(repeats);
+        }
+
+        private static string[] Words(string text)
+        {
+            text = Regex.Replace(Regex.Replace(text, "([a-z0-9])([A-Z])", "$1 $2"), "([A-Z]+)([A-Z][a-z])", "$1 $2");
+            return Regex.Split(text, "[^A-Za-z0-9]+").Where(w => w.Length > 0).Select(w => w.ToLowerInvariant()).ToArray();
         }
 
         [Fact]

@@ -22,6 +22,7 @@ namespace meldanix.Tests.Pages
     /// The pages opened through their actions behind the licence check, with the machine of the install's
     /// machine description.
     /// </summary>
+    [Collection("Program")]
     public class PageTests
     {
         private static bool Open()
@@ -212,6 +213,60 @@ namespace meldanix.Tests.Pages
             finally
             {
                 meldanix.Resource.changeDefaultDatabaseDirectory(database);
+                Close(before);
+            }
+        }
+
+        [Fact]
+        public void DevicePagesLinkTheInformationOfTheirDevice()
+        {
+            bool before = Open();
+            try
+            {
+                // A hard drive and a processor: the device page's link opens the dialog with the device's properties.
+                foreach (string[] device in new[] { new[] { "HardDrive", "Sample SSD 256 GB", "NTFS" }, new[] { "CPU", "Sample CPU 2.4 GHz", "2400" } })
+                {
+                    Control page = Show(new ShowDevicePage(DeviceCapability.getConstantByString(device[0])));
+                    LinkLabel information = Find<LinkLabel>(page, l => l.Text == MeldanixLocalization.GetString("deviceInformation") && l.Visible);
+                    Assert.NotNull(information);
+                    string shown = null;
+                    Timer read = new Timer { Interval = 100 };
+                    read.Tick += delegate
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DeviceInfoDialog");
+                        if (dialog != null)
+                        {
+                            read.Stop();
+                            shown = dialog.Text + "\n" + Texts(dialog);
+                            dialog.Close();
+                        }
+                    };
+                    read.Start();
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(information, new object[] { new LinkLabelLinkClickedEventArgs(information.Links[0]) });
+                    read.Dispose();
+                    Assert.Contains(device[1], shown);
+                    Assert.Contains(device[2], shown);
+                }
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
+        [Fact]
+        public void ContactPageOpensWithTheShippedContactInformation()
+        {
+            bool before = Open();
+            try
+            {
+                // As the link panel's contactUs link runs it: the page reads the shipped file (Mono's
+                // WebBrowser keeps no HTML to read back).
+                Show(new ShowContactPage());
+                Assert.Equal("ContactUsPage", PageName());
+            }
+            finally
+            {
                 Close(before);
             }
         }
