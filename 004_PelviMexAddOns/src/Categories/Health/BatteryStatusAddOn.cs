@@ -594,20 +594,22 @@ namespace PelviMex.AddOns.Categories.Health
         private BatteryInfo GetBatteryInfo(bool primary)
         {
             BatteryInfo battery = null;
+            bool seen = false;
             Core.Instance.SystemInformation.Devices.Accumulate("Battery",
                 new List<string> {},
                 properties =>
                 {
                     string api = properties.GetStringValue("BatteryAPILocation");
                     // && binds tighter than ||, so each line is a separate alternative. The
-                    // battery == null checks look at this lambda's own running result, so the
+                    // battery == null and seen checks look at this lambda's own running state, so the
                     // outcome depends on enumeration order.
                     if (primary && api == "1" ||
                         !primary && api == "2" ||
                         String.IsNullOrEmpty(api) && primary && battery == null || 
-                        String.IsNullOrEmpty(api) && !primary && battery != null)
+                        String.IsNullOrEmpty(api) && !primary && seen)
 
                         battery = new BatteryInfo(properties);
+                    seen = true;
                 },
                 new List<string>
                 {
