@@ -17,6 +17,7 @@ namespace PelviMex.AddOns.Categories.Information
         private WPFSupportMessagesContent content;
         Dictionary<string, object> actionItems = new Dictionary<string, object>();
         Dictionary<string, Dictionary<IActionItem, ActionItemStatus>> categories = new Dictionary<string, Dictionary<IActionItem, ActionItemStatus>>();
+        HashSet<IProcessUniqueIdentification> watchedAddOns = new HashSet<IProcessUniqueIdentification>();
 
         public SupportMessagesAddOn() : base()
         {
@@ -137,12 +138,16 @@ namespace PelviMex.AddOns.Categories.Information
         private void AddOrRemoveItem(string category, ITypeProvider addOn)
         {
 
-            // A fresh IsIgnoredChanged handler is attached on every call, including calls made
-            // from that event, so each toggle adds one more handler.
+            // The IsIgnoredChanged handler is attached only once per add-on, so calls made from
+            // that event do not add more handlers.
             IProcessUniqueIdentification puid = addOn.ProvideType<IProcessUniqueIdentification>();
             IViewableAddOnInformation myViewableAddon = Core.Instance.AddOnInformations.FindById<IViewableAddOnInformation>(puid);
             // register an event for if what we want to do here changes
-            myViewableAddon.IsIgnoredChanged += delegate () { AddOrRemoveItem(category, addOn);  };
+            bool firstWatch;
+            lock (watchedAddOns)
+                firstWatch = watchedAddOns.Add(puid);
+            if (firstWatch)
+                myViewableAddon.IsIgnoredChanged += delegate () { AddOrRemoveItem(category, addOn);  };
 
             // Ignored items are removed and others are added only if missing, so repeated calls
             // leave one row per PUID.
