@@ -113,15 +113,10 @@ namespace PelviMex.AddOns.Categories.Information
       foreach (IProcessUniqueIdentification puid in this.allItems)
       {
         IViewableAddOnInformation viewableAddOnInfo = Core.Instance.AddOnInformations.FindById<IViewableAddOnInformation>(puid);
-        // A handler is attached on every pass for every ignored item, so the number of handlers
-        // keeps growing with each recheck.
+        // The IsIgnoredChanged handler is attached once per tracked item in AddToTrackedItems.
         if (viewableAddOnInfo.IsIgnored)
         {
           show = true;
-          viewableAddOnInfo.IsIgnoredChanged += delegate
-          {
-            this.SetShowDismissedVisibility();
-          };
         }
       }
       this.ShowDismissedTextBlock.Visibility = show ? Visibility.Visible : Visibility.Collapsed;
@@ -180,6 +175,7 @@ namespace PelviMex.AddOns.Categories.Information
       if (Core.Instance.UISynchronization.IsCurrentThreadNotTheUIThread)
       {
         Core.Instance.UISynchronization.QueueTask(() => { this.RemoveItem(puid); });
+        return;
       }
       else
       {
@@ -222,8 +218,7 @@ namespace PelviMex.AddOns.Categories.Information
           this.NoMessagesTextBlock.Visibility = Visibility.Visible;
         }
       }
-      // This runs on both the calling thread and the queued UI-thread call, so a queued removal
-      // tracks the PUID twice and attaches two handlers.
+      // This runs only on the UI thread, so the PUID is tracked once per removal.
       this.AddToTrackedItems(puid);
     }
 
@@ -232,13 +227,12 @@ namespace PelviMex.AddOns.Categories.Information
       if (!this.allItems.Contains(puid))
       {
         this.allItems.Add(puid);
+        // The IsIgnoredChanged handler is attached only when the PUID is first tracked.
+        Core.Instance.AddOnInformations.FindById<IViewableAddOnInformation>(puid).IsIgnoredChanged += delegate
+        {
+          this.SetShowDismissedVisibility();
+        };
       }
-      // A new IsIgnoredChanged handler is attached on every call, even for a PUID that is already
-      // tracked.
-      Core.Instance.AddOnInformations.FindById<IViewableAddOnInformation>(puid).IsIgnoredChanged += delegate
-      {
-        this.SetShowDismissedVisibility();
-      };
       this.SetShowDismissedVisibility();
     }
 
