@@ -29,6 +29,8 @@ namespace PelviMex.AddOns.Categories.Security
     [Dependencies(typeof(SystemInformationGathered))]
     public class NetworkAddOn : SingletonActionItemBaseWithTemplate
     {
+        private bool registeredForUpdates;
+
         #region Constructor
         public NetworkAddOn()
         {
@@ -90,12 +92,16 @@ namespace PelviMex.AddOns.Categories.Security
 
 
         /// <summary>
-        /// Builds the whole panel from scratch. It registers update handlers on every call, so each
-        /// rebuild adds another set of subscriptions.
+        /// Builds the whole panel from scratch. It registers update handlers on the first call only,
+        /// so later rebuilds reuse the same subscriptions.
         /// </summary>
         protected override void SetTemplateData(ActionItemStatus proposedStatus)
         {
-            RegisterForUpdates();
+            if (!registeredForUpdates)
+            {
+                registeredForUpdates = true;
+                RegisterForUpdates();
+            }
 
             templateData.TemplateType = typeof(ActionItemTemplate);
             templateData.ImagePaths = new List<string>
