@@ -246,10 +246,10 @@ namespace PelviMex.AddOns.Templates.Panel
              };
 
             
-            // Only the first group of navigation links is used. If the sequence is empty, Current
-            // is not valid and this will not yield links.
+            // Only the first group of navigation links is used. If the sequence is empty, the panel
+            // is returned without links.
             var buttonsCollection = templateData.NavigationLinks.GetEnumerator();
-            buttonsCollection.MoveNext();
+            if (!buttonsCollection.MoveNext()) return stackPanel;
             var acbButtonsArray = buttonsCollection.Current;
 
             foreach (var viewNavigationLink in acbButtonsArray)
