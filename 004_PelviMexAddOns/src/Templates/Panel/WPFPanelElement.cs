@@ -236,10 +236,10 @@ namespace PelviMex.AddOns.Templates.Panel
                 VerticalAlignment = VerticalAlignment.Bottom
             };
 
-            // Only the first group of navigation links is read. An empty sequence gives no valid
-            // group.
+            // Only the first group of navigation links is read. An empty sequence gives a panel
+            // without buttons.
             var buttonsCollection = templateData.NavigationLinks.GetEnumerator();
-            buttonsCollection.MoveNext();
+            if (!buttonsCollection.MoveNext()) return stackPanel;
             var acbButtonsArray = buttonsCollection.Current;
 
             foreach (var viewNavigationLink in acbButtonsArray)
