@@ -418,8 +418,8 @@ namespace PelviMex.AddOns.Jaldalix.Categories.Health
 		{
 			var isWindowsBackup = SystemInformation.OperatingSystem.BackupAndRecovery.IsWindowsBackupConfigured();
 			Log.Debug("Windows backup configuration: " + isWindowsBackup);
-			if(!IsRnRInstalled() && !isWindowsBackup)
-				return false;
+			if(!IsRnRInstalled())
+				return isWindowsBackup && SystemInformation.OperatingSystem.BackupAndRecovery.BackupLocation() == "ZalneRiaRescueRecovery.BackupLocation.localhdd";
 			return Core.Instance.SystemInformation.Devices.GetFirstProperty("RescueAndRecovery", "BackupToLocal").ToLower() == "true";
 		}
 
