@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace PelviMex.Utilities.Numeric
@@ -31,9 +32,10 @@ namespace PelviMex.Utilities.Numeric
 
             double mantissa;
 
-            // The mantissa class also accepts text like "1,2" or "e", which TryParse may reject,
-            // so that case also returns 0.
-            if (!(match.Success && double.TryParse(match.Groups["mantissa"].Value, out mantissa)))
+            // The mantissa class also accepts text like "1.2.3" or "e", which TryParse rejects,
+            // so that case also returns 0. The dot is always the decimal point and a comma a
+            // thousands separator, whatever the user's locale.
+            if (!(match.Success && double.TryParse(match.Groups["mantissa"].Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mantissa)))
             {
                 return 0.0;
             }
