@@ -164,6 +164,10 @@ namespace PelviMex.Utilities.SystemInformation.OperatingSystem
 				{
 					// ignore fails here and just return 'unavailable'
 				}
+				catch (ArgumentException)
+				{
+					// a location that does not start with a drive letter is also 'unavailable'
+				}
 			}
 
 			LOG.Debug("Backup location was not recognized.");
