@@ -28,8 +28,8 @@ namespace PelviMex.Utilities.SystemInformation.OperatingSystem
                 key = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_LOCAL_MACHINE\\Software\\Clients\\StartMenuInternet", "");
             }
 
-            // Throws if neither registry read returned a value, because key would be null.
-            key = key.ToLower().Replace(".exe", "");
+            // If neither registry read returned a value, key is treated as empty.
+            key = (key ?? string.Empty).ToLower().Replace(".exe", "");
 
             Dictionary<String, String> table = new Dictionary<string, string>()
             {
