@@ -195,7 +195,6 @@ namespace meldanix.core.application
             rootDataStorePath = MainController.Instance.Core.Application.RootDataDirectory + "datastore";
             dataStorePath = MainController.Instance.Core.Application.DataDirectory + "datastore";
             DataStoreSettings.setAppStateDataStorePath(rootDataStorePath);
-            DataStoreSettings.setAppStateDataStorePath(dataStorePath);
             String LOOKUP = PelviMex.DataStore.DataStore.Namespace + MACHINE_GUID_KEY;
             String rtrn = "";
             AppStateDataStoreAccessor ds = new AppStateDataStoreAccessor();
@@ -204,10 +203,12 @@ namespace meldanix.core.application
             {
                 rtrn = GetGuidFromFile();
                 ds.Insert(LOOKUP, rtrn);
+                DataStoreSettings.setAppStateDataStorePath(dataStorePath);
                 PelviMex.Core.Instance.DataStore.WriteValue(MACHINE_GUID_KEY, rtrn);
             }
             else
             {
+                DataStoreSettings.setAppStateDataStorePath(dataStorePath);
                 CreateGuidFile(rtrn);
                 return rtrn;
             }
