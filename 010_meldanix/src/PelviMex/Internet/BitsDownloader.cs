@@ -92,6 +92,18 @@ namespace PelviMex.Internet
             catch (Exception e)
             {
                 Log.Error("Failed to start the download: "+ e);
+                guID = Guid.Empty;
+                if (job != null)
+                {
+                    try
+                    {
+                        job.Cancel();
+                    }
+                    catch (Exception cancelError)
+                    {
+                        Log.Error("Failed to cancel the unstarted job: " + cancelError);
+                    }
+                }
             }
             finally
             {
@@ -105,8 +117,7 @@ namespace PelviMex.Internet
                 }
             }
 
-            // If creation threw after the GUID was assigned, that GUID is still returned even
-            // though the job may not be set up.
+            // If creation or setup threw, the job is cancelled and an empty string is returned.
             return guID != Guid.Empty ? guID.ToString() : "";
         }
 
@@ -139,6 +150,8 @@ namespace PelviMex.Internet
                         // Only release manager and job COM references if GetProgress returned true, meaning progress monitor job references to manager and job still persists
                         Marshal.ReleaseComObject(job);
                         Marshal.ReleaseComObject(manager);
+                        job = null;
+                        manager = null;
                     }
                     else
                     {
@@ -194,6 +207,8 @@ namespace PelviMex.Internet
                     // Only release manager and job COM references if GetProgress returned true, meaning progress monitor job references to manager and job still persists
                     Marshal.ReleaseComObject(job);
                     Marshal.ReleaseComObject(manager);
+                    job = null;
+                    manager = null;
                 }
             }
             catch (Exception e)
@@ -380,6 +395,7 @@ namespace PelviMex.Internet
             {
                 Log.Error("Failed to get find the job with id: " + id);
                 Marshal.ReleaseComObject(manager);
+                manager = null;
                 return false;
             }
             job.GetProgress(out progress);
