@@ -182,7 +182,7 @@ namespace meldanix.apps.diskutilityapp
             DriveInfoWrapper selected = driveCombo.SelectedItem as DriveInfoWrapper;
             if (selected != null)
             {
-                // A scan running on any drive is stopped instead.
+                // A scan running on this drive is stopped instead.
                 provider.Scan(selected.Drive);
             }
         }

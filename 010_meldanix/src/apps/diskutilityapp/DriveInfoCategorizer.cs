@@ -130,12 +130,12 @@ namespace meldanix.apps.diskutilityapp
 
         public void StopScanning()
         {
-            if (MainController.Instance.DiskScannerManager.IsScanningInternal)
+            if (ProcessingScanData && MainController.Instance.DiskScannerManager.IsScanningInternal)
             {
                 MainController.Instance.DiskScannerManager.Stop();
             }
 
-            // The manager is stopped whichever drive it is scanning. The end signal and
+            // The manager is stopped only if this instance is processing. The end signal and
             // unsubscribe happen only if this instance is processing.
             if (ProcessingScanData) SignalScanEnd();
         }

@@ -219,7 +219,8 @@ namespace meldanix.apps.diskutilityapp
         }
 
         /// <summary>
-        /// StartScanning toggles, so calling this while any scan is running stops it instead.
+        /// StartScanning toggles, so calling this while the drive's own scan is running stops it
+        /// instead; while another drive's scan is running it does nothing.
         /// </summary>
         public void Scan(DriveInfo drive)
         {
