@@ -50,11 +50,13 @@ namespace meldanix.apps.diskutilityapp
         }
 
         /// <summary>
-        /// Needs an active drive, since DriveInfo is dereferenced directly. Only the active drive
+        /// Does nothing without an active drive. Only the active drive
         /// is rescanned; other cached drives keep their rebuilt, empty categories.
         /// </summary>
         private void ApplyCategorySettings()
         {
+            if (DriveInfo == null) return;
+
             DriveInfo.StopScanning();
 
             foreach (var scanner in DriveInfoCache.Values)
@@ -73,7 +75,8 @@ namespace meldanix.apps.diskutilityapp
             }
 
             // Only listeners of the active drive are told to refresh.
-            DriveInfo.ReportState();
+            if (DriveInfo != null)
+                DriveInfo.ReportState();
         }
 
         private void DriveManager_ActiveDriveRemoved(DriveInfo drive)
@@ -134,6 +137,10 @@ namespace meldanix.apps.diskutilityapp
                         DriveInfoCache[drive.Name] = DriveInfo;
                     }
                 }
+
+                DriveInfo.ScanStarted -= ScanStartDelegate;
+                DriveInfo.ScanProgress -= ScanProgressDelegate;
+                DriveInfo.ScanStopped -= ScanStopDelegate;
 
                 DriveInfo.ScanStarted += ScanStartDelegate;
                 DriveInfo.ScanProgress += ScanProgressDelegate;
@@ -225,7 +232,8 @@ namespace meldanix.apps.diskutilityapp
         public void Scan(DriveInfo drive)
         {
             InitDriveScanner(drive);
-            DriveInfo.StartScanning();
+            if (DriveInfo != null)
+                DriveInfo.StartScanning();
         }
 
         private void InitDriveScanner(DriveInfo drive)
