@@ -107,8 +107,8 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 
         public virtual Color Filling
         {
-            // This dereferences entity, so it throws for entries whose directory was not found.
-            get { return DiskHelper.getColor(level, entity.FullName); }
+            // Entries whose directory was not found are coloured with an empty name.
+            get { return DiskHelper.getColor(level, FullName); }
         }
 
         public virtual int Level
@@ -154,6 +154,9 @@ namespace meldanix.apps.diskutilityapp.TreeMap
                 }
                 catch (IOException e) {
                     LOG.Info("Swallowed exception: " + e);                
+                }
+                catch (UnauthorizedAccessException e) {
+                    LOG.Info("Swallowed exception: " + e);
                 }
                 return children;
             }
