@@ -423,6 +423,7 @@ namespace meldanix.apps.diskutilityapp.TreeMap
                 base.OnMouseDown(e);
                 mousePressed = true;
                 initial = e.Location;
+                final = e.Location;
             }
         }
 
