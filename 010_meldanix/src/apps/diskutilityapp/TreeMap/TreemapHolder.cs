@@ -221,6 +221,8 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 			foreach(TreemapHolder child in Children)
 			{
 				child.realAreaSize = child.node.Size*perSizeMapArea;
+				// A child the layout below does not reach keeps no cell from an earlier layout.
+				child.selfArea = RectangleF.Empty;
 			}
 
 			ComputeBounds();
@@ -371,11 +373,11 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 
 			foreach(TreemapHolder holder in Children)
 			{
-                // Children are sorted by size, so after the first empty or too-small cell drawing
-                // stops for all the rest.
+                // Empty cells and cells marked not to recurse are skipped; the rest are still
+                // drawn.
                 if(holder.SelfArea.IsEmpty || !holder.recurse)
                 {
-                    return;
+                    continue;
                 }
 				fillcolor = holder.node.Filling;
 				
