@@ -182,8 +182,11 @@ namespace meldanix.apps.networkapp
                             ushort statusVal = (ushort)status;
                             card.IsConnected = (statusVal != 0 && statusVal != 7);
                             // A card is added at most once for each WMI row. If several WMI rows
-                            // share a MAC address, the same card can be added more than once.
-                            networkCards.Add(card);
+                            // share a MAC address, the card is still added only once.
+                            if (!networkCards.Contains(card))
+                            {
+                                networkCards.Add(card);
+                            }
                             break;
                         }
                     }
