@@ -655,6 +655,10 @@ namespace meldanix.controllers
                         throw new Exception("ActionFromReflectionStrings: new instance of " + actionClassName + " does not provide the IAction interface.");
                     }
                 }
+                else
+                {
+                    throw new Exception("ActionFromReflectionStrings: constructor arguments are not currently supported: " + constructorString);
+                }
 
                 return action as IAction;
             }
