@@ -119,11 +119,22 @@ namespace meldanix.controllers.actions.pagenav
             string urlEncodedFieldNameCC = System.Web.HttpUtility.UrlEncode("country_code");
             //use the ISO country code format since this is the supported one by the RMA backend
             string settingsCC = MainController.Instance.Core.SystemInformation.GetCustomProperty("SettingsCountryCode", null, false);
-            // The setting is parsed as a numeric region ID. A missing or non-numeric value makes
-            // int.Parse throw, and an unknown ID makes RegionInfo throw, so the whole Execute call
-            // fails.
-            System.Globalization.RegionInfo settingsCCRegionInfo = new System.Globalization.RegionInfo(int.Parse(settingsCC));
-            string twoLetterISOCode = settingsCCRegionInfo.TwoLetterISORegionName;
+            // The setting is parsed as a numeric region ID. A missing, non-numeric or unknown value
+            // leaves the country code empty so the form is still posted.
+            string twoLetterISOCode = "";
+            int settingsCCId;
+            if (int.TryParse(settingsCC, out settingsCCId))
+            {
+                try
+                {
+                    System.Globalization.RegionInfo settingsCCRegionInfo = new System.Globalization.RegionInfo(settingsCCId);
+                    twoLetterISOCode = settingsCCRegionInfo.TwoLetterISORegionName;
+                }
+                catch (ArgumentException e)
+                {
+                    LOG.Info("Unknown country code setting: " + e);
+                }
+            }
             System.Text.ASCIIEncoding pe = new System.Text.ASCIIEncoding();
 
             // The country code is appended without URL encoding. Two-letter ISO codes are plain
