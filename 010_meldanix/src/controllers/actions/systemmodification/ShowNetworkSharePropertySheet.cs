@@ -47,7 +47,7 @@ namespace meldanix.controllers.actions.systemmodification
 				return;
 			}
 			string text = Path.Combine(Application.StartupPath, "netshprop.exe");
-			ProcessStartInfo startInfo = new ProcessStartInfo(text, this.name_);
+			ProcessStartInfo startInfo = new ProcessStartInfo(text, "\"" + this.name_ + "\"");
 			startInfo.WindowStyle = ProcessWindowStyle.Hidden;
 			startInfo.CreateNoWindow = true;
 			// CreateNoWindow only takes effect when UseShellExecute is false.
