@@ -105,9 +105,9 @@ namespace meldanix.controllers.actions.tonopah
         public void SaveManifest(string s)
         {
             string fileName = ManifestFileName();
-            // ASCII encoding replaces any non-ASCII character with '?', and the stored body is
+            // UTF-8 keeps every character of the body intact, and the stored body is
             // what later signature checks read back.
-            byte[] bytes = Encoding.ASCII.GetBytes(s);
+            byte[] bytes = Encoding.UTF8.GetBytes(s);
 
             using (Stream output = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Write))
             {
