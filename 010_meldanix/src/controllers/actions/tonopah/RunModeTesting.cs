@@ -221,7 +221,15 @@ namespace meldanix.controllers.actions.tonopah
             m_payload.setInstallAttempts(installAttempts);
             asapi.DateTime nowDateTime = DateTimeUtility.ToAsapiDateTime(DateTime.Now);
             m_payload.setLastInstallTimestamp((uint)(nowDateTime.getUnixTimeStamp()));
-            m_payload.setStatus(PayloadStatus.INSTALLATION_SUCCEEDED());
+            Process proc = sender as Process;
+            if (proc != null && proc.ExitCode != 0)
+            {
+                m_payload.setStatus(PayloadStatus.INSTALLATION_FAILED());
+            }
+            else
+            {
+                m_payload.setStatus(PayloadStatus.INSTALLATION_SUCCEEDED());
+            }
             m_tc.updatePayload(m_payload);
         }
 
