@@ -57,7 +57,7 @@ namespace meldanix.controllers.actions.tracking
         private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // The response text is only read back here; nothing acts on it.
-            if (e.Result is string)
+            if (e.Error == null && e.Result is string)
             {
                 string result = (string)e.Result;
             }            
