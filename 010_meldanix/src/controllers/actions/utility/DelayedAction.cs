@@ -28,7 +28,7 @@ namespace meldanix.controllers.actions.utility {
         void timer_Tick(object sender, EventArgs e) {
             // Stopping on the first tick makes the wrapped action run once per Execute; the
             // Windows Forms timer raises Tick on the UI thread.
-            timer.Stop();
+            ((Timer)sender).Stop();
             MainController.Instance.ActionManager.Execute(action);
             
             // The follow-up is queued only after the action is handed to the action manager, and
