@@ -35,7 +35,7 @@ namespace meldanix.helpers.Utilities
 			// The quitnoquestions key is written under the registry base directory for the
 			// duration of the shutdown passes and removed afterwards.
 			string cmdexitkey = AppSetting.REGISTRY_BASEDIRECTORY.StringValue + @"\quitnoquestions";
-			var writer = appupdatercommon.utilities.RegistryWriter.Open(Registry.Hive.CurrentUser, cmdexitkey);
+			var writer = appupdatercommon.utilities.RegistryWriter.Open(Registry.Hive.LocalMachine, cmdexitkey);
 
 			MeldanixExitCode exitcode = MeldanixExitCode.EXIT_SUCCESS;
 

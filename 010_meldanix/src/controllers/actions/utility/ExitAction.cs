@@ -142,13 +142,14 @@ namespace meldanix.controllers.actions.utility
         }
 
         /// <summary>
-        /// Finding the registry base key counts as a kill command; the quitnoquestions key is
-        /// deleted so the next exit prompts normally again.
+        /// Finding the quitnoquestions key under the registry base key counts as a kill command;
+        /// the quitnoquestions key is deleted so the next exit prompts normally again.
         /// </summary>
         private static bool killCommandPresent()
         {
             RegistryWriter writer = RegistryWriter.Open(Registry.Hive.LocalMachine, AppSetting.REGISTRY_BASEDIRECTORY.StringValue);
-            if (writer == null)
+            if (writer == null
+                || !appupdatercommon.utilities.RegistryReader.Exists(Registry.Hive.LocalMachine, AppSetting.REGISTRY_BASEDIRECTORY.StringValue + @"\quitnoquestions"))
             {
                 return false;
             }
