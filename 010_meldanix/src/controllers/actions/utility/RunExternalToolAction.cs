@@ -321,7 +321,7 @@ namespace meldanix.controllers.actions.utility
 			string taskxml = taskTemplate.Replace("{DateTime.Now}", DateTime.Now.ToString("o"))
 				.Replace("{DateTime.Soon}", DateTime.Now.AddSeconds(30).ToString("o"))
 				.Replace("{UserToken}", String.Format("{0}\\{1}", domain, username))
-				.Replace("{Command}", Command)
+				.Replace("{Command}", Command.Trim('"'))
 				.Replace("{Arguments}", Arguments.Replace("&", "&amp;"))
 				.Replace("{WorkingDirectory}", WorkingDirectory ?? Environment.CurrentDirectory);
 			return taskxml;
