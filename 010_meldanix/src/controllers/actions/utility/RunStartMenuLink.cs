@@ -23,8 +23,7 @@ namespace meldanix.controllers.actions.utility
 			this.linkRegex_ = new Regex(link);
 			this.pathRegex_ = new Regex(path);
 			// A null exe pattern becomes an empty regex, which matches any target. The Regex-only
-			// constructor leaves exeRegex_ null, so SearchDirectory would throw on any file that
-			// passes the link and path tests, and that exception is caught and logged.
+			// constructor also uses an empty regex, so any target matches there too.
 			this.exeRegex_ = new Regex(exe ?? "");
 			this.HeaderString = "RunStartMenuLink";
 		}
@@ -32,6 +31,7 @@ namespace meldanix.controllers.actions.utility
 		{
 			this.linkRegex_ = link;
 			this.pathRegex_ = path;
+			this.exeRegex_ = new Regex("");
 			this.HeaderString = "RunStartMenuLink";
 		}
 
