@@ -53,13 +53,14 @@ namespace meldanix.controllers.simplerequest
                                    StartInfo = startInfo
                                };
 
-                // Start and WaitForExit run before the output is read, so a child that fills the
-                // redirected output buffer can block both sides. Output is only available because
+                // The output is read to the end before WaitForExit, so the child can keep writing
+                // to the redirected output while the parent waits. Output is only available because
                 // the caller sets RedirectStandardOutput.
                 proc.Start();
+                string output = proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
 
-                return proc.StandardOutput.ReadToEnd();
+                return output;
             }
 
             public string ConfigureAppFromConfigXml(string configXmlFile)
