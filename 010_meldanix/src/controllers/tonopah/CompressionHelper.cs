@@ -58,8 +58,8 @@ namespace meldanix.controllers.tonopah
 
         public static byte[] CompressStream(string xml, bool useCompression)
         {
-            // ASCII encoding turns every non-ASCII character into '?' before compression.
-            byte[] tonopahData = Encoding.ASCII.GetBytes(xml);
+            // UTF-8 encoding keeps non-ASCII characters intact before compression.
+            byte[] tonopahData = Encoding.UTF8.GetBytes(xml);
             byte[] compressedStream = tonopahData;
 
             if (useCompression)
