@@ -22,7 +22,7 @@ namespace meldanix.controllers.tonopah
 {
     /// <summary>
     /// Creates the local manifest store and, while internet access is allowed, downloads the master
-    /// manifest once per Poll call, otherwise loads the copy already persisted.
+    /// manifest once per poll interval, otherwise loads the copy already persisted.
     /// </summary>
     class ManifestPoller
     {
@@ -44,6 +44,8 @@ namespace meldanix.controllers.tonopah
 
             TimeSpan timeSpan = new TimeSpan(0, 0, interval); 
 
+            while (true)
+            {
             MasterManifest mm = new MasterManifest();
             if (InternetAccess.IsAllowed)
             {    
@@ -64,6 +66,7 @@ namespace meldanix.controllers.tonopah
             // Sleeps on the calling thread, so this blocks whichever pool thread runs Poll for the
             // whole interval.
             Thread.Sleep(timeSpan);
+            }
         }
 
         /// <summary>
