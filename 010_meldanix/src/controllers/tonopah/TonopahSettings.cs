@@ -54,10 +54,9 @@ namespace meldanix.controllers.tonopah
 
         private static void Initialize()
         {
-            // The instance is assigned before its dictionaries are filled, so Get can hand out
-            // this_ to other threads while it is incomplete; IsOnlySupportEnabled below is read on
-            // that instance.
-            this_ = new TonopahSettings();
+            // The instance is built in a local and published only once its dictionaries are
+            // filled; IsOnlySupportEnabled below is read on that instance.
+            TonopahSettings this_ = new TonopahSettings();
 
             this_.priorityThresholds = new Dictionary<TonopahVolume, Dictionary<TonopahThresholdType, double>>();
 
@@ -83,6 +82,8 @@ namespace meldanix.controllers.tonopah
                 this_.marketingThresholds[TonopahVolume.Medium] = InitializeFakeValues(60, 100, 75);
                 this_.marketingThresholds[TonopahVolume.Low] = InitializeFakeValues(10, 100, 15);
             }
+
+            TonopahSettings.this_ = this_;
         }
 
         /// <summary>
@@ -127,9 +128,9 @@ namespace meldanix.controllers.tonopah
         {
             get
             {
-                // Reads the current culture's LCID while the setter writes the user setting, so a
-                // set value is not read back here.
-                return CultureInfo.CurrentCulture.LCID;
+                // Reads the user setting written by the setter, falling back to the current
+                // culture's LCID when none has been stored.
+                return UserSetting.COUNTRY.Exists ? UserSetting.COUNTRY.IntValue : CultureInfo.CurrentCulture.LCID;
             }
             set
             {
