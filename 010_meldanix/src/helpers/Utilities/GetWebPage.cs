@@ -24,16 +24,21 @@ namespace meldanix.helpers.Utilities
         {
             HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
             req.Timeout = defaultTimeout;
-            HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-            Stream stream = resp.GetResponseStream();
-            // An empty Content-Encoding falls back to ASCII for decoding.
-            string enc = resp.ContentEncoding.Trim();
-            if (enc.Length == 0)
+            req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+            using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+            using (Stream stream = resp.GetResponseStream())
             {
-                enc = "us-ascii";
+                // A missing charset falls back to UTF-8 for decoding.
+                string enc = resp.ContentType != null && resp.ContentType.IndexOf("charset", StringComparison.OrdinalIgnoreCase) >= 0 && resp.CharacterSet != null ? resp.CharacterSet.Trim() : "";
+                if (enc.Length == 0)
+                {
+                    enc = "utf-8";
+                }
+                using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc)))
+                {
+                    return sr.ReadToEnd();
+                }
             }
-            StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc));
-            return sr.ReadToEnd();
         }
 
         /// <summary>
@@ -49,6 +54,7 @@ namespace meldanix.helpers.Utilities
                 byte[] postBits = encoding.GetBytes(data);
                 HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
                 req.Timeout = defaultTimeout;
+                req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
                 req.Method = "POST";
                 req.ContentType = "application/x-www-form-urlencoded";
@@ -57,17 +63,20 @@ namespace meldanix.helpers.Utilities
                 post.Write(postBits, 0, postBits.Length);
                 post.Close();
 
-                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-                Stream stream = resp.GetResponseStream();
-                string enc = resp.ContentEncoding.Trim();
-                if (enc.Length == 0)
+                using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                using (Stream stream = resp.GetResponseStream())
                 {
-                    enc = "us-ascii";
+                    string enc = resp.ContentType != null && resp.ContentType.IndexOf("charset", StringComparison.OrdinalIgnoreCase) >= 0 && resp.CharacterSet != null ? resp.CharacterSet.Trim() : "";
+                    if (enc.Length == 0)
+                    {
+                        enc = "utf-8";
+                    }
+
+                    using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc)))
+                    {
+                        return sr.ReadToEnd();
+                    }
                 }
-
-                StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc));
-
-                return sr.ReadToEnd();
             }
             catch (Exception e)
             {
