@@ -24,8 +24,8 @@ namespace meldanix.helpers.Utilities
 		public void Dispose()
 		{
 			// The regionName and stopwatch fields are set only when debug logging was on at
-			// construction, so this check must stay in step with the constructor's.
-			if (LOG.IsDebugEnabled)
+			// construction, so this check also requires that the stopwatch exists.
+			if (stopwatch != null && LOG.IsDebugEnabled)
 			{
 				LOG.Debug("END_PROFILING_REGION " + regionName + " " + stopwatch.Elapsed.ToString());
 			}
