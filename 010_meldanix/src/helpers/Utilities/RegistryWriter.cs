@@ -310,8 +310,8 @@ namespace meldanix.helpers.Utilities
 
             // numRecommended counts CriticalFailure results and numHelpful counts
             // MeldanixRecommends results; the names do not match the statuses.
-            int numRecommended = scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalFailure);
-            int numHelpful = scriptletWriter.NumberWithStatus(ActionItemStatus.MeldanixRecommends);
+            int numRecommended = scriptletWriter != null ? scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalFailure) : 0;
+            int numHelpful = scriptletWriter != null ? scriptletWriter.NumberWithStatus(ActionItemStatus.MeldanixRecommends) : 0;
             IAction toastAction = null;
 
             int numUnread = MessageManager.Get.NewMessageCount;
@@ -333,7 +333,7 @@ namespace meldanix.helpers.Utilities
             }
             else
             {
-                if (scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalAndMeldanixRecommendsSameIssue) > 0)
+                if (scriptletWriter != null && scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalAndMeldanixRecommendsSameIssue) > 0)
                 {
                     msg.Add(MeldanixLocalization.GetString("toolbar.critical.problem"));
 
@@ -541,8 +541,8 @@ namespace meldanix.helpers.Utilities
 
         private bool WriteInceptionIMS()
         {
-            int numRecommended = scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalFailure);
-            int numHelpful = scriptletWriter.NumberWithStatus(ActionItemStatus.MeldanixRecommends);
+            int numRecommended = scriptletWriter != null ? scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalFailure) : 0;
+            int numHelpful = scriptletWriter != null ? scriptletWriter.NumberWithStatus(ActionItemStatus.MeldanixRecommends) : 0;
 
             string action;
             string link;
@@ -559,7 +559,7 @@ namespace meldanix.helpers.Utilities
             }
             else
             {
-                if (scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalAndMeldanixRecommendsSameIssue) > 0)
+                if (scriptletWriter != null && scriptletWriter.NumberWithStatus(ActionItemStatus.CriticalAndMeldanixRecommendsSameIssue) > 0)
                 {
                     link = MeldanixLocalization.GetString("toast.criticalFailure.title");
                     action = MeldanixLocalization.GetString("toast.criticalFailure.description");
@@ -864,6 +864,7 @@ namespace meldanix.helpers.Utilities
             if (TonopahSettings.Get.GlobalDisplayContent)
             {
                 WriteScanning(false);
+                bool weeklyDue = ShouldWriteWeekly();
                 IncrementToolbarCounter();
 
                 // Once we're writing all the tooltip values, whether we launch
@@ -876,7 +877,7 @@ namespace meldanix.helpers.Utilities
                     {
                         // Only show actual popups once a week, unless we're showing
                         // critical messages, since we want them to go away eventually
-                        if(ShouldWriteWeekly())
+                        if(weeklyDue)
                         {
                             // The time is stamped before the dialog is shown, so the next weekly
                             // window is counted from this popup.
