@@ -48,8 +48,12 @@ namespace meldanix.helpers.Utilities
             if (AppSetting.USE_TONOPAH)
             {
                 // Opens the base key under LocalMachine for writing, which needs rights to write
-                // that hive.
+                // that hive; nothing is written while the installer's key is missing.
                 RegistryKey parent = Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, true);
+                if (parent == null)
+                {
+                    return;
+                }
                 RegistryKey tonopahKey = OpenSubKey(parent, "IMS");
 
                 String action;
@@ -183,6 +187,10 @@ namespace meldanix.helpers.Utilities
             if (AppSetting.USE_TONOPAH)
             {
                 RegistryKey parent = Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, true);
+                if (parent == null)
+                {
+                    return;
+                }
                 RegistryKey tonopahKey = OpenSubKey(parent, "IMS");
                 WriteScanning(tonopahKey, isScanning);
                 if (isScanning)
