@@ -22,16 +22,16 @@ namespace meldanix.helpers.Utilities {
     public class UtilSaveScriptResult {
         private static readonly MeldanixLog LOG = MeldanixLog.GetLogger(typeof(UtilSaveScriptResult));
         public static void SaveScriptRollingHistory(Script script) {
-            // The leading backslash turns into a space after invalid-character replacement,
+            // The folder separator is added after invalid-character replacement,
             // because the backslash is itself an invalid file name character.
-            string fileName = @"\" + AppSetting.SAVE_ROLLINGHISTORY_FILENAME.StringValue;
+            string fileName = AppSetting.SAVE_ROLLINGHISTORY_FILENAME.StringValue;
 
             // Every character not allowed in file names, including path separators, becomes a
             // space.
             string regexSearch = new string(Path.GetInvalidFileNameChars());
             Regex r = new Regex(string.Format("[{0}]", regexSearch));
             fileName = r.Replace(fileName, " ");
-            fileName = OutputLogPath() + fileName;
+            fileName = OutputLogPath() + @"\" + fileName;
             string output = "";
 
             TextSysinfoForLogHandler handler = new TextSysinfoForLogHandler();
@@ -91,7 +91,7 @@ namespace meldanix.helpers.Utilities {
                 fileName = MainController.Instance.CommandLineManager
                     .GetGivenOptionFromString("testrunoutput").Argument;
             } else {
-                fileName = @"\" + ScriptUtility.GetBaseFileNameToSave(script, device, false) +
+                fileName = ScriptUtility.GetBaseFileNameToSave(script, device, false) +
                            " - " + DateTimeStamp;
 
                 // With no configured format the report is HTML; the extension decides the content
@@ -105,7 +105,7 @@ namespace meldanix.helpers.Utilities {
                 Regex r = new Regex(string.Format("[{0}]", regexSearch));
                 // Cleanup runs before the folder is prefixed so that the directory separators
                 // survive.
-                fileName = OutputLogPath() + r.Replace(fileName, " ");
+                fileName = OutputLogPath() + @"\" + r.Replace(fileName, " ");
             }
             return fileName;
         }
@@ -272,7 +272,7 @@ namespace meldanix.helpers.Utilities {
                 var content = contentAttribute.Value;
 
                 // Search images from html, and replace the src with base64 encoded ones.
-                var r = new Regex(@"src=""(?<img>.*)?""");
+                var r = new Regex(@"src=""(?<img>[^""]*)""");
                 foreach (Match m in r.Matches(content))
                 {
                     var imgSrc = m.Groups["img"].Value;
