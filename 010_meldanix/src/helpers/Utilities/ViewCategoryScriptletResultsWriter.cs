@@ -88,13 +88,15 @@ namespace meldanix.helpers.Utilities
 						bool dataChanged = false;
 						// Locks the inner dictionary, the same object that NumberWithStatus locks
 						// while counting.
-						lock (GetLogicalCategory(viewCategoryKey))
+						Dictionary<IProcessUniqueIdentification, ActionItemStatus> category = GetLogicalCategory(viewCategoryKey);
+						lock (category)
 						{
-							// The indexer throws if processId has no entry yet; entries are
-							// created by the add-on loaded handler before it subscribes.
-							if (GetLogicalCategory(viewCategoryKey)[processId] != actionItem.Status)
+							// processId may have no entry yet if the status changed before the
+							// add-on loaded handler stored the initial status.
+							ActionItemStatus currentStatus;
+							if (!category.TryGetValue(processId, out currentStatus) || currentStatus != actionItem.Status)
 							{
-								GetLogicalCategory(viewCategoryKey)[processId] = actionItem.Status;
+								category[processId] = actionItem.Status;
 								dataChanged = true;
 							}
 						}
@@ -116,9 +118,10 @@ namespace meldanix.helpers.Utilities
 							// change that happens between the two is not lost.
 							actionItem.StatusChanged += actionItemStatusChangedHandler;
 
-							lock (GetLogicalCategory(viewCategoryKey))
+							Dictionary<IProcessUniqueIdentification, ActionItemStatus> category = GetLogicalCategory(viewCategoryKey);
+							lock (category)
 							{
-								GetLogicalCategory(viewCategoryKey)[processId] = actionItem.Status;
+								category[processId] = actionItem.Status;
 							}
 						}
 					};
