@@ -117,10 +117,10 @@ namespace meldanix.helpers.namedpipes
         public FileStream WaitForClient()
         {
             // Blocks until a client connects; any result other than 1 is treated as failure,
-            // including a client that connected before this call.
+            // except a client that connected before this call.
             int success = Win32Interop.ConnectNamedPipe(pipeHandle, IntPtr.Zero);
 
-            if (success != 1)
+            if (success != 1 && (UInt64)System.Runtime.InteropServices.Marshal.GetLastWin32Error() != ERROR_PIPE_CONNECTED)
             {
                 return null;
             }
