@@ -93,8 +93,14 @@ using PelviMex;
                 {
                     ScopedLocalizationObject localizationObject;
 
-                    // try to get it the non-synchronized way
-                    if (!this.scopedLocalizationByDir.TryGetValue(resourceDirectory, out localizationObject))
+                    // try to get it with a brief lock around the lookup
+                    bool found;
+                    lock (this.scopedLocalizationByDir)
+                    {
+                        found = this.scopedLocalizationByDir.TryGetValue(resourceDirectory, out localizationObject);
+                    }
+
+                    if (!found)
                     {
                         // for the very rare time that it does NOT exist.
                         lock (this.scopedLocalizationByDir)
