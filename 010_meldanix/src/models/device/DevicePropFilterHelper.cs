@@ -123,10 +123,11 @@ namespace meldanix.models.device {
 					    }
 
 						XmlNode include = includesProvider.GetIncludeBlockById(node.Attributes["blockid"].Value);
-						// The included block is scanned in place of the include element, but its
-						// return value is ignored, so the loop goes on and a later device element
-						// can overwrite the match.
-						parseConfFile(device, include);
+						// The included block is scanned in place of the include element, and a
+						// match there ends the scan.
+						if (parseConfFile(device, include)){
+						    return true;
+						}
 						break;
 				}
 			}
