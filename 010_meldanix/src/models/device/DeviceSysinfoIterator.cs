@@ -202,7 +202,7 @@ namespace meldanix.models.device {
                         }
                         else
                         {
-                            IteratePropertyTree(addPropertyAtIndex, -1, child, parent, propertyFilter, parentContainer);
+                            IteratePropertyTree(parentIndex, -1, child, parent, propertyFilter, parentContainer);
                         }
                     }
                 }
