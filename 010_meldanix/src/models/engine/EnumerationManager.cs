@@ -365,11 +365,13 @@ namespace meldanix.models.engine
             catch (AuthenticationFailed o)
             {
                 LOG.Debug(o.ToString());
+                UnlockEnumeration();
                 return;
             }
             catch (Exception e)
             {
                 LOG.Error(e.ToString());
+                UnlockEnumeration();
                 throw;
             }
 
@@ -383,6 +385,7 @@ namespace meldanix.models.engine
             // are saved.
             if (MainController.Instance.ExitInitiated)
             {
+                UnlockEnumeration();
                 MainController.Instance.Core.CacheArchiveAgent.PerformBackup();
                 return;
             }
