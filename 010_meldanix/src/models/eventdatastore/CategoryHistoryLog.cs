@@ -127,7 +127,7 @@ namespace meldanix.models.eventdatastore
       }
 
       // With StartDate at midnight on the 1st, a day on the 3rd maps to index 2.
-      int index = (day.Date - this.StartDate).Days;
+      int index = (day.Date - this.StartDate.Date).Days;
       return this.dayStates[index];
     }
 
@@ -139,7 +139,7 @@ namespace meldanix.models.eventdatastore
         return null;
       }
 
-      int index = (day.Date - this.StartDate).Days;
+      int index = (day.Date - this.StartDate.Date).Days;
       return toolTips[index];
     }
 
