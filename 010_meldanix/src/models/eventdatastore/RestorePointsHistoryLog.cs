@@ -258,9 +258,9 @@ namespace meldanix.models.eventdatastore
                 if (creationTime != null && description != null)
                 {
                     System.DateTime time = System.DateTime.Parse(creationTime.value().toString());
-                    // Unlike the event handlers, this compares the full time with StartDate and
-                    // EndDate, so a point later in the day than EndDate's time of day is skipped.
-                    if (time >= StartDate && time <= EndDate)
+                    // Like the event handlers, this compares the date part with StartDate and
+                    // EndDate, so any point on the last shown day is kept.
+                    if (time.Date >= StartDate && time.Date <= EndDate)
                     {
                         int dayIndex = (time - StartDate).Days;
 
