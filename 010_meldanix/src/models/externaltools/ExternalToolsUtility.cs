@@ -258,7 +258,7 @@ namespace meldanix.models.externaltools
                     "\"" + name + "\""
                         );
             }
-            return loadTool("WindowsExplorer", true, name);
+            return loadTool("WindowsExplorer", true, "\"" + name + "\"");
 
         }
         #region COMMANDLINE
