@@ -116,7 +116,7 @@ namespace meldanix.models.messages
 
         public static string StripScript(string s)
         {
-            Regex r = new Regex(@"\<script.+\</script\>", RegexOptions.Singleline);
+            Regex r = new Regex(@"\<script.+?\</script\>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             s = r.Replace(s, "");
             return s.Trim();
         }
@@ -213,7 +213,7 @@ namespace meldanix.models.messages
         {            
             get
             {             
-                if (IsLocalAndNotExists(this.ExecutablePath) && IsLocalAndNotExists(this.SecondaryPath))                
+                if (IsLocalAndNotExists(this.ExecutablePath) && (String.IsNullOrEmpty(this.SecondaryPath) || IsLocalAndNotExists(this.SecondaryPath)))                
                     return true;                     
                 return false;
             }

@@ -263,9 +263,9 @@ namespace meldanix.models.messages
 
 		private string StripScript(string s)
 		{
-			// Singleline lets the match cross line breaks; the greedy .+ removes everything from
-			// the first script tag to the last closing tag.
-			Regex r = new Regex("\\<script.+\\</script\\>", RegexOptions.Singleline);
+			// Singleline lets the match cross line breaks; the lazy .+? removes each script block
+			// on its own, whatever the case of its tags.
+			Regex r = new Regex("\\<script.+?\\</script\\>", RegexOptions.Singleline | RegexOptions.IgnoreCase);
 			s = r.Replace(s, "");
 			return s.Trim();
 		}
