@@ -183,9 +183,8 @@ namespace meldanix.models.messages
 
 		private void SetOverlayImage()
 		{
-			// Throws if Locations is empty, so a download without a locations value ends in the
-			// logged error.
-			string location = Locations[0];
+			// With no locations value the default image is used.
+			string location = Locations.Count > 0 ? Locations[0] : "";
 			if (location == "HealthActionItem")
 			{
 				IsInSystemHealth = true;
