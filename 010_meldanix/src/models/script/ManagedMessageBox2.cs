@@ -40,8 +40,8 @@ namespace meldanix.models.script {
 			// attempt to fix some threading issues (the message box gets disposed at random times - due to forced dll load timeouts by asapi
 			var t = new Thread(StartShowingMessageBoxInNewThread);
 			t.Start();
-			// Blocks until VisibleChanged signals. If ShowMessageBox returns early, as in service
-			// mode or on an exception, the handle is never set and this wait does not return.
+			// Blocks until VisibleChanged signals, or until ShowMessageBox returns early, as in
+			// service mode or on an exception, and sets the handle itself.
 			messageBoxVisibleWaitHandle.WaitOne(); // wait until the message box is visible (good enough!)
 
 			var mbForm = messageBoxForm as MessageBoxForm;
@@ -73,6 +73,8 @@ namespace meldanix.models.script {
 			try {
 				if(PelviMex.Core.Instance.Configuration.HasCommandLineOption("service")) {
 					LOG.Debug("Suppressing message box because the UI is running in service mode");
+					messageBoxForm.Dispose();
+					messageBoxVisibleWaitHandle.Set();
 					return;
 				}
 				// This is subscribed before ShowDialog, so the first time the form becomes visible
@@ -101,6 +103,8 @@ namespace meldanix.models.script {
 			}
 			catch (Exception e) {
 				LOG.Error("Exception in ShowMessageBox: " + e);
+				messageBoxForm.Dispose();
+				messageBoxVisibleWaitHandle.Set();
 			}
 		}
 
