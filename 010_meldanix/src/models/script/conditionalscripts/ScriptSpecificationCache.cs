@@ -61,7 +61,7 @@ namespace meldanix.models.script.conditionalscripts
         {
             lock (this)
             {
-                thisParseState = parseState.Not_Parsed;
+                thisParseState = parseState.Parsing;
                 // The map is replaced before the thread starts, so the parse fills a fresh map and
                 // old entries are dropped.
                 specsMap = new Dictionary<string, ScriptSpecification>();
@@ -339,7 +339,7 @@ namespace meldanix.models.script.conditionalscripts
             lock (this)
             {
                 // Refresh takes the same lock again, which the monitor allows on the same thread.
-                if (dirty)
+                if (dirty && thisParseState != parseState.Parsing)
                 {
                     Refresh();
                 }
@@ -409,7 +409,7 @@ namespace meldanix.models.script.conditionalscripts
         {
             lock (this)
             {
-                if (dirty)
+                if (dirty && thisParseState != parseState.Parsing)
                 {
                     Refresh();
                 }
