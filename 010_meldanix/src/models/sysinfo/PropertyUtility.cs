@@ -425,9 +425,9 @@ namespace meldanix.models.sysinfo
                 LOG.Debug("Done with first foreach");
 
                 //Adding the rest
-                if (properties.Count >= requiredProperties.Count && optionalProperties != null)
+                if (properties.Count >= requiredProperties.Count)
                 {
-                    foreach (string property in optionalProperties)
+                    foreach (string property in optionalProperties ?? new string[0])
                     {
                         if (property == "{DeviceName}")
                         {
