@@ -161,10 +161,14 @@ namespace meldanix.models.sysinfo.custom
             XmlNodeList list = document.DocumentElement.ChildNodes;
             lock (countries)
             {
-                // The cast to XmlElement throws outside the try block if the root holds comments
-                // or text nodes.
-                foreach (XmlElement elInfo in list)
+                // Comments and text nodes under the root are skipped.
+                foreach (XmlNode nodeInfo in list)
                 {
+                    XmlElement elInfo = nodeInfo as XmlElement;
+                    if (elInfo == null)
+                    {
+                        continue;
+                    }
                     try
                     {
                         if (elInfo.Name != "country")
