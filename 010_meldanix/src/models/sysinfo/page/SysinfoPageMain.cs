@@ -43,9 +43,9 @@ namespace meldanix.models.sysinfo.page
 									sections.Add(page);
 								}
 							}
-							// This is a separate if, not an else-if, so a "results" section also
-							// falls into the else below and is added again as a plain section.
-							if (node.Attributes["type"] != null && node.Attributes["type"].Value == "history")
+							// This is an else-if, so a "results" section does not
+							// fall into the else below and is not added again as a plain section.
+							else if (node.Attributes["type"] != null && node.Attributes["type"].Value == "history")
 							{
 								// if we need to include history
 								if (includeEvents)
