@@ -349,7 +349,7 @@ namespace meldanix.models.taskscheduler
                 }
 
                 // Configure the settings
-                if (!ConfigureTask(task, runTime, TaskFrequency.Daily, TaskFeatures.None))
+                if (!ConfigureTask(task, runTime, TaskFrequency.RunOnce, TaskFeatures.None))
                 {
                     LOG.Error("Couldn't configure task: " + newTaskName);
                     return false;
