@@ -282,7 +282,7 @@ namespace meldanix.tonopah
                 }
                 Init();
                 // The master proxy URL is required even when a direct master URL is configured.
-                if (m_masterProxyUrl.Length == 0)
+                if (String.IsNullOrEmpty(m_masterProxyUrl))
                 {
                     LOG.Error("'tonopah.master.manifest.proxy.url' is not set.  Cannot proceed.");
                     return;
@@ -500,6 +500,12 @@ namespace meldanix.tonopah
             // The url element is looked up anywhere in the document, and only its first occurrence
             // is used.
             XmlNode urlNode = (document.GetElementsByTagName(URL_ATTRIBUTE))[0];
+            if (urlNode == null)
+            {
+                LOG.Error("'url' node not found in proxy manifest.");
+                LoadCurrentSmartProxy();
+                return;
+            }
             XmlAttribute uuidAttribute = urlNode.Attributes[UUID_ATTRIBUTE];
             if (uuidAttribute == null)
             {
@@ -1444,7 +1450,13 @@ namespace meldanix.tonopah
                 }
 
                 //now we know this is not bad URL
-                Uri uriObj = new Uri(payloadUrl);
+                Uri uriObj;
+                if (!Uri.TryCreate(payloadUrl, UriKind.Absolute, out uriObj))
+                {
+                    m_xmlProblemDetected = true;
+                    LOG.Error("URL " + payloadUrl + " not valid.  Skipping: " + payloadUrl);
+                    continue;
+                }
                 String host = uriObj.Host;
                 String[] hostParts = host.Split('.');
                 //to check against the end of the host, we need it reversed
@@ -1688,7 +1700,12 @@ namespace meldanix.tonopah
                 return false;
             }
             LOG.Debug("Downloading " + url);
-            Uri uri = new Uri(url);            
+            Uri uri;
+            if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
+            {
+                LOG.Error("URL " + url + " not valid.  Skipping: " + uuid);
+                return false;
+            }
             String zipFile = m_addOnPath + @"\" + Path.GetFileName(uri.LocalPath);
             String filePath = m_addOnPath + @"\" + uuid;
             
@@ -1745,7 +1762,7 @@ namespace meldanix.tonopah
                 //routine requires that lock
                 lock (m_runningLock)
                 {
-                    if (m_running)
+                    if (!m_running)
                     {
                         throw new InvalidOperationException("Shutdown was triggered.", e);
                     }
