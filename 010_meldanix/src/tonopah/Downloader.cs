@@ -53,6 +53,7 @@ namespace meldanix.tonopah
             // Reload bypasses any cached copy so the newest package is fetched.
             httpRequest.CachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.Reload);
             httpRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
+            httpRequest.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
             httpResponse = httpRequest.GetResponse() as HttpWebResponse;
             ostream = httpResponse.GetResponseStream();
