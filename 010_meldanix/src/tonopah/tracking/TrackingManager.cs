@@ -1199,7 +1199,10 @@ namespace meldanix.tonopah.tracking
 
             if (AppSetting.TONOPAH_TRACKINGMANAGER_UPLOAD_ON_NEXT_LAUNCH.BoolValue)
             {
-                SetPushOnNextLaunch(useAsNextLaunch);
+                if (useAccessLock)
+                    SetPushOnNextLaunch(useAsNextLaunch);
+                else
+                    SetPushOnNextLaunchImp(useAsNextLaunch);
             }
 
             // Options are checked in this order and the first present one names the alert; the
@@ -1274,7 +1277,10 @@ namespace meldanix.tonopah.tracking
                     return;
 
                 if (ApplyPreviousSession(launcher))
+                {
+                    _hasSetSession = true;
                     return;
+                }
 
                 LOG.Debug("Creating new session for application launch: " + launcher);
 
@@ -1284,8 +1290,8 @@ namespace meldanix.tonopah.tracking
                 var ses = manager.uploadManager().createSession(param);
                 manager.uploadManager().setActiveSessionID(ses.sessionID());
 
-                // _hasSetSession is also set when ApplyPreviousSession succeeds only by the early
-                // return path being skipped, so reusing a session leaves it false.
+                // _hasSetSession is also set when ApplyPreviousSession succeeds, so reusing a
+                // session counts as having set it.
                 _hasSetSession = true;
             }
         }
@@ -2001,6 +2007,15 @@ namespace meldanix.tonopah.tracking
             {
                 LOG.Error("ConcurrentLock invocation threw an exception, possibly due to incorrect usage: " + e);
             }
+        }
+
+        /// <summary>
+        /// Outside of DoConcurrently, caller acquires global lock
+        /// </summary>
+        private void SetPushOnNextLaunchImp(bool push)
+        {
+            WasNextLaunchSet();
+            manager.uploadManager().setManagedStateValue(UploadTriggerCategoryKey, PushNextLaunchKey, push ? InstanceGuid : "");
         }
 
         private string InstanceGuid
