@@ -251,6 +251,10 @@ namespace meldanix.views.custom.controls {
             // clipped at the control edge. For example, a 200x100 client area with a 2 pixel
             // border gives a 196x96 path starting at (2,2).
             rect.Inflate(-m_borderWidth, -m_borderWidth);
+            if (rect.Width <= 0 || rect.Height <= 0) {
+                base.OnPaint(e);
+                return;
+            }
             GraphicsPath path = RoundRectanglePath(rect);
             if (HighContrastManager.IsHighContrast) {
                 b = new SolidBrush(System.Drawing.SystemColors.Control);
