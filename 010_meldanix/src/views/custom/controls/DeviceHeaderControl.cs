@@ -72,8 +72,8 @@ namespace meldanix.views.custom.controls
                     }
                     else
                     {
-                        devicePicture.PercentageInitial = 80;
-                        deviceInfoImage.Visible = true;
+                        devicePicture.PercentageInitial = showDeviceInfo ? 80 : 100;
+                        deviceInfoImage.Visible = showDeviceInfo;
                         deviceInfoImage.Margin = new Padding(3);
                         deviceInfoLinkLabel.Margin = new Padding(3);
 
