@@ -288,8 +288,8 @@ namespace meldanix.views.custom.controls
         {
 
             // Step size per tick in percent, truncated to an int. If the interval is small against
-            // the duration, it can truncate to 0 and the animation never ends.
-            var percentage = (int)(100 * (AnimationInterval / 1000.0 / TimeToFinishAnimation));
+            // the duration, it is kept at 1 so the animation still ends.
+            var percentage = Math.Max(1, (int)(100 * (AnimationInterval / 1000.0 / TimeToFinishAnimation)));
 
             if (animationState == AnimationStates.GROWING)
             {
@@ -386,11 +386,13 @@ namespace meldanix.views.custom.controls
                 if (!Enabled)
                 {
                     // The image is cast to Bitmap, so a disabled control needs a Bitmap image. A
-                    // new greyscale bitmap is made on every paint and is not disposed.
-                    var image = DynamicPictureBox.MakeGrayscale((Bitmap)GetImageToDraw());
-                    g.DrawImage(image, (float)offsetx, (float)offsety,
-                            GetImageToDraw().Width * (percentage / 100.0f),
-                            GetImageToDraw().Height * (percentage / 100.0f));
+                    // new greyscale bitmap is made on every paint and disposed after drawing.
+                    using (var image = DynamicPictureBox.MakeGrayscale((Bitmap)GetImageToDraw()))
+                    {
+                        g.DrawImage(image, (float)offsetx, (float)offsety,
+                                GetImageToDraw().Width * (percentage / 100.0f),
+                                GetImageToDraw().Height * (percentage / 100.0f));
+                    }
 
                     return;
                 }
