@@ -61,7 +61,13 @@ namespace meldanix.views.custom.controls
 		{
 			string sAppType = "";
 			IO.FileInfo f = new IO.FileInfo(s);
-			string sExtension = f.Extension;
+			string sExtension = new IO.FileInfo(s.Split(' ')[0]).Extension;
+			if(sExtension.Length == 0)
+			{
+				sExtension = f.Extension;
+				if(sExtension.IndexOf(' ') >= 0)
+					sExtension = sExtension.Substring(0, sExtension.IndexOf(' '));
+			}
 			// The extension match is case-sensitive, so ".EXE" or ".Msc" falls to the default and
 			// throws.
 			switch(sExtension)
