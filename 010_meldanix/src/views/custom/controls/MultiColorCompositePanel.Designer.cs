@@ -121,6 +121,8 @@ namespace meldanix.views.custom.controls
             get { return m_bIsBodyCollapsed; }
             set
             {
+                if (value && !m_bIsBodyCollapsed)
+                    m_OriginalHeight = this.Height;
                 m_bIsBodyCollapsed = value;
                 Collapse(value);
             }
