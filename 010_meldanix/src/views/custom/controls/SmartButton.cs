@@ -44,6 +44,23 @@ namespace meldanix.views.custom.controls
             hcm.DisplayColorScheme(this);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged -=
+                        MessageFilter_DisplaySettingsChanged;
+                }
+                catch (Exception e)
+                {
+                    LOG.Info("Swallowed exception: " + e);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         [Browsable(true), Category("Appearance"), DefaultValue(""),
          DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public string ToolTipText

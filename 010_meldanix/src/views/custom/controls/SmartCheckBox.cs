@@ -87,6 +87,18 @@ namespace meldanix.views.custom.controls {
             hcm.DisplayColorScheme(this);
         }
 
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
+                try {
+                    MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged -=
+                        MessageFilter_DisplaySettingsChanged;
+                } catch (Exception exc) {
+                    LOG.Info("Swallowed exception: " + exc);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Changing the text repaints so an oversized box remeasures and redraws it.
         /// </summary>

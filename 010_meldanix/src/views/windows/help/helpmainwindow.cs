@@ -86,8 +86,7 @@ namespace meldanix.views.windows.help
             RightToLeft = MeldanixLocalization.IsRTLLanguage ? RightToLeft.Yes : RightToLeft;
             RightToLeftLayout = MeldanixLocalization.IsRTLLanguage;
 
-            // Subscribes to a handler owned by the main controller; this form never unsubscribes
-            // here.
+            // Subscribes to a handler owned by the main controller; Dispose unsubscribes.
             MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged += MessageFilter_DisplaySettingsChanged;
 	        hcm.DisplayColorScheme(toolStrip1);
         }
@@ -115,6 +114,7 @@ namespace meldanix.views.windows.help
             if (disposing)
             {
                 helpCategorizer.Dispose();
+                MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged -= MessageFilter_DisplaySettingsChanged;
             }
 
             // The filter is removed on both dispose paths, so no key messages reach a disposed
