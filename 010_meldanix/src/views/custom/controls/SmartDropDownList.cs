@@ -93,6 +93,11 @@ namespace meldanix.views.custom.controls
 		private void SmartDropDownList_SizeChanged(object sender, System.EventArgs e)
 		{
 			Init();
+
+			if (this.SelectedItem != null)
+			{
+				_statusLabel.Visible = false;
+			}
 		}
 
 		public void Init()
