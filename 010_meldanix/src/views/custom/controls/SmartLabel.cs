@@ -33,7 +33,7 @@ namespace meldanix.views.custom.controls
         private bool renderAntialiased;
 
         private bool titleStyle;
-        private bool accessible;
+        private bool accessible = true;
 
         private Color smartColor;
 
@@ -281,6 +281,23 @@ namespace meldanix.views.custom.controls
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                try
+                {
+                    MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged -=
+                        new EventHandler(MessageFilter_DisplaySettingsChanged);
+                }
+                catch (Exception e)
+                {
+                    LOG.Info("Swallowed exception: " + e);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         //when the display settings have changed on the host PC fix our colors
         private void MessageFilter_DisplaySettingsChanged(object sender, EventArgs e)
         {
@@ -376,15 +393,16 @@ namespace meldanix.views.custom.controls
                     Math.Max(fontSize, 1.0f), this.Font.Style);
                 // Mono raises FontChanged for an equal font too; set it only when it differs
                 if (!font.Equals(base.Font)) base.Font = font;
+                else font.Dispose();
             }
             else if (this.AutoSizeVertical)
             {
                 //Resize Height
                 var containerSize = (SizeF)this.GetPreferredSize(new Size(this.Width, int.MaxValue));
-                // Width of the text on a single line, used below so the label only ever widens and
-                // never shrinks.
+                // Width of the text wrapped to the current width, used below so the label only ever
+                // widens and never shrinks.
                 var stringSize = (SizeF)TextRenderer.MeasureText(this.Text, this.Font,
-                    new Size(0, int.MaxValue), TextFormatFlags.WordBreak);
+                    new Size(this.Width, int.MaxValue), TextFormatFlags.WordBreak);
                 if (this.AutoSizeVertical)
                 {
                     this.Height = (int)containerSize.Height;
@@ -482,8 +500,9 @@ namespace meldanix.views.custom.controls
         {
             if (fontSize < 1.0f) { return -1; } // too small
             SizeF stringSize, containerSize;
-            // A new font is created on every probe and is not disposed.
-            var font = new System.Drawing.Font(this.Font.FontFamily, fontSize, this.Font.Style);
+            // A new font is created on every probe and is disposed after measuring.
+            using (var font = new System.Drawing.Font(this.Font.FontFamily, fontSize, this.Font.Style))
+            {
             stringSize = (SizeF)TextRenderer.MeasureText(this.Text, //text
                 font,
                 new Size((int)(this.Width - this.Padding.Horizontal), int.MaxValue),
@@ -493,6 +512,7 @@ namespace meldanix.views.custom.controls
                 font,
                 new Size(0, int.MaxValue),
                 TextFormatFlags.WordBreak);
+            }
 
             int stringHeight = (int)stringSize.Height;
             int stringWidth = Math.Max((int)containerSize.Width, this.Width);

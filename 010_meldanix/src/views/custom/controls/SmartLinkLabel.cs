@@ -285,6 +285,15 @@ namespace meldanix.views.custom.controls {
 			}
 		}
 
+		protected override void Dispose(bool disposing) {
+			if (disposing) {
+				try {
+					MainController.Instance.ViewController.MessageFilter.DisplaySettingsChanged -= MessageFilter_DisplaySettingsChanged;
+				} catch (Exception x) { LOG.Info("Swallowed exception: " + x); }
+			}
+			base.Dispose(disposing);
+		}
+
 		private static void toolTip_Draw(object sender, DrawToolTipEventArgs e) {
 			e.Graphics.FillRectangle(SystemBrushes.Info, e.Bounds);
 			e.DrawBorder();
@@ -341,8 +350,8 @@ namespace meldanix.views.custom.controls {
 				// Height is measured at the current width with unlimited height so wrapped lines
 				// are counted.
 				SizeF s = GetPreferredSize(new Size(Width, int.MaxValue));
-				// Measured with no width limit, giving the single-line width of the text.
-				SizeF s2 = TextRenderer.MeasureText(Text, Font, new Size(0, int.MaxValue), TextFormatFlags.WordBreak);
+				// Measured wrapped to the current width, so only a word longer than the label widens it.
+				SizeF s2 = TextRenderer.MeasureText(Text, Font, new Size(Width, int.MaxValue), TextFormatFlags.WordBreak);
 
 				if (AutoSizeVertical) {
 					Height = (int)s.Height;
