@@ -31,7 +31,7 @@ namespace meldanix.views.custom.controls {
 		bool postResizeParentLayout;
 		bool renderAntialiased;
 		bool titleStyle;
-		bool accessible;
+		bool accessible = true;
 		Color smartColor;
 		bool dialogStyle;
 		Timer layoutTimer;
