@@ -34,7 +34,13 @@ namespace meldanix.views.custom.controls
         private void OnPageActionExecuted(object source, PageActionExecutedEvtArgs args)
         {
             // The whole trail is rebuilt from scratch each time a page action runs.
+            Control[] oldControls = new Control[pagesTable.Controls.Count];
+            pagesTable.Controls.CopyTo(oldControls, 0);
             pagesTable.Controls.Clear();
+            foreach (Control oldControl in oldControls)
+            {
+                oldControl.Dispose();
+            }
 
             SmartLabel hereLabel = new SmartLabel();
             hereLabel.Text = "You are here: ";
