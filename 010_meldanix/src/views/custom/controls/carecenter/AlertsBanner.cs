@@ -249,8 +249,17 @@ namespace meldanix.views.custom.controls.carecenter
             }
             else
             {
+                this.alertPageLink.Visible = false;
                 this.mainLabel.Text = MeldanixLocalization.GetString("AlertsBanner.alerts.message.success.short");
                 this.messageLabel.Text = MeldanixLocalization.GetString("AlertsBanner.alerts.message.success.long");
+
+                mainLabel.Cursor = Cursors.Default; mainLabel.Click -= new EventHandler(this.alertBanner_Clicked);
+                messageLabel.Cursor = Cursors.Default; messageLabel.Click -= new EventHandler(this.alertBanner_Clicked);
+                tickImage.Cursor = Cursors.Default; tickImage.Click -= new EventHandler(this.alertBanner_Clicked);
+                alertCountLabel.Cursor = Cursors.Default; alertCountLabel.Click -= new EventHandler(this.alertBanner_Clicked);
+                systemAlertsLabel.Cursor = Cursors.Default; systemAlertsLabel.Click -= new EventHandler(this.alertBanner_Clicked);
+                Cursor = Cursors.Default; Click -= new EventHandler(this.alertBanner_Clicked);
+                alertPageLink.Cursor = Cursors.Default; alertPageLink.Click -= new EventHandler(this.alertBanner_Clicked); alertPageLink.LinkClicked -= new LinkLabelLinkClickedEventHandler(this.alertBanner_Clicked);
                 try
                 {
                     this.tickImage.Image = ImageManagerBase<Image, ImageManagerFactory>.GetImage32("pass");
