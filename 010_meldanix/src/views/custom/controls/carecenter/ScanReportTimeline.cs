@@ -335,7 +335,7 @@ namespace meldanix.views.custom.controls.carecenter
                         if (selectedDay < numDayColumns -1)
                         {
                             ScanReportTimelineEventArgs e = new ScanReportTimelineEventArgs();
-                            e.DayZeroBased = selectedDay + 1;
+                            e.DayZeroBased = Math.Max(selectedDay + 1, 0);
                             e.Category = RowIndexToCategory(0);
                             e.DayState = DayState.Clear;
                             if (currentMonthState.State.ContainsKey(e.Category))
