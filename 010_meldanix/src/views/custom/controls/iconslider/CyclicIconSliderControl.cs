@@ -752,9 +752,10 @@ namespace meldanix.views.custom.controls.iconslider
         {
             if (!isDragging)
             {
-                // The arrow images are used here without a null check, unlike DrawArrows.
-                int areaTop = (this.Height - leftArrowImageNormal.Height) / 2;
-                if (e.X > 0 && e.X < leftArrowImageNormal.Width && e.Y > areaTop && e.Y < areaTop + leftArrowImageNormal.Height)
+                // Arrow hover is only tracked when the arrow images are loaded, as in DrawArrows.
+                bool arrowsLoaded = leftArrowImageNormal != null && rightArrowImageNormal != null;
+                int areaTop = arrowsLoaded ? (this.Height - leftArrowImageNormal.Height) / 2 : 0;
+                if (arrowsLoaded && e.X > 0 && e.X < leftArrowImageNormal.Width && e.Y > areaTop && e.Y < areaTop + leftArrowImageNormal.Height)
                 {
                     leftHover = true;
                     rightHover = false;
@@ -763,7 +764,7 @@ namespace meldanix.views.custom.controls.iconslider
                         this.slidingIcons[i].Hovering = false;
                     }
                 }
-                else if (e.X > this.Width - rightArrowImageNormal.Width && e.X < this.Width && e.Y > areaTop && e.Y < areaTop + rightArrowImageNormal.Height)
+                else if (arrowsLoaded && e.X > this.Width - rightArrowImageNormal.Width && e.X < this.Width && e.Y > areaTop && e.Y < areaTop + rightArrowImageNormal.Height)
                 {
                     leftHover = false;
                     rightHover = true;
@@ -884,7 +885,7 @@ namespace meldanix.views.custom.controls.iconslider
                     {
                         base.OnMouseDown(e);
                     }
-                    else if (e.X > 0 && e.X < leftArrowImageNormal.Width)
+                    else if (leftArrowImageNormal != null && e.X > 0 && e.X < leftArrowImageNormal.Width)
                     {
                         isLeftArrowDown = true;
                         doRepaint = true;
@@ -893,7 +894,7 @@ namespace meldanix.views.custom.controls.iconslider
                         slidingAnimationStep = 0;
                         startAnimation();
                     }
-                    else if (e.X > this.Width - rightArrowImageNormal.Width && e.X < this.Width)
+                    else if (rightArrowImageNormal != null && e.X > this.Width - rightArrowImageNormal.Width && e.X < this.Width)
                     {
                         isRightArrowDown = true;
                         doRepaint = true;
@@ -922,6 +923,8 @@ namespace meldanix.views.custom.controls.iconslider
             if (e.Button == MouseButtons.Left)
             {
                 leftButtonDown = false;
+                isLeftArrowDown = false;
+                isRightArrowDown = false;
             }
 
             if (animated || e.Button != MouseButtons.Left)
