@@ -246,6 +246,9 @@ namespace meldanix.views.custom.controls.iconslider
                 return;
             }
 
+            int leftArrowWidth = this.leftArrowImage != null ? this.leftArrowImage.Width : 0;
+            int rightArrowWidth = this.rightArrowImage != null ? this.rightArrowImage.Width : 0;
+
             // The selected icon's left edge is centered using its unscaled width, so it is
             // centered exactly only while selectedFactor is 1.
             int x = (this.Width - this.slidingIcons[this.selectedIconIndex].Image.Width) / 2;
@@ -291,7 +294,7 @@ namespace meldanix.views.custom.controls.iconslider
 
                     // Icons that would overlap the right arrow are skipped, but drawX still
                     // advances so the positions of later icons stay correct.
-                    if (drawX + this.slidingIcons[i].Image.Width * currentFactor < this.Width - this.rightArrowImage.Width)
+                    if (drawX + this.slidingIcons[i].Image.Width * currentFactor < this.Width - rightArrowWidth)
                     {
                         float y = (this.Height - this.slidingIcons[i].Image.Height * currentFactor) / 2;
                         g.DrawImage(this.slidingIcons[i].Image, drawX, y, this.slidingIcons[i].Image.Width * currentFactor, this.slidingIcons[i].Image.Height * currentFactor);
@@ -301,7 +304,7 @@ namespace meldanix.views.custom.controls.iconslider
                 }
                 else
                 {
-                    if (drawX + this.slidingIcons[i].Image.Width * this.unselectedFactor < this.Width - this.rightArrowImage.Width)
+                    if (drawX + this.slidingIcons[i].Image.Width * this.unselectedFactor < this.Width - rightArrowWidth)
                     {
                         float y = (this.Height - this.slidingIcons[i].Image.Height * this.unselectedFactor) / 2;
                         g.DrawImage(this.slidingIcons[i].Image, drawX, y, this.slidingIcons[i].Image.Width * this.unselectedFactor, this.slidingIcons[i].Image.Height * this.unselectedFactor);
@@ -322,7 +325,7 @@ namespace meldanix.views.custom.controls.iconslider
                     float currentFactor = (float)(this.unselectedFactor + (this.selectedFactor - this.unselectedFactor) * (this.slidingAnimationStep / 100.0));
 
                     // Icons that would reach into the left arrow area are not drawn.
-                    if (drawX - this.slidingIcons[i].Image.Width * currentFactor > this.leftArrowImage.Width)
+                    if (drawX - this.slidingIcons[i].Image.Width * currentFactor > leftArrowWidth)
                     {
                         float y = (this.Height - this.slidingIcons[i].Image.Height * currentFactor) / 2;
                         g.DrawImage(this.slidingIcons[i].Image, drawX - this.slidingIcons[i].Image.Width * currentFactor, y, this.slidingIcons[i].Image.Width * currentFactor, this.slidingIcons[i].Image.Height * currentFactor);
@@ -332,7 +335,7 @@ namespace meldanix.views.custom.controls.iconslider
                 }
                 else
                 {
-                    if (drawX - this.slidingIcons[i].Image.Width * this.unselectedFactor > this.leftArrowImage.Width)
+                    if (drawX - this.slidingIcons[i].Image.Width * this.unselectedFactor > leftArrowWidth)
                     {
                         float y = (this.Height - this.slidingIcons[i].Image.Height * this.unselectedFactor) / 2;
                         g.DrawImage(this.slidingIcons[i].Image, drawX - this.slidingIcons[i].Image.Width * this.unselectedFactor, y, this.slidingIcons[i].Image.Width * this.unselectedFactor, this.slidingIcons[i].Image.Height * this.unselectedFactor);
@@ -403,7 +406,7 @@ namespace meldanix.views.custom.controls.iconslider
                             animationTimer.Start();
                         }
                     }
-                    else
+                    else if (this.draggingSpeed > 0)
                     {
                         if (this.selectedIconIndex > 0)
                         {
@@ -428,7 +431,7 @@ namespace meldanix.views.custom.controls.iconslider
             {
                 base.OnMouseDown(e);
             }
-            else if (e.X > 0 && e.X < this.leftArrowImage.Width)
+            else if (this.leftArrowImage != null && e.X > 0 && e.X < this.leftArrowImage.Width)
             {
                 if (this.selectedIconIndex > 0)
                 {
@@ -441,7 +444,7 @@ namespace meldanix.views.custom.controls.iconslider
                     this.animationTimer.Start();
                 }
             }
-            else if (e.X > this.Width - this.rightArrowImage.Width && e.X < this.Width)
+            else if (this.rightArrowImage != null && e.X > this.Width - this.rightArrowImage.Width && e.X < this.Width)
             {
                 if (this.selectedIconIndex < this.slidingIcons.Count - 1)
                 {
@@ -465,14 +468,17 @@ namespace meldanix.views.custom.controls.iconslider
                 this.timeOfLastCheck = DateTime.Now;
             }
 
-            // Assumes at least one icon. A press within half the selected icon's width of the
+            // Skipped when there are no icons. A press within half the selected icon's width of the
             // control center marks it as a candidate click.
-            SlidingIcon icon = this.slidingIcons[this.selectedIconIndex];
-            int selectedImageHalfWidth = (int)(icon.Image.Width / 2 * this.selectedFactor);
-
-            if (e.X > this.Width - this.Width / 2 - selectedImageHalfWidth && e.X < this.Width - this.Width / 2 + selectedImageHalfWidth)
+            if (this.slidingIcons.Count > 0)
             {
-                this.selectedIconClicked = true;
+                SlidingIcon icon = this.slidingIcons[this.selectedIconIndex];
+                int selectedImageHalfWidth = (int)(icon.Image.Width / 2 * this.selectedFactor);
+
+                if (e.X > this.Width - this.Width / 2 - selectedImageHalfWidth && e.X < this.Width - this.Width / 2 + selectedImageHalfWidth)
+                {
+                    this.selectedIconClicked = true;
+                }
             }
 
             if (animAboutToStart)
