@@ -370,7 +370,7 @@ namespace meldanix.views.custom.controls.iconslider
             {
                 if (stringToDraw != original)
                 {
-                    stringToDraw = stringToDraw.Substring(0, stringToDraw.Length - 3) + "...";
+                    stringToDraw = stringToDraw.Substring(0, Math.Max(0, stringToDraw.Length - 3)) + "...";
                 }
             }
 
