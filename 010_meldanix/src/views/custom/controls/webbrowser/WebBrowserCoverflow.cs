@@ -420,11 +420,27 @@ namespace meldanix.views.custom.controls.webbrowser {
                 HomePageMessageRenderer slide = slides[index];
                 RemoveEventHandlers(slide);
 
-                this.Controls.Remove(slide.ImageControl);
-                this.Controls.Remove(slide.InteractiveControl);
+                if (slide != null) {
+                    this.Controls.Remove(slide.ImageControl);
+                    this.Controls.Remove(slide.InteractiveControl);
+                }
 
                 slides.RemoveAt(index);
-                animateSlides();
+                if (slide != null && slide == selectedSlide) {
+                    selectedSlide = null;
+                    for (int i = index; i < slides.Count && selectedSlide == null; i++) {
+                        selectedSlide = slides[i];
+                    }
+                    for (int i = index - 1; i >= 0 && selectedSlide == null; i--) {
+                        selectedSlide = slides[i];
+                    }
+                    if (selectedSlide != null) {
+                        OnSelectionChanged(slides.IndexOf(selectedSlide));
+                    }
+                }
+                if (selectedSlide != null) {
+                    animateSlides();
+                }
             }
         }
 
