@@ -53,19 +53,19 @@ namespace meldanix.views.custom.utilities
 
 
             // adjust on the right
-            if (bounds.Right - dialog.Right < margin.Right)
+            if (bounds.Width - dialog.Right < margin.Right)
             {
-                // Compares against bounds.Right. This matches the relative coordinates only while
-                // screenBounds.X is 0.
-                dialog.X = bounds.Right - dialog.Width - margin.Right;
+                // Compares against bounds.Width, which matches the relative coordinates for any
+                // screenBounds.X.
+                dialog.X = bounds.Width - dialog.Width - margin.Right;
             }
 
 
 
             // adjust on the bottom
-            if (bounds.Bottom - dialog.Bottom < margin.Bottom)
+            if (bounds.Height - dialog.Bottom < margin.Bottom)
             {
-                dialog.Y = bounds.Bottom - dialog.Height - margin.Bottom;
+                dialog.Y = bounds.Height - dialog.Height - margin.Bottom;
             }
 
             // at the end relocate to this place...            
