@@ -133,8 +133,8 @@ namespace meldanix.views.custom.utilities
         }
 
         /// <summary>
-        /// Field initializers run before the constructor body. These keep the defaults, because the
-        /// main constructor does not assign them from its arguments.
+        /// Field initializers run before the constructor body. The main constructor then assigns
+        /// them from its arguments.
         /// </summary>
         SmartFontSize smartFontSize = SmartFontSize.Normal;
 
@@ -204,6 +204,9 @@ namespace meldanix.views.custom.utilities
         /// <param name="smartFontFamily">Font family.</param>
         public SmartFont(SmartFontSize smartFontSize, SmartFontStyle smartFontStyle, SmartFontFamily smartFontFamily)
         {
+            this.smartFontSize = smartFontSize;
+            this.smartFontStyle = smartFontStyle;
+            this.smartFontFamily = smartFontFamily;
             float newFontSize;
             FontStyle newFontStyle = FontStyle.Regular;
 
