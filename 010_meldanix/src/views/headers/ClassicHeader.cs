@@ -226,10 +226,13 @@ namespace meldanix.views.headers {
             // The specification is a ';'-separated list of entries. An entry "key,value" shows a
             // fixed value; an entry "key,capability,property" reads the property from the first
             // matching device. The key is a localization string id. An entry with only one piece
-            // throws IndexOutOfRange on the read of the second piece.
+            // is skipped.
             string[] otsProperties = infoString.Split(";".ToCharArray());
             foreach (string otsProperty in otsProperties) {
                 string[] propertyPieces = otsProperty.Split(",".ToCharArray());
+                if (propertyPieces.Length < 2) {
+                    continue;
+                }
                 string propertyKey = MeldanixLocalization.GetString(propertyPieces[0]);
                 string propertyValue;
 
