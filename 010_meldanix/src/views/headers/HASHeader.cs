@@ -49,7 +49,7 @@ namespace meldanix.views.headers
         private void pictureBox1_Paint(object sender, PaintEventArgs e)
         {
             Graphics graphics = e.Graphics;
-            Rectangle bounds = e.ClipRectangle;
+            Rectangle bounds = ((Control)sender).ClientRectangle;
 
             int rightImageWidth = 0;
             // A text offset of 30 applies when there is no left image.
@@ -58,18 +58,18 @@ namespace meldanix.views.headers
             {
                 // Width is the height times the image ratio. For example, a height of 64 and a
                 // 300x100 image give 192.
-                rightImageWidth = bounds.Height * (rightImage.Width / rightImage.Height);
+                rightImageWidth = (int)(bounds.Height * ((float)rightImage.Width / rightImage.Height));
                 graphics.DrawImage(rightImage, bounds.Width - rightImageWidth, 0, rightImageWidth, bounds.Height);
             }
 
-            int leftImageX = 0;
+            int leftImageX = MeldanixLocalization.IsRTLLanguage ? this.Width - leftImageWidth : 0;
             if (leftImage != null)
             {
                 if (MeldanixLocalization.IsRTLLanguage)
                 {
                     leftImageX = this.Width - leftImage.Width;
                 }
-                leftImageWidth = bounds.Height * (leftImage.Width / leftImage.Height);
+                leftImageWidth = (int)(bounds.Height * ((float)leftImage.Width / leftImage.Height));
                 graphics.DrawImage(leftImage, leftImageX, 0, leftImageWidth, bounds.Height);
             }
 
