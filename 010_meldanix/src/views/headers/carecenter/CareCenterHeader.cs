@@ -54,7 +54,7 @@ namespace meldanix.views.headers.carecenter
 
         /// <summary>
         /// Runs after every page action. The home page hides the home icon and link. Other pages
-        /// change only the title.
+        /// show them again and change the title.
         /// </summary>
         private void ActionManager_OnPageActionExecuted(object source, PageActionExecutedEvtArgs args)
         {
@@ -66,6 +66,8 @@ namespace meldanix.views.headers.carecenter
             }
             else
             {
+                homePictureBox.Visible = true;
+                returnToWelcomeLink.Visible = true;
                 titleLabel.Text = MeldanixLocalization.GetString("title");
             }
 
