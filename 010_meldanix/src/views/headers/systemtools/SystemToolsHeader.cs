@@ -158,6 +158,7 @@ namespace meldanix.views.headers.systemtools {
                 MainController.Instance.ActionManager.OnPageActionExecuted += ActionManager_OnPageActionExecuted;
             } catch (Exception ex) {
                 String value = ex.Message;
+                LOG.Error ("SystemToolsHeader construction failed: " + value, ex);
             }
         }
 
