@@ -94,9 +94,12 @@ namespace meldanix.views.helpers
                 int height = (int)ScrollParent.VerticalScroll.GetType().BaseType.InvokeMember("PageSize",
                     BindingFlags.Instance | BindingFlags.GetProperty | BindingFlags.NonPublic, null,
                     ScrollParent.VerticalScroll, null);
-                // ScrollParent.Parent must not be null, or this throws; the scroll parent's
-                // location is relative to its own parent.
-                Rectangle parentRectangle = new Rectangle(ScrollParent.Parent.PointToScreen(ScrollParent.Location), new Size(width, height));                
+                // The scroll parent's location is relative to its own parent; a top-level scroll
+                // parent has none, so its client origin is used instead.
+                Point parentOrigin = ScrollParent.Parent != null
+                    ? ScrollParent.Parent.PointToScreen(ScrollParent.Location)
+                    : ScrollParent.PointToScreen(Point.Empty);
+                Rectangle parentRectangle = new Rectangle(parentOrigin, new Size(width, height));                
                 if (!parentRectangle.Contains(visibleRectangle))
                 {
                     // If this control is partially visible, set the visible rectangle
