@@ -99,7 +99,7 @@ namespace meldanix.views.htmltemplate
 
 			if (originalPath.StartsWith("/") || originalPath.StartsWith("\\")) {
 				updatedReference = "file:///" + Directory.GetCurrentDirectory().Replace('\\', '/') + "/" + originalPath;
-			} else if (!originalPath.StartsWith("http://") && !originalPath.StartsWith("file:///")) {
+			} else if (!originalPath.StartsWith("http://") && !originalPath.StartsWith("https://") && !originalPath.StartsWith("file:///")) {
 				updatedReference = "file:///" + context[FILE_ABSOLUTE_PATH_KEY].ToString().Replace('\\', '/') + "/" + originalPath;
 			}
 
@@ -118,15 +118,14 @@ namespace meldanix.views.htmltemplate
 
 				Match match = linkStyleHref.Match(line);
 				if (match.Success) {
-					// The link href is always prefixed with the template directory, whether the
-					// link is absolute or remote, and without changing backslashes to slashes.
-					newLine = Regex.Replace(line, @"href\="".+?""", String.Format(@"href=""{0}""",@"file:///" + context[FILE_ABSOLUTE_PATH_KEY] + "/" + match.Groups[1]));
+					// The link href is resolved like the other file references, so remote and
+					// already resolved references are kept as they are.
+					newLine = Regex.Replace(line, @"href\="".+?""", @"href=""" + GetUpdatedFileReference(match.Groups[1].Value, context) + @"""");
 				}
 
 				match = this.scriptSrc.Match(line);
 				if (match.Success) {
-					newLine = Regex.Replace(line, @"src\="".+?""", String.Format(@"src=""{0}""",@"file:///"
-						+ context[FILE_ABSOLUTE_PATH_KEY].ToString().Replace('\\', '/') + "/" + match.Groups[1]));
+					newLine = Regex.Replace(line, @"src\="".+?""", @"src=""" + GetUpdatedFileReference(match.Groups[1].Value, context) + @"""");
 				}
 
 				match = this.imgSrc.Match(line);
