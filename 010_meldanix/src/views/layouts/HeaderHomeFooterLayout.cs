@@ -123,14 +123,14 @@ namespace meldanix.views.layouts
             }
             set
             {
-                // Visible on the child also reflects its parents, so once Panel2 is collapsed it
-                // reads false. A repeated HIDDEN then does nothing, and VISIBLE expands the panel
-                // again.
-                if (this.DoubleBufferedSplitContainer2.Panel2.Controls[0].Visible && value == PanelVisibility.HIDDEN)
+                // Visible on the child also reflects its parents, so the collapsed state of Panel2
+                // is checked instead. A repeated HIDDEN then does nothing, and VISIBLE expands the
+                // panel again.
+                if (!this.DoubleBufferedSplitContainer2.Panel2Collapsed && value == PanelVisibility.HIDDEN)
                 {
                     this.DoubleBufferedSplitContainer2.Panel2Collapsed = true;
                 }
-                else if (!this.DoubleBufferedSplitContainer2.Panel2.Controls[0].Visible && value == PanelVisibility.VISIBLE)
+                else if (this.DoubleBufferedSplitContainer2.Panel2Collapsed && value == PanelVisibility.VISIBLE)
                 {
                     this.DoubleBufferedSplitContainer2.Panel2Collapsed = false;
                 }
