@@ -183,6 +183,7 @@ namespace meldanix.views.layouts
             set
             {
                 background = value;
+                showBackground = true;
             }
         }
         #endregion
