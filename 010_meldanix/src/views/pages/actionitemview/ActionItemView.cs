@@ -111,7 +111,7 @@ namespace meldanix.views.pages.actionitemview {
                 actionableElementHelper.AddActionableElementToTypeGroup(e);
             } else {
                 // The break means only one entry is removed, even if several share the name.
-                foreach (object o in actionableElementHelper.GetActionableElementsInGroup(typeof(Expander))) {
+                foreach (object o in actionableElementHelper.GetActionableElementsInGroup(typeof(ScriptletExpander))) {
                     ScriptletExpander es = o as ScriptletExpander;
                     if (es.GetScriptlet(script.Name).Scriptlet.Name == script.Name) {
                         ScriptletExpander.RemoveFromTable(es, scriptletTable);
