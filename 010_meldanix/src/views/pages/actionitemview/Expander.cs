@@ -176,9 +176,8 @@ namespace meldanix.views.pages.actionitemview
 						MainController.Instance.ActionManager.Execute(this.Action);
 						this.SetActionFromIsExpanded();
 						// The automation registry is refreshed only once the handle exists and the
-						// panel's infos are registered; ElementPanel must be non-null whenever the
-						// provider is enabled.
-						if (GAPIProvider.IsEnabled && base.IsHandleCreated && this.ElementPanel.ElementInfosAreRegistered)
+						// panel's infos are registered; it is skipped when there is no ElementPanel.
+						if (GAPIProvider.IsEnabled && base.IsHandleCreated && this.ElementPanel != null && this.ElementPanel.ElementInfosAreRegistered)
 						{
 							GAPIProvider.UpdateRegisteredElements(new List<GAPIProvider.UIElementInfo>
 							{
@@ -363,7 +362,7 @@ namespace meldanix.views.pages.actionitemview
 					this.labelImp.UseMnemonic = base.UseMnemonic;
 					// The shift must be undone by ResetTransform before the focus rectangle is
 					// drawn, or that would be offset too.
-					pevent.Graphics.TranslateTransform(20f, 20f);
+					pevent.Graphics.TranslateTransform(bounds.X, bounds.Y);
 					base.InvokePaint(this.labelImp, pevent);
 					pevent.Graphics.ResetTransform();
 				}
@@ -601,7 +600,7 @@ namespace meldanix.views.pages.actionitemview
 					// Changing expandability in either direction always collapses the section.
 					this.content.Visible = false;
 					this.header.IsExpanded = false;
-					if (GAPIProvider.IsEnabled && this.header.IsHandleCreated && this.header.ElementPanel.ElementInfosAreRegistered)
+					if (GAPIProvider.IsEnabled && this.header.IsHandleCreated && this.header.ElementPanel != null && this.header.ElementPanel.ElementInfosAreRegistered)
 					{
 						// A null sequence list marks an expandable header reachable as it is; a
 						// non-expandable one gets an empty list.
