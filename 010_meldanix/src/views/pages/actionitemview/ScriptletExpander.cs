@@ -105,7 +105,7 @@ namespace meldanix.views.pages.actionitemview
 			expander.IsExpanded = false;
 			expander.Expanded += delegate(object sender, EventArgs args) 
             {
-                scriptlet.Scriptlet.Style = DisplayStyle.ExpandedActionItem;
+                sExpander.scriptlet.Scriptlet.Style = DisplayStyle.ExpandedActionItem;
                 // Locks the same object as DisplayScriptlet, SetURI and Navigate, so the
                 // navigation flag is read consistently.
                 lock (sExpander)
@@ -119,7 +119,7 @@ namespace meldanix.views.pages.actionitemview
                     }
                 }
             };
-			expander.Collapsed += delegate(object sender, EventArgs args) { scriptlet.Scriptlet.Style = DisplayStyle.SmallActionItem;  };
+			expander.Collapsed += delegate(object sender, EventArgs args) { sExpander.scriptlet.Scriptlet.Style = DisplayStyle.SmallActionItem;  };
 
             sExpander.expander = expander;
 			// The browser must be created before this point, because the expander content holds
@@ -362,6 +362,7 @@ namespace meldanix.views.pages.actionitemview
             UndisplayCurrentSciptlet();
             // The scriptlet may be redirected, so the displayed one can differ from the argument.
             scriptlet = ViewableScriptlet.CompleteScriptletConversion(scriptlet.Scriptlet.GetRedirectedScriptlet());
+            this.scriptlet = scriptlet;
 
             Scriptlet scriptletCore = scriptlet.Scriptlet;
             scriptletCore.ScriptletController.View = this;
