@@ -47,7 +47,7 @@ namespace meldanix.views.pages.advancedtools
         /// Every instance shares this path, so two open pages overwrite each other's report file,
         /// and disposing either one deletes it.
         /// </summary>
-        private string url = Application.StartupPath + "temp.html";
+        private string url = Path.Combine(Application.StartupPath, "temp.html");
 
         private System.ComponentModel.IContainer components;
         private MonthPicker monthPicker;
