@@ -15,6 +15,7 @@ namespace meldanix.views.pages.carecenteralerts
         private bool showAllAlerts = false;
         private bool informationLoaded = false;
         private List<string> displayedScriptletNames_ = new List<string>();
+        private List<string> shownAlertNames_ = new List<string>();
 
         /// <summary>
         /// Display all alerts.
@@ -124,6 +125,8 @@ namespace meldanix.views.pages.carecenteralerts
             ScriptletLoader sl = MainController.Instance.ScriptletLoader;
             int alertCount = 0;
             bool hasIgnoredAlerts = false;
+            List<string> previousAlertNames = shownAlertNames_;
+            shownAlertNames_ = new List<string>();
 
             // Display critical alerts
             List<ViewableScriptlet> critical = sl.GetLoadedCategory(Category.HealthActionItem);
@@ -167,6 +170,15 @@ namespace meldanix.views.pages.carecenteralerts
             {
                 RemoveScriptlet("EmptyAlertPage");
             }
+
+            // Remove alerts shown by the previous refresh that no longer match
+            foreach (string name in previousAlertNames)
+            {
+                if (!shownAlertNames_.Contains(name))
+                {
+                    RemoveScriptlet(name);
+                }
+            }
         }
 
         /// <summary>
@@ -180,6 +192,7 @@ namespace meldanix.views.pages.carecenteralerts
                 if (script.Scriptlet.Status == status)
                 {
                     DisplayScriptlet(script);
+                    shownAlertNames_.Add(script.Name);
                     ++alertCount;
                 }
 
