@@ -112,7 +112,8 @@ namespace meldanix.views.pages.alerts
             if (device == null)
                 return false;
 
-            ScriptSpecificationControl ssc = new ScriptSpecificationControl(ScriptSpecificationCache.Instance.GetSpecificationByDevice(device), device);
+            ScriptSpecification spec = ScriptSpecificationCache.Instance.GetSpecificationByDevice(device);
+            ScriptSpecificationControl ssc = spec == null ? null : new ScriptSpecificationControl(spec, device);
             if (ssc != null)
             {
                 script = ssc.Script;

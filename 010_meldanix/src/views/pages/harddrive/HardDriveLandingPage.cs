@@ -455,7 +455,13 @@ namespace meldanix.views.pages.harddrive
             Script script = new Script();
             // The test always runs a single pass, whatever the specification says.
             script.setPasses(1);
-            ScriptSpecificationControl c = new ScriptSpecificationControl(ScriptSpecificationCache.Instance.GetSpecificationByDevice(d), d);
+            ScriptSpecification spec = ScriptSpecificationCache.Instance.GetSpecificationByDevice(d);
+            // When no specification exists for the drive, the click does nothing.
+            if (spec == null)
+            {
+                return;
+            }
+            ScriptSpecificationControl c = new ScriptSpecificationControl(spec, d);
             script.setDescription(c.Script.description());
             script.setName(c.Script.name());
 
