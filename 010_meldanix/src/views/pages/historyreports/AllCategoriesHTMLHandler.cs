@@ -264,23 +264,26 @@ namespace meldanix.views.pages.historyreports
                 uint count = oldProperty.stringCount();
                 for (uint i = 0; i < count; ++i)
                 {
-                    // Dictionary.Add throws ArgumentException if the old list holds the same
-                    // string twice.
-                    oldVal.Add(oldProperty.stringAtIndex(i), MeldanixLocalization.GetString("profilerlog.device.removed"));
+                    // A string listed twice in the old list is kept once.
+                    oldVal[oldProperty.stringAtIndex(i)] = MeldanixLocalization.GetString("profilerlog.device.removed");
                 }
 
                 count = newProperty.stringCount();
+                HashSet<String> seenNew = new HashSet<String>();
                 for (uint i = 0; i < count; ++i)
                 {
                     String value = newProperty.stringAtIndex(i);
+                    if (!seenNew.Add(value))
+                    {
+                        continue;
+                    }
                     if (oldVal.ContainsKey(value))
                     {
                         oldVal.Remove(value);
                     }
                     else
                     {
-                        // A duplicate new entry that is not in the old list would also throw
-                        // ArgumentException on Add.
+                        // Duplicate new entries are skipped above, so each is added once.
                         oldVal.Add(value, MeldanixLocalization.GetString("profilerlog.device.added"));
                     }
                 }
