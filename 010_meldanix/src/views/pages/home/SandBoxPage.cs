@@ -233,6 +233,7 @@ namespace meldanix.views.pages.home
             {
                 DriveScanner.OnScanStopped -= ScanStopped;
                 DriveScanner.StopScan();
+                DriveScanner = null;
             }
 
 
