@@ -87,6 +87,11 @@ namespace meldanix.views.pages.home.lttlite
             categoryBar.LeftArrowClicked += (a, b) => ArrowClicked(true);
             categoryBar.RightArrowClicked += (a, b) => ArrowClicked(false);
 
+            // Must exist before the value tab is selected below, because building that tab's
+            // renderers wraps this panel.
+            welcomePanel = new HomePageWelcomePanel(JaldalixLiteHomePage.HomePageConstants.ElementWidth,
+                                                    JaldalixLiteHomePage.HomePageConstants.ElementHeight);
+
             bool indexValid = false;
 
             // With this setting, dismissal is wired up and the first-run slide is never
@@ -108,11 +113,6 @@ namespace meldanix.views.pages.home.lttlite
                     categoryBar.SelectCategory(message.CategoryId);
                 }
             }
-
-            // Must exist before the value tab is selected below, because building that tab's
-            // renderers wraps this panel.
-            welcomePanel = new HomePageWelcomePanel(JaldalixLiteHomePage.HomePageConstants.ElementWidth,
-                                                    JaldalixLiteHomePage.HomePageConstants.ElementHeight);
 
             if (!indexValid)
                 categoryBar.SelectCategory(HomePageMessage.ValueCategoryId);
@@ -403,7 +403,8 @@ namespace meldanix.views.pages.home.lttlite
             {
                 // Looked up in the visible tab. A renderer from another tab gives -1 and is not
                 // shown, though it still counts below.
-                int rendererIndex = renderers[categoryBar.SelectedCategoryId].IndexOf(renderer);
+                List<HomePageMessageRenderer> currentRenderers = renderers[categoryBar.SelectedCategoryId];
+                int rendererIndex = currentRenderers != null ? currentRenderers.IndexOf(renderer) : -1;
                 if (rendererIndex >= 0)
                 {
                     if (insert)
