@@ -265,7 +265,7 @@ namespace meldanix.views.pages.home.systemtools
         /// </summary>
         private void DisplayOffers(List<ViewableScriptlet> scripts)
         {
-            if (scripts.Count > 0)
+            if (scripts.Count > 0 && adPanel_ != null)
             {
                 var script = scripts[0];
                 script.Scriptlet.Style = DisplayStyle.ExpandedOffer;
