@@ -13,6 +13,7 @@ namespace meldanix.models.profiler
         public event Action<DeviceRemoved> OnDeviceRemoved;
         public event Action<GenericDeviceRemoved> OnGenericDeviceRemoved;
         public event Action<DeviceChanged> OnDeviceChanged;
+        public event Action<DeviceMoved> OnDeviceMoved;
         public event Action<GenericDeviceChanged> OnGenericDeviceChanged;
 
         public override void visitDeviceAdded(DeviceAdded change)
@@ -52,6 +53,14 @@ namespace meldanix.models.profiler
             if (OnDeviceChanged != null)
             {
                 OnDeviceChanged(change);
+            }
+        }
+
+        public override void visitDeviceMoved(DeviceMoved change)
+        {
+            if (OnDeviceMoved != null)
+            {
+                OnDeviceMoved(change);
             }
         }
 

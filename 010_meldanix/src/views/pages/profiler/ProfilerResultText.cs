@@ -30,6 +30,7 @@ namespace meldanix.views.pages.profiler
                 changes.OnDeviceAdded += change => Line(text, "SysInfoProfiler.addedDevices", change.device().name());
                 changes.OnDeviceRemoved += change => Line(text, "SysInfoProfiler.removedDevices", change.device().name());
                 changes.OnDeviceChanged += change => Line(text, "profilerlog.device.changed", change.device().name());
+                changes.OnDeviceMoved += change => Line(text, "profilerlog.device.changed", change.device().name());
                 profiler.Diff.visit(changes);
             }
             return text.ToString();

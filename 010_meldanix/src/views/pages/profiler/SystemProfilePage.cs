@@ -118,6 +118,7 @@ namespace meldanix.views.pages.profiler {
 			diffVisitor.OnDeviceRemoved += diffVisitor_OnDeviceRemoved;
 			diffVisitor.OnGenericDeviceRemoved += diffVisitor_OnGenericDeviceRemoved;
 			diffVisitor.OnDeviceChanged += diffVisitor_OnDeviceChanged;
+			diffVisitor.OnDeviceMoved += diffVisitor_OnDeviceMoved;
 			diffVisitor.OnGenericDeviceChanged += diffVisitor_OnGenericDeviceChanged;
 			// The handlers must be attached before visit, because the added and removed tables are
 			// filled while this call runs.
