@@ -288,8 +288,8 @@ namespace meldanix.views.pages.sysinfo
 
 			bool saveSuccessful = false;
 
-			// Only an access-denied error repeats the attempt; cancelling the dialog leaves the
-			// loop through break.
+			// Only an access-denied error on a path chosen in the dialog repeats the attempt;
+			// cancelling the dialog leaves the loop through break.
 			while (!saveSuccessful)
 			{
 				try
@@ -338,6 +338,8 @@ namespace meldanix.views.pages.sysinfo
 					MessageBox.Show(errorMessage + Environment.NewLine
 						+ MeldanixLocalization.GetString("TestLog.save.file.readonly.error"),
 						MeldanixLocalization.GetString("TestResultsPage.save"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					if (AppSetting.AUTOSAVE_FILE_LOCATION.StringValue == "Desktop")
+						break;
 				}
 			}
 		}
