@@ -89,6 +89,10 @@ namespace meldanix.views.pages.sysinfo.treeview
 
                 this.DoubleBufferedSplitContainer1.Panel2.AutoScroll = true;
                 // Only one details table is shown at a time. The previous one is removed first.
+                for (int i = this.DoubleBufferedSplitContainer1.Panel2.Controls.Count - 1; i >= 0; i--)
+                {
+                    this.DoubleBufferedSplitContainer1.Panel2.Controls[i].Dispose();
+                }
                 this.DoubleBufferedSplitContainer1.Panel2.Controls.Clear();
                 this.DoubleBufferedSplitContainer1.Panel2.Controls.Add(table);
                 this.DoubleBufferedSplitContainer1.Panel2.BackColor = AppSetting.COLOR_BACKCOLOR.ColorValue;
