@@ -232,9 +232,23 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
 
         public void HandleProperty(string key, string title, Table value, string guid, bool isDetailedInfo)
         {
-            // The table's HTML goes through the string overload, so it gets escaped and shows up
-            // as text rather than as markup.
-            HandleProperty(key, title, value.toHTML(), guid, isDetailedInfo);
+            // The table's HTML is inserted without escaping, so it renders as markup.
+            ContextIterable properties = ContextIterable.getIterable(currentPropertyHolders.Peek().find("properties"));
+
+            ContextDictionary property = ContextFactory.buildDictionary();
+            {
+                bool titleExists = string.IsNullOrEmpty(title) == false;
+                property.insert("has_key", ContextFactory.buildBoolean(titleExists));
+                property.insert("key", ContextFactory.buildString(title));
+                property.insert("value", ContextFactory.buildString(value.toHTML()));
+                property.insert("properties", ContextFactory.buildIterable());
+                property.insert("colorAlt", ContextFactory.buildString(colorAlt.ToString()));
+            }
+
+            properties.add(property);
+
+            currentPropertyHolders.Push(property);
+            colorAlt = (colorAlt + 1) %2;
         }
 
         public void EndProperty()
