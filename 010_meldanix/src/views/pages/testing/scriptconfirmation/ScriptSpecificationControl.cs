@@ -109,6 +109,13 @@ namespace meldanix.views.pages.testing.scriptconfirmation
                     HandleScriptGroup((ScriptGroup) element); //A test group
             }
 
+            // A table hidden by an early group is shown again once later groups give it more rows.
+            if (mainTableLayout.RowCount > 1)
+            {
+                DisplayPanel = true;
+                mainTableLayout.Visible = true;
+            }
+
             bool checkAtLeastOneCheckbox = false;
 
             foreach (CheckBox checkBoxSpecification in checkBoxSpecifications)
@@ -318,11 +325,13 @@ namespace meldanix.views.pages.testing.scriptconfirmation
                         radButton.Tag = sc;
                         radioButtonSpecifications.Add(radButton);
                         // The CheckedChanged handler is hooked only after this block. Presetting
-                        // Checked therefore calls ReplaceScriptWith directly and leaves timeBased
-                        // and windowed unchanged.
+                        // Checked therefore sets timeBased and windowed and calls
+                        // ReplaceScriptWith directly.
                         if (sc.Checked)
                         {
                             radButton.Checked = true;                            
+                            timeBased = sc.TimeBased;
+                            windowed = sc.Windowed;
                             displayString = radButton.Text;
                             ReplaceScriptWith(sc.Script, sc.LockToDevice);
                         }
