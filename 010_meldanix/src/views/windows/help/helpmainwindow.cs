@@ -1033,11 +1033,11 @@ namespace meldanix.views.windows.help
 
             if (m.Msg == WM_KEYDOWN)
             {
-                // WM_KEYDOWN carries the virtual key in wParam. Only the key code is kept, so the
-                // Modifiers seen by HandleKeyEvent are empty here. The Alt and Ctrl combinations
-                // are therefore matched only through the form's KeyDown event with KeyPreview.
+                // WM_KEYDOWN carries the virtual key in wParam; the modifier keys held are added,
+                // so Shift+Tab moves backward. Alt combinations come as WM_SYSKEYDOWN and are
+                // matched only through the form's KeyDown event with KeyPreview.
                 var key = (Keys)((int)m.WParam & 0xFFFF);
-                var e = new KeyEventArgs(key);
+                var e = new KeyEventArgs(key | Control.ModifierKeys);
 
                 HandleKeyEvent(e);
 

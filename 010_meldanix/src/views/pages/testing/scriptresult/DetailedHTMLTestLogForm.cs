@@ -117,11 +117,11 @@ namespace meldanix.views.pages.testing.scriptresult
         public bool PreFilterMessage(ref Message m)
         {
             // 0x0100 is WM_KEYDOWN. Key-up and character messages pass through untouched.
-            if (m.Msg == 0x0100)
+            if (m.Msg == 0x0100 && ContainsFocus)
             {
                 // WParam holds the virtual-key code, masked down to the key itself.
                 var key = (Keys)(int)m.WParam & Keys.KeyCode;
-                var e = new KeyEventArgs(key);
+                var e = new KeyEventArgs(key | Control.ModifierKeys);
                 HandleKeyEvent(e);
                 if (e.Handled)
                 {
