@@ -163,6 +163,8 @@ namespace meldanix.views.pages.testing.scriptresult
                 this.resultsPanel.RowStyles.Add(new RowStyle());
             }
 
+            TestUtility.FixTestNamesWhenDuplicates(currentDeviceTestNameHolders);
+
             if (AppSetting.SHOW_SYSINFO_IN_SCRIPTRESULT.BoolValue)
             {
                 TextSysinfoForLogHandler textSysinfoForLogHandler = new TextSysinfoForLogHandler();
