@@ -57,7 +57,7 @@ namespace meldanix.views.pages.testing.scriptresult
 
 			this.quickLinksBox.Text = MeldanixLocalization.GetString("CUIWindow.quickLink");
 			
-			this.testLogLink.Text = MeldanixLocalization.GetString("	TestResultsPage.helpCtrLogLink");
+			this.testLogLink.Text = MeldanixLocalization.GetString("TestResultsPage.helpCtrLogLink");
 			this.testLogLinkImage.Image = ImageManager.GetImage32("log");
 			this.previousPageLink.Text = MeldanixLocalization.GetString("TestResultsPage.returnToPreviousDeviceCategory");
 			// The back arrow points the reading direction's way: left for left-to-right languages,
@@ -277,8 +277,12 @@ namespace meldanix.views.pages.testing.scriptresult
 				}
 			}
 
-			// The summary dialog is disposed on every call, not only when disposing is true.
-			this.testRunSummaryDialog.Dispose();
+			// The summary dialog, if present, is disposed on every call, not only when disposing is true.
+			if (this.testRunSummaryDialog != null)
+			{
+				this.testRunSummaryDialog.Dispose();
+				this.testRunSummaryDialog = null;
+			}
 			
 			base.Dispose( disposing );
 		}
