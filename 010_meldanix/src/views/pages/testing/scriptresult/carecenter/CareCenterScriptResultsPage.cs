@@ -308,6 +308,10 @@ namespace meldanix.views.pages.testing.scriptresult.carecenter
                     break;
                 }
             }
+            if (i == multiPassCombo.Items.Count)
+            {
+                multiPassCombo.Items.Add(script.passes());
+            }
             multiPassCombo.SelectedIndex = i;
             multiPassCombo.Width = 45; // only shows two digits
 
