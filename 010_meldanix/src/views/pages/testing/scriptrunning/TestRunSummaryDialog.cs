@@ -79,6 +79,8 @@ namespace meldanix.views.pages.testing.scriptrunning
         }
         void TestRunSummaryDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason != CloseReason.UserClosing)
+                return;
             e.Cancel = true;
             Hide();
         }
