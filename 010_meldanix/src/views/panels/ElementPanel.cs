@@ -112,8 +112,7 @@ namespace meldanix.views.panels
                     handlerScroll = ((o, e) =>
                     {
                         // While the scroll bar holds the mouse capture, updates are deferred; the
-                        // update runs once the capture is released and a later scroll event
-                        // arrives.
+                        // update runs once the capture is released.
                         if (!ScrollableControl.Capture)
                         {
                             UpdateElementInfos(); // If mouse wheel or button click or keyboard action
@@ -135,6 +134,12 @@ namespace meldanix.views.panels
                         {
                             GAPIProvider.BeginRegistrationTransaction(ScrollableControl, "Scrollable control track mouse capture"); // Scroll Bar scrolling, BeginRegistrationTransaction
                             mouseCapture = true;
+                        }
+                        else if (!ScrollableControl.Capture && mouseCapture)
+                        {
+                            UpdateElementInfos();
+                            GAPIProvider.EndRegistrationTransaction(ScrollableControl, "Scrollable control track mouse capture");
+                            mouseCapture = false;
                         }
                     });
 
@@ -189,6 +194,11 @@ namespace meldanix.views.panels
                 {
                     ScrollableControl.Scroll -= handlerScroll;
                     ScrollableControl.MouseCaptureChanged -= handlerMouseCaptureChanged;
+                    if (mouseCapture)
+                    {
+                        GAPIProvider.EndRegistrationTransaction(ScrollableControl, "Scrollable control track mouse capture");
+                        mouseCapture = false;
+                    }
 
                     // Unsubscribes from the same snapshot that was subscribed, even if the
                     // Controls collection has changed since.
@@ -226,16 +236,21 @@ namespace meldanix.views.panels
                 elemInfoProvider.InitAndRegisterElementInfos();
 
                 Form mainForm = GAPIProviderHelper.GetMainForm();
-                // These anonymous handlers are never removed, so the main form keeps the provider
-                // alive, and each call adds another pair.
-                mainForm.LocationChanged += (o, e) =>
+                // These handlers are removed when the provider control is disposed, so the main
+                // form does not keep it alive.
+                EventHandler updateHandler = (o, e) =>
                 {
                     elemInfoProvider.UpdateElementInfos();
                 };
-                mainForm.SizeChanged += (o, e) =>
-                {
-                    elemInfoProvider.UpdateElementInfos();
-                };
+                mainForm.LocationChanged += updateHandler;
+                mainForm.SizeChanged += updateHandler;
+                Control providerControl = elemInfoProvider as Control;
+                if (providerControl != null)
+                    providerControl.Disposed += (o, e) =>
+                    {
+                        mainForm.LocationChanged -= updateHandler;
+                        mainForm.SizeChanged -= updateHandler;
+                    };
             }
         }
 
