@@ -434,9 +434,8 @@ namespace meldanix.views.panels
 				ibc.Text = UIElementNode.name();
 				ibc.ToolTipText = UIElementNode.description();
 				ibc.Tag = UIElementNode.key();
-				// In image mode the script editor entry runs the script handler, not
-				// OnLinkPanelScriptEditorClicked, so its key is looked up as a script.
-				ibc.Click += new EventHandler(OnLinkPanelScriptClicked);
+				// In image mode the script editor entry opens the script editor page.
+				ibc.Click += new EventHandler(OnLinkPanelScriptEditorClicked);
 
 				this.flowLinkPanel.Controls.Add(ibc);
 			}
