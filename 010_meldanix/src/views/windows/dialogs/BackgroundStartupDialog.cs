@@ -124,7 +124,12 @@ namespace meldanix.views.windows.dialogs
             backgroundStartupDialog.delayButton.Visible = showDelayButton;
             // Blocks until the dialog closes; the caller then reads Result.
             backgroundStartupDialog.ShowDialog();
-            return backgroundStartupDialog;
+            var dialog = backgroundStartupDialog;
+            lock (mutex_)
+            {
+                backgroundStartupDialog = null;
+            }
+            return dialog;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -231,7 +236,7 @@ namespace meldanix.views.windows.dialogs
                                     MeldanixLocalization.GetString("title"),
                                     MeldanixLocalization.GetString("BackgroundMon.dialog.customCustomerApplicationMessage"),
                                     DateTime.Now.AddDays(1).ToString(dateTimeFormatInfo));
-                    File.WriteAllText(messageLocation, messageXml);
+                    File.WriteAllText(messageLocation, messageXml, System.Text.Encoding.Unicode);
                 }
                 catch (Exception x)
                 {
