@@ -572,6 +572,16 @@ namespace meldanix.views.windows.dialogs
                         LOG.Info("Swallowed exception: " + e);
                     }
                 }
+                else
+                {
+                    foreach (WebClient w in multiWebClients)
+                    {
+                        if (w.IsBusy)
+                        {
+                            w.CancelAsync();
+                        }
+                    }
+                }
                 
                 CloseMe();
             }
