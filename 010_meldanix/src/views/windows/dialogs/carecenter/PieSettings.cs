@@ -86,6 +86,19 @@ namespace meldanix.views.windows.dialogs.carecenter
             // row added a category.
             bool updated = false;
 
+            // Names as they were when the rows were filled, and as the rows hold them now, in row
+            // order.
+            List<string> oldNames = new List<string>();
+            foreach (meldanix.models.piesetting.pieSetting old in meldanix.apps.diskutilityapp.DiskHelper.dset.store)
+            {
+                oldNames.Add(old.Category);
+            }
+            List<string> names = new List<string>();
+            for (uint r = 1; r < doubleBufferedTableLayoutPanel1.RowCount - 1; r++)
+            {
+                names.Add(doubleBufferedTableLayoutPanel1.Controls.Find("sliceName_" + r, false)[0].Text);
+            }
+
             // Old dSet can be clear
             meldanix.apps.diskutilityapp.DiskHelper.dset.store.Clear();
 
@@ -107,8 +120,10 @@ namespace meldanix.views.windows.dialogs.carecenter
                 if (!string.IsNullOrEmpty(tbName.Text))
                 {
                     // The store was cleared before the loop, so at this point it holds only the
-                    // rows already processed.
-                    if (meldanix.apps.diskutilityapp.DiskHelper.dset.Search(tbName.Text) == null)
+                    // rows already processed. A renamed row keeps its new name only when no other
+                    // row holds that name, so the category that has it is not the one renamed back.
+                    if (meldanix.apps.diskutilityapp.DiskHelper.dset.Search(tbName.Text) == null &&
+                        (tbName.Text == oldNames[(int)r - 1] || names.IndexOf(tbName.Text) == names.LastIndexOf(tbName.Text)))
                     {
                         // A read-only name marks a built-in category, so the custom flag is the
                         // inverse of ReadOnly.
@@ -135,11 +150,11 @@ namespace meldanix.views.windows.dialogs.carecenter
                         // Rows are 1-based and Categories is 0-based: row 1 maps to Categories[0].
                         int value = (int)r - 1;
 
-                        // Rows beyond the built-in list are not re-added, so a duplicate custom
-                        // name drops that row.
-                        if (value < meldanix.apps.diskutilityapp.DiskHelper.Categories.Length)
+                        // Rows beyond the built-in list get back the name they had when the
+                        // dialog opened.
+                        if (value < meldanix.apps.diskutilityapp.DiskHelper.Categories.Length || value < oldNames.Count)
                         {
-                            tbName.Text = meldanix.apps.diskutilityapp.DiskHelper.Categories[value];
+                            tbName.Text = value < meldanix.apps.diskutilityapp.DiskHelper.Categories.Length ? meldanix.apps.diskutilityapp.DiskHelper.Categories[value] : oldNames[value];
                             tbName.Tag = false;
                             tbExt.Tag = false;
 
@@ -148,7 +163,7 @@ namespace meldanix.views.windows.dialogs.carecenter
                             meldanix.apps.diskutilityapp.DiskHelper.dset.store.Add(newPie);
                         }
 
-                        // Shown once for every duplicate row, whether or not the row was restored.
+                        // Shown once for every duplicate row, which keeps its old name.
                         MeldanixMessageBox.Show("Could not change category's name - there is another category with that name.", meldanix.models.properties.MeldanixLocalization.GetString("title"), MessageBoxButtons.OK);
                     }
                 }
