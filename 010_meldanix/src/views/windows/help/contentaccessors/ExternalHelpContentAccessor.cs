@@ -14,7 +14,7 @@ namespace meldanix.views.windows.help.contentaccessors
 			_filename = filename;
 			// The title is added once here, so each GetHelpContent call only runs the shared
 			// preparation.
-			_content = HelpContentUtility.AddTitle(content, title);
+			_content = content == null ? null : HelpContentUtility.AddTitle(content, title);
 		}
 
 		public string GetHelpContent()
