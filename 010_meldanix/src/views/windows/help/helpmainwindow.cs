@@ -1031,7 +1031,7 @@ namespace meldanix.views.windows.help
         {
             const int WM_KEYDOWN = 0x0100;
 
-            if (m.Msg == WM_KEYDOWN)
+            if (m.Msg == WM_KEYDOWN && ContainsFocus)
             {
                 // WM_KEYDOWN carries the virtual key in wParam; the modifier keys held are added,
                 // so Shift+Tab moves backward. Alt combinations come as WM_SYSKEYDOWN and are
@@ -1042,8 +1042,7 @@ namespace meldanix.views.windows.help
                 HandleKeyEvent(e);
 
                 // Returning true removes the message from the queue before any control sees it.
-                // Every key that HandleKeyEvent marks handled is swallowed application-wide while
-                // this filter is registered.
+                // Only keys sent while focus is inside this window are handled and swallowed here.
                 if (e.Handled)
                 {
                     return true;
