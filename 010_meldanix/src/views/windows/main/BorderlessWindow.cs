@@ -517,7 +517,7 @@ namespace meldanix.views.windows.main
         {
             // The mask tests one bit of the key state for the left mouse button. While that bit is
             // set, the drag continues.
-            if ((Win32Interop.GetKeyState(Win32Interop.VirtualKey.LBUTTON) & 0x0100) != 0)
+            if ((Win32Interop.GetKeyState(Win32Interop.VirtualKey.LBUTTON) & 0x8000) != 0)
             {
                 // mouse down!
                 if (this.dragOffset != null)

@@ -593,7 +593,7 @@ namespace meldanix.views.windows.main
         private void t_Tick(object sender, EventArgs e)
         {
             // Check if left button is down
-            if ((Win32Interop.GetKeyState(Win32Interop.VirtualKey.LBUTTON) & 0x100) != 0)
+            if ((Win32Interop.GetKeyState(Win32Interop.VirtualKey.LBUTTON) & 0x8000) != 0)
             {
                 // If last location then move
                 if (dragOffset != null)
