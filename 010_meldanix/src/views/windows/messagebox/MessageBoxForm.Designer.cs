@@ -194,7 +194,6 @@ namespace meldanix.views.windows.messagebox
                     buttonsPanel.Controls.Add(cancelButton);
                     buttonsPanel.Controls.Add(retryButton);
                     buttonsPanel.Controls.Add(noButton);
-                    buttonsPanel.Controls.Add(yesButton);
                     break;
             }
 
