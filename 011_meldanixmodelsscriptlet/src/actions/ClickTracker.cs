@@ -119,14 +119,14 @@ namespace meldanix.models.scriptlet.actions
 			// SendTrackingInfo sends nothing.
 			if (!String.IsNullOrEmpty(messageName))
 			{
-				// Values are appended as given, without escaping, and every pair ends in "&", e.g.
+				// Values are escaped before they are appended, and every pair ends in "&", e.g.
 				// "s=promo&u=x&".
-				options += "s=" + messageName + "&";
+				options += "s=" + Uri.EscapeDataString(messageName) + "&";
 			}
 
 			if (!String.IsNullOrEmpty(clickedUrl))
 			{
-				options += "u=" + clickedUrl + "&";
+				options += "u=" + Uri.EscapeDataString(clickedUrl) + "&";
 			}
 
 			SendTrackingInfo(ClickUrl, options);
