@@ -146,6 +146,13 @@ namespace meldanix.Tests.AddOns
             Assert.Equal(ActionItemStatus.Warning, Shown(c, battery));
         }
 
+        [Fact]
+        public void BatteryStatusAddOnFindsAWornSecondBatteryWhenNoneHasALocation()
+        {
+            MainController c = Displayed(Battery("0") + Battery("1").Replace("000000000003", "000000000006"));
+            Assert.Equal(ActionItemStatus.Warning, Shown(c, Find(AddOnsIn(Health), BatteryId)));
+        }
+
         private static IEnumerable<string> Texts(IEnumerable<IParagraph> paragraphs)
         {
             return paragraphs.SelectMany(p => p.Spans).Select(s => s.Text);
