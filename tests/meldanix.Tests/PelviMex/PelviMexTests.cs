@@ -186,6 +186,16 @@ namespace meldanix.Tests.AddOns
         }
 
         [Fact]
+        public void NetworkAddOnShowsItsTableWithNoDefaultBrowserSet()
+        {
+            MainController c = Displayed("");
+            ITypeProvider network = Find(AddOnsIn("PelviMex.AddOns.Jaldalix.Security"), "PelviMex.AddOns.Categories.Security.NetworkAddOn");
+            var expander = new Expander();
+            c.Core.AddOnLoader.AddAddOnToContainer(network, expander);
+            Assert.NotEmpty(expander.Template.Tables.Single());
+        }
+
+        [Fact]
         public void StartCreatesTheResultsWriterThatFollowsTheStatuses()
         {
             Engine.EngineStart.BehindLicenceCheck();
