@@ -225,6 +225,15 @@ namespace meldanix.Tests.Cloud
         }
 
         [Fact]
+        public void ManifestWithAnAccentedTitleIsStoredSoItsSignatureStillHolds()
+        {
+            Serve("tonopah/offer.xml", Signed("<manifest><scriptlet name='CloudOffer'><title>Premi\u00e8re offre</title></scriptlet></manifest>"));
+            var manifest = new Manifest("o1", "offer", "1", Url + "offer.xml");
+            Assert.True(manifest.Download());
+            Assert.True(meldanix.helpers.externalinterfaces.CodeSigningHelper.Get.ValidateSignatureFromManifest("o1", File.ReadAllText(manifest.ManifestFileName())));
+        }
+
+        [Fact]
         public void CloudContentArrivesFromTheProgramsStart()
         {
             X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
