@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.NetworkInformation;
@@ -6,6 +9,8 @@ using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using meldanix.apps.diskutilityapp;
+using meldanix.apps.diskutilityapp.TreeMap;
 using meldanix.apps.networkapp;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
@@ -111,6 +116,14 @@ namespace meldanix.Tests.Apps
             var drives = (ComboBox)Find(Open(new ShowDiskUtilityAppPage(), c => c is meldanix.apps.diskutilityapp.DiskUtilityApp), c => c is ComboBox);
             Assert.Equal(System.IO.DriveInfo.GetDrives().Where(d => d.DriveType == System.IO.DriveType.Fixed && d.IsReady).Select(d => d.Name),
                 drives.Items.Cast<object>().Select(i => ((meldanix.apps.diskutilityapp.DriveInfoWrapper)i).Drive.Name));
+        }
+
+        [Fact]
+        public void TreemapEntryOfAFolderMissingFromTheScanIsColoured()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            var entry = new DiskTreemapEntry(new Dictionary<string, DirectoryDetail>(), Path.GetTempPath());
+            Assert.Equal(Color.White, entry.Filling);
         }
     }
 }
