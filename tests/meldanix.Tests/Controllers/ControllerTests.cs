@@ -303,6 +303,16 @@ static class Launcher
         }
 
         [Fact]
+        public void BackgroundMonitorRequestReadsAnAnswerLongerThanThePipeHolds()
+        {
+            // The agent's answer is longer than the redirected output's buffer.
+            ProcessStartInfo agent = new ProcessStartInfo("seq", "100000") { UseShellExecute = false, RedirectStandardOutput = true };
+            System.Threading.Tasks.Task<string> request = System.Threading.Tasks.Task.Run(() => meldanix.controllers.simplerequest.SimpleConfigureSettingRequest.DependencyProvider.RunProcess(agent));
+            Assert.True(request.Wait(20000), "the request did not end");
+            Assert.EndsWith("\n100000\n", request.Result);
+        }
+
+        [Fact]
         public void CommandLineRejectsWhatItsSpecificationsForbid()
         {
             CommandLineManager m = new CommandLineManager();
