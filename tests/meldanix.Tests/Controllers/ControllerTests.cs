@@ -178,6 +178,18 @@ static class Launcher
         }
 
         [Fact]
+        public void ExitSkipsItsPromptOnlyWhileTheQuitKeyIsThere()
+        {
+            // The installed program's key alone is no kill command; the key the closing of all
+            // instances writes is, once.
+            Func<bool> kill = () => (bool)typeof(meldanix.controllers.actions.utility.ExitAction).GetMethod("killCommandPresent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+            Assert.False(kill());
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue + @"\quitnoquestions").Close();
+            Assert.True(kill());
+            Assert.False(kill());
+        }
+
+        [Fact]
         public void StartListsTheDevicesBeforeItBuildsTheWindow()
         {
             bool before = RegistrySetting.ALERTS_MODAL_MESSAGE_DO_NOT_SHOW_AGAIN.BoolValue;
