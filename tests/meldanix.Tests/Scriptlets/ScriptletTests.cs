@@ -114,5 +114,12 @@ namespace meldanix.Tests.Scriptlets
             Assert.False(CodeSigningHelper.Get.ValidateFileHash(payload, "A9993E364706816ABA3E25717850C26C9CD0D89E"));
             Assert.False(CodeSigningHelper.Get.ValidateFileHash(payload, null));
         }
+
+        [Fact]
+        public void MessageBodyKeepsTheTextBetweenItsScriptBlocks()
+        {
+            string body = "<script>track();</script><p>Your backup is due.</p><SCRIPT>show();</SCRIPT>";
+            Assert.Equal("<p>Your backup is due.</p>", HomePageMessageContent.StripScript(body));
+        }
     }
 }
