@@ -104,6 +104,14 @@ namespace meldanix.Tests.Engine
             Assert.Single(MainController.Instance.EventDataStoreUtility.GetMostRecentFail(EngineStart.DiskGuid));
         }
 
+        [Fact]
+        public void DevicesAreListedWithoutOptionalProperties()
+        {
+            Enumerate();
+            var disks = meldanix.models.sysinfo.PropertyUtility.GetDeviceProperties("HardDrive", new[] { "{DeviceName}" }, null);
+            Assert.Equal("Test disk", Assert.Single(disks).GetStringValue("{DeviceName}"));
+        }
+
         private class RecordingAuthenticationObserver : AuthenticationObserver
         {
             public bool Failed;
