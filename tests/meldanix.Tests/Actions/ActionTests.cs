@@ -7,6 +7,7 @@ using meldanix.controllers;
 using meldanix.controllers.actions.systemmodification;
 using meldanix.controllers.commandline;
 using meldanix.models.externaltools;
+using meldanix.views.custom.controls;
 using Microsoft.Win32;
 using PelviMex;
 using PelviMex.Actions;
@@ -74,6 +75,12 @@ namespace meldanix.Tests.Actions
             {
                 tools.SetValue(null, shipped);
             }
+        }
+
+        [Fact]
+        public void TipRowLaunchCommandKeepsTheSwitchOfAProgramNamedWithItsExtension()
+        {
+            Assert.Equal(" ping.exe -t", LaunchTypeHelper.BuildLaunchCommand("ping.exe -t"));
         }
 
         [Fact]
