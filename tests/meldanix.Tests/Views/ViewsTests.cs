@@ -1,9 +1,11 @@
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using asapi;
 using meldanix.models.properties;
 using meldanix.Tests.Engine;
+using meldanix.views.custom.controls.iconslider;
 using meldanix.views.windows.about;
 using meldanix.views.windows.help;
 using meldanix.views.windows.messagebox;
@@ -62,6 +64,17 @@ namespace meldanix.Tests.Views
                 box.Show();
                 box.Close();
                 Assert.Equal(MELDANIXMessageBoxReturn.CLOSE, box.ReturnValue);
+            }
+        }
+
+        [Fact]
+        public void IconSliderTakesAPressBeforeAnyIconIsAdded()
+        {
+            EngineStart.BehindLicenceCheck();
+            using (var slider = new IconSliderControl { Size = new System.Drawing.Size(300, 80) })
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(slider, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 150, 40, 0) });
             }
         }
 
