@@ -271,6 +271,19 @@ namespace meldanix.Tests.Pages
             }
         }
 
+        [Fact]
+        public void ReportTemplateResolvesAScriptInALoopOnce()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "page-tests-report.html");
+            string dir = Path.GetDirectoryName(Path.GetFullPath(file));
+            File.WriteAllText(file, "{% for item in items %}\n<script type=\"text/javascript\" src=\"report.js\"></script>\n{% endfor %}");
+            var context = new meldanix.views.htmltemplate.Context();
+            context["items"] = new meldanix.views.htmltemplate.ContextList { "one" };
+            string html = new meldanix.views.htmltemplate.Template(file).Render(context);
+            File.Delete(file);
+            Assert.Contains("src=\"file:///" + dir.Replace('\\', '/') + "/report.js\"", html);
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))
