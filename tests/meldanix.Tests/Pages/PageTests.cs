@@ -284,6 +284,22 @@ namespace meldanix.Tests.Pages
             Assert.Contains("src=\"file:///" + dir.Replace('\\', '/') + "/report.js\"", html);
         }
 
+        [Fact]
+        public void PerformanceReportListsAStartupProgramListedTwiceOnce()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            var report = new meldanix.views.pages.historyreports.PerformanceLogHTMLHandler("Performance");
+            report.HandlePropertyChange("StartupProcessInfo", "Startup programs", Strings("updater", "updater"), Strings("updater", "backup", "backup"));
+            report.Finished();
+            var startup = (meldanix.views.htmltemplate.ContextList)report.GetContextDictionary(false)["startup"];
+            Assert.Equal("backup", (string)((meldanix.views.htmltemplate.ContextDictionary)startup.Single())["deviceName"]);
+        }
+
+        private static Value Strings(params string[] strings)
+        {
+            return new Value(meldanix.SwigHandles.New(new ValueImp(DataType.DataType_ENUM.DataType_ENUM_ARRAY_STRING, strings)), true);
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))
