@@ -300,6 +300,30 @@ namespace meldanix.Tests.Pages
             return new Value(meldanix.SwigHandles.New(new ValueImp(DataType.DataType_ENUM.DataType_ENUM_ARRAY_STRING, strings)), true);
         }
 
+        [Fact]
+        public void SysinfoTablePropertyIsRenderedAsATable()
+        {
+            bool before = Open();
+            try
+            {
+                Device drive = Enumerable.Range(0, (int)asapicsharp.rootDevice().childrenCount())
+                    .Select(i => asapicsharp.rootDevice().childAt((uint)i)).First(d => d.name() == "Sample SSD 256 GB");
+                // As the sysinfo page's iterator hands the drive's Partitions property over.
+                TemplatedHTMLViewSysinfoPageHandler handler = new TemplatedHTMLViewSysinfoPageHandler();
+                handler.HandleSection("Hardware", "", "harddrive");
+                handler.HandleDevice(drive.name(), drive);
+                handler.HandleProperty("Partitions", "Partitions", drive.property("Partitions").value().toTable(), drive.guid(), false);
+                handler.EndProperty();
+                handler.EndDevice();
+                handler.EndSection();
+                Assert.Contains(">NTFS</td>", handler.GetHTML(true));
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))
