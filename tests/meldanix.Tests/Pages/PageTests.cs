@@ -324,6 +324,25 @@ namespace meldanix.Tests.Pages
             }
         }
 
+        [Fact]
+        public void CareCenterResultsPageOpensForAPassCountTheComboDoesNotOffer()
+        {
+            bool before = Open();
+            try
+            {
+                Script script = new Script();
+                script.setPasses(3);
+                using (var page = new meldanix.views.pages.testing.scriptresult.carecenter.CareCenterScriptResultsPage(new meldanix.models.script.UIScriptContainer(script)))
+                {
+                    Assert.Equal(3u, Convert.ToUInt32(Find<ComboBox>(page, c => true).SelectedItem));
+                }
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))
