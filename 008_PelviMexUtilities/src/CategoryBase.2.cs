@@ -24,7 +24,7 @@ namespace PelviMex.Utilities
             // instantiated as needed by this base class.
             CategoryBase<T, D, I>.InitializingInstance = true;
 
-            CategoryBase<T, D, I>.Instance = (D)new D();
+            CategoryBase<T, D, I>.Instance = new D();
 
             // After this, any further construction of D that reaches Initialize throws.
             CategoryBase<T, D, I>.InitializingInstance = false;

@@ -348,7 +348,7 @@ namespace meldanix.views.pages.home.lttlite
             private void SetNewMessagesText()
             {
                 if (numMessages > 0)
-                    SetElementText("messages-text", ReplaceNumIssues(GetLocalizedString("homepage.welcome.new.messages"), (int)numMessages));
+                    SetElementText("messages-text", ReplaceNumIssues(GetLocalizedString("homepage.welcome.new.messages"), numMessages));
                 else
                     SetElementText("messages-text", GetLocalizedString("homepage.welcome.no.new.messages"));
             }

@@ -228,22 +228,21 @@ namespace meldanix.views.pages.testing.scriptconfirmation
         {
             // SmartGroupBox groups are handed to an empty handler. Unknown types fall through, so
             // both add nothing.
-            ScriptGroup scriptSpecElement = (ScriptGroup)scriptGroup;
-            if (scriptSpecElement.Type == ScriptGroup.ScriptGroupType.RADIOBUTTON)
+            if (scriptGroup.Type == ScriptGroup.ScriptGroupType.RADIOBUTTON)
             {
-                HandleRadioScriptSpecElement(scriptSpecElement, mainTableLayout); //this is a radio button
+                HandleRadioScriptSpecElement(scriptGroup, mainTableLayout); //this is a radio button
             }
-            else if (scriptSpecElement.Type == ScriptGroup.ScriptGroupType.CHECKBOX)
+            else if (scriptGroup.Type == ScriptGroup.ScriptGroupType.CHECKBOX)
             {
-                HandleCheckBoxScriptSpecElement(scriptSpecElement, mainTableLayout); //this is a CheckBox
+                HandleCheckBoxScriptSpecElement(scriptGroup, mainTableLayout); //this is a CheckBox
             }
-            else if (scriptSpecElement.Type == ScriptGroup.ScriptGroupType.SmartGroupBox)
+            else if (scriptGroup.Type == ScriptGroup.ScriptGroupType.SmartGroupBox)
             {
-                HandleGroupScriptSpecElement(scriptSpecElement); //this is a Group with subscripts
+                HandleGroupScriptSpecElement(scriptGroup); //this is a Group with subscripts
             }
-            else if (scriptSpecElement.Type == ScriptGroup.ScriptGroupType.NONE)
+            else if (scriptGroup.Type == ScriptGroup.ScriptGroupType.NONE)
             {
-                HandleRegularScriptElement(scriptSpecElement);
+                HandleRegularScriptElement(scriptGroup);
             }
         }
 
