@@ -52,8 +52,7 @@ namespace meldanix.models.scriptlet.customproperties
 			lock (mutex_)
 			{
 				InitializeRNG();
-				double value = rng_.NextDouble();
-				return value;
+				return rng_.NextDouble();
 			}
 		}
 		

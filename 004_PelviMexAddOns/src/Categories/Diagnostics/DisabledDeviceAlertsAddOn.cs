@@ -33,8 +33,7 @@ namespace PelviMex.AddOns.Categories.Diagnostics
         protected override ActionItemStatus GetProposedStatus()
         {
             // An empty device list means performed; one or more means warning.
-            ActionItemStatus status = Core.Instance.SystemInformation.OS.DisabledDevices.Count == 0 ? ActionItemStatus.Performed : ActionItemStatus.Warning;
-            return status;
+            return Core.Instance.SystemInformation.OS.DisabledDevices.Count == 0 ? ActionItemStatus.Performed : ActionItemStatus.Warning;
         }
 
         protected override void SetTemplateData(ActionItemStatus proposedStatus)

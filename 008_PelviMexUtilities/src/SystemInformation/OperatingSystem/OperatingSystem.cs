@@ -10,9 +10,7 @@ namespace PelviMex.Utilities.SystemInformation.OperatingSystem
 	{
         public static string GetDefaultMailClient()
         {
-            string key = Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_CURRENT_USER\\Software\\Clients\\Mail", "");
-
-            return key;
+            return Core.Instance.SystemInformation.OS.Registry.GetString("HKEY_CURRENT_USER\\Software\\Clients\\Mail", "");
         }
 
         /// <summary>

@@ -85,9 +85,7 @@ namespace PelviMex.DataStore {
 		public bool ContainsKey(string key)
 		{
 			AppStateDataStoreAccessor pe = new AppStateDataStoreAccessor();
-			bool return_value = pe.Contains(Namespace + key);
-			
-			return return_value;
+			return pe.Contains(Namespace + key);
 		}
 
 		public bool IsAddOnNew(IProcessUniqueIdentification id, ExecuteOperationDelegate onChange)
