@@ -730,8 +730,7 @@ namespace meldanix.tonopah
                             XmlNodeList urlNodeList = node.SelectNodes(URL_ATTRIBUTE);
                             if (urlNodeList.Count == 1)
                             {
-                                XmlNode urlNode = urlNodeList[0];
-                                return urlNode;
+                                return urlNodeList[0];
                             }
                         }                   
                     }

@@ -849,9 +849,7 @@ namespace meldanix.helpers.Utilities
         public static RegistryKey OpenSubKey(RegistryKey parent, string name)
         {
             // Opens the subkey writable, creating it when absent.
-            RegistryKey reg = parent.OpenSubKey(name, true) ?? parent.CreateSubKey(name);
-
-            return reg;
+            return parent.OpenSubKey(name, true) ?? parent.CreateSubKey(name);
         }
 
         public void WriteThenLaunchSysTrayAndQuit()

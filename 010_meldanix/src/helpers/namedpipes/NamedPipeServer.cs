@@ -128,9 +128,7 @@ namespace meldanix.helpers.namedpipes
             {
                 // The stream takes over the pipe handle; disposing it closes the pipe for this
                 // server.
-                FileStream reader = new FileStream(pipeHandle, FileAccess.ReadWrite, 1024, true);
-
-                return reader;
+                return new FileStream(pipeHandle, FileAccess.ReadWrite, 1024, true);
             }
         }
     }

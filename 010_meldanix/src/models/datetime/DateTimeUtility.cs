@@ -121,8 +121,7 @@ namespace meldanix.models.datetime {
 
             System.DateTime systemDateTime = DateTimeUtility.ConvertToSystemTime(gmt);
             System.TimeZone currentTZ = System.TimeZone.CurrentTimeZone;
-            System.DateTime localTime = currentTZ.ToLocalTime(systemDateTime);
-            return localTime;
+            return currentTZ.ToLocalTime(systemDateTime);
         }
     }
 }

@@ -167,8 +167,7 @@ namespace meldanix.models.sysinfo
         {
             lock (counterLock)
             {
-                var retval = counter != 0;
-                return retval;
+                return counter != 0;
             }
         }
 

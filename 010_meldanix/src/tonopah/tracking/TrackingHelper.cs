@@ -285,9 +285,7 @@ namespace meldanix.tonopah.tracking
 
                 XmlSerializer xsO = new XmlSerializer(_type);
 
-                object des = xsO.Deserialize(sr);
-
-                return des;
+                return xsO.Deserialize(sr);
             } catch (Exception ex) {
                 LOG.Error(ex.ToString());
             }

@@ -319,9 +319,7 @@ namespace meldanix.models.script.conditionalscripts
                     String key = node.Attributes["key"].Value;
                     String value = node.Attributes["value"].Value;
 
-                    DevicePropertyRequirement requirement = new DevicePropertyRequirement(key, value);
-
-                    return requirement;
+                    return new DevicePropertyRequirement(key, value);
 
                 default:
                     break;
@@ -429,8 +427,7 @@ namespace meldanix.models.script.conditionalscripts
                         System.Threading.Thread.Sleep(100);
                     } while (thisParseState != parseState.Parsed);
                 }
-                ScriptSpecification spec = specsMap.ContainsKey(Key) ? specsMap[Key] : null;
-                return spec;
+                return specsMap.ContainsKey(Key) ? specsMap[Key] : null;
             }
         }
     }
