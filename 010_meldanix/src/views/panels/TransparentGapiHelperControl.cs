@@ -26,8 +26,7 @@ namespace meldanix.views.panels
         {
             int translatedX = e.X + this.Location.X;
             int translatedY = e.Y + this.Location.Y;
-            MouseEventArgs ex = new MouseEventArgs(e.Button, e.Clicks, translatedX, translatedY, e.Delta);
-            return ex;
+            return new MouseEventArgs(e.Button, e.Clicks, translatedX, translatedY, e.Delta);
         }
 
         /// <summary>

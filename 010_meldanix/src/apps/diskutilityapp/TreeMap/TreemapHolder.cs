@@ -114,9 +114,7 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 		{
 			if((object)node != (object)entry)
 			{
-				TreemapHolder retVal = children.Select(child => child.find(entry)).FirstOrDefault(retVal1 => retVal1 != null);
-
-				return retVal;
+				return children.Select(child => child.find(entry)).FirstOrDefault(retVal1 => retVal1 != null);
 			}
 			else
 			{

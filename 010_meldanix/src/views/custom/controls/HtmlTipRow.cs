@@ -114,8 +114,7 @@ namespace meldanix.views.custom.controls
             // Appending adds a second style attribute if the body already has one.
             body.Attributes.Append(style);
 
-            string str = doc.InnerXml;
-            return str;
+            return doc.InnerXml;
 		}
 		
 		private static string ImagePathMatchEvaluator(Match m)

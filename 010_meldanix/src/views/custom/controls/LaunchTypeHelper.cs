@@ -39,8 +39,7 @@ namespace meldanix.views.custom.controls
 			li = DetermineAppType(sCommand);
 			// For ".exe" the host is empty, so the result starts with a space, e.g. "
 			// notepad.exe".
-			string sNewCommmand = li.sAppType + " " + li.sCommand;
-			return sNewCommmand;
+			return li.sAppType + " " + li.sCommand;
 		}
 		public static string BuildLaunchCommand(string s)
 		{
@@ -52,8 +51,7 @@ namespace meldanix.views.custom.controls
 			launchinfo li;
 			li = new launchinfo();
 			li = DetermineAppType(s);
-			string sNewCommmand = li.sAppType + " " + li.sCommand;
-			return sNewCommmand;
+			return li.sAppType + " " + li.sCommand;
 		}
 
 

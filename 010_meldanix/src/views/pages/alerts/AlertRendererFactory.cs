@@ -17,8 +17,7 @@ namespace meldanix.views.pages.alerts {
             if (alert is NonFunctionalDeviceAlert)
             {
                 NonFunctionalDeviceAlert deviceAlert = (NonFunctionalDeviceAlert)alert;
-                DeviceAlertControl renderer = new DeviceAlertControl(deviceAlert);
-                return renderer;
+                return new DeviceAlertControl(deviceAlert);
             }
             else if (alert is BootableCDAlert)
             {

@@ -432,9 +432,7 @@ namespace meldanix.views.windows.messagebox
         public static MessageBoxForm GetMessageBox(asapi.MessageBox2_Types type, asapi.MessageBox2_Options option, asapi.MessageBox2_Looks look, string title,
                                                     string message)
         {
-        	MessageBoxForm result = new MessageBoxForm(title, message, MessageBox2toUILook(look), MessageBox2toUIOptions(option), MessageBox2toUIType(type));
-            
-        	return result;
+        	return new MessageBoxForm(title, message, MessageBox2toUILook(look), MessageBox2toUIOptions(option), MessageBox2toUIType(type));
         }
 
         /// <summary>

@@ -116,9 +116,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
             // directory, not the assembly's folder.
             string template = File.ReadAllText(templateFile);
 
-            string output = Meldanix.TemplateProcessor.templateprocessorcsharp.buildOutput(template, context);
-
-            return output;
+            return Meldanix.TemplateProcessor.templateprocessorcsharp.buildOutput(template, context);
         }
 
         #region ISysinfoPageHandler
