@@ -192,7 +192,7 @@ namespace PelviMex.AddOns.Templates.Panel
             // plain text it is followed by a blank line, for example "Title\r\n\r\nBody".
             var blocksCollection = templateData.TextBlocks.GetEnumerator();
             string titleTemplateData;
-            string addonGolytelistData;
+            string bodyTemplateData;
             // If there are no blocks at all, the document stays empty and the plain text is "".
             if (blocksCollection.MoveNext())
             {
@@ -218,8 +218,8 @@ namespace PelviMex.AddOns.Templates.Panel
                 var acc = blocksCollection.Current;
                 foreach (var paragraph in acc.Paragraphs)
                 {
-                    flowDoc.Blocks.Add(GetDocumentViewParagraph(paragraph, out addonGolytelistData));
-                    overridenContent += addonGolytelistData;
+                    flowDoc.Blocks.Add(GetDocumentViewParagraph(paragraph, out bodyTemplateData));
+                    overridenContent += bodyTemplateData;
                 }
             }
 

@@ -518,9 +518,9 @@ namespace meldanix.apps.networkapp
 				return;
 			}
 
-			List<NetworkAdapterInfo> mynadi = ntk.GetNetworkAdapterInfo(true);
+			List<NetworkAdapterInfo> adapterInfos = ntk.GetNetworkAdapterInfo(true);
 
-			foreach (NetworkAdapterInfo nai in mynadi)
+			foreach (NetworkAdapterInfo nai in adapterInfos)
 			{
 				// A fresh adapter list is fetched, and only the entry matching the cached
 				// adapter's id triggers a rebuild. That rebuild is marshalled to the UI thread.
@@ -635,11 +635,11 @@ namespace meldanix.apps.networkapp
 			this.tlpNetworkDetails.Controls.Clear();
 			this.AdapterDetailsColumnHeader();
 
-			List<NetworkAdapterInfo> mynadi = ntk.GetNetworkAdapterInfo(true);
+			List<NetworkAdapterInfo> adapterInfos = ntk.GetNetworkAdapterInfo(true);
 			int row = 1;
 			int col = 0;
 
-			foreach (NetworkAdapterInfo nai in mynadi)
+			foreach (NetworkAdapterInfo nai in adapterInfos)
 			{
 				// Every adapter matching the id is listed and subscribed in turn. If more than one
 				// matches, the last one stays cached.

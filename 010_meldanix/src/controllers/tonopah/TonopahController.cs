@@ -74,13 +74,13 @@ namespace meldanix.controllers.tonopah
         /// </summary>
         private void TestFunction()
         {            
-            LOG.Debug("ManifestPoller::Poll count = " + x.ToString());
-            x++;
+            LOG.Debug("ManifestPoller::Poll count = " + pollCount.ToString());
+            pollCount++;
         }
 
         private static MeldanixLog LOG = MeldanixLog.GetLogger(typeof(ManifestPoller));
         private TonopahClient m_tc;
-        private int x;
+        private int pollCount;
     } //  ManifestPoller
 
     /// <summary>

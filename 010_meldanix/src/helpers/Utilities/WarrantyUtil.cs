@@ -263,9 +263,9 @@ namespace meldanix.helpers.Utilities
 
                     memStream.Position = 0;
 
-                    XmlDocument foo = new XmlDocument();
-                    foo.Load(memStream);
-                    return foo;
+                    XmlDocument warrantyDocument = new XmlDocument();
+                    warrantyDocument.Load(memStream);
+                    return warrantyDocument;
                 }
             }
             else

@@ -173,11 +173,11 @@ namespace meldanix.apps.diskutilityapp.TreeMap
             Invalidate();
             var bw = new BackgroundWorker();
             bw.DoWork += Recalculate;
-            bw.RunWorkerCompleted += RefactorComplete;
+            bw.RunWorkerCompleted += RecalculateComplete;
             bw.RunWorkerAsync();
         }
 
-        private void RefactorComplete(object sender,
+        private void RecalculateComplete(object sender,
                                       RunWorkerCompletedEventArgs e)
         {
             // RunWorkerCompleted is raised on the thread that started the worker, here the UI

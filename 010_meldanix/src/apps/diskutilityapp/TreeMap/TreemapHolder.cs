@@ -355,10 +355,10 @@ namespace meldanix.apps.diskutilityapp.TreeMap
 				rmin = 0;
 			}
 
-			var struma = (sideLength*sideLength*rmax)/(rsum*rsum);
-			var strumi = (rsum*rsum)/(sideLength*sideLength*rmin);
+			var largestRatio = (sideLength*sideLength*rmax)/(rsum*rsum);
+			var smallestRatio = (rsum*rsum)/(sideLength*sideLength*rmin);
 
-			return Math.Max(struma, strumi);
+			return Math.Max(largestRatio, smallestRatio);
 		}
 
 		/// <summary>

@@ -633,21 +633,21 @@ namespace meldanix.views.custom.controls.iconslider
 
             this.Invalidate();
 
-            float vantimate = Math.Abs(fling_v);
-            if (vantimate == 0)
+            float speed = Math.Abs(fling_v);
+            if (speed == 0)
             {
                 fling_v = 0;
             }
             else
             {
-                float desiredChange = vantimate - Math.Abs(fling_a);
-                float ratio = (desiredChange / vantimate);
+                float desiredChange = speed - Math.Abs(fling_a);
+                float ratio = (desiredChange / speed);
                 fling_v *= ratio;
             }
             
             // Once the speed is below one step of deceleration, the fling ends and the strip
             // springs back if it is out of range.
-            if (vantimate < Math.Abs(fling_a))
+            if (speed < Math.Abs(fling_a))
             {
                 fling_tDecay.Stop();
                 spring_Check();

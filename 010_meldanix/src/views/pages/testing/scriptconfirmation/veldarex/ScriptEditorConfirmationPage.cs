@@ -115,7 +115,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation.veldarex
 			
 			// Ticking or unticking a device copies its state onto every test checkbox, and each
 			// copy re-runs cb_CheckedChanged.
-			device.CheckedChanged+=foobar(device,testTable);
+			device.CheckedChanged+=CopyDeviceCheckToTests(device,testTable);
 			
 			Device d=dn.device();
 			Test t=d.firstTest();
@@ -137,7 +137,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation.veldarex
 			}
 		}
 		
-		private EventHandler foobar(CheckBox devicecb,TableLayoutPanel tlp)
+		private EventHandler CopyDeviceCheckToTests(CheckBox devicecb,TableLayoutPanel tlp)
 		{
 			return delegate(object a, EventArgs b)
 			{
