@@ -59,7 +59,7 @@ namespace meldanix.models.sysinfo.page
 		{
 			// The window starts at midnight 30 days ago and ends now, so it covers slightly more
 			// than 30 full days.
-			ProfilerDiffLogList diffsLog = eventDataStore.profilerDiffs(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-30)),
+			ProfilerDiffLogList diffsLog = eventDataStore.profilerDiffs(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-numDays)),
 									AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Now), changeId);
 			for (uint i = 0; i < diffsLog.size(); i++)
 			{
@@ -92,7 +92,7 @@ namespace meldanix.models.sysinfo.page
 
 		private void InitSystemEvents()
 		{
-			AlertLogList alerts = eventDataStore.alerts(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-30)),
+			AlertLogList alerts = eventDataStore.alerts(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-numDays)),
 			                                                AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Now), AlertType.ALL());
   
 			for (uint i = 0; i < alerts.size(); i++)
@@ -179,7 +179,7 @@ namespace meldanix.models.sysinfo.page
 				imageName = sectionNode.Attributes["image"].Value;
 			}
 			// Results cover every run type from midnight 30 days ago until now.
-			ScriptLogList scripts = eventDataStore.scriptResults(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-30)),
+			ScriptLogList scripts = eventDataStore.scriptResults(AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Today.AddDays(-numDays)),
 															AsapiDateTimeUtility.ToAsapiDateTime(DateTime.Now), ApplicationRunType.All());
 
 			for (uint i = 0; i < scripts.size(); i++)
