@@ -55,8 +55,8 @@ namespace meldanix.controllers
             }
 
             actionsList.Add(action);
-            // The state is captured at push time, so it is whatever the view shows just before the
-            // new action runs.
+            // The state is captured at push time, after the action has run, so it is the state of
+            // the page that action shows.
             navigationStateList.Add(MainController.Instance.ViewController.NavigationManager.GetCurrentState());
             currentActionIndex = actionsList.Count - 1;
         }
