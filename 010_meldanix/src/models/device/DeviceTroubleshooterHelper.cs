@@ -71,7 +71,7 @@ namespace meldanix.models.device
                 // device.
                 DeviceCapability capability = DeviceCapability.INVALID();
                 
-                // CT-8694 - we need to account for invalid values in the conf file
+                // We need to account for invalid values in the conf file
                 if (node.Attributes != null && node.Attributes["TYPE"] != null)
                 {
                     // try to figure out which Device type the capability applies to

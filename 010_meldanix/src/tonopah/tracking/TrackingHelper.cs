@@ -142,7 +142,7 @@ namespace meldanix.tonopah.tracking
             SendTrackingInfo(ClickUrl, options);
         }
 
-        // Bug 50558 - New tracking requirements for application events
+        // New tracking requirements for application events
         public void SendApplicationInfo(string message)
         {
             string options = "";

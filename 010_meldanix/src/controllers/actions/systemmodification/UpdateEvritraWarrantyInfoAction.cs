@@ -51,7 +51,7 @@ namespace meldanix.controllers.actions.systemmodification
             Device device = asapicsharp.firstDevice(deviceCapability);
             if (device != null)
             {
-                //CASTINFO-73 - the system properties should be re-read whenever you want it updated
+                //The system properties should be re-read whenever you want it updated
                 asapicsharp.requestSystemInformationRefresh(device);
             }
         }

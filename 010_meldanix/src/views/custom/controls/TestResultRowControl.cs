@@ -231,7 +231,7 @@ namespace meldanix.views.custom.controls
             //Output HTML
             Template testRunEventsReport = new Template("Resources\\templates\\testRunEvents.html");
 
-            // #354 -- Adding <BODY> DIR="RTL"</BODY> attribute won't work for embedded HTML content. So, we need to add a boolean for template to do the flip. Then <BODY DIR="#{IsRTL == true ? "RTL" : "LTR"}" TEXT="#{HeaderFontColor}"> should work.
+            // Adding <BODY> DIR="RTL"</BODY> attribute won't work for embedded HTML content. So, we need to add a boolean for template to do the flip. Then <BODY DIR="#{IsRTL == true ? "RTL" : "LTR"}" TEXT="#{HeaderFontColor}"> should work.
             if (!this.testEventsContext.ContainsKey("IsRTL"))
             {
                 // The same context is rendered on every click, so the flag is added only on the
@@ -249,7 +249,7 @@ namespace meldanix.views.custom.controls
 
         public bool OnEvent(string Event, string Message, System.DateTime Timestamp, uint passNumber, ASAPI.TestResult passTestResult, UIEventType UIEventType)
         {
-            // #430 and #777 -- Write error, warning and informative test event messages to the tooltip
+            // Write error, warning and informative test event messages to the tooltip
             if (UIEventType == UIEventType.ERROR ||
                 UIEventType == UIEventType.WARNING ||
                 UIEventType == UIEventType.INFORMATIVE)

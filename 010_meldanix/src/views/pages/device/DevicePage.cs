@@ -223,7 +223,7 @@ namespace meldanix.views.pages.device
                     this.toolColumn = 0;
                 }
 
-                //#312 - only shows external tools that exist in current working direction or in PATH
+                //Only shows external tools that exist in current working direction or in PATH
                 if (this.CommandExistsInPathEnvironment(t.execCommand()))
                 {
                     ExternalToolControl tc = new ExternalToolControl(t);

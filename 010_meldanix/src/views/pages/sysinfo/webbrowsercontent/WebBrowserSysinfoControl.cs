@@ -54,7 +54,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
         /// </summary>
         void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            // Timer is a fix for SYS-267 - where the table widths would not update correctly
+            // The timer lets the table widths update correctly
             Timer t = new Timer();
             t.Interval= 200;
             t.Tick += (a, b) =>

@@ -127,7 +127,7 @@ namespace meldanix.views.pages.testing.scriptresult
             }
             else if (tipType.operatorEquals(ASAPI.TipType.HELP_AND_SUPPORT_TIP()))
             {
-                // #636 -- Support a new AppSetting to hide these type of tips
+                // Support a new AppSetting to hide these type of tips
                 if (!AppSetting.SHOW_HELPANDSUPPORT_TIPS.BoolValue)
                 {
                     return true;
