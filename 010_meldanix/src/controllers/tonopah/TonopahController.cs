@@ -46,26 +46,26 @@ namespace meldanix.controllers.tonopah
 
             while (true)
             {
-            MasterManifest mm = new MasterManifest();
-            if (InternetAccess.IsAllowed)
-            {    
-                MasterManifestData data = mm.Download();
-                // A null result counts as a failed download and gets exactly one retry, whose
-                // result is not checked.
-                if (data == null)
-                {
-                    //fail, try again
-                    mm.Download();
-                }                    
-            }
-            else
-            {                
-                mm.LoadPersistedManifest();                
-            }
+                MasterManifest mm = new MasterManifest();
+                if (InternetAccess.IsAllowed)
+                {    
+                    MasterManifestData data = mm.Download();
+                    // A null result counts as a failed download and gets exactly one retry, whose
+                    // result is not checked.
+                    if (data == null)
+                    {
+                        //fail, try again
+                        mm.Download();
+                    }                    
+                }
+                else
+                {                
+                    mm.LoadPersistedManifest();                
+                }
 
-            // Sleeps on the calling thread, so this blocks whichever pool thread runs Poll for the
-            // whole interval.
-            Thread.Sleep(timeSpan);
+                // Sleeps on the calling thread, so this blocks whichever pool thread runs Poll for the
+                // whole interval.
+                Thread.Sleep(timeSpan);
             }
         }
 
