@@ -25,6 +25,14 @@ namespace meldanix.helpers.Utilities
             HttpWebRequest req = (HttpWebRequest)HttpWebRequest.Create(url);
             req.Timeout = defaultTimeout;
             req.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
+            return ReadResponse(req);
+        }
+
+        /// <summary>
+        /// Reads the whole response body, decoded with the response's charset.
+        /// </summary>
+        private static string ReadResponse(HttpWebRequest req)
+        {
             using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
             using (Stream stream = resp.GetResponseStream())
             {
@@ -63,20 +71,7 @@ namespace meldanix.helpers.Utilities
                 post.Write(postBits, 0, postBits.Length);
                 post.Close();
 
-                using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
-                using (Stream stream = resp.GetResponseStream())
-                {
-                    string enc = resp.ContentType != null && resp.ContentType.IndexOf("charset", StringComparison.OrdinalIgnoreCase) >= 0 && resp.CharacterSet != null ? resp.CharacterSet.Trim() : "";
-                    if (enc.Length == 0)
-                    {
-                        enc = "utf-8";
-                    }
-
-                    using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding(enc)))
-                    {
-                        return sr.ReadToEnd();
-                    }
-                }
+                return ReadResponse(req);
             }
             catch (Exception e)
             {

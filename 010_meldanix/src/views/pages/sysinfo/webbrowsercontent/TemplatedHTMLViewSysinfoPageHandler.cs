@@ -208,6 +208,17 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
         /// </summary>
         public void HandleProperty(string key, string title, string value, string guid, bool isDetailedInfo)
         {
+            AddProperty(title, SecurityElement.Escape(value));
+        }
+
+        public void HandleProperty(string key, string title, Table value, string guid, bool isDetailedInfo)
+        {
+            // The table's HTML is inserted without escaping, so it renders as markup.
+            AddProperty(title, value.toHTML());
+        }
+
+        private void AddProperty(string title, string value)
+        {
             ContextIterable properties = ContextIterable.getIterable(currentPropertyHolders.Peek().find("properties"));
 
             ContextDictionary property = ContextFactory.buildDictionary();
@@ -215,7 +226,7 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
                 bool titleExists = string.IsNullOrEmpty(title) == false;
                 property.insert("has_key", ContextFactory.buildBoolean(titleExists));
                 property.insert("key", ContextFactory.buildString(title));
-                property.insert("value", ContextFactory.buildString(SecurityElement.Escape(value)));
+                property.insert("value", ContextFactory.buildString(value));
                 property.insert("properties", ContextFactory.buildIterable());
                 property.insert("colorAlt", ContextFactory.buildString(colorAlt.ToString()));
             }
@@ -224,27 +235,6 @@ namespace meldanix.views.pages.sysinfo.webbrowsercontent
 
             // Pushed so that nested properties end up as children of this one. Every
             // HandleProperty needs a matching EndProperty.
-            currentPropertyHolders.Push(property);
-            colorAlt = (colorAlt + 1) %2;
-        }
-
-        public void HandleProperty(string key, string title, Table value, string guid, bool isDetailedInfo)
-        {
-            // The table's HTML is inserted without escaping, so it renders as markup.
-            ContextIterable properties = ContextIterable.getIterable(currentPropertyHolders.Peek().find("properties"));
-
-            ContextDictionary property = ContextFactory.buildDictionary();
-            {
-                bool titleExists = string.IsNullOrEmpty(title) == false;
-                property.insert("has_key", ContextFactory.buildBoolean(titleExists));
-                property.insert("key", ContextFactory.buildString(title));
-                property.insert("value", ContextFactory.buildString(value.toHTML()));
-                property.insert("properties", ContextFactory.buildIterable());
-                property.insert("colorAlt", ContextFactory.buildString(colorAlt.ToString()));
-            }
-
-            properties.add(property);
-
             currentPropertyHolders.Push(property);
             colorAlt = (colorAlt + 1) %2;
         }
