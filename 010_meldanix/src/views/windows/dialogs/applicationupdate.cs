@@ -283,6 +283,18 @@ namespace meldanix.views.windows.dialogs
                         args += m_curApplicationData.Patches[i].remote_exe_path + ",";
                     }
 
+                    // The patches are run only when each carries a code-signing certificate that chains to a trusted root.
+                    tonopahclient.TonopahClient client = new tonopahclient.TonopahClient(meldanix.controllers.actions.tonopah.TonopahConstants.Get.dbPath);
+                    if (!m_curApplicationData.Patches.TrueForAll(patch => client.check(patch.remote_exe_path)))
+                    {
+                        LOG.Error("An update patch failed the certificate check");
+                        var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
+                            PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
+                        mbf.StartPosition = FormStartPosition.CenterParent;
+                        mbf.ShowDialog();
+                        CloseMe();
+                        return;
+                    }
                     Process.Start(m_curApplicationData.Patches[0].remote_exe_path, args);
                     Thread.Sleep(200);
                     Environment.Exit(-1);
@@ -506,6 +518,18 @@ namespace meldanix.views.windows.dialogs
 
             if ((!String.IsNullOrEmpty(m_launchFileName)) && (!e.Cancelled) && (e.Error == null))
             {
+                // The update is run only when it carries a code-signing certificate that chains to a trusted root.
+                if (!new tonopahclient.TonopahClient(meldanix.controllers.actions.tonopah.TonopahConstants.Get.dbPath).check(m_launchFileName))
+                {
+                    LOG.Error("The update failed the certificate check: " + m_launchFileName);
+                    m_timer.Enabled = false;
+                    var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
+                        PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
+                    mbf.StartPosition = FormStartPosition.CenterParent;
+                    mbf.ShowDialog();
+                    CloseMe();
+                    return;
+                }
                 LaunchFile(m_launchFileName);
                 Thread.Sleep(200);
                 DialogResult = DialogResult.OK;
