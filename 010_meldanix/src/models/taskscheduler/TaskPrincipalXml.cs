@@ -24,7 +24,7 @@ namespace meldanix.models.taskscheduler
         {
             Type = type;
 
-            if (type == InstallConfigScheduledTaskType.Installer)
+            if (type == InstallConfigScheduledTaskType.Installer || type == InstallConfigScheduledTaskType.System)
             {
                 UserId = userId;
                 return;
