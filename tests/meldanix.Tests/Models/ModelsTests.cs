@@ -209,5 +209,29 @@ namespace meldanix.Tests.Models
                 File.Delete(file);
             }
         }
+
+        [Fact]
+        public void QuarterlyTaskNextRunKeepsToTheStartMonthsCycle()
+        {
+            EngineStart.BehindLicenceCheck();
+            IMeldanixTask task = MeldanixTask.Create("tasks-quarterly-" + Guid.NewGuid().ToString("N"), "meldanix.exe", "-backgroundmon", Path.GetTempPath());
+            try
+            {
+                // A start four months back: every three months from it, the next run is still to come.
+                DateTime start = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1, 3, 0, 0).AddMonths(-4);
+                DateTime expected = start;
+                while (expected < DateTime.Now)
+                {
+                    expected = expected.AddMonths(3);
+                }
+                Assert.True(task.CreateNew(start, MeldanixTask.TaskFrequency.EveryNMonths, MeldanixTask.TaskFeatures.None));
+
+                Assert.Equal(expected, task.NextRun);
+            }
+            finally
+            {
+                task.Delete();
+            }
+        }
     }
 }

@@ -766,10 +766,10 @@ namespace meldanix.models.taskscheduler
                         return nextRun;
 
                     case TaskFrequency.EveryNMonths:
-                        // This only estimates the step to the next month in the three-month cycle.
+                        // This gives the step to the next month in the three-month cycle.
                         // The loop below then adds 3 months until the result is no longer in the
                         // past.
-                        int nMonth = (Math.Abs((startBoundary.Month + 3) - DateTime.Today.Month) % 3);
+                        int nMonth = (Math.Abs((startBoundary.Month + 12) - DateTime.Today.Month) % 3);
                         // The month may go past 12 here, but CreateNextRun wraps it back without
                         // changing the year.
                         nextRun = CreateNextRun(DateTime.Today.Year, DateTime.Today.Month + nMonth, startBoundary.Day, startBoundary);
