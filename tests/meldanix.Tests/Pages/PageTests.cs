@@ -351,5 +351,33 @@ namespace meldanix.Tests.Pages
             }
             return root.Controls.Cast<Control>().Select(c => Find(c, match)).FirstOrDefault(c => c != null);
         }
+
+        [Fact]
+        public void TonopahHomePageEnablesNavigationOnceAllScriptletsHaveLoaded()
+        {
+            bool before = Open();
+            FieldInfo loader = typeof(meldanix.models.scriptlet.loader.ScriptletLoader).GetField("instance_", BindingFlags.NonPublic | BindingFlags.Static);
+            object given = loader.GetValue(null);
+            bool enabled = false;
+            Action<bool> navigation = e => enabled = e;
+            MainController.Instance.OnEnableNavigation += navigation;
+            try
+            {
+                // As at the start: the home page is built before the scriptlets are loaded.
+                loader.SetValue(null, null);
+                using (new meldanix.views.pages.home.systemtools.SystemToolsTonopahHomePage())
+                {
+                    MainController.Instance.LoadAllScriptlets();
+                    Application.DoEvents();
+                    Assert.True(enabled);
+                }
+            }
+            finally
+            {
+                MainController.Instance.OnEnableNavigation -= navigation;
+                loader.SetValue(null, given);
+                Close(before);
+            }
+        }
     }
 }

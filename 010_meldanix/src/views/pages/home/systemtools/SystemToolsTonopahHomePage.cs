@@ -69,6 +69,10 @@ namespace meldanix.views.pages.home.systemtools {
 			ScriptletLoader sl = meldanix.controllers.MainController.Instance.ScriptletLoader;
 			if( !sl.IsCategoryComplete( Category.HealthActionItem ) || !sl.IsCategoryComplete( Category.SecurityActionItem ) ) {
 				buttonEnabler_.Add( "AllScriptlets" );
+				MainController.Instance.RegisterAllScriptletLoadingComplete( "SystemToolsTonopahHomePage", delegate() {
+					buttonEnabler_.Complete( "AllScriptlets" );
+					MainController.Instance.UnregisterAllScriptletLoadingComplete( "SystemToolsTonopahHomePage" );
+				} );
 			}
 		}
 
