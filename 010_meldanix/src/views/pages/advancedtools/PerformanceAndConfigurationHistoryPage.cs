@@ -51,7 +51,6 @@ namespace meldanix.views.pages.advancedtools {
 
 			List<IAction> actionSequence = new List<IAction>();
 			actionSequencesToBringIntoView.Add(actionSequence);
-			actionSequence.Add(this.minimizeLabel.Action);
 
 			this.backButton.Text = MeldanixLocalization.GetString(@"back");
 			// The title is taken from whatever action is current when the page is built.
@@ -63,6 +62,7 @@ namespace meldanix.views.pages.advancedtools {
 			// control and labelled with the localized text set just above.
 			this.expandLabel.Action = new SubpageSimple( this.expandLabel.Name, SubpageUpdates.AddAll, this.expandLabel.Text );
 			this.minimizeLabel.Action = new SubpageSimple( this.minimizeLabel.Name, SubpageUpdates.RemoveAll, this.minimizeLabel.Text );
+			actionSequence.Add(this.minimizeLabel.Action);
 
 			this.actionableElements = new Control[] { this.expandLabel, this.minimizeLabel };
 			// Scrolling for this page goes through the inner panel that holds the legend or the
