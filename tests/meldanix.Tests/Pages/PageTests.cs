@@ -343,6 +343,31 @@ namespace meldanix.Tests.Pages
             }
         }
 
+        [Fact]
+        public void TabbedLinkPanelStepsOnFromTheHomeTabOnceItIsClicked()
+        {
+            bool before = Open();
+            try
+            {
+                using (var tabs = new meldanix.views.panels.carecenter.TabbedLinkPanel())
+                {
+                    Show(new ShowSystemSecurityPage());
+                    Show(new ShowHomePage());
+                    meldanix.controllers.actions.IPageAction shown = null;
+                    EventHandler<PageActionExecutedEvtArgs> record = (s, e) => shown = e.PageAction;
+                    MainController.Instance.ActionManager.OnPageActionExecuted += record;
+                    tabs.SequenceTabSpec(1);
+                    MainController.Instance.ActionManager.OnPageActionExecuted -= record;
+                    // The tab after home is the system health tab.
+                    Assert.IsType<ShowSystemHealthPage>(shown);
+                }
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))

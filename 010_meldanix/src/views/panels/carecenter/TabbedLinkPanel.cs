@@ -160,8 +160,9 @@ namespace meldanix.views.panels.carecenter
 		{
 			
 			// These indices must match the order of tabSpecs and the table columns. Any other page
-			// action, the home page included, leaves selectedTabIdx unchanged.
-			if (args.PageAction is ShowSystemHealthPage) this.selectedTabIdx = 1;
+			// action leaves selectedTabIdx unchanged.
+			if (args.PageAction is ShowHomePage) this.selectedTabIdx = 0;
+			else if (args.PageAction is ShowSystemHealthPage) this.selectedTabIdx = 1;
 			else if (args.PageAction is ShowSystemSecurityPage) this.selectedTabIdx = 2;
 			else if (args.PageAction is ShowDiagnosticsAndToolsPage) this.selectedTabIdx = 3;
 			else if (args.PageAction is ShowAlertsPage) this.selectedTabIdx = 4;
