@@ -368,6 +368,30 @@ namespace meldanix.Tests.Pages
             }
         }
 
+        [Fact]
+        public void RadioScriptSpecificationKeepsAGlobalListedAfterThePresetButton()
+        {
+            bool before = Open();
+            try
+            {
+                ScriptGroup radio = new ScriptGroup { Name = "radio", Type = ScriptGroup.ScriptGroupType.RADIOBUTTON };
+                radio.Children.Add(new ScriptContainer { Name = "Memory", Checked = true, LockToDevice = false, ScriptXml = "<script name=\"memory\"><testrun test=\"MemoryQuickTest\"/></script>" });
+                radio.Children.Add(new ScriptContainer { Global = true, LockToDevice = false, ScriptXml = "<script name=\"smart\"><testrun test=\"HardDriveSmartCheck\"/></script>" });
+                radio.Children.Add(new ScriptContainer { Name = "Drive", LockToDevice = false, ScriptXml = "<script name=\"drive\"><testrun test=\"HardDriveQuickTest\"/></script>" });
+                ScriptSpecification spec = new ScriptSpecification { Key = "radio" };
+                spec.Children.Add(radio);
+                using (var control = new meldanix.views.pages.testing.scriptconfirmation.ScriptSpecificationControl(spec, null))
+                {
+                    // The global's SMART check, then the preset button's memory test.
+                    Assert.Equal(2u, control.Script.testRunSpecCount());
+                }
+            }
+            finally
+            {
+                Close(before);
+            }
+        }
+
         private static T Find<T>(Control root, Func<T, bool> match) where T : Control
         {
             if (root is T && match((T)root))

@@ -304,6 +304,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation
         /// <param name="currentPanel"></param>
         private void HandleRadioScriptSpecElement(ScriptGroup sgelement, TableLayoutPanel currentPanel)
         {
+            ScriptContainer preset = null;
             foreach (IScriptSpecificationElement scriptContainer in sgelement.Children)
             {
                 if (scriptContainer is ScriptGroup)
@@ -313,9 +314,12 @@ namespace meldanix.views.pages.testing.scriptconfirmation
                     ScriptContainer sc = (ScriptContainer)scriptContainer;
                     if (!HasTests(sc)) continue; // if even this script contains no tests for the device, just quit and continue to next element
                     // Globals are not shown. ReplaceScriptWith reads globalScripts at call time,
-                    // so a global listed after a preset button is missing from that button's
-                    // script until the selection changes.
-                    if (sc.Global) globalScripts.Add(sc); //if its global, save for later, not default (global isn't supported here yet)
+                    // so a global listed after a preset button rebuilds that button's script.
+                    if (sc.Global)
+                    {
+                        globalScripts.Add(sc); //if its global, save for later, not default (global isn't supported here yet)
+                        if (preset != null) ReplaceScriptWith(preset.Script, preset.LockToDevice);
+                    }
                     else
                     {
                         SmartRadioButton radButton = new SmartRadioButton();
@@ -332,6 +336,7 @@ namespace meldanix.views.pages.testing.scriptconfirmation
                             timeBased = sc.TimeBased;
                             windowed = sc.Windowed;
                             displayString = radButton.Text;
+                            preset = sc;
                             ReplaceScriptWith(sc.Script, sc.LockToDevice);
                         }
                         radButton.CheckedChanged += new EventHandler(ScriptRadioButton_CheckedChanged);
