@@ -69,7 +69,7 @@ namespace meldanix.views.pages.testing.scriptrunning.windowed
             // The stored colour is read by the panel's Paint handler, so it is set before the
             // repaint is requested.
             this.testResultColor = TestResultUtility.GetColorFromTestResult(testRunInfo.result());
-            this.Invalidate();
+            this.Invalidate(true);
             if (args.Type == TestRunEventType.TESTING_START)
             {
                 this.ThreadSafeUpdateProgressPercentage(new object[] { 0 });
