@@ -640,9 +640,10 @@ namespace meldanix.views.pages.home.lttlite
                         }
                         numIssues += kvp.Value.first;
                     }
-
-                    UpdateIssuesTextImp(numIssues);
                 }
+                // The text is set after the lock is released: it waits for the UI thread, which may
+                // itself be waiting for this lock.
+                UpdateIssuesTextImp(numIssues);
                 OnUpdatedVisual();
             }
 
