@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using asapi;
 using meldanix.helpers.Utilities;
+using meldanix.models.eventdatastore;
 using meldanix.models.profiler;
 using meldanix.Tests.Engine;
 using Xunit;
@@ -45,6 +48,23 @@ namespace meldanix.Tests.Models
                 File.Delete(bigger);
                 asapicsharp.closeConnection(true);
             }
+        }
+
+        [Fact]
+        public void PerformanceHistoryListsTheServiceAddedThatDay()
+        {
+            EngineStart.BehindLicenceCheck();
+            System.DateTime since = System.DateTime.Now;
+            // A performance change as the engine records it: the operating system's service table gained a service.
+            string services = "<property key='ServicesTable' name='Services' type='table'><row header='true'><cell>Name</cell></row><row><cell>Spooler</cell></row>";
+            EventDataStore.Record(XElement.Parse("<profilerdiff filter='performance' time='" + asapi.DateTime.getCurrentDateTime().getUnixTimeStamp() + "'><propertyChanged>" +
+                "<device guid='{E0000000-0000-4000-8000-000000000004}' name='Test OS' description='Operating system' type='OperatingSystem'/>" +
+                "<old>" + services + "</property></old><new>" + services + "<row><cell>wuauserv</cell></row></property></new></propertyChanged></profilerdiff>"));
+
+            PerformanceHistoryLog log = new PerformanceHistoryLog("Performance");
+            log.UpdateLogs(new EventDataStore(), since, System.DateTime.Now);
+            var changes = log.GetLogs(since)[PerformanceHistoryLog.PerformanceCategory.Services];
+            Assert.Equal(new[] { "wuauserv" }, changes[ChangeType.Added].Select(c => c.DeviceName));
         }
     }
 }

@@ -189,7 +189,7 @@ namespace meldanix.models.eventdatastore
                     // Store results if we weren't told to cancel
                     if ((bgw == null) || !bgw.CancellationPending)
                     {
-                        this.cachedChanges[PerformanceCategory.Services][dayIndex] = pdlHandler.Changes;
+                        this.cachedChanges[PerformanceCategory.Services][dayIndex] = pdlHandler.ServicesChanges;
                         // Startup program changes come from the same handler pass as the service
                         // changes.
                         this.cachedChanges[PerformanceCategory.StartupPrograms][dayIndex] = pdlHandler.StartupProcessChanges;
