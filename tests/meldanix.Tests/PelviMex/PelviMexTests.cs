@@ -243,5 +243,24 @@ namespace meldanix.Tests.AddOns
             File.Delete(dll);
             Find(health, typeof(DownloadedAddOn).FullName);
         }
+
+        [Fact]
+        public void DriveSpaceCategoryNamedWithAnAmpersandIsReadBackAsSaved()
+        {
+            Engine.EngineStart.BehindLicenceCheck();
+            string dir = Path.Combine(Path.GetTempPath(), "pelvimex-tests-drivespace");
+            try
+            {
+                new PelviMex.DataStore.DriveSpaceManagerInfo(dir).Categories = new List<PelviMex.DataStore.ICategoryInfo>
+                {
+                    new PelviMex.DataStore.CategoryInfo("Photos & scans", 0x336699, "jpg|tif", true, true)
+                };
+                Assert.Contains(new PelviMex.DataStore.DriveSpaceManagerInfo(dir).Categories, ci => ci.Name == "Photos & scans");
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
     }
 }

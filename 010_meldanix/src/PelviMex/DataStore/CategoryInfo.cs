@@ -258,15 +258,15 @@ namespace PelviMex.DataStore
         }
 
         /// <summary>
-        /// Text is concatenated without XML escaping. A name or extension containing characters
-        /// such as &lt; or &amp; produces markup that will not parse back.
+        /// The name and extensions are XML-escaped, so characters such as &lt; or &amp; parse back
+        /// as the same text.
         /// </summary>
         public String GetXml()
         {
             String output = "";
 
             output += "<CategoryInfo>\n";
-            output += "<Name>" + name + "</Name>\n";
+            output += "<Name>" + System.Security.SecurityElement.Escape(name) + "</Name>\n";
             output += "<Color>" + "\n" +
                       "<Red>" + color.Red + "</Red>\n" +
                       "<Green>" + color.Green + "</Green>\n" +
@@ -278,7 +278,7 @@ namespace PelviMex.DataStore
                 output += "<Extensions>\n";
                 foreach (String thisExtension in extensions)
                 {
-                    output += "<string>" + thisExtension + "</string>\n";
+                    output += "<string>" + System.Security.SecurityElement.Escape(thisExtension) + "</string>\n";
                 }
                 // Unlike every other closing tag, this one is written without a trailing newline.
                 output += "</Extensions>";
