@@ -184,11 +184,10 @@ namespace meldanix.models.categorizer
             {
                 if (resultScript == null)
                 {
-                    // The first script found becomes the result and is changed in place by the
-                    // appends below. The categorizer's own script object therefore gains the other
-                    // categories' tests. The order of scripts follows the dictionary, not the
-                    // order of the input string.
-                    resultScript = s;
+                    // A copy of the first script found becomes the result and takes the appends
+                    // below, so the categorizer's own script stays as it was. The order of scripts
+                    // follows the dictionary, not the order of the input string.
+                    resultScript = new Script(s);
                     if (resultScript.testRunSpecCount() > 0)
                     {
                         hasNoScriptNodes = false;
