@@ -51,20 +51,23 @@ namespace meldanix.Tests.Models
         }
 
         [Fact]
-        public void PerformanceHistoryListsTheServiceAddedThatDay()
+        public void PerformanceHistoryListsTheServiceAndStartupProgramAddedThatDay()
         {
             EngineStart.BehindLicenceCheck();
             System.DateTime since = System.DateTime.Now;
-            // A performance change as the engine records it: the operating system's service table gained a service.
+            // Performance changes as the engine records them: the operating system's service table gained a service,
+            // and an operating system with a startup program was added.
+            string os = "<device guid='{E0000000-0000-4000-8000-000000000004}' name='Test OS' description='Operating system' type='OperatingSystem'>";
             string services = "<property key='ServicesTable' name='Services' type='table'><row header='true'><cell>Name</cell></row><row><cell>Spooler</cell></row>";
-            EventDataStore.Record(XElement.Parse("<profilerdiff filter='performance' time='" + asapi.DateTime.getCurrentDateTime().getUnixTimeStamp() + "'><propertyChanged>" +
-                "<device guid='{E0000000-0000-4000-8000-000000000004}' name='Test OS' description='Operating system' type='OperatingSystem'/>" +
-                "<old>" + services + "</property></old><new>" + services + "<row><cell>wuauserv</cell></row></property></new></propertyChanged></profilerdiff>"));
+            EventDataStore.Record(XElement.Parse("<profilerdiff filter='performance' time='" + asapi.DateTime.getCurrentDateTime().getUnixTimeStamp() + "'>" +
+                "<propertyChanged>" + os + "</device><old>" + services + "</property></old><new>" + services + "<row><cell>wuauserv</cell></row></property></new></propertyChanged>" +
+                "<deviceAdded>" + os + "<property key='StartupProcessInfo' name='Startup programs'>backup: C:\\backup.exe</property></device></deviceAdded></profilerdiff>"));
 
             PerformanceHistoryLog log = new PerformanceHistoryLog("Performance");
             log.UpdateLogs(new EventDataStore(), since, System.DateTime.Now);
-            var changes = log.GetLogs(since)[PerformanceHistoryLog.PerformanceCategory.Services];
-            Assert.Equal(new[] { "wuauserv" }, changes[ChangeType.Added].Select(c => c.DeviceName));
+            var changes = log.GetLogs(since);
+            Assert.Equal(new[] { "wuauserv" }, changes[PerformanceHistoryLog.PerformanceCategory.Services][ChangeType.Added].Select(c => c.DeviceName));
+            Assert.Equal(new[] { "backup" }, changes[PerformanceHistoryLog.PerformanceCategory.StartupPrograms][ChangeType.Added].Select(c => c.DeviceName));
         }
     }
 }

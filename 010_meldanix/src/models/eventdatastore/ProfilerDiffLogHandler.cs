@@ -211,7 +211,7 @@ namespace meldanix.models.eventdatastore
             {
                 foreach (Change c in changes)
                 {
-                    if (c.DeviceType == MeldanixLocalization.GetAlternateString("libMatrix", "CapabilityImp.OperatingSystem.Description"))
+                    if (c.DeviceType == MeldanixLocalization.GetAlternateString("libMatrix.p5p", "CapabilityImp.OperatingSystem.Description"))
                     {
                         toRemove.Add(c);
                     }
