@@ -7,6 +7,7 @@ using meldanix.models.properties;
 using meldanix.Tests.Engine;
 using meldanix.views.custom.controls.iconslider;
 using meldanix.views.windows.about;
+using meldanix.views.windows.dialogs.configureims;
 using meldanix.views.windows.help;
 using meldanix.views.windows.messagebox;
 using Microsoft.Win32;
@@ -98,6 +99,29 @@ namespace meldanix.Tests.Views
                     if (before == null) key.DeleteValue("toasterignore", false);
                     else key.SetValue("toasterignore", before);
                 }
+            }
+        }
+
+        [Fact]
+        public void DownloadsDialogSavesTheChosenDownloadLevel()
+        {
+            EngineStart.BehindLicenceCheck();
+            bool allowed = InternetAccess.IsAllowed;
+            try
+            {
+                InternetAccess.IsAllowed = true;
+                using (var dialog = new ConfigureIMSDownloads())
+                {
+                    dialog.Show();
+                    ((RadioButton)dialog.Controls.Find("rbtnNone", true)[0]).Checked = true;
+                    ((Button)dialog.Controls.Find("btnOk", true)[0]).PerformClick();
+                }
+
+                Assert.False(InternetAccess.IsAllowed);
+            }
+            finally
+            {
+                InternetAccess.IsAllowed = allowed;
             }
         }
     }

@@ -36,7 +36,7 @@ namespace meldanix.views.windows.dialogs.configureims
             rbtnNone.Text = MeldanixLocalization.GetString("message.ims.optin.disable.messages");
 
             // Only this option is set here. When the level is not All, neither button starts
-            // checked, and OK then saves false.
+            // checked, and OK then saves the level None.
             rbtnAllNotifications.Checked = MainController.Instance.Core.Internet.Access.DownloadLevelAllowed == PelviMex.Internet.InternetAccessDownloadLevel.All;
 
             SystemEvents.UserPreferenceChanged += new UserPreferenceChangedEventHandler(SystemEvents_UserPreferenceChanged);
@@ -54,8 +54,7 @@ namespace meldanix.views.windows.dialogs.configureims
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // This writes SystemTrayEnabled, not the download level read when the dialog opened.
-            MainController.Instance.Core.DataStore.Settings.SystemTrayEnabled = rbtnAllNotifications.Checked;
+            MainController.Instance.Core.Internet.Access.SetOptInToDownloads(rbtnAllNotifications.Checked ? PelviMex.Internet.InternetAccessDownloadLevel.All : PelviMex.Internet.InternetAccessDownloadLevel.None, PelviMex.Internet.AccessChangeSource.UserNormal);
             // No DialogResult is set, so a modal caller gets Cancel even after the setting is
             // saved.
             Close();
