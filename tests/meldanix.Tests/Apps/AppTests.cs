@@ -15,6 +15,7 @@ using meldanix.apps.networkapp;
 using meldanix.controllers;
 using meldanix.controllers.actions.pagenav;
 using meldanix.models.properties;
+using Microsoft.Win32;
 using Xunit;
 
 namespace meldanix.Tests.Apps
@@ -124,6 +125,41 @@ namespace meldanix.Tests.Apps
             Engine.EngineStart.BehindLicenceCheck();
             var entry = new DiskTreemapEntry(new Dictionary<string, DirectoryDetail>(), Path.GetTempPath());
             Assert.Equal(Color.White, entry.Filling);
+        }
+
+        [Fact]
+        public void NetworkAppStoresTheShownSpeedTestValuesWhenTheTestIsClosedUnrun()
+        {
+            Control app = Open(new ShowNetworkAppPage(), c => c is NetworkApp);
+            string[] names = { "latency_value", "download_speed", "last_test_date" };
+            object[] before;
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue))
+            {
+                before = names.Select(n => key.GetValue(n)).ToArray();
+            }
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (s, e) => { foreach (Form f in Application.OpenForms.OfType<NetworkSpeedTestView>().ToList()) f.Close(); };
+            try
+            {
+                timer.Start();
+                typeof(NetworkApp).GetMethod("btnTestConnectionSpeed_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app, new object[] { null, EventArgs.Empty });
+
+                Assert.Equal(Find(app, c => c.Name == "latencyValue").Text, RegistrySetting.LATENCY_VALUE.StringValue);
+                Assert.Equal(Find(app, c => c.Name == "downloadSpeedValue").Text, RegistrySetting.DOWNLOAD_SPEED.StringValue);
+            }
+            finally
+            {
+                timer.Dispose();
+                app.Dispose();
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(AppSetting.REGISTRY_BASEDIRECTORY.StringValue, true))
+                {
+                    for (int i = 0; i < names.Length; i++)
+                    {
+                        if (before[i] == null) key.DeleteValue(names[i], false);
+                        else key.SetValue(names[i], before[i]);
+                    }
+                }
+            }
         }
     }
 }

@@ -1035,7 +1035,7 @@ this.tlpNetworkDetails.CellPaint += new System.Windows.Forms.TableLayoutCellPain
             if (nstv.saveLatency > 0d)
             {
                 double x = nstv.saveLatency;
-                latencyValue.Text = x.ToString();
+                latencyValue.Text = x.ToString() + "sec";
                 lastTestValue.Text = DateTime.Now.ToString();
             }
 
@@ -1043,13 +1043,13 @@ this.tlpNetworkDetails.CellPaint += new System.Windows.Forms.TableLayoutCellPain
             {
                 // The "0,0" format groups thousands and pads to at least two digits: 1234567 shows
                 // as "1,234,567", 5 shows as "05".
-                downloadSpeedValue.Text = String.Format("{0:0,0}", nstv.saveDownloadSpeed);
+                downloadSpeedValue.Text = String.Format("{0:0,0}", nstv.saveDownloadSpeed) + " bytes/sec";
                 lastTestValue.Text = DateTime.Now.ToString();
             }
 
-            // The unit suffixes are stored with the numbers, and LoadSpeedTestValues shows the
-            // stored strings as they are.
-            SaveSpeedTestValues(latencyValue.Text + "sec", downloadSpeedValue.Text + " bytes/sec", lastTestValue.Text);
+            // The unit suffixes are shown and stored with the numbers, and LoadSpeedTestValues shows
+            // the stored strings as they are.
+            SaveSpeedTestValues(latencyValue.Text, downloadSpeedValue.Text, lastTestValue.Text);
         }
 		#endregion
 
