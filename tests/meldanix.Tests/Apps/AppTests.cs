@@ -103,6 +103,10 @@ namespace meldanix.Tests.Apps
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picked, new object[] { EventArgs.Empty });
                 Assert.NotNull(Find(app, c => c.Text == ((NetworkAdapterInfo)picked.Tag).nic.Description));
                 Assert.NotNull(Find(app, c => c.Text == MeldanixLocalization.GetString("NetworkConnections.SubnetMask")));
+                // Each details row leaves the row shading subscribed once.
+                object cellPaint = typeof(TableLayoutPanel).GetFields(BindingFlags.NonPublic | BindingFlags.Static).First(f => f.Name.Contains("CellPaint")).GetValue(null);
+                var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component).GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Find(app, c => c.Name == "tlpNetworkDetails"));
+                Assert.Single(events[cellPaint].GetInvocationList());
             }
             finally
             {

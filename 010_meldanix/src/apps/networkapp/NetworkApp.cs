@@ -912,6 +912,8 @@ namespace meldanix.apps.networkapp
 				tlpNetworkDetails.Controls.Add(mysmartLabel, tempCol++, row);
 			}
 
+			// Removed first so that each row's call leaves the handler subscribed once.
+			this.tlpNetworkDetails.CellPaint -= new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlpNetworkDetails_CellPaint);
 this.tlpNetworkDetails.CellPaint += new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlpNetworkDetails_CellPaint);
 		}
 
@@ -963,6 +965,8 @@ this.tlpNetworkDetails.CellPaint += new System.Windows.Forms.TableLayoutCellPain
 			mysmartLabel.Anchor = AnchorStyles.Left | AnchorStyles.Right;
 			mysmartLabel.SmartFont = new SmartFont(SmartFontSize.Small_2);
 			tlpNetworkDetails.Controls.Add(mysmartLabel, tempCol++, row);
+			// Removed first so that each row's call leaves the handler subscribed once.
+			this.tlpNetworkDetails.CellPaint -= new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlpNetworkDetails_CellPaint);
 			this.tlpNetworkDetails.CellPaint +=new System.Windows.Forms.TableLayoutCellPaintEventHandler(this.tlpNetworkDetails_CellPaint);
 		}
 
