@@ -97,7 +97,9 @@ namespace meldanix.Tests.Apps
             try
             {
                 string gateway = MeldanixLocalization.GetString("NetworkConnections.DefaultGateway");
-                Assert.NotNull(Find(app, c => c.Text == gateway));
+                var topography = (TableLayoutPanel)Find(app, c => c.Text == gateway && c.Parent is TableLayoutPanel).Parent;
+                Assert.Equal(topography.Controls.Cast<Control>().Where(c => topography.GetRow(c) == 0 && !(c is TrafficControl)).Select(c => topography.GetColumn(c)),
+                    topography.Controls.Cast<Control>().Where(c => topography.GetRow(c) == 1).Select(c => topography.GetColumn(c)));
                 Control adapters = Find(app, c => c is TopographyMultiDeviceControl);
                 Control picked = adapters.Controls[adapters.Controls.Count - 1];
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(picked, new object[] { EventArgs.Empty });

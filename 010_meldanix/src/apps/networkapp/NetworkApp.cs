@@ -384,17 +384,18 @@ namespace meldanix.apps.networkapp
 			this.slGlobe.Anchor = System.Windows.Forms.AnchorStyles.None;
 			this.slGlobe.SmartFont = new meldanix.views.custom.utilities.SmartFont(SmartFontSize.Small_2);;
 
-			// The captions go in row 1 under the images in row 0 of the same seven-column table.
-			tlpNetworkTopographyImage.Controls.Add(this.slAdapter, col++, row);
+			// The captions go in row 1 under the images in row 0 of the same seven-column table:
+			// each sits in its image's even column and spans the traffic column after it, if any.
+			tlpNetworkTopographyImage.Controls.Add(this.slAdapter, 2 * col++, row);
 			this.tlpNetworkTopographyImage.SetColumnSpan(this.slAdapter, 2);
 			
-			tlpNetworkTopographyImage.Controls.Add(this.slFirewall, col++, row);
+			tlpNetworkTopographyImage.Controls.Add(this.slFirewall, 2 * col++, row);
 			this.tlpNetworkTopographyImage.SetColumnSpan(this.slFirewall, 2);
 			
-			tlpNetworkTopographyImage.Controls.Add(this.slModem, col++, row);
+			tlpNetworkTopographyImage.Controls.Add(this.slModem, 2 * col++, row);
 			this.tlpNetworkTopographyImage.SetColumnSpan(this.slModem, 2);
 			
-			tlpNetworkTopographyImage.Controls.Add(this.slGlobe, col++, row);
+			tlpNetworkTopographyImage.Controls.Add(this.slGlobe, 2 * col++, row);
 			this.tlpNetworkTopographyImage.SetColumnSpan(this.slGlobe, 1);
 		}
 		#region InitTopography & InitTopograhpy
