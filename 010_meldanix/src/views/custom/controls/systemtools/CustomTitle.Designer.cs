@@ -50,18 +50,23 @@ namespace meldanix.views.custom.controls.systemtools
 
             int offset = 30;
             int lineGap = 3;
-            SizeF stringSize = graphics.MeasureString(title, (new SmartFont(SmartFontSize.Header_2)).Font);
+            using (Font font = (new SmartFont(SmartFontSize.Header_2)).Font)
+            using (Pen pen = new Pen(Color.Black, 1))
+            using (SolidBrush backBrush = new SolidBrush(this.backColor), foreBrush = new SolidBrush(foreColor))
+            {
+                SizeF stringSize = graphics.MeasureString(title, font);
 
-            Point[] points = new Point[4];
-            points[0] = new Point((int)(this.Size.Width - stringSize.Width) / 2 - offset, 0);
-            points[1] = new Point((int)(this.Size.Width - stringSize.Width) / 2 - lineGap, this.Size.Height);
-            points[2] = new Point((int)(this.Size.Width + stringSize.Width) / 2 + lineGap, this.Size.Height);
-            points[3] = new Point((int)(this.Size.Width + stringSize.Width) / 2 + offset, 0);
+                Point[] points = new Point[4];
+                points[0] = new Point((int)(this.Size.Width - stringSize.Width) / 2 - offset, 0);
+                points[1] = new Point((int)(this.Size.Width - stringSize.Width) / 2 - lineGap, this.Size.Height);
+                points[2] = new Point((int)(this.Size.Width + stringSize.Width) / 2 + lineGap, this.Size.Height);
+                points[3] = new Point((int)(this.Size.Width + stringSize.Width) / 2 + offset, 0);
 
-            graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            graphics.DrawPolygon(new Pen(Color.Black, 1), points);
-            graphics.FillPolygon(new SolidBrush(this.backColor), points);
-            graphics.DrawString(title, (new SmartFont(SmartFontSize.Header_2)).Font, new SolidBrush(foreColor), new PointF((int)(this.Size.Width - stringSize.Width) / 2 + 2 * lineGap, 2));
+                graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                graphics.DrawPolygon(pen, points);
+                graphics.FillPolygon(backBrush, points);
+                graphics.DrawString(title, font, foreBrush, new PointF((int)(this.Size.Width - stringSize.Width) / 2 + 2 * lineGap, 2));
+            }
         }
 
         protected override void OnPaintBackground(PaintEventArgs e)
