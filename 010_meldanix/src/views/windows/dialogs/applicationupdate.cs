@@ -283,16 +283,8 @@ namespace meldanix.views.windows.dialogs
                         args += m_curApplicationData.Patches[i].remote_exe_path + ",";
                     }
 
-                    // The patches are run only when each carries a code-signing certificate that chains to a trusted root.
-                    tonopahclient.TonopahClient client = new tonopahclient.TonopahClient(meldanix.controllers.actions.tonopah.TonopahConstants.Get.dbPath);
-                    if (!m_curApplicationData.Patches.TrueForAll(patch => client.check(patch.remote_exe_path)))
+                    if (!PassesCertificateCheck(m_curApplicationData.Patches.ConvertAll(patch => patch.remote_exe_path)))
                     {
-                        LOG.Error("An update patch failed the certificate check");
-                        var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
-                            PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
-                        mbf.StartPosition = FormStartPosition.CenterParent;
-                        mbf.ShowDialog();
-                        CloseMe();
                         return;
                     }
                     Process.Start(m_curApplicationData.Patches[0].remote_exe_path, args);
@@ -518,16 +510,8 @@ namespace meldanix.views.windows.dialogs
 
             if ((!String.IsNullOrEmpty(m_launchFileName)) && (!e.Cancelled) && (e.Error == null))
             {
-                // The update is run only when it carries a code-signing certificate that chains to a trusted root.
-                if (!new tonopahclient.TonopahClient(meldanix.controllers.actions.tonopah.TonopahConstants.Get.dbPath).check(m_launchFileName))
+                if (!PassesCertificateCheck(new List<string> { m_launchFileName }))
                 {
-                    LOG.Error("The update failed the certificate check: " + m_launchFileName);
-                    m_timer.Enabled = false;
-                    var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
-                        PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
-                    mbf.StartPosition = FormStartPosition.CenterParent;
-                    mbf.ShowDialog();
-                    CloseMe();
                     return;
                 }
                 LaunchFile(m_launchFileName);
@@ -559,6 +543,27 @@ namespace meldanix.views.windows.dialogs
             {
                 CloseMe();
             }
+        }
+
+        /// <summary>
+        /// A downloaded update is run only when each of its files carries a code-signing certificate
+        /// that chains to a trusted root; else the download failure is shown and the dialog closes.
+        /// </summary>
+        private bool PassesCertificateCheck(List<string> paths)
+        {
+            tonopahclient.TonopahClient client = new tonopahclient.TonopahClient(meldanix.controllers.actions.tonopah.TonopahConstants.Get.dbPath);
+            if (paths.TrueForAll(path => client.check(path)))
+            {
+                return true;
+            }
+            LOG.Error("The update failed the certificate check: " + String.Join(", ", paths));
+            m_timer.Enabled = false;
+            var mbf = new meldanix.views.windows.messagebox.MessageBoxForm(MeldanixLocalization.GetString("check.update"), m_downloadFailure,
+                PelviMex.View.MELDANIXMessageBoxLook.ERROR, PelviMex.View.MELDANIXMessageBoxOption.OK, PelviMex.View.MELDANIXMessageBoxType.CONFIRM);
+            mbf.StartPosition = FormStartPosition.CenterParent;
+            mbf.ShowDialog();
+            CloseMe();
+            return false;
         }
 
         private void CloseMe()
