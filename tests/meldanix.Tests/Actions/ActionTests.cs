@@ -1,11 +1,14 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using appupdatercommon.utilities;
 using meldanix.controllers;
 using meldanix.controllers.actions.systemmodification;
 using meldanix.controllers.commandline;
+using meldanix.helpers.Utilities;
 using meldanix.models.externaltools;
 using meldanix.views.custom.controls;
 using Microsoft.Win32;
@@ -108,6 +111,16 @@ namespace meldanix.Tests.Actions
                     Registry.ClassesRoot.DeleteSubKeyTree("http");
                 }
             }
+        }
+
+        [Fact]
+        public void PingPostThatReachesNoServerGivesNoResponseText()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            Assert.Null(GetWebPage.Post("http://localhost:" + port + "/tracking", "event[data][os]=test"));
         }
 
         [Fact]

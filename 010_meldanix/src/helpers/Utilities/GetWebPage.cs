@@ -50,8 +50,8 @@ namespace meldanix.helpers.Utilities
         }
 
         /// <summary>
-        /// Never throws: any failure is logged and the exception text is returned as if it were the
-        /// response body, so callers cannot tell it from a real reply by type.
+        /// Never throws: any failure is logged and null is returned, so callers can tell it from a
+        /// real reply.
         /// </summary>
         public static string Post(string url, string data)
         {            
@@ -76,7 +76,7 @@ namespace meldanix.helpers.Utilities
             catch (Exception e)
             {
                 LOG.Info("Swallowed exception: " + e);
-                return e.ToString();
+                return null;
             }
         }
 

@@ -87,7 +87,7 @@ namespace meldanix.controllers.actions.tracking
             // this condition can happen - so account for it.
             String url = "";
             // If the setting throws, the URL stays empty and the post below fails inside
-            // GetWebPage.Post, which returns the exception text rather than throwing.
+            // GetWebPage.Post, which returns null rather than throwing.
             try
             {
                 url = AppSetting.URL_TRACKING_DB.StringValue;
