@@ -77,8 +77,7 @@ namespace Meldanix.DataStore
                     T result = action(root);
                     if (save)
                     {
-                        Directory.CreateDirectory(Path.GetDirectoryName(file));
-                        root.Save(file);
+                        Save(root, file);
                     }
                     return result;
                 }
@@ -90,6 +89,25 @@ namespace Meldanix.DataStore
                 {
                     throw new DatabaseIOError("The data store " + file + " cannot be accessed.", e);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Writes the store beside its file and moves it over the file: another process that reads
+        /// the store meanwhile (a second instance, or the tray) reads it whole.
+        /// </summary>
+        public static void Save(XElement root, string file)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            string written = file + "." + System.Diagnostics.Process.GetCurrentProcess().Id + ".tmp";
+            root.Save(written);
+            if (File.Exists(file))
+            {
+                File.Replace(written, file, null);
+            }
+            else
+            {
+                File.Move(written, file);
             }
         }
     }

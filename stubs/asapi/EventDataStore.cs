@@ -299,8 +299,7 @@ namespace asapi
             {
                 XElement all = Read();
                 all.Add(e);
-                Directory.CreateDirectory(StoreDirectory);
-                all.Save(FilePath);
+                Meldanix.DataStore.StoreFile.Save(all, FilePath);
             }
         }
 
