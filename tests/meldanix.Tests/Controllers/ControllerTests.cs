@@ -47,6 +47,7 @@ static class Launcher
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             typeof(MainController).GetField(""mainUIThread"", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(c, Thread.CurrentThread);
             typeof(MainController).GetProperty(""StopWatchLogger"").SetValue(c, new StopWatchLogger(), null);
+            CrashManager.AttachExceptionHandlers();
             c.InitializeCommandLine(args.Skip(1).ToArray());
             c.InitializeActionsAndViews();
             c.InitializeCore();
