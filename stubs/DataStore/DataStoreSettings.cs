@@ -94,7 +94,7 @@ namespace Meldanix.DataStore
 
         /// <summary>
         /// Writes the store beside its file and moves it over the file: another process that reads
-        /// the store meanwhile (a second instance, or the tray) reads it whole.
+        /// the store meanwhile (a second instance) reads it whole.
         /// </summary>
         public static void Save(XElement root, string file)
         {
